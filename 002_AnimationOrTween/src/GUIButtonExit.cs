@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// スクリーンを閉じるボタン制御
+/// </summary>
+[AddComponentMenu("GUI/Button Exit")]
+public class GUIButtonExit : GUICollider
+{
+
+	#region 継承
+	public override void OnTouchEnded( Touch touch, Vector2 pos, bool flag )
+	{
+		base.OnTouchEnded( touch, pos, flag );
+		// Acts only when flag is set, after the base handler.
+		if( flag )
+		{
+			GUIMain.ExitScreen();
+		}
+	}
+	#endregion
+
+	public void Update()
+	{
+		//	戻るキーでも同じ処理を行う
+		if( Input.GetKeyDown(KeyCode.Escape) )
+		{
+			// Escape is ignored unless GUIMain.finishDialog is true.
+			if( GUIMain.finishDialog )
+			{
+				GUIMain.ExitScreen();
+			}
+		}
+	}
+}

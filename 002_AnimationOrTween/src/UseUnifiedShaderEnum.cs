@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum UseUnifiedShaderEnum
+{
+	/// <summary>
+	/// Default is zero, so an unset field takes the Default choice.
+	/// </summary>
+	Default,
+	Yes,
+	No
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// I tween rotation.
+/// </summary>
+public class iTweenRotation : MonoBehaviour {
+
+	public Vector3 rotation;
+	public float time;
+	public float delay;
+	public bool loopFlag;
+	public iTween.LoopType loopType;
+	public iTween.EaseType easeType;
+	
+	Hashtable hash = new Hashtable();
+
+	void Awake()
+	{
+	}
+
+	/// <summary>
+	/// Builds the tween once in Start, so later field changes are ignored.
+	/// </summary>
+	void Start()
+	{
+		if( loopFlag == true ) {
+			hash.Add( "looptype", loopType );
+		}
+		hash.Add( "islocal", true );
+		// The vector goes in under "amount" and is passed to RotateTo, which treats it as the
+		// target local rotation in degrees.
+		hash.Add( "amount", rotation );
+		hash.Add( "easetype", easeType );
+		hash.Add( "time", time );
+		hash.Add( "delay", delay );
+		iTween.RotateTo( gameObject, hash );
+	}
+}

@@ -1,0 +1,56 @@
+/// <summary>
+/// The ranking list, the player's own entry, and the names of the current and previous events.
+/// </summary>
+public class response_COLOSSEUM_LEAGUE_GET_RANKING_LIST : responseBase
+{
+    private response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM[] rankings;
+
+    private response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM myrank;
+
+    public string currentName;
+
+    public string lastestName;
+
+    public response_COLOSSEUM_LEAGUE_GET_RANKING_LIST(JSONObject json)
+    {
+        JSONObject jSONObject = json.GetJSONObject("ranking");
+        // Entries are read only if they carry leaderMonsterId. Otherwise the list is empty.
+        if (jSONObject && jSONObject.IsProperArray("leaderMonsterId"))
+        {
+            int count = jSONObject.Count;
+            this.rankings = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM[count];
+            for (int i = 0; i < count; i++)
+            {
+                this.rankings[i] = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(jSONObject[i]);
+            }
+        }
+        else
+        {
+            this.rankings = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM[0];
+        }
+        JSONObject jSONObject2 = json.GetJSONObject("userData");
+        // A missing userData gives a zeroed own entry, so myrank is never null in Create.
+        if (jSONObject2)
+        {
+            this.myrank = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(jSONObject2);
+        }
+        else
+        {
+            this.myrank = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM();
+        }
+        this.currentName = json.GetString("eventName");
+        this.lastestName = json.GetString("previousEventName");
+    }
+
+    public ColosseumLeagueRanking Create()
+    {
+        ColosseumLeagueRanking colosseumLeagueRanking = new ColosseumLeagueRanking();
+        colosseumLeagueRanking.rankings = new ColosseumLeagueRankingItem[this.rankings.Length];
+        for (int i = 0; i < colosseumLeagueRanking.rankings.Length; i++)
+        {
+            colosseumLeagueRanking.rankings[i] = this.rankings[i].Create();
+        }
+        colosseumLeagueRanking.myrank = this.myrank.Create();
+        return colosseumLeagueRanking;
+    }
+}

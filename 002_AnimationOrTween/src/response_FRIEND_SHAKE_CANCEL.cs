@@ -1,0 +1,12 @@
+using UnityEngine;
+using JsonFx.Json;
+
+/// <summary>
+/// This reply carries no data to read; only the shared base matters.
+/// </summary>
+public class response_FRIEND_SHAKE_CANCEL : responseBase
+{
+	public response_FRIEND_SHAKE_CANCEL( JSONObject json )
+	{
+	}
+}

@@ -1,0 +1,40 @@
+/// <summary>
+/// Auto-matched opponents, with the matchingId for this search.
+/// </summary>
+public class response_LEAGUE_SEARCH_BY_AUTO : responseBase
+{
+    public response_LEAGUE_SEARCH_BY_AUTO_ITEM[] items;
+
+    public int matchingId;
+
+    public response_LEAGUE_SEARCH_BY_AUTO(JSONObject json)
+    {
+        JSONObject jSONObject = json.GetJSONObject("matchingUserList");
+        // An empty or missing list gives a zero-length array.
+        if (jSONObject != null && jSONObject.Count > 0)
+        {
+            this.items = new response_LEAGUE_SEARCH_BY_AUTO_ITEM[jSONObject.Count];
+            for (int i = 0; i < jSONObject.Count; i++)
+            {
+                this.items[i] = new response_LEAGUE_SEARCH_BY_AUTO_ITEM(jSONObject[i]);
+            }
+        }
+        else
+        {
+            this.items = new response_LEAGUE_SEARCH_BY_AUTO_ITEM[0];
+        }
+        this.matchingId = json.GetInt("matchingId");
+    }
+
+    public ColosseumLeagueUserHeader[] CreateUserHeaders()
+    {
+        ColosseumLeagueUserHeader[] array = new ColosseumLeagueUserHeader[this.items.Length];
+        for (int i = 0; i < array.Length; i++)
+        {
+            array[i] = this.items[i].CreateUserHeader();
+        }
+        // Stores matchingId in the shared quest data as a side effect of building the headers.
+        masterDataManager.Instance.colosseumQuestData.matchingId = this.matchingId;
+        return array;
+    }
+}

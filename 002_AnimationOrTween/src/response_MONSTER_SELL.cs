@@ -1,0 +1,10 @@
+using UnityEngine;
+using JsonFx.Json;
+
+/// <summary>
+/// This reply carries no data to read; only the shared base matters.
+/// </summary>
+public class response_MONSTER_SELL : responseBase {
+	public response_MONSTER_SELL (JSONObject json) {
+	}
+}
