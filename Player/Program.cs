@@ -1,2 +1,118 @@
-// The start: does Unity's part as host (see shared/PLAN.md, "The start").
-static class Program { static int Main(string[] args) { return 0; } }
+// The start: does Unity's part as host (see shared/PLAN.md, "The start"). It tells the engine
+// stand-in where Resources/ and the save data are, points the game's server addresses at the
+// setting (Player/player.settings or GAME_SERVER, default 127.0.0.1:18080), loads the startup scene
+// MEMain — its objects with their real classes, created by type name — and runs the frames until
+// Application.Quit or `--frames N`. Debug.Log goes to standard output.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		int frames = -1;
+		for (int i = 0; i < args.Length; i++)
+			if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
+
+		string repo = FindRepo();
+		Dictionary<string, string> settings = ReadSettings(Path.Combine(repo, "Player", "player.settings"));
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? Setting(settings, "server", "127.0.0.1:18080");
+		string save = Setting(settings, "save", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GamePlayer"));
+
+		// Unity loads the game's scripts before the scene; the scene's classes are found there by name.
+		try { Assembly.Load("Assembly-CSharp"); }
+		catch (Exception e) { Console.WriteLine("[player] the game's assembly did not load: " + e.Message); }
+
+		EngineHost.Configure(Path.Combine(repo, "Resources"), save);
+		EngineHost.ServerRedirect = server;
+		EngineHost.LoadLevelHandler = name => {
+			if (name == "MEMain") LoadStartupScene();
+			else Console.WriteLine("[player] scene " + name + ": its objects are authored in Unity and not here");
+		};
+		Console.WriteLine("[player] server " + server + ", save data in " + save);
+
+		LoadStartupScene();
+		var clock = Stopwatch.StartNew();
+		int frame = 0;
+		while (!EngineHost.QuitRequested && (frames < 0 || frame < frames))
+		{
+			double start = clock.Elapsed.TotalSeconds;
+			EngineHost.Step();
+			frame++;
+			int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
+			double wait = 1.0 / rate - (clock.Elapsed.TotalSeconds - start);
+			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+		}
+		Console.WriteLine("[player] stopped after " + frame + " frames" + (EngineHost.QuitRequested ? " (Application.Quit)" : ""));
+		return 0;
+	}
+
+	// The scene MEMain ("起動時に読み込まれるシーン"): MEMain and the objects the code finds with
+	// FindObjectOfType or Singleton<T>.Instance, with the tags their Awake looks for, and the cameras
+	// and GUI root that GUIMain.Awake finds by name.
+	static void LoadStartupScene()
+	{
+		Camera("Main Camera").tag = "MainCamera";
+		Camera("GUI Camera");
+		GameObject gui = Camera("GUI");
+		Add(gui, "GUIMain");
+		Add(gui, "GUIManager");
+
+		Add(new GameObject("APIAgent") { tag = "APIAgent" }, "APIAgent");
+		GameObject socket = new GameObject("APISocket");
+		Add(socket, "APISocket");
+		Add(socket, "APISocketMatching");
+		Add(socket, "APISocketMultiBattle");
+		Add(new GameObject("masterDataManager") { tag = "MasterDataManager" }, "masterDataManager");
+		Add(new GameObject("GameSoundManager") { tag = "SoundManager" }, "GameSoundManager");
+		Add(new GameObject("MonsterManager"), "MonsterManager");
+		Add(new GameObject("MEMain"), "MEMain");
+	}
+
+	static GameObject Camera(string name)
+	{
+		var go = new GameObject(name);
+		go.AddComponent<Camera>();
+		return go;
+	}
+
+	// By type name, so that the Player builds whatever classes the game's build holds yet.
+	static void Add(GameObject go, string className)
+	{
+		go.AddComponent(className);
+	}
+
+	// The checkout holding Game.sln: above the working directory, else above the program.
+	static string FindRepo()
+	{
+		foreach (string from in new[] { Directory.GetCurrentDirectory(), AppDomain.CurrentDomain.BaseDirectory })
+			for (string dir = Path.GetFullPath(from); dir != null; dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)))
+				if (File.Exists(Path.Combine(dir, "Game.sln"))) return dir;
+		return Directory.GetCurrentDirectory();
+	}
+
+	// "key = value" lines; # starts a comment.
+	static Dictionary<string, string> ReadSettings(string file)
+	{
+		var d = new Dictionary<string, string>();
+		if (!File.Exists(file)) return d;
+		foreach (string raw in File.ReadAllLines(file))
+		{
+			string line = raw.Split('#')[0].Trim();
+			int eq = line.IndexOf('=');
+			if (eq > 0) d[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+		}
+		return d;
+	}
+
+	static string Setting(Dictionary<string, string> settings, string key, string fallback)
+	{
+		string v;
+		return settings.TryGetValue(key, out v) && v.Length > 0 ? v : fallback;
+	}
+}

@@ -1,7 +1,6 @@
 using System.Collections.Generic ;
 using JsonFx.Json ;
 using UnityEngine;
-using Master ;
 
 //======================================================================================================
 //
@@ -536,7 +535,7 @@ public class APIAccessForFriend {
         // chained to refresh data; otherwise the status stays WAIT for another poll.
         if( resp.IsValid() ) {
             userFriend.ShakeFriendStatus = PlayerFriendData.SHAKE_FRIEND_STATUS.SUCCESS ;
-            result.SetAdditionalAccess( APIRequest.REQUEST_ID.FRIEND_SHAKE_ADJUST_AFTER_SHAKE, null ) ;
+            result.SetAdditionalAccess( APIAccessId.FRIEND_SHAKE_ADJUST_AFTER_SHAKE, null ) ;
         } else {
             userFriend.ShakeFriendStatus = PlayerFriendData.SHAKE_FRIEND_STATUS.WAIT ;
         }

@@ -791,11 +791,11 @@ public class APIAccessForSystem
 		// At most one follow-up access is queued: the combined fetch when both are needed,
 		// otherwise only the one that is needed.
 		if (isNeedUpdateUserInfo == true && isNeedUpdateMonsterInfo == true) {
-			result.SetAdditionalAccess(APIAccess.API_ACCESS.GET_PLAYER_AND_MONSTER_INFO, null);
+			result.SetAdditionalAccess(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO, null);
 		} else if (isNeedUpdateUserInfo == true) {
-			result.SetAdditionalAccess(APIAccess.API_ACCESS.GET_PLAYER_INFO, null);
+			result.SetAdditionalAccess(APIAccessId.SYSTEM_GET_PLAYER_INFO, null);
 		} else if (isNeedUpdateMonsterInfo == true) {
-			result.SetAdditionalAccess(APIAccess.API_ACCESS.GET_MONSTER_INFO, null);
+			result.SetAdditionalAccess(APIAccessId.SYSTEM_GET_MONSTER_INFO, null);
 		}
 	}
 	

@@ -1,8 +1,6 @@
-using FbClient;
 using JsonFx.Json;
 using System;
 using UnityEngine;
-using ServerDataDefine;
 /// <summary>
 /// Static entry points for the dungeon API calls, grouped by call name. precheck_* checks local
 /// state before a call and returns null when it may proceed. setRequestOnline_* adds the parameters

@@ -27,33 +27,32 @@ public class APIAccessId
         var dict = new Dictionary<string, int[]>();
         // Every access ID placed at index 0 here falls inside the 100..299 master band, so
         // CheckMasterAccess is true for it. A new master entry must keep to that band.
-        dict.Add("login_bonus_m",               new int[] { MASTER_GET_LOGIN_BONUS, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_LOGIN_BONUS_DATA });
-        dict.Add("login_bonus_reward_m",        new int[] { MASTER_GET_LOGIN_BONUS_REWARD, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_LOGIN_BONUS_REWARD_DATA });
-        dict.Add("asset_category_m",            new int[] { MASTER_GET_ASSET_CATEGORY, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_ASSET_CATEGORY_DATA });
-        dict.Add("marquee_m",                   new int[] { MASTER_GET_MARQUEE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MARQUEE_DATA });
-        dict.Add("monster_m",                   new int[] { MASTER_GET_MONSTER, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_DATA });
-        dict.Add("monster_auto_skill_m",        new int[] { MASTER_GET_MONSTER_AUTO_SKILL, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_AUTO_SKILL_DATA });
-        dict.Add("monster_action_skill_m",      new int[] { MASTER_GET_MONSTER_ACTION_SKILL, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_ACTION_SKILL_DATA });
-        dict.Add("monster_evolution_m",         new int[] { MASTER_GET_MONSTER_EVOLUTION, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_EVOLUTION_DATA });
-        dict.Add("monster_evolution_ultimate_m", new int[] { MASTER_GET_MONSTER_EVOLUTION_ULTIMATE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_EVOLUTION_ULTIMATE_DATA });
-        dict.Add("monster_experience_m",        new int[] { MASTER_GET_MONSTER_EXPERIENCE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_EXPERIENCE_DATA });
-        dict.Add("monster_scale_m",             new int[] { MASTER_GET_MONSTER_SCALE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_SCALE_DATA });
-        dict.Add("monster_puzzle_skill_m",      new int[] { MASTER_GET_MONSTER_PUZZLE_SKILL, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MONSTER_PUZZLE_SKILL_DATA });
-        dict.Add("monster_shake_quest",          new int[] { MASTER_GET_SHAKE_MONSTER_QUEST, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_SHAKE_MONSTER_QUEST_DATA });
-        dict.Add("user_enhance_m",              new int[] { MASTER_GET_USER_ENHANCE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_USER_ENHANCE_DATA });
-        dict.Add("user_experience_m",           new int[] { MASTER_GET_USER_EXPERIENCE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_USER_EXPERIENCE_DATA });
-        dict.Add("world_star_m",                new int[] { MASTER_GET_WORLD_STAR, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_STAR_DATA });
-        dict.Add("world_m",                     new int[] { MASTER_GET_WORLD, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_DATA });
-        dict.Add("world_area_m",                new int[] { MASTER_GET_WORLD_AREA, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_AREA_DATA });
-        dict.Add("world_stage_m",               new int[] { MASTER_GET_WORLD_STAGE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_STAGE_DATA });
-        dict.Add("world_dungeon_m",             new int[] { MASTER_GET_WORLD_DUNGEON, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_DUNGEON_DATA });
-        // The request ID here has no _DATA suffix, unlike its neighbours. It is used as it stands.
-        dict.Add("world_dungeon_floor_message_m", new int[] { MASTER_GET_WORLD_DUNGEON_FLOOR_MESSAGE, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_DUNGEON_FLOOR_MESSAGE });
-        dict.Add("world_endless_dungeon_reward_m", new int[] { MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD_DATA });
+        dict.Add("login_bonus_m",               new int[] { MASTER_GET_LOGIN_BONUS, (int)APIRequest.REQUEST_ID.MASTER_GET_LOGIN_BONUS });
+        dict.Add("login_bonus_reward_m",        new int[] { MASTER_GET_LOGIN_BONUS_REWARD, (int)APIRequest.REQUEST_ID.MASTER_GET_LOGIN_BONUS_REWARD });
+        dict.Add("asset_category_m",            new int[] { MASTER_GET_ASSET_CATEGORY, (int)APIRequest.REQUEST_ID.MASTER_GET_ASSET_CATEGORY });
+        dict.Add("marquee_m",                   new int[] { MASTER_GET_MARQUEE, (int)APIRequest.REQUEST_ID.MASTER_GET_MARQUEE });
+        dict.Add("monster_m",                   new int[] { MASTER_GET_MONSTER, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER });
+        dict.Add("monster_auto_skill_m",        new int[] { MASTER_GET_MONSTER_AUTO_SKILL, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_AUTO_SKILL });
+        dict.Add("monster_action_skill_m",      new int[] { MASTER_GET_MONSTER_ACTION_SKILL, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_ACTION_SKILL });
+        dict.Add("monster_evolution_m",         new int[] { MASTER_GET_MONSTER_EVOLUTION, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_EVOLUTION });
+        dict.Add("monster_evolution_ultimate_m", new int[] { MASTER_GET_MONSTER_EVOLUTION_ULTIMATE, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_EVOLUTION_ULTIMATE });
+        dict.Add("monster_experience_m",        new int[] { MASTER_GET_MONSTER_EXPERIENCE, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_EXPERIENCE });
+        dict.Add("monster_scale_m",             new int[] { MASTER_GET_MONSTER_SCALE, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_SCALE });
+        dict.Add("monster_puzzle_skill_m",      new int[] { MASTER_GET_MONSTER_PUZZLE_SKILL, (int)APIRequest.REQUEST_ID.MASTER_GET_MONSTER_PUZZLE_SKILL });
+        dict.Add("monster_shake_quest",          new int[] { MASTER_GET_SHAKE_MONSTER_QUEST, (int)APIRequest.REQUEST_ID.MASTER_GET_SHAKE_MONSTER_QUEST });
+        dict.Add("user_enhance_m",              new int[] { MASTER_GET_USER_ENHANCE, (int)APIRequest.REQUEST_ID.MASTER_GET_USER_ENHANCE });
+        dict.Add("user_experience_m",           new int[] { MASTER_GET_USER_EXPERIENCE, (int)APIRequest.REQUEST_ID.MASTER_GET_USER_EXPERIENCE });
+        dict.Add("world_star_m",                new int[] { MASTER_GET_WORLD_STAR, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_STAR });
+        dict.Add("world_m",                     new int[] { MASTER_GET_WORLD, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD });
+        dict.Add("world_area_m",                new int[] { MASTER_GET_WORLD_AREA, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_AREA });
+        dict.Add("world_stage_m",               new int[] { MASTER_GET_WORLD_STAGE, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_STAGE });
+        dict.Add("world_dungeon_m",             new int[] { MASTER_GET_WORLD_DUNGEON, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_DUNGEON });
+        dict.Add("world_dungeon_floor_message_m", new int[] { MASTER_GET_WORLD_DUNGEON_FLOOR_MESSAGE, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_DUNGEON_FLOOR_MESSAGE });
+        dict.Add("world_endless_dungeon_reward_m", new int[] { MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD, (int)APIRequest.REQUEST_ID.MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD });
 
         // The table name and the constant names differ here. "multi_play_item_m" is served by the
         // MATERIAL access ID (207) and request ID.
-        dict.Add("multi_play_item_m",           new int[] { MASTER_GET_MATERIAL, (int)APIRequest.REQUEST_ID.EXT_MASTER_GET_MATERIAL_DATA });
+        dict.Add("multi_play_item_m",           new int[] { MASTER_GET_MATERIAL, (int)APIRequest.REQUEST_ID.MASTER_GET_MATERIAL });
 
         // Assigned only after every Add has run, so the field never holds a half-filled table.
         s_oDictAccessIdForMasterName = dict;

@@ -750,7 +750,7 @@ public class APIAgent : MonoBehaviour
 		return Access( id, client, strSuccessCB, strErrorCB, param, false, true );
 	}
 
-	public bool Access( int id, Component client, string strSuccessCB, string strErrorCB, APIAccessParameter param, bool isRetry = false, bool isNoStash = false ) {
+	public bool Access( int id, Component client, string strSuccessCB = null, string strErrorCB = null, APIAccessParameter param = null, bool isRetry = false, bool isNoStash = false ) {
 		APIAccess oAccess = GetFreeAccess();
 		if( !isNoStash ) {
 			m_oAccessStash.Stash( oAccess, id, client, strSuccessCB, strErrorCB, param );

@@ -1,5 +1,3 @@
-using ColosseumLeague;
-using ColosseumLeague.Battle;
 using System;
 using UnityEngine;
 

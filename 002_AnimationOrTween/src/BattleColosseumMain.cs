@@ -733,7 +733,7 @@ public class BattleColosseumMain : MonoBehaviour
 			monsterIndex = atkBattleDetailTurnUnit.Actions[actionIndex].MonsterIndex;
 				
 			// Waits until the acting unit's light flash from _ATK_DEF_CHECK has ended.
-			if(atkBcUnitArray[monsterIndex].UnitScreen.GetComponent<UnitLightAnim>().state != UnitLightAnim.State.End) {
+			if(atkBcUnitArray[monsterIndex].UnitScreen.GetComponent<UnitLightAnim>().state != UnitLightAnim._STATE._NOMAL) {
 				break;
 			}
 			
@@ -1693,7 +1693,7 @@ public class BattleColosseumMain : MonoBehaviour
 		
 		if(targetData.Attr == (int)ColosseumLeagueBattleDetailTurnTarget.ATTR.CRITICAL) {
 			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_CRITICAL, false, false, (int)GameSoundManager._SOUND_SS._GAME_SOUND_SS_COMMON);
-		}else if(targetData.Attr == (int)ColosseumLeagueBattleDetailTurnTarget.ATTR.NOMAL){
+		}else if(targetData.Attr == (int)ColosseumLeagueBattleDetailTurnTarget.ATTR.NORMAL){
 			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._PLAYER__NOMAL_ATTACK_1, false, false, (int)GameSoundManager._SOUND_SS._GAME_SOUND_SS_COMMON);
 		}else{
 			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_WEAK, false, false, (int)GameSoundManager._SOUND_SS._GAME_SOUND_SS_COMMON);

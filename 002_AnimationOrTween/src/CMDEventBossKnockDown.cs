@@ -207,7 +207,7 @@ public class CMDEventBossKnockDown : CommonDialog
 
 
 		SSAnimToubatukanryou.gameObject.SetActive(true);
-		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EVENT_DUNGEON_4, false, false, 3.0f);
+		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EVENT_DUNGEON_4, false, false, 3);
 
 		// The Next button starts at zero scale and is grown back in the END state, so it cannot be
 		// pressed during the animation.
@@ -296,7 +296,7 @@ public class CMDEventBossKnockDown : CommonDialog
 		yield return new WaitForSeconds(0.8f);
 
 		SSAnimStump.gameObject.SetActive(true);
-		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_LOGIN_SPECIAL_GET_ITEM, false, false, 3.0f);
+		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_LOGIN_SPECIAL_GET_ITEM, false, false, 3);
 
 		//終了待ち
 		seq = SEQ.BUTTON_WAIT;

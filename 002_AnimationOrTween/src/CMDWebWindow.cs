@@ -402,7 +402,7 @@ public class CMDWebWindow : CommonDialog
 				mainText = json["MainText"];
 			}
 
-			NpSendMailController.OpenMailForm(address, mailTitle, mainText);
+			NpSendMailController.OpenMailForm(address, mailTitle, mainText, null);
 			break;
 		//リンク先に指定されたWebViewを表示
 		case "Link":

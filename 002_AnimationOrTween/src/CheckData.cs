@@ -878,7 +878,7 @@ public  class CheckData {
 	/// </summary>
 	private static int GetNikotamaPartnerCategory(int categoryId)
 	{
-		evolutionUltimateMasterData[] masterDatas = masterDataManager.Instance.evolutionUltimateMasterDataList;
+		evolutionUltimateMasterData[] masterDatas = masterDataManager.Instance.evolutionUltimateMasterDataList.ToArray();
 
 		foreach (evolutionUltimateMasterData masterData in masterDatas) {
 			monsterMasterData monsterData;
@@ -922,7 +922,7 @@ public  class CheckData {
 			return false;
 		}
 		// A non-SKILL food monster must have a skill of its own to qualify.
-		if (skillMonster.Tribe != (int)monsterMasterData.MONSTER_TRIBE.SKILL) {
+		if (skillMonster.Tribe != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL) {
 			if (skillMonster.ActionSkillId <= 0) {
 				// スキルも進化素材もない
 				return false;
@@ -942,7 +942,7 @@ public  class CheckData {
 				// スキルカテゴリが一致
 				return true;
 			}
-			if (skillMonster.Tribe == (int)monsterMasterData.MONSTER_TRIBE.SKILL &&
+			if (skillMonster.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL &&
 				skillMonster.Attribute == baseMonster.Attribute &&
 				skillMonster.Rare >= baseMonster.Rare) {
 				// 進化素材が同属性同レアかレア以上
@@ -961,7 +961,7 @@ public  class CheckData {
 			// 食材情報がない
 			return false;
 		}
-		if (skillMonster.Tribe != (int)monsterMasterData.MONSTER_TRIBE.SKILL) {
+		if (skillMonster.Tribe != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL) {
 			// 進化素材じゃない
 			return false;
 		}
@@ -1061,7 +1061,7 @@ public  class CheckData {
 				if (monsterData != null) {
 					switch (type) {
 					case EVOLUTION_TYPE.NORMAL:
-						if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.EVOLUTION) {
+						if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION) {
 							ids.Add(monsterData.MonsterId);
 						}
 						break;
@@ -1140,10 +1140,10 @@ public  class CheckData {
 				retVal.DungeonName = worldDungeonMasterData.Name;
 				retVal.Level = worldDungeonMasterData.Level;
 				// 種族ごとに抽出する
-				int[] ids11 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.SKILL);
-				int[] ids12 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.EVOLUTION);
-				int[] ids13 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.ENHANCEMENT);
-				int[] ids14 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.SALE);
+				int[] ids11 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL);
+				int[] ids12 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION);
+				int[] ids13 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE);
+				int[] ids14 = PickUpMonsterIdsByTribe(evolutionMaterial[i].MaterialMonsterIds, (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE);
 				int idsNum = ids12.Length + ids13.Length + ids14.Length + ids11.Length;
 				int[] ids1 = new int[idsNum];
 				int index = 0;
@@ -1194,7 +1194,7 @@ public  class CheckData {
 			break;
 		}
 
-		WorldStageMasterData[] stages = masterDataManager.Instance.worldStageMasterDataList;
+		WorldStageMasterData[] stages = masterDataManager.Instance.worldStageMasterDataList.ToArray();
 		foreach (WorldStageMasterData data in stages)
 		{
 			if (data.Type == (int)stageType) {
@@ -1297,13 +1297,13 @@ public  class CheckData {
 				retVal [i].Description = monsterData.ShortExplanation;
 
 				// 素材用のモンスター一覧を設定
-				if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.EVOLUTION) {
+				if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION) {
 					retVal [i].Type = CheckEvolutionMaterialListItem.MATERIAL_TYPE.EVOLUTION;
 					int[] temp = new int[] { ids [i] };
 					retVal [i].MonsterList = CreateCheckEvolutionMonsterList (temp, -1, EVOLUTION_TYPE.NORMAL);
-				} else if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.ENHANCEMENT) {
+				} else if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE) {
 					retVal [i].Type = CheckEvolutionMaterialListItem.MATERIAL_TYPE.ENHANCE;
-				} else if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.SALE) {
+				} else if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE) {
 					retVal [i].Type = CheckEvolutionMaterialListItem.MATERIAL_TYPE.SALE;
 				} else if (monsterMasterData.isSkillEvolutionMaterial((monsterMasterData.MONSTER_TRIBE)monsterData.Tribe)) {
 					retVal [i].Type = CheckEvolutionMaterialListItem.MATERIAL_TYPE.SKILL_EVOLUTION;
@@ -1375,7 +1375,7 @@ public  class CheckData {
 				break;
 			case EVOLUTION_TYPE.SKILL:
 				// 進化素材にしないモンスターを外す
-				if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.SKILL) {
+				if (monsterData.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL) {
 					continue;
 				}
 				int myActionSkillId = monsterData.ActionSkillId;

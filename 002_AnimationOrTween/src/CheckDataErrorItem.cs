@@ -10,7 +10,7 @@ public class CheckDataErrorItem {
 		m_nOption = 0;
 	}
 
-	public CheckDataErrorItem( CheckData.ERROR errorType, int option ) {
+	public CheckDataErrorItem( CheckData.ERROR errorType, int option = 0 ) {
 		m_eError   = errorType;
 		m_nOption  = option;
 	}

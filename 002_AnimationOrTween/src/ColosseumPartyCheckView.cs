@@ -220,10 +220,10 @@ public class ColosseumPartyCheckView : GUICommonMultiView
 		}
 	}
 
-	public void SetButtonAction( System.Action OkCallback , System.Action CancelCallback )
+	public void SetButtonAction( System.Action onPositive , System.Action onCancel )
 	{
-		m_OkCallback = OkCallback;
-		m_CancelCallback = CancelCallback;
+		m_OkCallback = onPositive;
+		m_CancelCallback = onCancel;
 	}
 
 	private void DestroyWindow() {

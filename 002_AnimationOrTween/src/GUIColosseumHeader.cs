@@ -92,7 +92,7 @@ public class GUIColosseumHeader : GUICommon
 	/// <summary>
 	/// 結果ボタン表示
 	/// </summary>
-	public void SetActiveResult( bool _bFlag = false )
+	public void SetActiveResult( bool flg = false )
 	{
 	}
 	
@@ -106,9 +106,9 @@ public class GUIColosseumHeader : GUICommon
 	/// <summary>
 	/// ヘッダ背景のON/OFF
 	/// </summary>
-	public void SetActiveBG( bool _bFlag = false )
+	public void SetActiveBG( bool flg = false )
 	{
-		goBG.SetActive( _bFlag );
+		goBG.SetActive( flg );
 	}
 	
 	/// <summary>

@@ -191,7 +191,7 @@ public class GUICommonMultiView : GUICommonListView {
 		}
 	}
 	
-	private void OnDestroy() {
+	protected void OnDestroy() {
 		//ダイアログを消す
 		if(null != uiPartSelectObj) {
 			Destroy(uiPartSelectObj);

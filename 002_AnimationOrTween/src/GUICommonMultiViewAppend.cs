@@ -175,7 +175,7 @@ public class GUICommonMultiViewAppend : GUICommonMultiView {
 		}
 	}
 	
-	private void OnDestroy() {
+	protected void OnDestroy() {
 		if(BarrierObject != null) {
 			BarrierObject.SetActive(false);
 		}

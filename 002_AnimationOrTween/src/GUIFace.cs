@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ValueType;
-using Quest;
 using UnityEngine;
 
 public class GUIFace : GUIBase

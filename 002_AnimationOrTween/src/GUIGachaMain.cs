@@ -737,7 +737,7 @@ public class GUIGachaMain : GUIScreen
 	private void OnClickedGoShop()
 	{
 		GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_OK);
-		GUIMain.ConnectReqScreen("UIShop", Mst.Native.ShopCategory.SUBSCRIPTIONCONVENIENCE, null, false);
+		GUIMain.ConnectReqScreen("UIShop", APIAccessId.SHOP_GET_LIST, null, false);
 	}
 
 	static private GachaList lastGachaList = null;
@@ -1034,7 +1034,7 @@ public class GUIGachaMain : GUIScreen
 	{
 		int btn_idx = CMDConfirmRareGacha.GetBtnIDX();
 		if (btn_idx == 0) {
-			GUIMain.ConnectReqScreen("UIShop", Mst.Native.ShopCategory.SUBSCRIPTIONCONVENIENCE, null, false);
+			GUIMain.ConnectReqScreen("UIShop", APIAccessId.SHOP_GET_LIST, null, false);
 		} else if (btn_idx == 1) {
 			// キャンセル
 		}

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ExtensionTweenMethods;
-using ModalWindow;
 using UnityEngine;
 
 /// <summary>

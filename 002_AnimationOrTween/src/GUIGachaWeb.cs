@@ -248,7 +248,7 @@ public class GUIGachaWeb : GUIScreen
 
 				NpWebViewController.IsHiddenWebView(true);
 				this.BlockEventCallback = true;
-				CMDConnectAlert.SetAlertText(string.Empty, jsonData["Msg"]);
+				CMDConnectAlert.SetAlertText(string.Empty, jsonData["Msg"], string.Empty, CMDConnectAlert.BUTTON_TYPE.CLOSE);
 				GUIMain.ShowCommonDialog((int x) =>
 				{
 					this.BlockEventCallback = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MasterDataTable;
 
 /// <summary>
 /// Lists the materials that monsterData_before needs to evolve, one row per material. Each row

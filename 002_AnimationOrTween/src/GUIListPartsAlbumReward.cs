@@ -212,7 +212,7 @@ public class GUIListPartsAlbumReward : GUIListPart
                             sf.text = "×" + num.ToString();
 
                             break;
-                        case (int)AssetData.CATEGORY.GOLD:
+                        case (int)AssetData.CATEGORY.GAME_MONEY:
                             Ex2DUtil.ChangeSpriteExSprite(ss, "Album01_icon_gold");
                             sf.text = num.ToString();
 

@@ -449,7 +449,7 @@ public class GUIListPartsBattleColosseumRanking : GUIListPart
 			pAccessParam.m_nColosseumRankingType = rankType;// ランキング対象期間
 			pAccessParam.m_nColosseumLeagueUserId = data.UserId;// ランキング対象ユーザID
 			//デッキ情報リクエスト
-			APIAgent.Instance.Access ( APIRequestInfo.TYPE.COLOSSEUM_LEAGUE_RANKING_DECK, this, "cbSuccessDeck", "cbErrorDeck", pAccessParam, false, false );
+			APIAgent.Instance.Access ( APIAccessId.COLOSSEUM_LEAGUE_GET_RANKING_DECK, this, "cbSuccessDeck", "cbErrorDeck", pAccessParam, false, false );
 		}
 	}
 	/// <summary>

@@ -111,7 +111,7 @@ public class GUIListPartsShakeMonsterHistoryBase : GUIListPart
         if(val < 20) {
             APIAccessParameter parameter = new APIAccessParameter();
             parameter.m_nShakeMonsterHistoryId = _shakeMonsterHistoryListItem.HistoryId;
-            APIAgent.Instance.Access(APIs.SHAKE_MONS_HTY_DETAIL, this, "GetMonsterHistoryDetailSuccess", "GetMonsterHistoryDetailError", parameter);
+            APIAgent.Instance.Access(APIAccessId.SHAKE_MONSTER_GET_MONSTER_HISTORY_DETAIL, this, "GetMonsterHistoryDetailSuccess", "GetMonsterHistoryDetailError", parameter);
         }
     }
 

@@ -88,7 +88,7 @@ public class GUIListPartsShakeMonsterUserHistoryBase : GUIListPart
         // pressed.
         p.m_nProfileTargetUserId = _shakeMonsterUserHistoryListItem.UserId;
 
-        APIAgent.Instance.Access(APIs.PROFILE_OTHER_VIEW, this, "otherProfileSuccess", "otherProfileError", p);
+        APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, this, "otherProfileSuccess", "otherProfileError", p);
     
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using gdg;
 using System;
 
 public class GUIListPartsStageDungeon2: GUICollider {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using ExtensionMethods;
 
 /// <summary>
 /// One helper-player row on the stage screen: shows the player's leader monster, the cooldown

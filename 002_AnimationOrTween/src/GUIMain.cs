@@ -1359,7 +1359,7 @@ public class GUIMain : Singleton<GUIMain>
 	}
 	
 //接続してリクエストの場合
-	public static void ConnectReqScreen (string screenName, int id, APIAccessParameter param, bool isRetry = false)
+	public static void ConnectReqScreen (string screenName, int id, APIAccessParameter param = null, bool isRetry = false)
 	{
 		connectScreen = screenName;
 

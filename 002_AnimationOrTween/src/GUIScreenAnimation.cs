@@ -338,7 +338,7 @@ public class GUIScreenAnimation : GUIScreen
 		// ここでチュートリアル中に取得したモンスターの情報表示
 		if( tutorialData.IsTutorial ){
 			System.Collections.Generic.List<MonsterData> party = new System.Collections.Generic.List<MonsterData>();
-			MonsterData[] md=MonsterManager.GetMonsterParty()[0].monsterData;
+			MonsterData[] md=MonsterManager.GetMonsterParty()[0].monsterData.ToArray();
 			foreach(MonsterData data in md)
 			{
 				if(data!=null)party.Add(data);

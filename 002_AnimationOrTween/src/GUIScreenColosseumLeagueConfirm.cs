@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using KaimiraGames;
-using ColosseumLeagueCommonData;
 
 public class GUIScreenColosseumLeagueConfirm : GUIScreenStageCommon
 {

@@ -332,7 +332,7 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
         var totalPointRest = masterDataManager.Instance.colosseumQuestData.leagueHeader.NeedWinLeaguePoint;
         
         //データが送られてこない場合
-        if(masterDataManager.Instance.colosseumQuestData.leagueHeader.RankInfo.Latest.Status == ColosseumLeagueHeader.RankInfo.STATUS.NONE)
+        if(masterDataManager.Instance.colosseumQuestData.leagueHeader.RankInfo.Latest.Status == ProfilePlayDataLeagueInfo.STATUS.NO_ENTRY)
         {
             uiColosseumRankOld.SetRankOutText("ー");
             latestPoint = -1;

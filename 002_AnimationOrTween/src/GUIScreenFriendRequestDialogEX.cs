@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Xml.Serialization;
-using GameData;
-using Master;
 
 /// <summary>
 /// Pop-up listing a friend request; it opens and closes by scaling itself with iTween between

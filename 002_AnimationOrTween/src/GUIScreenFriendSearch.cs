@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameData;
-using GameProfile;
 
 /// <summary>
 /// フレンド一覧GUIクラス
@@ -39,7 +37,7 @@ public class GUIScreenFriendSearch : GUIScreen
     {
         // A non-null result means no free friend slot, so the shake screen is blocked and an error
         // dialog is shown instead.
-        string strTemp = CheckData.CheckFriendLimitFree(1);
+        CheckDataErrorItem strTemp = CheckData.CheckFriendLimitFree(1);
         if (strTemp != null)
         {
             FriendShakeErrorDialog.strText = "フレンド数が上限に達しているか\n申請及び承認待ちがあるため\nフレンドを増やすことができません";

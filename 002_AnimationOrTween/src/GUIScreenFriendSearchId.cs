@@ -77,7 +77,7 @@ public class GUIScreenFriendSearchId : GUIScreen
 			param.m_oStrFriendCodeForSearch = InputAssist.GetKeyBoardText();
 			// Callbacks are passed by method name, so renaming SearchConnectSuccess or
 			// SearchConnectError must be matched in these strings.
-			APIAgent.Instance.Access(API.FRIEND_SEARCH_BY_CODE, this, "SearchConnectSuccess", "SearchConnectError", param, false, false);
+			APIAgent.Instance.Access(APIAccessId.FRIEND_SEARCH_BY_ID, this, "SearchConnectSuccess", "SearchConnectError", param, false, false);
 		}
 	}
 
@@ -108,7 +108,7 @@ public class GUIScreenFriendSearchId : GUIScreen
 							APIAccessParameter param = new APIAccessParameter();
 							param.m_naFriendTargetUserIds = new int[1];
 							param.m_naFriendTargetUserIds[0] = masterDataManager.Instance.userFriend.searchResultList[0].UserId;
-							APIAgent.Instance.Access(API.REQUEST_FRIEND, this, "RequestConnectSuccess", "RequestConnectError", param, false, false);
+							APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST, this, "RequestConnectSuccess", "RequestConnectError", param, false, false);
 						}
 					},
 			"FriendFoundDialog", true);

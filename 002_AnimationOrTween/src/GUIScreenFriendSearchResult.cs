@@ -280,7 +280,7 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 		for (int n = 0; n < userList.Count; ++n) {
 			param.m_naFriendTargetUserIds [n] = userList[n].UserId;
 		}
-		APIAgent.Instance.Access(API.REQUEST_FRIEND, this, "RequestSuccess", "RequestError", param, false, false);
+		APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST, this, "RequestSuccess", "RequestError", param, false, false);
 	}
 
 	private void RequestSuccess(){
@@ -313,7 +313,7 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 
 		APIAccessParameter param = new APIAccessParameter();
 		param.m_nProfileTargetUserId = sFriendData.UserId;
-		GUIMain.ConnectReqScreen("UIProfileOther", API.USER_GET_PROFILE, param, false);
+		GUIMain.ConnectReqScreen("UIProfileOther", APIAccessId.PROFILE_GET_DETAIL, param, false);
 	}
 
 	private void RequestError()

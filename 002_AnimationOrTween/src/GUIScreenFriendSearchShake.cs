@@ -196,7 +196,7 @@ public class GUIScreenFriendSearchShake : GUIScreen
         yield return new WaitForSeconds(waitTime);
         // The search request is sent one waitTime after the countdown has started, and the
         // countdown keeps running during the delay.
-        APIAgent.Instance.Access(APIList.FriendShakeSearchGPS, this, "sendGpsSuccess", "sendGpsError", null, false, false);
+        APIAgent.Instance.Access(APIAccessId.FRIEND_SEARCH_BY_SHAKE, this, "sendGpsSuccess", "sendGpsError", null, false, false);
     }
 
     private void sendGpsSuccess()

@@ -193,7 +193,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
         APIAccessParameter parameter = new APIAccessParameter();
         parameter.m_nFriendTargetUserId = checkUserFriendDatas[0].UserId;
 
-        APIAgent.Instance.Access(APIList.FriendApplyFriend, this, "RequestSuccess", "RequestError", parameter);
+        APIAgent.Instance.Access(APIAccessId.FRIEND_SHAKE_SELECT_USER, this, "RequestSuccess", "RequestError", parameter);
     }
 
     public void Cancel()
@@ -232,7 +232,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
     {
         APIAccessParameter parameter = new APIAccessParameter();
         parameter.m_nProfileTargetUserId = sFriendData.UserId;
-        GUIMain.ConnectReqScreen("UIProfileOther", APIList.GetProfile, parameter);
+        GUIMain.ConnectReqScreen("UIProfileOther", APIAccessId.PROFILE_GET_DETAIL, parameter);
     }
 
 	private void PanelSet(bool reset) {
@@ -258,7 +258,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
                 fTimer = 0f;
                 GUIMain.ShowCommonDialog(null, "FShakeResultTimeOutDialog");
                 // The server is told about the timeout; both outcomes go to the empty handler.
-                APIAgent.Instance.Access(APIList.FriendTimeOut, this, "cancelError", "cancelError");
+                APIAgent.Instance.Access(APIAccessId.FRIEND_SHAKE_CANCEL, this, "cancelError", "cancelError");
                 ResetPanel();
                 bConnecting = false;
                 bCanecel = true;
@@ -273,7 +273,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
 				// sent for each request.
 				if(pollingInterval>=_POLLING_INTERVAL_TIME)
 				{
-					APIAgent.Instance.Access(APIList.FriendApplyResult, this, "matchingSuccess", "matchingError");				
+					APIAgent.Instance.Access(APIAccessId.FRIEND_SHAKE_WAIT_RESULT, this, "matchingSuccess", "matchingError");				
 					bMatching=true;
 				}
 			}
@@ -374,7 +374,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
         // succeeds; if it fails, the player stays here.
         if (bConnecting)
         {
-            APIAgent.Instance.Access(APIList.FriendTimeOut, this, "cancelSuccess", "cancelError");
+            APIAgent.Instance.Access(APIAccessId.FRIEND_SHAKE_CANCEL, this, "cancelSuccess", "cancelError");
         }
         else
         {

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-using MonsterData = master.MonsterData;
-using MonsterLevelUpData = master.MonsterLevelUpData;
-using MonsterLevelUpManager = master.MonsterLevelUpManager;
-using MonsterDataManager = master.MonsterDataManager;
-using MonsterLevelUpDataManager = master.MonsterLevelUpDataManager;
 
 /// <summary>
 /// History list entry: shows a past partner's name, level and leader monster icon.

@@ -395,7 +395,7 @@ public class GUIScreenMonsterSell : GUIScreenMultiView
 		
 		// The request lists uniqueIDs. The result comes back through the named SellMonsterSuccess
 		// and SellMonsterError callbacks, so those methods must keep their names.
-		APIAgent.Instance.Access( APIID.API1000, this, "SellMonsterSuccess", "SellMonsterError",request, false, false);
+		APIAgent.Instance.Access( APIAccessId.MONSTER_SELL, this, "SellMonsterSuccess", "SellMonsterError",request, false, false);
 		
 		MonsterManager.numNumberSelect = 0;
 		sellWait = false;

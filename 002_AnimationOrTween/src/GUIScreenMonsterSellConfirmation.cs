@@ -56,7 +56,7 @@ public class GUIScreenMonsterSellConfirmation : GUIScreen
 		}
 		
 		// The named callbacks must match the method names below.
-		APIAgent.Instance.Access( APIID.API1000, this, "SellMonsterSuccess", "SellMonsterError",request, false, false);
+		APIAgent.Instance.Access( APIAccessId.MONSTER_SELL, this, "SellMonsterSuccess", "SellMonsterError",request, false, false);
 		
 		sellWait = false;
 		sellReq = true;

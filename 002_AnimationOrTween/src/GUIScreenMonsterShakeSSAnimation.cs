@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ConnectApi;
 
 public class GUIScreenMonsterShakeSSAnimation : GUIScreen {
 	
@@ -347,23 +346,23 @@ public class GUIScreenMonsterShakeSSAnimation : GUIScreen {
 
 		// An attribute outside these five leaves attributetex null, and the attribute slot then
 		// keeps its previous texture.
-		if(targetMonster.Attribute == (int)monsterMasterData._ATTRIBUTE._HI)
+		if(targetMonster.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED)
 		{
 			attributetex =  Resources.Load("Images/SpriteStudioImage/MonsterAnime/MonsterAnimeattribute/MonsterAnime_attribute_hi") as Texture;
 		}
-		else if(targetMonster.Attribute == (int)monsterMasterData._ATTRIBUTE._MIZU)
+		else if(targetMonster.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE)
 		{
 			attributetex =  Resources.Load("Images/SpriteStudioImage/MonsterAnime/MonsterAnimeattribute/MonsterAnime_attribute_mizu") as Texture;
 		}
-		else if(targetMonster.Attribute == (int)monsterMasterData._ATTRIBUTE._KAZE)
+		else if(targetMonster.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN)
 		{
 			attributetex =  Resources.Load("Images/SpriteStudioImage/MonsterAnime/MonsterAnimeattribute/MonsterAnime_attribute_kaze") as Texture;
 		}
-		else if(targetMonster.Attribute == (int)monsterMasterData._ATTRIBUTE._HIKARI)
+		else if(targetMonster.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW)
 		{
 			attributetex =  Resources.Load("Images/SpriteStudioImage/MonsterAnime/MonsterAnimeattribute/MonsterAnime_attribute_hikari") as Texture;
 		}
-		else if(targetMonster.Attribute == (int)monsterMasterData._ATTRIBUTE._YAMI)
+		else if(targetMonster.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE)
 		{
 			attributetex =  Resources.Load("Images/SpriteStudioImage/MonsterAnime/MonsterAnimeattribute/MonsterAnime_attribute_yami") as Texture;
 		}
@@ -387,7 +386,7 @@ public class GUIScreenMonsterShakeSSAnimation : GUIScreen {
 		{
 			// The GOD tribe always uses pattern 07. Any other tribe uses its Rare value padded to
 			// two digits, so Rare 3 becomes tmpEgg_03.
-			if (targetMonster.Tribe == (int)monsterMasterData._MONSTER_TRIBE._GOD)
+			if (targetMonster.Tribe == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_GOD)
 			{
 				string eggTexturePath = "Images/EggPattern/tmpEgg_07";
 				Texture eggTex = AssetManager.LoadTexture(eggTexturePath, 1, 1, TextureFormat.RGBA4444);

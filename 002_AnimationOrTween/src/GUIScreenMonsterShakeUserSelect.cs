@@ -1,7 +1,5 @@
 using UnityEngine;
-using ConnectApi;
 using System.Collections.Generic;
-using jp.baidu.briveLia;
 
 public class GUIScreenMonsterShakeUserSelect : GUIScreenMultiView
 {

@@ -1111,14 +1111,14 @@ public class GUIScreenProfile : GUIScreen
 			GUIScreenComment.s_USERNAME = s_ProfileData.detailData.Name ;
 
 			pParam.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
-			GUIMain.ConnectReqScreen ("UIComment", eAPI.EAPI_GET_PROFILE_COMMENT, pParam, false);
+			GUIMain.ConnectReqScreen ("UIComment", APIAccessId.PROFILE_GET_COMMENT_LIST, pParam, false);
 		} 
 		else if (m_ePage == ePAGE.OTHER_PROFILE)
 		{
 			GUIScreenComment.s_USERNAME = s_ProfileData.detailDataForOther.Name ;
 
 			pParam.m_nProfileTargetUserId = s_ProfileData.detailDataForOther.UserId;
-			GUIMain.ConnectReqScreen ("UICommentOther", eAPI.EAPI_GET_PROFILE_COMMENT, pParam, false);
+			GUIMain.ConnectReqScreen ("UICommentOther", APIAccessId.PROFILE_GET_COMMENT_LIST, pParam, false);
 		}
 
 		s_AssholeOpenPlaydata = false;
@@ -1182,7 +1182,7 @@ public class GUIScreenProfile : GUIScreen
 			{
 				APIAccessParameter p = new APIAccessParameter();
 				p.m_oStrProfileMessage = m_pProfileTextCache;
-				APIAgent.Instance.Access (eAPI.EAPI_SET_PROFILE_MESSAGE,
+				APIAgent.Instance.Access (APIAccessId.PROFILE_SET_MESSAGE,
 				                          this, "SendProfileOK",
 				                          "SendProfileFAIL", p, false);
 			}
@@ -1260,7 +1260,7 @@ public class GUIScreenProfile : GUIScreen
 					p.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
 				}
 
-				APIAgent.Instance.Access (eAPI.EAPI_SET_PROFILE_COMMENT,
+				APIAgent.Instance.Access (APIAccessId.PROFILE_SEND_COMMENT,
 				                          this, "commentSuccess",
 				                          "commentError", p, false);
 			}
@@ -1291,7 +1291,7 @@ public class GUIScreenProfile : GUIScreen
 		{
 			pParam.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
 		}
-		APIAgent.Instance.Access(eAPI.EAPI_GET_PROFILE_OTHER_PLAY_DATA,
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_PLAY_DATA,
 		                         this, "playdataOK",
 		                         "playdataFAIL", pParam, false);
 	}
@@ -1312,7 +1312,7 @@ public class GUIScreenProfile : GUIScreen
 	{
 		APIAccessParameter p = new APIAccessParameter();
 		p.m_nProfileTargetUserId = sProfileId;
-		APIAgent.Instance.Access(eAPI.EAPI_GET_PROFILE_OTHER, instance, "otherProfileSuccess", "otherProfileError", p, false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, instance, "otherProfileSuccess", "otherProfileError", p, false);
 	}
 
 	public void otherProfileSuccess()
@@ -1342,11 +1342,11 @@ public class GUIScreenProfile : GUIScreen
 		// other-player screen.
 		if(APIAgent.Instance.userId == sProfileId)
 		{
-			APIAgent.Instance.Access(eAPI.EAPI_GET_PROFILE_MY, this, "myProfileSuccessCOPY", "otherProfileErrorCOPY", null, false);
+			APIAgent.Instance.Access(APIAccessId.PROFILE_GET_TOP, this, "myProfileSuccessCOPY", "otherProfileErrorCOPY", null, false);
 		}
 		else
 		{
-			APIAgent.Instance.Access(eAPI.EAPI_GET_PROFILE_OTHER, this, "otherProfileSuccessCOPY", "otherProfileErrorCOPY", p, false);
+			APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, this, "otherProfileSuccessCOPY", "otherProfileErrorCOPY", p, false);
 		}
 	}
 
@@ -1397,7 +1397,7 @@ public class GUIScreenProfile : GUIScreen
 			{
 				pParam.m_nMonsterAlbumUserId = s_ProfileData.detailData.UserId;
 			}
-			GUIMain.ConnectReqScreen("UIMonsterAlbum4", eAPI.EAPI_GET_ZUKAN, pParam, false);
+			GUIMain.ConnectReqScreen("UIMonsterAlbum4", APIAccessId.MONSTER_GET_ALBUM_FOR_OTHER, pParam, false);
 			m_bIdiotZukan = true;
 		}
 	}
@@ -1411,7 +1411,7 @@ public class GUIScreenProfile : GUIScreen
 			APIAccessParameter p = new APIAccessParameter();
 			p.m_nFriendTargetUserId = s_ProfileData.detailDataForOther.UserId;
 			
-			APIAgent.Instance.Access (eAPI.EAPI_POST_FRIEND_REQUEST_REQUEST, this, "friendRequestOK", "friendRequestFAIL", p, false);
+			APIAgent.Instance.Access (APIAccessId.FRIEND_REQUEST, this, "friendRequestOK", "friendRequestFAIL", p, false);
 			break;
 		default:
 			GUIMain.ShowCommonDialog ((int i) => {
@@ -1420,7 +1420,7 @@ public class GUIScreenProfile : GUIScreen
 					APIAccessParameter ps = new APIAccessParameter();
 					ps.m_nFriendTargetUserId = s_ProfileData.detailDataForOther.UserId;
 				
-					APIAgent.Instance.Access (eAPI.EAPI_POST_FRIEND_REQUEST_REQUEST, this, "friendRequestOK", "friendRequestFAIL", ps, false);
+					APIAgent.Instance.Access (APIAccessId.FRIEND_REQUEST, this, "friendRequestOK", "friendRequestFAIL", ps, false);
 				}
 			}, "ProfileFriendDialog");
 			break;
@@ -1482,7 +1482,7 @@ public class GUIScreenProfile : GUIScreen
 			p.m_nProfileFavoriteSetUpdateType = 0;
 		}
 
-		APIAgent.Instance.Access (eAPI.EAPI_PUT_PROFILE_FAVOURITE, this, "friendFaveOK", "friendFaveFAIL", p, false);
+		APIAgent.Instance.Access (APIAccessId.PROFILE_SET_FAVORITE_FRIEND, this, "friendFaveOK", "friendFaveFAIL", p, false);
 	}
 
 	public void friendFaveOK()

@@ -604,7 +604,7 @@ public class GUIScreenStageCommon : GUIScreen {
 		}
 	}
 	private bool isPartySetStartBattle = false;
-	public static void ShowPartySetDialog(bool isStartBattle){
+	public static void ShowPartySetDialog(bool isStartBattle = false){
 		// Stored before the open checks, so a rejected call still overwrites the flag read later
 		// by OpenShowPartyDialog.
 		commonInst.isPartySetStartBattle = isStartBattle;
@@ -983,7 +983,7 @@ public class GUIScreenStageCommon : GUIScreen {
 			List<string> wL = new List<string>();
 			
 			if(isNormalSS == STAGE_SELECT_TYPE.NORMAL){
-				if(state == StageSelectState.WORLD_LIST){
+				if(state == StageSelectState.WORLD){
 					STR_TEMP = userWorldData.WorldDescription;
 				}
 				else if(state == StageSelectState.DUNGEON_LIST){
@@ -1496,7 +1496,7 @@ public class GUIScreenStageCommon : GUIScreen {
 	{
 	}
 	
-	public static void ListStageSelected(int sid, bool isBack, int smod)
+	public static void ListStageSelected(int sid, bool isBack, int smod = -1)
 	{
 		if(isInTransition)
 		{

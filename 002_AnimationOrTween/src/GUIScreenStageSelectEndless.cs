@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 
 using UnityEngine;
 
@@ -290,13 +289,13 @@ public class GUIScreenStageSelectEndless : GUIScreenStageCommon
     public void RankingApiAccess()
     {
         isDialogOpen = true;
-        APIAgent.Instance.Access(API_PARAM_SET.Endless_Ranking, this, "CallBackRankingSuccess", "CallBackFaild", null, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_ENDLESS_RANKING_LIST, this, "CallBackRankingSuccess", "CallBackFaild", null, false);
     }
 
     public void LogApiAccess()
     {
         isDialogOpen = true;
-        APIAgent.Instance.Access(API_PARAM_SET.Endless_RivalLog, this, "CallBackHistorySuccess", "CallBackFaild", null, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_ENDLESS_HISTORY_LIST, this, "CallBackHistorySuccess", "CallBackFaild", null, false);
     }
 
     /// <summary>
@@ -858,7 +857,7 @@ public class GUIScreenStageSelectEndless : GUIScreenStageCommon
 
                 APIAccessParameter param = new APIAccessParameter();
                 param.m_nWorldDungeonIdForStart = _Parent.DungeonID;
-                APIAgent.Instance.Access(API_PARAM_SET.Endless_Battle_Start, _Parent, "EndlessBattleStart", "ReturnMenu", param, false);
+                APIAgent.Instance.Access(APIAccessId.WORLD_ENDLESS_DUNGEON_START, _Parent, "EndlessBattleStart", "ReturnMenu", param, false);
             }
         }
 

@@ -35,7 +35,7 @@ public class GUISelectPanelMonsterA : GUISelectPanelParts
 		}
 	}
 	
-    public void AllBuild(List<MonsterData> items, Action<Touch,Vector2,bool> selectRemove)
+    public void AllBuild(List<MonsterData> items, Action<Touch,Vector2,bool> selectRemove = null)
 	{
 		InitBuid();
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Master;
 
 /// <summary>
 /// Shows exactly two rows from one ProfileData: friend info, then misc info.

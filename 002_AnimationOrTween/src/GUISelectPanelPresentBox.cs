@@ -1,7 +1,5 @@
 using UnityEngine;
-using Master;
 using System.Collections.Generic;
-using Tips;						// <!-- Tips表示対応 ). -->
 
 /// <summary>
 /// One row per PresentListItem, laid out top to bottom in list order.

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Evolve;
-using EvolveGUI;
 using UnityEngine;
 using System;
 

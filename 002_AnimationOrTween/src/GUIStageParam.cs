@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 using JsonFx.Json;
 
 public class GUIStageParam : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Network;
 using JsonFx.Json;
 
 public class GUIStart : GUIScreen

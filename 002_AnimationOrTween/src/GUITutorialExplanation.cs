@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ServerDataDefine;
-using ServerDataAccess;
 using System.Linq;
 /// <summary>
 /// Shows the picture-page explanation for the screen being opened, then sets that screen's client

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using ServerDataDefine;
-using ServerDataAccess;
 /// <summary>
 /// Free rare-draw tutorial. States 0 to 80 introduce the gacha and point at the rare button. State
 /// 81 is set from outside when the draw begins; during 82 another component runs the draw and then

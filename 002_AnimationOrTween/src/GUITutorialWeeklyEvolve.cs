@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using master;
 
-using Miscellaneous;
 
 /// <summary>
 /// Popup pointing players to the weekly event, run as a per-frame state machine.

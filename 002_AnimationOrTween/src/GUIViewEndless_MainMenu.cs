@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameParameters;
 
 /// <summary>
 /// 「専用ダンジョンメインメニュー」のビュークラス

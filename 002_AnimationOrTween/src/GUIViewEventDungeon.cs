@@ -98,7 +98,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
         SetCommonUI();
         if (multilistViewObject != null)
         {
-            GameObject[] array = multilistViewObject;
+            GameObject[] array = multilistViewObject.ToArray();
             foreach (GameObject gameObject in array)
             {
                 // Both list prefabs loaded in SetCommonUI have names ending in "Panel", so the

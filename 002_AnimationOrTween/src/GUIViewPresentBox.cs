@@ -72,7 +72,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 	{
 		if (multilistViewObject != null)
 		{
-			GameObject[] array = multilistViewObject;
+			GameObject[] array = multilistViewObject.ToArray();
 			foreach (GameObject gameObject in array)
 			{
 				UnityEngine.Debug.Log("listViewObj : " + gameObject);

@@ -219,12 +219,12 @@ public class GUIViewStageDungeon2 : GUICommonMultiView
 	}
 
 
-	public void ToggleNewStarEffect(bool show)
+	public void ToggleNewStarEffect(bool flg)
 	{
 		GUIEffectMacBounceNotify[] comps = stageDungeonPanel.gameObject.GetComponentsInChildren<GUIEffectMacBounceNotify>();
 		foreach (GUIEffectMacBounceNotify comp in comps)
 		{
-			comp.Toggle(show);
+			comp.Toggle(flg);
 		}
 	}
 

@@ -1,4 +1,3 @@
-using MasterDataTables;
 using UnityEngine;
 using System.Collections;
 using System.Linq;

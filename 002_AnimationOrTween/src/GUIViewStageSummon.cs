@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using NGUI_;
 
 public class GUIViewStageSummon : GUICommonMultiView {
 	public static GUIViewStageSummon instance;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using NGUI_;
 
 public class GUIViewUserFave : GUICommonMultiView {
 

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ex2D;
 using System;
-using Soil;
 using System.Xml; // 7800以降新規
 using JsonFx.Json;
 
@@ -526,31 +524,31 @@ public partial class GameBattle2 : MonoBehaviour
 		switch(_pzlType){
 			// 赤
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_RED:
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_RED] += _num;
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED] += _num;
 				// ドロップ個数加算
 				this.eggDeleteMaxNum += _num;
 			break;
 			// 青
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_BLUE:
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_BLUE] += _num;
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE] += _num;
 				// ドロップ個数加算
 				this.eggDeleteMaxNum += _num;
 			break;
 			// 黄色
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_YELLOW:
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_YELLOW] += _num;
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW] += _num;
 				// ドロップ個数加算
 				this.eggDeleteMaxNum += _num;
 			break;
 			// 緑
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_GREEN:
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_GREEN] += _num;
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN] += _num;
 				// ドロップ個数加算
 				this.eggDeleteMaxNum += _num;
 			break;
 			// 紫
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE:
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_PURPLE] += _num;
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE] += _num;
 				// ドロップ個数加算
 				this.eggDeleteMaxNum += _num;
 			break;
@@ -569,29 +567,29 @@ public partial class GameBattle2 : MonoBehaviour
 		switch(_attribute){
 			case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED:
 				// _numにパズル数を加算
-				_num = turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_RED];
-				Debug.Log("_PZL_TYPE_RED============:" + turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_RED]);
+				_num = turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED];
+				Debug.Log("_PZL_TYPE_RED============:" + turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED]);
 				break;
 			case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE:
 				// _numにパズル数を加算
-				_num = turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_BLUE];
-				Debug.Log("_PZL_TYPE_BLUE===========:" + turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_BLUE]);
+				_num = turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE];
+				Debug.Log("_PZL_TYPE_BLUE===========:" + turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE]);
 				break;
 			case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW:
 				// _numにパズル数を加算
-				_num = turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_YELLOW];
-				Debug.Log("_PZL_TYPE_YELLOW=========:" + turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_YELLOW]);
-				turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_YELLOW] = 0;
+				_num = turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW];
+				Debug.Log("_PZL_TYPE_YELLOW=========:" + turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW]);
+				turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW] = 0;
 				break;
 			case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN:
 				// _numにパズル数を加算
-				_num = turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_GREEN];
-				Debug.Log("_PZL_TYPE_GREEN==========:" + turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_GREEN]);
+				_num = turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN];
+				Debug.Log("_PZL_TYPE_GREEN==========:" + turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN]);
 				break;
 			case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE:
 				// _numにパズル数を加算
-				_num = turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_PURPLE];
-				Debug.Log("_PZL_TYPE_PURPLE=========:" + turnDeleteEggNum[(int)monsterMasterData.enumAttribute.ATTRIBUTE_PURPLE]);
+				_num = turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE];
+				Debug.Log("_PZL_TYPE_PURPLE=========:" + turnDeleteEggNum[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE]);
 				break;
 		}
 		return _num;

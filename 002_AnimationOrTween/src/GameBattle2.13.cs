@@ -4,13 +4,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using mission;
 
-using SMVerticalScrollView;
 using Random = UnityEngine.Random;
 using JsonFx.Json;
 
-using SocketGame;
 
 public partial class GameBattle2 : MonoBehaviour {
 
@@ -270,12 +267,12 @@ public partial class GameBattle2 : MonoBehaviour {
 		// 章ダンジョン
 		if ( GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.EVENT_NORMAL) == true )
 		{
-			APIAgent.Instance.Access(APIList._1411, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(1411, this, "sceneLoad", "retireConnetError", param);
 		}
 		// アドベントダンジョン
 		else if ( GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.ADVENT) == true )
 		{
-			APIAgent.Instance.Access(APIList._1418, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(1418, this, "sceneLoad", "retireConnetError", param);
 		}
 		// ゲリラダンジョン
 		else if ( mIsGuerrillaDungeon == true )
@@ -283,17 +280,17 @@ public partial class GameBattle2 : MonoBehaviour {
 			// Only the guerrilla retire needs a dungeon id. The other calls send just the start id
 			// and empty log arrays.
 			param.m_nGuerrilaDungeonId = GameManager.instance.SelectGuerrillaDungeonId;
-			APIAgent.Instance.Access(APIList._1421, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(1421, this, "sceneLoad", "retireConnetError", param);
 		}
 		else if ( mIsEndlessDungeon == true )
 		{
 			// エンドレスダンジョン
-			APIAgent.Instance.Access(APIList._1414, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(1414, this, "sceneLoad", "retireConnetError", param);
 		}
 		else
 		{
 			// ノーマルダンジョンの場合
-			APIAgent.Instance.Access(APIList._1401, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(1401, this, "sceneLoad", "retireConnetError", param);
 		}
 	}
 	
@@ -351,10 +348,10 @@ public partial class GameBattle2 : MonoBehaviour {
 				if ( masterDataManager.Instance.userDataInfo.StarPiece > 0) {
 					APIAccessParameter	param		= new APIAccessParameter();
 					param.m_nContinueCount			= continueCount;
-					APIAgent.Instance.Access(APIList._1407, this, "worldDungeonContinueSuccess", "worldDungeonContinuetError", param);
+					APIAgent.Instance.Access(1407, this, "worldDungeonContinueSuccess", "worldDungeonContinuetError", param);
 				}
 				else {
-					APIAgent.Instance.Access(APIList._1700, this, "shopGetListSuccess", "shopGetListError");
+					APIAgent.Instance.Access(1700, this, "shopGetListSuccess", "shopGetListError");
 					// This runs right after queueing the shop list request. pushBtnShopClose calls
 					// it again when the shop is dismissed.
 					APIAgent.Instance.RetryTransaction();

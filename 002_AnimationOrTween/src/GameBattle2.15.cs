@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using dev_common;
-using dev_common.network;
-using Master;
-using UI;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using VelneVo;
 
 public partial class GameBattle2 : MonoBehaviour {
 
@@ -36,7 +35,7 @@ private void puzzleMain2(){
 		{
 			// In multiplayer, the turn ends when the attack timer has run out while no unit skill
 			// confirmation is in progress.
-			if( (subUnitSkillConf == _SUBSEQ_UNIT_SKILL_CONF._SUBSEQ_UNIT_SKILL_CONF_INIT) && (m_MultiPlayMain.WaitPlayerAttackTimer() == false) ){
+			if( (subUnitSkillConf == _SUBSEQ_UNIT_SKILL_CONF.INIT) && (m_MultiPlayMain.WaitPlayerAttackTimer() == false) ){
 				mSeqPlay = _SUB_SEQ_PLAY_PUZZLE._SUB_SEQ_PLAY_PUZZLE_END;
 				break;
 			}
@@ -236,7 +235,7 @@ private void puzzleMain2(){
 		bool timerFlag = false;
 		if (m_IsMultiPlay)
 		{
-			if( (subUnitSkillConf == _SUBSEQ_UNIT_SKILL_CONF._SUBSEQ_UNIT_SKILL_CONF_INIT) && (m_MultiPlayMain.WaitPlayerAttackTimer() == false) ){
+			if( (subUnitSkillConf == _SUBSEQ_UNIT_SKILL_CONF.INIT) && (m_MultiPlayMain.WaitPlayerAttackTimer() == false) ){
 				timerFlag = true;
 			}
 		}

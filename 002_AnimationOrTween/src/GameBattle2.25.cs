@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using ValraLix;
-using ValraLix.Net.API;
-using ServerDataDefine;
-using GameDataEditor;
 
 public partial class GameBattle2 : MonoBehaviour {
 	

@@ -397,7 +397,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		case _SUBSEQ_AUTO_SKILL_CHECK.INIT:
 			{
 				// マップ状態が待機・戦闘終了処理上がり直後はスキルの準備ができるまで待つ
-				if( mapController.state == gb2MapController._STATE_NONE )
+				if( mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE )
 				{
 					// Solo play skips straight to END. Multiplayer first sends a ready signal and
 					// then waits in SYNC for the other players.

@@ -70,7 +70,10 @@ public partial class GameBattle2 : MonoBehaviour
 		_SEQ_SUB_BOSS_MESSAGE_FADEIN,
 		_SEQ_SUB_BOSS_MESSAGE,
 		_SEQ_SUB_BOSS_MESSAGE_FADEOUT,
-		_SEQ_SUB_BOSS_NONE,
+		/// <summary>
+		/// -1 marks that no boss message is running, which leaves INIT at 0.
+		/// </summary>
+		_SEQ_SUB_BOSS_NONE = -1,
 	};
 
 	// 次のステージに進んだ際のアニメーションシーケンス
@@ -122,7 +125,7 @@ public partial class GameBattle2 : MonoBehaviour
 			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 4 ||
 			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
 			{
-				if(mapController.state == gb2MapController.State.NONE)
+				if(mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE)
 				{
 					// ゲーム中の場合はスキルチャージエフェクトを消す
 					SkillChargeEffectStop();
@@ -162,7 +165,7 @@ public partial class GameBattle2 : MonoBehaviour
 			else if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 10)
 			{
 				// 侵入ボスの場合Quest/NormalBoss/BossBattleSpriteStudio変更後敵出現はなし 
-				if(mapController.state == gb2MapController.State.NONE)
+				if(mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE)
 				{
 					SkillChargeEffectStop();
 					GameSoundManager.Instance.stopBGM();

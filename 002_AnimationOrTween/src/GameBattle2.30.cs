@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DATA.TABLE;
-using DATA;
 
 public partial class GameBattle2 : MonoBehaviour {
     private IEnumerator BGMFadeOutToChange(float _volume, GameSoundManager._SOUND_BGM _bgm) {

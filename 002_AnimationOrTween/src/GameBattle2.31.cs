@@ -235,16 +235,6 @@ public partial class GameBattle2 : MonoBehaviour {
 
         _SEQ_PUZZLE_VOID_WAIT
     }
-    public enum _SEQ_SUB_BOSS_MESSGE {
-        /// <summary>
-        /// -1 marks that no boss message is running, which leaves INIT at 0.
-        /// </summary>
-        _SEQ_SUB_BOSS_NONE = -1,
-        _SEQ_SUB_BOSS_MESSAGE_INIT,
-        _SEQ_SUB_BOSS_MESSAGE_FADEIN,
-        _SEQ_SUB_BOSS_MESSAGE,
-        _SEQ_SUB_BOSS_MESSAGE_FADEOUT
-    }
     /* スワップ用 */
     public enum _SEQ_SUB_CHANGE_PARTY {
         _SEQ_SUB_CHANGE_PARTY_NONE,
@@ -294,22 +284,12 @@ public partial class GameBattle2 : MonoBehaviour {
         _SEQ_TUTO1_START_END,
         _SEQ_TUTO1_START_WAIT,
     }
-    public enum _SUBSEQ_ADD_ATTACK_EFFECT {
-        INIT,
-        EFFECT,
-        ATTACK
-    }
     public enum _SUBSEQ_AUTO_RECOVER {
         CHECK,
         EFFECT_INIT,
         EFFECT_RECOVER,
         RECOVER,
         RECOVER_WAIT
-    }
-    public enum _SUBSEQ_AUTO_SKILL_BEFORE {
-        INIT,
-        CHECK,
-        FUNC
     }
     public enum _SUBSEQ_AUTO_SKILL_CHECK {
         INIT,
@@ -328,17 +308,6 @@ public partial class GameBattle2 : MonoBehaviour {
         EFFECT_END,
         RUN
     }
-    public enum _SUBSEQ_BOSS_KILLER {
-        CHECK,
-        EFFECT_WAIT,
-        EFFECT_INIT,
-        EFFECT,
-        FUNC
-    }
-    public enum _SUBSEQ_CONTINUITY_ATTACK {
-        INIT,
-        ATTACK,
-    }
     public enum _SUBSEQ_COUNTER {
         CHECK,
         EFEECT_WAIT,
@@ -346,10 +315,6 @@ public partial class GameBattle2 : MonoBehaviour {
         EFFECT_INIT_WAIT,
         COUNTER_EFFECT,
         COUNTER
-    }
-    public enum _SUBSEQ_ENEMY_APPEARANCE {
-        WAIT,
-        FUNC
     }
     public enum _SUBSEQ_ENEMY_DESCRIPTION {
         INIT,
@@ -397,14 +362,6 @@ public partial class GameBattle2 : MonoBehaviour {
         _WAIT,
         _END
     }
-    public enum _SUBSEQ_NEXT_STAGE_ANIM {
-        INIT,
-        FUNC,
-        BOSS,
-        BOSS_TRESPASSING_INIT,
-        BOSS_TRESPASSING_FUNC,
-        WAIT
-    }
     // 次のステージチェック＆表示
     public enum _SUBSEQ_NEXT_STAGE_CHECK {
         CHECK,
@@ -418,12 +375,6 @@ public partial class GameBattle2 : MonoBehaviour {
         BOSS_ADVENT_AROUSAL_END,
         TRESPASSING_INIT,
         TRESPASSING_END // 侵入処理終了
-    }
-    public enum _SUBSEQ_POISN_DAMAGE {
-        CHECK,
-        WAIT,
-        POISN,
-        POISN_WAIT
     }
     public enum _SUBSEQ_PUZZLE_RANK {
         /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SERVER;
-using SERVER.Mini;
 
 
 public partial class GameBattle2 : MonoBehaviour

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CommonCalculate;
-using masterDataTable;
 
 public partial class GameBattle2 : MonoBehaviour
 {

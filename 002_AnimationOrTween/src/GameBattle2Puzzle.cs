@@ -1,13 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Yajirushi;
 
-using live_data;
-using CommonEncryptionUtil;
 using System;
-using CsvNoteData;
-using DialogAPI;
 
 public partial class GameBattle2 : MonoBehaviour
 {

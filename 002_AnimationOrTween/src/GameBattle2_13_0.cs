@@ -783,22 +783,22 @@ public partial class GameBattle2 : MonoBehaviour
           if (enemyList [actEnemy].aiEggChangeType == 1) {
             monsterMasterData.MONSTER_ATTRIBUTE attributeBefore = (monsterMasterData.MONSTER_ATTRIBUTE)
               enemyList [actEnemy].getActionPuzzlePieceBefore ();
-            if (attributeBefore == monsterMasterData.MONSTER_ATTRIBUTE.NONE) {
+            if (attributeBefore == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {
               monsterMasterData.MONSTER_ATTRIBUTE attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)
                 enemyList [actEnemy].getActionPuzzlePieceAfter ();
-              if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.NONE) {
+              if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {
                 //いずれかの属性をランダム指定
                 attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)UnityEngine.Random.Range (
-                  (int)monsterMasterData.MONSTER_ATTRIBUTE.FIRE, (int)monsterMasterData.MONSTER_ATTRIBUTE.DARK + 1);
+                  (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED, (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE + 1);
               }
               actionSkillRandomChangeEggColor ((int)attributeAfter, 0, enemyList [actEnemy].aiLotTargetNum);
             } else {
               monsterMasterData.MONSTER_ATTRIBUTE attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)
                 enemyList [actEnemy].getActionPuzzlePieceAfter ();
-              if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.NONE) {
+              if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {
                 //いずれかの属性をランダム指定
                 attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)UnityEngine.Random.Range (
-                  (int)monsterMasterData.MONSTER_ATTRIBUTE.FIRE, (int)monsterMasterData.MONSTER_ATTRIBUTE.DARK + 1);
+                  (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED, (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE + 1);
               }
               actionSkillChangeEggColor ((int)attributeBefore, (int)attributeAfter, enemyList [actEnemy].aiLotTargetNum);
             }
@@ -819,19 +819,19 @@ public partial class GameBattle2 : MonoBehaviour
                 if (pzlMas [posX] [posY].pzl != -1 && pzl [pzlMas [posX] [posY].pzl].bomType != monsterMasterData.BOM_TYPE.NONE) {
                   monsterMasterData.MONSTER_ATTRIBUTE attributeBefore = (monsterMasterData.MONSTER_ATTRIBUTE)
                     enemyList [actEnemy].getActionPuzzlePieceBefore ();
-                  if (attributeBefore == monsterMasterData.MONSTER_ATTRIBUTE.NONE) {
+                  if (attributeBefore == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {
                     //いずれかの属性をランダム指定
                     attributeBefore = (monsterMasterData.MONSTER_ATTRIBUTE)UnityEngine.Random.Range (
-                      (int)monsterMasterData.MONSTER_ATTRIBUTE.FIRE, (int)monsterMasterData.MONSTER_ATTRIBUTE.DARK + 1);
+                      (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED, (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE + 1);
                   }
                   
                   if (equalAttribute (pzl [pzlMas [posX] [posY].pzl].type, attributeBefore)) {
                     monsterMasterData.MONSTER_ATTRIBUTE attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)
                       enemyList [actEnemy].getActionPuzzlePieceAfter ();
-                    if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.NONE) {
+                    if (attributeAfter == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {
                       //いずれかの属性をランダム指定
                       attributeAfter = (monsterMasterData.MONSTER_ATTRIBUTE)UnityEngine.Random.Range (
-                        (int)monsterMasterData.MONSTER_ATTRIBUTE.FIRE, (int)monsterMasterData.MONSTER_ATTRIBUTE.DARK + 1);
+                        (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED, (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE + 1);
                     }
                     
                     pzl [pzlMas [posX] [posY].pzl].setBomChangeEgg (getMonsterAttributeEggType (attributeAfter));

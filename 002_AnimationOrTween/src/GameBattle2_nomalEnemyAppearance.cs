@@ -15,7 +15,7 @@ public partial class GameBattle2 : MonoBehaviour
 			StartCoroutine(delaySoundSE(delay + 0.1f, GameSoundManager._SOUND_SE._ENEMY_APPEARANCE, false)); // 出現SE再生
 
 			// 座標をセット
-			this.enemyList[i].obj.transform.localPosition = new Vector3(0, this._ENEMY_LARGE_SIZE, 0);
+			this.enemyList[i].obj.transform.localPosition = new Vector3(0, _ENEMY_LARGE_SIZE, 0);
 			// Starts at zero scale and alpha so the enemy grows in from nothing.
 			this.enemyList[i].obj.transform.localScale = new Vector3(0, 0, 1);
 			this.enemyList[i].obj.GetComponent<UITexture>().alpha = 0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.ne.paypal.GhostCodeIII;
 
 /// <summary>
 /// 起動時に読み込まれるシーン

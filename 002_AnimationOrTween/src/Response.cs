@@ -1,3 +1,4 @@
+//	デッキ内モンスター
 public class response_PVP_START_BATTLE_DECK_MONSTER : responseBase
 {
     public int monsterId;
@@ -8,6 +9,16 @@ public class response_PVP_START_BATTLE_DECK_MONSTER : responseBase
     public int autoSkillId;
     public int actionSkillId;
     public int actionSkillLevel;
+	//	ユーザーモンスターID
+	public int userMonsterId;
+	//	レベル
+	public int level;
+	//	HP強化値
+	public int hpPlus;
+	//	攻撃強化値
+	public int attackPlus;
+	//	回復強化値
+	public int recoveryPlus;
 
     public response_PVP_START_BATTLE_DECK_MONSTER(JSONObject json)
     {
@@ -22,6 +33,11 @@ public class response_PVP_START_BATTLE_DECK_MONSTER : responseBase
             autoSkillId = json.GetInt("autoSkillId");
             actionSkillId = json.GetInt("actionSkillId");
             actionSkillLevel = json.GetInt("actionSkillLevel");
+            userMonsterId = json.GetInt("userMonsterId");
+            level = json.GetInt("level");
+            hpPlus = json.GetInt("hpPlus");
+            attackPlus = json.GetInt("attackPlus");
+            recoveryPlus = json.GetInt("recoveryPlus");
         }
         else
         {
@@ -43,6 +59,7 @@ public class response_PVP_START_BATTLE_DECK_MONSTER : responseBase
     }
 }
 
+//	階層内モンスター
 public class response_PVP_START_BATTLE_FLOOR_MONSTER : responseBase 
 {
 	public int monsterId;
@@ -53,6 +70,16 @@ public class response_PVP_START_BATTLE_FLOOR_MONSTER : responseBase
     public int initAttackInterval;
     public int attackInterval;
     public response_PVP_START_BATTLE_FLOOR_MONSTER_AI ai;
+	//	ターゲットユーザーID
+	public int targetUserId;
+	//	ユーザーモンスターID
+	public int userMonsterId;
+	//	HP強化値
+	public int hpPlus;
+	//	攻撃強化値
+	public int attackPlus;
+	//	回復強化値
+	public int recoveryPlus;
 
     public response_PVP_START_BATTLE_FLOOR_MONSTER(JSONObject json)
     {
@@ -66,6 +93,11 @@ public class response_PVP_START_BATTLE_FLOOR_MONSTER : responseBase
             defense = json.GetInt("defense");
             initAttackInterval = json.GetInt("initAttackInterval");
             attackInterval = json.GetInt("attackInterval");
+            targetUserId = json.GetInt("targetUserId");
+            userMonsterId = json.GetInt("userMonsterId");
+            hpPlus = json.GetInt("hpPlus");
+            attackPlus = json.GetInt("attackPlus");
+            recoveryPlus = json.GetInt("recoveryPlus");
             // The AI is parsed from the nested "ai" object. When that object lacks
             // colosseum_enemy_ai_id, all AI values stay 0.
             ai = new response_PVP_START_BATTLE_FLOOR_MONSTER_AI(json.GetJSONObject("ai"));

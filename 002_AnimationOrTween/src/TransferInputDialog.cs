@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using jp.telnevo.iPhone;
 
 public class TransferInputDialog : CommonDialog
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Message;
 
 /// <summary>
 /// //! PreRegister: Message: シリアル入力用のUI
@@ -152,7 +151,7 @@ public class UICodeDialog : CommonDialog
 
 		// Results come back by method name, so serialOK and serialFAIL must not be renamed. On
 		// failure the dialog stays at local z -200.
-		APIAgent.Instance.Access((int)APIList.COMMON_PRE_REGSTER, this, "serialOK", "serialFAIL", pParam, false, false);
+		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_SEND_PRE_REGISTER_CODE, this, "serialOK", "serialFAIL", pParam, false, false);
 	}
 
 	public void serialOK()

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ServerDataDefine;
-using BattleDefine;
 using JsonFx.Json;
-using WebSocketJsonHashProvider;
 
 /// <summary>
 /// 人が集った時の画面
@@ -223,15 +220,15 @@ public class UIMultiRoomDialog : UIDialog
 		}
 
 		// ルーム作成結果受信
-		APISocket.Instance.Entry((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_RETURN_ROOM_FOR_HOST,
+		APISocket.Instance.Entry((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST,
 			new APISocket.APISocketCallbackComplete(successReturnRoomForHost),
 			new APISocket.APISocketCallbackError(errorReturnRoomForHost));
 
-		APISocket.Instance.Entry((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_GET_TIMER,
+		APISocket.Instance.Entry((int)APISocketId.MATHING_GET_TIMER,
 			new APISocket.APISocketCallbackComplete(successGetTimer),
 			new APISocket.APISocketCallbackError(errorGetTimer));
 
-		APISocket.Instance.Entry((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_UPDATE_ROOM_INFO,
+		APISocket.Instance.Entry((int)APISocketId.MATHING_UPDATE_ROOM_INFO,
 			new APISocket.APISocketCallbackComplete(onReceiveUpdateInfo),
 			new APISocket.APISocketCallbackError(onReceiveUpdateInfoError));
 
@@ -292,9 +289,9 @@ public class UIMultiRoomDialog : UIDialog
 	// ========================================================================
 	protected void OnDestory()
 	{
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_RETURN_ROOM_FOR_HOST);
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_GET_TIMER);
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_UPDATE_ROOM_INFO);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_TIMER);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_UPDATE_ROOM_INFO);
 		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_CONFIRM_ENTER_ROOM_TO_HOST);
 
 
@@ -611,7 +608,7 @@ public class UIMultiRoomDialog : UIDialog
 		{
 			// The enter request is stored before sending so RetryEnterRoom can resend it after a
 			// disconnect.
-			APISocket.Instance.InitStoreSend((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_ENTER_ROOM);
+			APISocket.Instance.InitStoreSend((int)APISocketId.MATHING_ENTER_ROOM);
 
 			APISocketMatching.Instance.EnterRoom(room.roomId, monsterPartyIndex, this.OnSuccessEnterRoom, this.OnErrorEnterRoom);
 		}
@@ -948,12 +945,12 @@ public class UIMultiRoomDialog : UIDialog
 		onReceiveEnterRoom(obj as APISocketCallbackMatchingEnterRoom);
 
 		// 再送完了
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_ENTER_ROOM);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_ENTER_ROOM);
 	}
 	void onErrorRetryEnterRoom(APISocketError error)
 	{
 		// 再送完了
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_ENTER_ROOM);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_ENTER_ROOM);
 
 
 		// エラーが発生したのならば、ロビーへ戻す等々
@@ -982,10 +979,10 @@ public class UIMultiRoomDialog : UIDialog
 
 			// The enter-room handlers are registered only for this resend, and both success and
 			// error remove them again.
-			APISocket.Instance.Entry((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_ENTER_ROOM,
+			APISocket.Instance.Entry((int)APISocketId.MATHING_ENTER_ROOM,
 				new APISocket.APISocketCallbackComplete(onSuccessRetryEnterRoom),
 				new APISocket.APISocketCallbackError(onErrorRetryEnterRoom));
-			APISocket.Instance.SendRetryStore((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_ENTER_ROOM);
+			APISocket.Instance.SendRetryStore((int)APISocketId.MATHING_ENTER_ROOM);
 		}
 		else
 		{
@@ -995,7 +992,7 @@ public class UIMultiRoomDialog : UIDialog
 			send_data.roomId = this.roomId;
 			send_data.userId = NpOAuthController.getUserId();
 
-			APISocket.Instance.Send((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_RETURN_ROOM_FOR_HOST, send_data, false);
+			APISocket.Instance.Send((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST, send_data, false);
 		}
 	}
 
@@ -1103,7 +1100,7 @@ public class UIMultiRoomDialog : UIDialog
 		sendData.userId = userId;
 		sendData.permitStatus = permitStatus;
 		
-		APISocket.Instance.Send((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_RESPOND_PERMIT,sendData,false);
+		APISocket.Instance.Send((int)APISocketId.MATHING_RESPOND_PERMIT,sendData,false);
 	}
 
 	private bool IsOpenDialog()
@@ -1243,7 +1240,7 @@ public class UIMultiRoomDialog : UIDialog
 			sendData.roomPolicy = (int)roomPolicy;
 			sendData.recruitmentPolicy = (int)recruitmentPolicy;
 			
-			APISocket.Instance.Send((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_UPDATE_ROOM_INFO,sendData,false);
+			APISocket.Instance.Send((int)APISocketId.MATHING_UPDATE_ROOM_INFO,sendData,false);
 			break;
 		}
 	}
@@ -1389,9 +1386,9 @@ public class UIMultiRoomDialog : UIDialog
 	void BuildMemberWindow(int index, APISocketMatchingCommonUser userInfo, EventDelegate callback = null)
 	{
 		// 一旦削除
-		if (playerParts[index])
+		if (this.playerParts[index])
 		{
-			Destroy(playerParts[index]);
+			Destroy(this.playerParts[index]);
 		}
 
 		// 生成

@@ -136,7 +136,7 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 			}
 
 			// Unlimited trades use a separate button pair with no remaining-count label.
-			if (m_Info.limitType == MultiExchangeInfo.LimitType.Unlimited)
+			if (m_Info.limitType == MultiExchangeInfo.LIMIT_TYPE.UNLIMIT)
 			{
 				m_ButtonOkObj.SetActive(false);
 				m_ButtonNgObj.SetActive(false);
@@ -273,19 +273,19 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 		// here.
 		APIAccessParameter param = new APIAccessParameter();
 		param.m_nMultiExchangeId = m_Info.exchangeId;
-		APIAgent.Instance.Access((int)APISocketProtocol.Type.MULTI_PLAY_ITEM_TRADE, this, "resultItemTradeSuccess", "resultItemTradeError", param);
+		APIAgent.Instance.Access((int)APIAccessId.MULTI_EXCHANGE_ITEM, this, "resultItemTradeSuccess", "resultItemTradeError", param);
 	}
 
 	private void		resultItemTradeSuccess()
 	{
 		// After a trade, item info is refetched so owned counts reflect the materials used.
-		APIAgent.Instance.Access((int)APISocketProtocol.Type.GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access((int)APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 	private void		resultItemTradeError()
 	{
 		// Retries the trade request, without the exchange id parameter this time.
-		APIAgent.Instance.Access((int)APISocketProtocol.Type.MULTI_PLAY_ITEM_TRADE, this, "resultItemTradeSuccess", "resultItemTradeError");
+		APIAgent.Instance.Access((int)APIAccessId.MULTI_EXCHANGE_ITEM, this, "resultItemTradeSuccess", "resultItemTradeError");
 	}
 
 	private void		resultGetItemInfoSuccess()
@@ -298,7 +298,7 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 
 	private void		resultGetItemInfoError()
 	{
-		APIAgent.Instance.Access((int)APISocketProtocol.Type.GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access((int)APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 

@@ -207,7 +207,7 @@ public class UIWorldTopNavi : MonoBehaviour
 		if(masterDataManager.Instance.IsBattleColosseumReleased)
 		{
 			//今週は未開催
-			if(masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus == ColosseumLeagueHeader.OPEN_STATUS.NO_OPEN)
+			if(masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus == ColosseumLeagueHeader.OPEN_STATUS.NONE)
 			{
 				IconColosseumComingSoon.SetActive( true );
 			}
@@ -228,7 +228,7 @@ public class UIWorldTopNavi : MonoBehaviour
 		else
 		{
 			// Before the arena is released, any status other than not-open shows the closed icon.
-			if(masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus == ColosseumLeagueHeader.OPEN_STATUS.NO_OPEN)
+			if(masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus == ColosseumLeagueHeader.OPEN_STATUS.NONE)
 			{
 				IconColosseumComingSoon.SetActive( true );
 			}

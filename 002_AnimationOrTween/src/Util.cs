@@ -55,7 +55,7 @@ public static class Util
 	}
 
 	// 引数入力での Unity 側の色取得処理
-	public static Color convertColor(float _r, float _g, float _b, float _a)
+	public static Color convertColor(float _r, float _g, float _b, float _a = 255)
 	{
 		// Takes channel values from 0 to 255: 255 gives 1.0 and 128 gives about 0.502. Values
 		// above 255 come out above 1.
@@ -158,6 +158,11 @@ public static class Util
 		transform.localPosition = new Vector3(0f,0f,0f);
 		transform.localScale = new Vector3(1f, 1f, 1f);
 		transform.localRotation = Quaternion.identity;
+	}
+
+	public static void SetActive (this Transform transform, bool value)
+	{
+		transform.gameObject.SetActive(value);
 	}
 
 	public static void ClearTransform (GameObject obj)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ExEventSystem;
 
 public class WorldGachaController : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ConfigMorsBattle.V001;
 
 /// <summary>
 /// Read-only record of one world side-story unlock requirement. Instances come only from

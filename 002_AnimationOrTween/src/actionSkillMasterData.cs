@@ -143,7 +143,7 @@ public class actionSkillMasterData
     /// field at the C# default: 0 for numbers, 0f for second and null for strings. Convert.ToInt32
     /// throws if a present value cannot be turned into a number.
     /// </summary>
-    public static actionSkillMasterData makeInstance(Dictionary<string, object> json, bool isFromServer, int i = 0)
+    public static actionSkillMasterData makeInstance(Dictionary<string, object> json, bool isFromServer = true, int i = 0)
     {
         actionSkillMasterData actionSkillMasterData = new actionSkillMasterData();
 

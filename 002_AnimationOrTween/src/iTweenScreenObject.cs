@@ -28,7 +28,7 @@ public class iTweenScreenObject : MonoBehaviour
 		this.gameObject.transform.localPosition	= (_Type == DefaultType.Origine) ? _OriginePos : _TargetPos;
 	}
 
-	public void Tween(float time, bool isShow, float delay = 0.0f)
+	public void Tween(float time, bool isShow = true, float delay = 0.0f)
 	{
 		iTween.Stop(this.gameObject);
 

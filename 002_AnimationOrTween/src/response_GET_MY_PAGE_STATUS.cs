@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataSchema;
 /// <summary>
 /// Home-screen status: unread counts, login bonuses, notices, gacha and multiplayer state.
 /// </summary>

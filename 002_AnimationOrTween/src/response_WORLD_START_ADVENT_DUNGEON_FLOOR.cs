@@ -44,9 +44,9 @@ public class response_WORLD_START_ADVENT_DUNGEON_FLOOR : responseBase
 		for( int i = 0; i < messageIds.Length; i ++){
 			var floorMessage = masterDataManager.Instance.getWorldDungeonFloorMessageMasterData (messageIds [i]);
 			if (floorMessage != null){
-				if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.MESSAGE_TYPE.START) {
+				if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.TYPE.APPEAR) {
 					startMessageCount ++;
-				} else if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.MESSAGE_TYPE.END) {
+				} else if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.TYPE.DEFEATED) {
 					endMessageCount ++;
 				}
 			}
@@ -58,10 +58,10 @@ public class response_WORLD_START_ADVENT_DUNGEON_FLOOR : responseBase
 		for( int i = 0; i < messageIds.Length; i ++){
 			var floorMessage = masterDataManager.Instance.getWorldDungeonFloorMessageMasterData (messageIds [i]);
 			if (floorMessage != null){
-				if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.MESSAGE_TYPE.START) {
+				if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.TYPE.APPEAR) {
 					startMessageIds [startMessageIndex] = messageIds [i];
 					startMessageIndex += 1;
-				} else if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.MESSAGE_TYPE.END) {
+				} else if (floorMessage.Type == (int)WorldDungeonFloorMessageMasterData.TYPE.DEFEATED) {
 					endMessageIds [endMessageIndex] = messageIds [i];
 					endMessageIndex ++;
 				}

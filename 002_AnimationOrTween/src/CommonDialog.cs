@@ -1,0 +1,239 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 共通ダイアログ。Show で開く (0 から拡大)、ボタンが押されると returnVal にその番号を入れて
+/// ClosePanel で閉じ (縮小または横へ抜ける)、閉じ終わったら Show に渡されたコールバックに
+/// returnVal を返して自分を破棄する。
+/// </summary>
+public class CommonDialog : GUICommonSelectPartsDialog
+{
+	public enum EFFECT_TYPE
+	{
+		NONE = 0,
+		SLIDE_FL,
+		SLIDE_FR,
+	}
+
+	/// <summary>
+	/// ボタン番号。SortName 順で YES, NO, CANCEL。
+	/// </summary>
+	public enum SELECT_TYPE
+	{
+		YES = 0,
+		NO,
+		CANCEL,
+	}
+
+	/// <summary>
+	/// 閉じる時の効果。NONE なら縮小、SLIDE_FL / SLIDE_FR なら左 / 右へ抜ける。
+	/// </summary>
+	public EFFECT_TYPE CloseEffect = EFFECT_TYPE.NONE;
+
+	/// <summary>
+	/// Show の大きさに足す分。枠 (exSpriteBorder) の大きさに加える。
+	/// </summary>
+	public Vector2 addSize = new Vector2 (0f, 0f);
+
+	/// <summary>
+	/// true なら Show では開かず、ShowAfter を待って開く。
+	/// </summary>
+	public bool showAfter = false;
+
+	/// <summary>
+	/// true の間、ボタン以外のタッチでは閉じない。
+	/// </summary>
+	public bool permanentMode = false;
+
+	/// <summary>
+	/// 開くアニメーション中。
+	/// </summary>
+	protected bool startShow = false;
+
+	/// <summary>
+	/// 閉じるアニメーション中。
+	/// </summary>
+	protected bool endShow = false;
+
+	private Action<int> callback = null;
+	private float openTime = 0f;
+	private float closeTime = 0f;
+	private bool openSE = true;
+	private bool opened = false;
+	private bool closing = false;
+	private Vector3 showScale = new Vector3 (1f, 1f, 1f);
+
+	protected override void Awake ()
+	{
+		showScale = transform.localScale;
+		base.Awake ();
+	}
+
+	/// <summary>
+	/// 子の GUICollider をボタンとして登録し、さらに孫以下へ進む。
+	/// </summary>
+	protected override void InitChild (Transform tran)
+	{
+		base.InitChild (tran);
+		foreach (Transform child in tran) {
+			InitChild (child);
+		}
+	}
+
+	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT)
+	{
+		Show (f, sizeX, sizeY, aT, aT, true);
+	}
+
+	/// <summary>
+	/// f: 閉じた時に押された番号を受け取る。sizeX / sizeY: 枠の大きさ (0 なら今のまま)。
+	/// aT / cT: 開く / 閉じる時間。se: 開く時に SE を鳴らすか。
+	/// </summary>
+	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT, float cT, bool se)
+	{
+		callback = f;
+		openTime = aT;
+		closeTime = cT;
+		openSE = se;
+		opened = false;
+		closing = false;
+		returnVal = 0;
+
+		exSpriteBorder frame = GetComponent<exSpriteBorder> ();
+		if (frame != null && sizeX > 0f && sizeY > 0f) {
+			frame.width = sizeX + addSize.x;
+			frame.height = sizeY + addSize.y;
+		}
+
+		// ボタンが押されたら番号を持って閉じる。
+		ShowGUI ((int idx) => {
+			if (closing) {
+				return;
+			}
+			returnVal = idx;
+			ClosePanel (true);
+		});
+		showFlag = true;
+		gameObject.SetActive (true);
+
+		if (!showAfter) {
+			ShowAfter ();
+		} else {
+			transform.localScale = new Vector3 (0f, 0f, showScale.z);
+		}
+	}
+
+	/// <summary>
+	/// 開くアニメーションを始める。showAfter の時に呼ぶ。
+	/// </summary>
+	public void ShowAfter ()
+	{
+		if (opened) {
+			return;
+		}
+		opened = true;
+		if (openSE) {
+			PlaySE (GameSoundManager._SOUND_SE._SOUND_SE_OK);
+		}
+		StartCoroutine (OpenRoutine ());
+	}
+
+	private IEnumerator OpenRoutine ()
+	{
+		startShow = true;
+		float t = 0f;
+		while (t < openTime) {
+			float r = t / openTime;
+			transform.localScale = new Vector3 (showScale.x * r, showScale.y * r, showScale.z);
+			yield return null;
+			t += Time.deltaTime;
+		}
+		transform.localScale = showScale;
+		startShow = false;
+		WindowOpened ();
+	}
+
+	/// <summary>
+	/// 閉じる。animation が false ならすぐに閉じる。閉じ終わるとコールバックに returnVal を返す。
+	/// </summary>
+	public virtual void ClosePanel (bool animation = true)
+	{
+		if (closing) {
+			return;
+		}
+		closing = true;
+		StopAllCoroutines ();
+		startShow = false;
+		WindowCloseStart ();
+		if (animation && closeTime > 0f && gameObject.activeInHierarchy) {
+			StartCoroutine (CloseRoutine ());
+		} else {
+			Closed ();
+		}
+	}
+
+	private IEnumerator CloseRoutine ()
+	{
+		endShow = true;
+		Vector3 startPos = transform.localPosition;
+		Vector3 startScale = transform.localScale;
+		float t = 0f;
+		while (t < closeTime) {
+			float r = t / closeTime;
+			if (CloseEffect == EFFECT_TYPE.SLIDE_FL) {
+				transform.localPosition = startPos + new Vector3 (-GUIMain.xSize * r, 0f, 0f);
+			} else if (CloseEffect == EFFECT_TYPE.SLIDE_FR) {
+				transform.localPosition = startPos + new Vector3 (GUIMain.xSize * r, 0f, 0f);
+			} else {
+				transform.localScale = new Vector3 (startScale.x * (1f - r), startScale.y * (1f - r), startScale.z);
+			}
+			yield return null;
+			t += Time.deltaTime;
+		}
+		endShow = false;
+		Closed ();
+	}
+
+	private void Closed ()
+	{
+		endShow = false;
+		showFlag = false;
+		WindowClosed ();
+		Action<int> f = callback;
+		callback = null;
+		if (f != null) {
+			f (returnVal);
+		}
+		Destroy (gameObject);
+	}
+
+	/// <summary>
+	/// 開き終わった時。
+	/// </summary>
+	protected virtual void WindowOpened ()
+	{
+	}
+
+	/// <summary>
+	/// 閉じ始めた時。
+	/// </summary>
+	protected virtual void WindowCloseStart ()
+	{
+	}
+
+	/// <summary>
+	/// 閉じ終わった時 (コールバックの前)。
+	/// </summary>
+	protected virtual void WindowClosed ()
+	{
+	}
+
+	private static void PlaySE (GameSoundManager._SOUND_SE se)
+	{
+		GameSoundManager sound = (GameSoundManager)FindObjectOfType (typeof(GameSoundManager));
+		if (sound != null) {
+			sound.playSE (se, false, false, 3);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// 画面の基本クラス。GUIMain が画面を切り替える時に、切替効果の種類・時間・色をここから読む。
+/// 表示する時に、この画面用のフェイスバー (GUIFace / GUIFaceIndicator) の出し方を渡す。
+/// </summary>
+public class GUIScreen : GUIBase
+{
+	/// <summary>
+	/// false の間、GUIMain は消える効果を始めない。BeforeHideGUI で落として準備が済んだら立てる。
+	/// </summary>
+	public bool isFadeOutReady = true;
+
+	public ScreenChangeEffect screenInEffect = ScreenChangeEffect.None;
+	public ScreenChangeEffect screenOutEffect = ScreenChangeEffect.None;
+	public float effectInTime = 0.1667f;
+	public float effectOutTime = 0.1667f;
+	public Color effectOutColor = new Color (0f, 0f, 0f, 1f);
+
+	public FaceType faceType = FaceType.Default;
+	public FaceIndicatorType faceindicatorType = FaceIndicatorType.Default;
+
+	protected override void Awake ()
+	{
+		base.Awake ();
+	}
+
+	public override void ShowGUI ()
+	{
+		base.ShowGUI ();
+		if (GUIFace.instance != null) {
+			GUIFace.instance.faceType = faceType;
+		}
+		if (GUIFaceIndicator.instance != null) {
+			GUIFaceIndicator.instance.faceindicatorType = faceindicatorType;
+		}
+	}
+
+	public override void HideGUI ()
+	{
+		base.HideGUI ();
+	}
+
+	/// <summary>
+	/// 画面内の選択パネルで項目が選ばれた時に呼ばれる。
+	/// </summary>
+	public virtual void SelectItem (string name)
+	{
+	}
+}

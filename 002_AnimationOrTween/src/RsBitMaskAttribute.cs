@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// [Flags] の enum の項目をビットマスクとしてインスペクタに出す。
+/// </summary>
+[AttributeUsage(AttributeTargets.Field)]
+public class RsBitMaskAttribute : PropertyAttribute
+{
+	public readonly Type propType;
+
+	public RsBitMaskAttribute (Type _propType)
+	{
+		propType = _propType;
+	}
+}

@@ -1,0 +1,253 @@
+// Stand-in of the game's server: the table of handlers by request label (APIRequest's labels), and
+// the handlers of the start-up, user, master-data and system requests. Each handler reads the
+// request's parameters, changes the state where the request does, and returns the reply member
+// with the fields the client's response_* classes read.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using static GameServer.ServerState;
+
+namespace GameServer
+{
+	public class Call
+	{
+		public ServerState S;
+		public Player P;
+		public Server Server;
+		public Dictionary<string, string> Fields;
+	}
+
+	public static partial class Handlers
+	{
+		public static readonly Dictionary<string, Func<Call, JObject, JToken>> Table = new Dictionary<string, Func<Call, JObject, JToken>>();
+
+		static void On(string label, Func<Call, JObject, JToken> handler) { Table[label] = handler; }
+
+		static Handlers()
+		{
+			SystemHandlers();
+			WorldHandlers();
+			OtherHandlers();
+		}
+
+		// ---- shared reply parts ------------------------------------------------------------------
+		public static JObject UserData(Player p)
+		{
+			return J("userId", p.UserId, "userCode", p.UserCode, "level", p.Level, "nickname", p.Nickname, "description", p.Description,
+				"lastLoginTime", Time(p.LastLogin), "loginTime", Time(p.Login), "loginTimeSort", (int)(DateTime.Now - p.Login).TotalSeconds,
+				"starPiece", p.StarPiece, "stamina", p.Stamina, "staminaMax", p.StaminaMax, "recovery", 300, "exp", p.Exp,
+				"gamemoney", p.Gamemoney, "friendPoint", p.FriendPoint, "unitLimitMax", p.UnitLimitMax, "friendLimitMax", p.FriendLimitMax,
+				"deckMaxCost", p.DeckMaxCost, "gemePlayTime", 0, "loginCount", p.LoginCount);
+		}
+
+		public static JObject MonsterData(OwnedMonster m)
+		{
+			return J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId, "level", m.Level, "levelLimitPlus", m.LevelLimitPlus,
+				"ex", m.Exp, "actionSkillId", m.ActionSkillId, "isFavoriteFlg", m.Favorite);
+		}
+
+		public static JObject Asset(int category, int value, int num)
+		{
+			return J("assetCategoryId", category, "assetValue", value, "assetNum", num);
+		}
+
+		static JObject Leader(Player p)
+		{
+			int[] deck = p.Decks[p.SelectDeckNum];
+			OwnedMonster m = p.Monsters.FirstOrDefault(x => x.UserMonsterId == deck[0]) ?? p.Monsters.First();
+			return MonsterData(m);
+		}
+
+		static Player Other(Call c, int userId)
+		{
+			if (userId == FRIEND_USER_ID) return Friend;
+			Player p;
+			if (c.S.Players.TryGetValue(userId, out p)) return p;
+			throw new ApiError("E-FR10", "ユーザーが見つかりません");
+		}
+
+		static int Int(JObject o, string key) { JToken t = o[key]; return t == null || t.Type == JTokenType.Null || (string)t == "" ? 0 : (int)t; }
+		static int[] Ints(JObject o, string key) { var a = o[key] as JArray; return a == null ? new int[0] : a.Select(x => (int)x).ToArray(); }
+
+		static OwnedMonster Own(Call c, int userMonsterId)
+		{
+			OwnedMonster m = c.P.Monsters.FirstOrDefault(x => x.UserMonsterId == userMonsterId);
+			if (m == null) throw new ApiError("E-MO01", "モンスターが見つかりません");
+			return m;
+		}
+
+		static JArray Decks(int[][] decks)
+		{
+			return new JArray(decks.Select((d, i) => J("deckNum", i, "userMonsterId", d)));
+		}
+
+		static JObject Masters(string key, JObject[] rows) { return new JObject { [key] = new JArray(rows) }; }
+
+		// ---- system, user, master -----------------------------------------------------------------
+		static void SystemHandlers()
+		{
+			On("020009", (c, q) => new JObject());								// ADD_PLAY_TIME
+
+			// LOGIN: チュートリアル状況, 冒険仲間の履歴, プッシュ設定 (response_LOGIN)
+			On("000001", (c, q) => {
+				c.P.LastLogin = c.P.Login;
+				c.P.Login = DateTime.Now;
+				c.P.LoginCount++;
+				return J("tutorialStatus", c.P.TutorialStatus, "tutorialStep", c.P.TutorialStep, "tutorialGachaThemeId", c.P.TutorialStatus == 0 ? GACHA_THEME_ID : 0,
+					"worldFellowHistory", new JArray(), "appBranchName", null,
+					"pushFlag1", 1, "pushFlag2", 1, "pushFlag3", 1, "pushFlag4", 1, "collectionViewFlag", 1);
+			});
+
+			On("020001", (c, q) => new JObject { ["userData"] = UserData(c.P) });	// COMMON_GET_USER_INFO
+			On("020101", (c, q) => new JObject { ["userMonsterList"] = new JArray(c.P.Monsters.Select(MonsterData)) });	// COMMON_GET_USER_MONSTER
+			On("010401", (c, q) => J("selectDeckNum", c.P.SelectDeckNum, "deckList", Decks(c.P.Decks)));	// COMMON_GET_USER_PARTY
+			On("090204", (c, q) => J("deckList", Decks(c.P.EndlessDecks)));		// COMMON_GET_USER_ENDLESS_PARTY
+			On("080104", (c, q) => J("attack", J("userMonsterId", c.P.Decks[0]), "defense", J("userMonsterId", c.P.Decks[0])));	// COMMON_GET_USER_COLOSSEUM_LEAGUE_PARTY
+			On("040001", (c, q) => new JObject { ["userItemList"] = new JArray() });	// COMMON_GET_USER_ITEM
+
+			// SET_USER_PARTY: deckData (デッキごとの userMonsterId の並び), selectDeckNum
+			On("010402", (c, q) => {
+				SetDecks(c, c.P.Decks, q["deckData"]);
+				c.P.SelectDeckNum = Math.Max(0, Math.Min(c.P.Decks.Length - 1, Int(q, "selectDeckNum")));
+				return new JObject();
+			});
+			On("090205", (c, q) => { SetDecks(c, c.P.EndlessDecks, q["deckData"]); return new JObject(); });	// SET_USER_ENDLESS_PARTY
+
+			On("020003", (c, q) => {												// SET_USER_NAME
+				string name = (string)q["nickname"];
+				if (string.IsNullOrEmpty(name)) throw new ApiError("E-US01", "名前を入力してください");
+				c.P.Nickname = name;
+				return new JObject();
+			});
+			On("040002", (c, q) => new JObject());								// CONSUME_USER_ITEM (道具は持っていない)
+
+			// GET_ASSET_BUNDLE_INFO: 資産フォルダにあるファイルの一覧
+			On("000005", (c, q) => J("versionManagerAsset", Version(3, c.S.AssetVersion), "assetBundleVersionList", AssetList(c)));
+			On("900001", (c, q) => J("infoList", new JArray(Information())));	// GET_INFORMATION_LIST
+
+			On("070001", (c, q) => PresentList(c.P));								// GET_PRESENT_LIST
+			On("070002", (c, q) => {												// RECIEVE_PRESENT: receiveType 2 は receiveIds だけ、それ以外は全部
+				int[] ids = Int(q, "receiveType") == 2 ? Ints(q, "receiveIds") : c.P.Presents.Select(x => x.PresentId).ToArray();
+				var got = c.P.Presents.Where(x => ids.Contains(x.PresentId)).ToList();
+				foreach (Present pr in got) { c.S.Give(c.P, pr.AssetCategoryId, pr.AssetValue, pr.AssetNum); c.P.Presents.Remove(pr); }
+				return J("receiveList", new JArray(got.Select(pr => Asset(pr.AssetCategoryId, pr.AssetValue, pr.AssetNum))));
+			});
+			On("010102", (c, q) => J("completeRewardList", new JArray(J("rewardId", 1, "completeNum", 10, "status", c.P.SeenMonsters.Count >= 10 ? 1 : 0,
+				"detail", new JArray(Asset(ASSET_STAR_PIECE, 0, 1))))));			// GET_ALBUM_PRESENT_LIST
+			On("010103", (c, q) => {												// RECIEVE_ALBUM_PRESENT
+				if (c.P.SeenMonsters.Count < 10) throw new ApiError("E-AL01", "まだ受け取れません");
+				return new JObject();
+			});
+
+			// GET_MASTER_DATA_INFO: 各マスタの版
+			On("000004", (c, q) => J("versionManagerMaster", Version(2, c.S.MasterVersion),
+				"dataVersionList", new JArray(MasterTables.Select(t => J("tableName", t, "version", c.S.MasterVersion)))));
+
+			On("020301", (c, q) => new JObject());								// SET_OPTION
+			On("020012", (c, q) => {												// RECOVER_STAMINA_ALL: スターピース1つ
+				if (c.P.StarPiece < 1) throw new ApiError("E-SP01", "スターピースが足りません");
+				c.P.StarPiece -= 1;
+				c.P.Stamina = Math.Max(c.P.Stamina, c.P.StaminaMax);
+				return new JObject();
+			});
+			On("000102", (c, q) => J("transferCode", "T" + c.P.UserCode, "limitTime", Time(DateTime.Now.AddDays(7))));	// GET_TRANSFER_CODE
+			On("000103", (c, q) => throw new ApiError("E-TR01", "引き継ぎコードが正しくありません"));	// SEND_TRANSFER_CODE: 他の端末のデータは無い
+			On("020302", (c, q) => throw new ApiError("E-PR01", "事前登録コードが正しくありません"));	// SEND_PRE_REGISTER_CODE
+			On("130001", (c, q) => J(												// GET_HELP_LIST
+				"helpCategory", new JArray(J("helpCategoryId", 1, "helpCategoryName", "あそびかた", "helpCategoryPriority", 1)),
+				"helpList", new JArray(J("helpId", 1, "helpCategoryId", 1, "helpTitle", "はじめに", "afterPath", "help/HelpView?helpId=1", "helpPriority", 1))));
+			On("000301", (c, q) => J("commpassUrl", "http://api.game.example/support/"));	// GET_COMPASS_SUPPORT_URL
+			On("130002", (c, q) => J("starPieceInfo", new JArray()));				// GET_STAR_PIECE_INFO
+			On("000006", (c, q) => J("marqueeMessage", (string)MarqueeM[0]["message"], "isForce", 0));	// GET_MARQUEE
+
+			// GET_MY_PAGE_STATUS: 未読件数・ログインボーナス・お知らせ
+			On("000002", (c, q) => J("releaseStatus", "0", "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
+				"comebackTarget", 0,
+				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
+					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", 0),
+				"loginBonus", J("normal", new JArray(J("loginBonusId", 1, "loginCount", (c.P.LoginCount - 1) % 7 + 1)), "special", new JArray(), "campaign", new JArray()),
+				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
+				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),
+				"panelMissionStatus", 0, "resumeDisabled", c.P.StartId == 0 ? 1 : 0,
+				"continuationLoginBonus", new JArray(), "multiPlayInfo", J("status", 0)));
+
+			// マスタ (管理マスタは resData の下の名前つき配列で、ローカルDBに入る)
+			On("990001", (c, q) => Masters("loginBonusM", LoginBonusM));
+			On("990002", (c, q) => Masters("loginBonusRewardM", LoginBonusRewardM));
+			On("990003", (c, q) => Masters("assetCategoryM", AssetCategoryM));
+			On("990004", (c, q) => Masters("marqueeAll", MarqueeM));
+			On("990101", (c, q) => Masters("monsterM", MonsterM));
+			On("990102", (c, q) => Masters("monsterAutoSkillM", MonsterAutoSkillM));
+			On("990103", (c, q) => Masters("monsterActionSkillM", MonsterActionSkillM));
+			On("990104", (c, q) => Masters("monsterEvolutionM", MonsterEvolutionM));
+			On("990105", (c, q) => Masters("monsterEvolutionUltimateM", new JObject[0]));
+			On("990106", (c, q) => Masters("monsterExperienceM", MonsterExperienceM));
+			On("990107", (c, q) => Masters("monsterScaleM", MonsterScaleM));
+			On("990108", (c, q) => Masters("monsterPuzzleSkillM", new JObject[0]));
+			On("990117", (c, q) => Masters("shakeQuest", new JObject[0]));
+			On("990201", (c, q) => Masters("userEnhanceM", UserEnhanceM));
+			On("990202", (c, q) => Masters("userExperienceM", UserExperienceM));
+			On("990901", (c, q) => Masters("worldStarM", WorldStarM));
+			On("990902", (c, q) => Masters("worldM", WorldM));
+			On("990903", (c, q) => Masters("worldAreaM", WorldAreaM));
+			On("990904", (c, q) => Masters("worldStageM", WorldStageM));
+			On("990905", (c, q) => Masters("worldDungeonM", WorldDungeonM));
+			On("990906", (c, q) => Masters("worldDungeonFloorMessageM", new JObject[0]));
+			On("990907", (c, q) => Masters("worldEndlessDungeonRewardM", new JObject[0]));
+			On("990908", (c, q) => Masters("multiPlayItemM", new JObject[0]));
+
+			On("009901", (c, q) => J("sequence", c.P.LastSequenceId));			// DEBUG_SYNC
+		}
+
+		static readonly string[] MasterTables = {
+			"monster_m", "monster_auto_skill_m", "monster_action_skill_m", "monster_evolution_m", "monster_experience_m", "world_dungeon_m",
+			"user_enhance_m", "user_experience_m", "monster_scale_m", "login_bonus_m", "login_bonus_reward_m", "asset_category_m", "marquee_m",
+			"monster_evolution_ultimate_m", "monster_shake_quest", "world_star_m", "world_m", "world_area_m", "world_stage_m",
+			"world_dungeon_floor_message_m", "world_endless_dungeon_reward_m", "multi_play_item_m", "monster_puzzle_skill_m",
+		};
+
+		static JObject Version(int type, int version)
+		{
+			return J("versionManagerId", type, "versionManagerType", type, "osType", OS_TYPE, "version", version);
+		}
+
+		static JArray AssetList(Call c)
+		{
+			var list = new JArray();
+			string dir = c.S.AssetDirectory;
+			if (dir == null || !System.IO.Directory.Exists(dir)) return list;
+			foreach (string f in System.IO.Directory.GetFiles(dir, "*", System.IO.SearchOption.AllDirectories).OrderBy(x => x, StringComparer.Ordinal))
+			{
+				string rel = f.Substring(dir.Length).TrimStart('/', '\\').Replace('\\', '/');
+				list.Add(J("assetbundlePath", rel, "assetbundleGroup", "Asset", "osType", OS_TYPE, "version", c.S.AssetVersion,
+					"accessPath", "http://api.game.example/res/" + rel));
+			}
+			return list;
+		}
+
+		static IEnumerable<JObject> Information()
+		{
+			yield return J("userInfoId", 1, "title", "サービス開始のお知らせ", "categoryType", 1, "linkCategoryType", 0, "confirmationFlg", 0,
+				"infoViewPath", "information/InformationView?userInfoIds=1", "openTime", "2026-12-01 12:00:00", "groupType", 1);
+		}
+
+		static JObject PresentList(Player p)
+		{
+			return J("presentList", new JArray(p.Presents.Select(pr => J("presentId", pr.PresentId, "message", pr.Message,
+				"assetCategoryId", pr.AssetCategoryId, "assetValue", pr.AssetValue, "assetNum", pr.AssetNum, "limitTime", Time(DateTime.Now.AddDays(30))))));
+		}
+
+		static void SetDecks(Call c, int[][] decks, JToken deckData)
+		{
+			var arr = deckData as JArray;
+			if (arr == null) throw new ApiError("E-DK01", "パーティが正しくありません");
+			for (int i = 0; i < arr.Count && i < decks.Length; i++)
+			{
+				int[] ids = arr[i].Select(x => (int)x).ToArray();
+				foreach (int id in ids) if (id != 0) Own(c, id);
+				decks[i] = ids;
+			}
+		}
+	}
+}

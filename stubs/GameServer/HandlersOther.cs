@@ -1,0 +1,259 @@
+// Stand-in of the game's server: monsters (sell, power-up, evolution, fusion, album, favourite),
+// gacha, friends, shop, profile, tutorial, colosseum league (closed season, no opponents), panel
+// missions, multi-play items and rooms, and shake-monster (nobody near by).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using static GameServer.ServerState;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		static void OtherHandlers()
+		{
+			// ---- monster --------------------------------------------------------------------------
+			On("010001", (c, q) => { Own(c, Int(q, "userMonsterId")).Favorite = Int(q, "setFlg"); return new JObject(); });	// MONSTER_SET_FAVORITE
+			On("010002", (c, q) => {												// MONSTER_SELL: 売値は自分のマスタから
+				var list = (q["saleMonsterDataList"] as JArray) ?? new JArray();
+				var sold = list.Select(x => Own(c, (int)x["userMonsterId"])).ToList();
+				foreach (OwnedMonster m in sold)
+				{
+					if (InDeck(c.P, m.UserMonsterId)) throw new ApiError("E-MO02", "パーティのモンスターは売れません");
+				}
+				foreach (OwnedMonster m in sold)
+				{
+					c.P.Gamemoney += (int)Master(MonsterM, "monsterId", m.MonsterId)["price"] * m.Level;
+					c.P.Monsters.Remove(m);
+				}
+				return new JObject();
+			});
+			Func<Call, JObject, JToken> powerUp = (c, q) => {						// MONSTER_POWER_UP / MONSTER_SKILL_POWER_UP
+				OwnedMonster b = Own(c, Int(q, "baseMonster"));
+				var mats = Ints(q, "materialMonster").Select(id => Own(c, id)).ToList();
+				if (mats.Count == 0 || mats.Contains(b)) throw new ApiError("E-MO03", "素材が正しくありません");
+				int cost = 100 * b.Level * mats.Count;
+				if (c.P.Gamemoney < cost) throw new ApiError("E-MO04", "コインが足りません");
+				c.P.Gamemoney -= cost;
+				foreach (OwnedMonster m in mats) { b.Exp += (int)Master(MonsterM, "monsterId", m.MonsterId)["fusionExp"]; c.P.Monsters.Remove(m); }
+				int max = (int)Master(MonsterM, "monsterId", b.MonsterId)["maxLevel"];
+				while (b.Level < max && b.Exp >= (int)MonsterExperienceM[b.Level]["experienceNum"]) b.Level++;
+				return J("fusionType", 1);
+			};
+			On("010201", powerUp);
+			On("010202", powerUp);
+			On("010301", (c, q) => {												// MONSTER_EVOLUTION: 進化表の素材とコイン
+				OwnedMonster b = Own(c, Int(q, "baseMonster"));
+				JObject evo = MonsterEvolutionM.FirstOrDefault(e => (int)e["materialId1"] == b.MonsterId);
+				if (evo == null) throw new ApiError("E-MO05", "進化できません");
+				var mats = new List<OwnedMonster>();
+				for (int i = 2; i <= 5; i++)
+				{
+					int id = (int)(evo["materialId" + i] ?? 0);
+					if (id == 0) continue;
+					OwnedMonster m = c.P.Monsters.FirstOrDefault(x => x.MonsterId == id && x != b && !mats.Contains(x) && !InDeck(c.P, x.UserMonsterId));
+					if (m == null) throw new ApiError("E-MO06", "素材が足りません");
+					mats.Add(m);
+				}
+				if (c.P.Gamemoney < (int)evo["needMoney"]) throw new ApiError("E-MO04", "コインが足りません");
+				c.P.Gamemoney -= (int)evo["needMoney"];
+				foreach (OwnedMonster m in mats) c.P.Monsters.Remove(m);
+				b.MonsterId = (int)evo["monsterId"];
+				b.Level = 1;
+				b.Exp = 0;
+				c.P.SeenMonsters.Add(b.MonsterId);
+				return J("isDeckCostOverFlg", 0);
+			});
+			On("010302", (c, q) => {												// MONSTER_FUSION: 相手は消えて、経験値を渡す
+				OwnedMonster b = Own(c, Int(q, "baseMonster")), partner = Own(c, Int(q, "partnerMonster"));
+				if (b == partner) throw new ApiError("E-MO03", "素材が正しくありません");
+				b.Exp += (int)Master(MonsterM, "monsterId", partner.MonsterId)["fusionExp"];
+				c.P.Monsters.Remove(partner);
+				return J("isDeckCostOverFlg", 0);
+			});
+			On("010101", (c, q) => {												// MONSTER_GET_ALBUM (自分か、ほかの人)
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				var seen = who.Monsters.Select(m => m.MonsterId).Concat(who.SeenMonsters).Distinct();
+				return J("userCollectionList", new JArray(seen.OrderBy(x => x).Select(id => J("monsterId", id, "collectionStatus", 2))));
+			});
+			On("010303", (c, q) => new JArray(MonsterM.Select(m => J("monsterId", m["monsterId"],	// MONSTER_GET_DROP_INFO
+				"worldDungeonList", DungeonFloorEnemies.Any(f => f.Where((x, i) => i % 2 == 0).Contains((int)m["monsterId"])) ? new JArray(DUNGEON_ID) : new JArray(),
+				"worldStageId", new JArray(STAGE_ID)))));
+
+			// ---- gacha ----------------------------------------------------------------------------
+			On("050001", (c, q) => J("gachaData", new JArray(J("gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1, "gachaName", "レアガチャ",	// GACHA_GET_LIST
+					"gachaDetail", "モンスターが1体でてくる", "priceType", 1, "price", GACHA_PRICE, "itemId", 0, "startDateTime", "2026-01-01 00:00:00",
+					"endDateTime", "2099-12-31 23:59:59", "isOpen", 1, "hitMonsterNum", 1, "isFree", 0, "remainingCount", -1)),
+				"gachaBanner", new JArray(), "gachaViewType", 0));
+			On("050002", (c, q) => {												// GACHA_PLAY: スターピースを払ってモンスターを引く
+				if (Int(q, "gachaThemeId") != GACHA_THEME_ID) throw new ApiError("E-GA01", "このガチャはありません");
+				int count = Math.Max(1, Int(q, "playCount"));
+				if (c.P.StarPiece < GACHA_PRICE * count) throw new ApiError("E-SP01", "スターピースが足りません");
+				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-GA02", "モンスターBOXがいっぱいです");
+				c.P.StarPiece -= GACHA_PRICE * count;
+				int playId = c.S.NewGachaPlayId();
+				var hits = new JArray();
+				for (int i = 0; i < count; i++)
+				{
+					OwnedMonster m = c.S.AddMonster(c.P, GachaMonsters[c.S.Roll(GachaMonsters.Length)]);
+					hits.Add(J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId));
+					c.P.GachaHistory.Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + 1, "gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1,
+						"assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
+				}
+				return J("hitMonster", hits, "gachaPlayId", playId);
+			});
+			On("050003", (c, q) => J("gachaHistoryRare", new JArray(c.P.GachaHistory), "gachaHistoryNomal", new JArray()));	// GACHA_GET_HISTORY_LIST
+
+			// ---- friend ---------------------------------------------------------------------------
+			Func<IEnumerable<Player>, Player, JObject> friendList = (ps, me) => J("friendList", new JArray(ps.Select(f =>
+				J("isFavorite", 0, "userData", UserData(f), "monsterData", Leader(f)))));
+			On("030001", (c, q) => friendList(c.P.Friends.Select(id => Other(c, id)), c.P));	// COMMON_FRIEND_GET_LIST
+			On("030002", (c, q) => friendList(c.P.FriendRequestsSent.Select(id => Other(c, id)), c.P));	// COMMON_FRIEND_GET_LIST_REQUEST
+			On("030003", (c, q) => friendList(c.S.Players.Values.Where(o => o.FriendRequestsSent.Contains(c.P.UserId)), c.P));	// COMMON_FRIEND_GET_LIST_REQUESTED
+			On("030004", (c, q) => J("friendInfo", J("friendMaxCount", c.P.FriendLimitMax, "friendCount", c.P.Friends.Count,	// COMMON_FRIEND_GET_STATUS
+				"friendApplicationCount", c.P.FriendRequestsSent.Count,
+				"friendUnapprovedCount", c.S.Players.Values.Count(o => o.FriendRequestsSent.Contains(c.P.UserId)),
+				"addFriendDeckCost", 5, "friendFreeCount", c.P.FriendLimitMax - c.P.Friends.Count, "isFriendInviteFlg", 0)));
+			On("030101", (c, q) => {												// FRIEND_REQUEST: targetUserId は配列
+				foreach (int id in q["targetUserId"] is JArray ? Ints(q, "targetUserId") : new[] { Int(q, "targetUserId") })
+				{
+					Other(c, id);
+					if (id == c.P.UserId || c.P.Friends.Contains(id)) continue;
+					if (c.P.Friends.Count >= c.P.FriendLimitMax) throw new ApiError("E-FR01", "ともだちがいっぱいです");
+					if (!c.P.FriendRequestsSent.Contains(id)) c.P.FriendRequestsSent.Add(id);
+				}
+				return new JObject();
+			});
+			On("030102", (c, q) => {												// FRIEND_RESPONSE: decide 1 で承認
+				Player o = Other(c, Int(q, "targetUserId"));
+				if (!o.FriendRequestsSent.Remove(c.P.UserId)) throw new ApiError("E-FR02", "申請がありません");
+				if (Int(q, "decide") == 1) { c.P.Friends.Add(o.UserId); o.Friends.Add(c.P.UserId); }
+				return new JObject();
+			});
+			On("030103", (c, q) => { c.P.FriendRequestsSent.Remove(Int(q, "targetUserId")); return new JObject(); });	// FRIEND_CANCEL_REQUEST
+			On("030104", (c, q) => {												// FRIEND_REMOVE
+				int id = Int(q, "targetUserId");
+				if (!c.P.Friends.Remove(id)) throw new ApiError("E-FR03", "ともだちではありません");
+				Player o;
+				if (c.S.Players.TryGetValue(id, out o)) o.Friends.Remove(c.P.UserId);
+				return new JObject();
+			});
+			Func<IEnumerable<Player>, JObject> search = ps => J("friendList", new JArray(ps.Select(f => J("userData", UserData(f), "monsterData", Leader(f)))));
+			On("030201", (c, q) => search(c.S.Players.Values.Concat(new[] { Friend }).Where(o => o.UserCode == (string)q["userCode"] && o != c.P)));	// FRIEND_SEARCH_BY_ID
+			On("030202", (c, q) => search(new Player[0]));						// FRIEND_SEARCH_BY_SHAKE: 近くにだれもいない
+			On("030203", (c, q) => search(c.S.Players.Values.Where(o => o != c.P && !c.P.Friends.Contains(o.UserId)).Take(10)));	// FRIEND_SEARCH_BY_AUTO
+			On("030105", (c, q) => new JObject());								// FRIEND_SHAKE_SELECT_USER
+			On("030106", (c, q) => new JObject());								// FRIEND_SHAKE_CANCEL
+			On("030107", (c, q) => J("friendApplicationShakeResult", 0));		// FRIEND_SHAKE_WAIT_RESULT
+
+			// ---- shop: スターピースの購入はストアを通る (ここでは売らない)、交換はサーバーで -------------------
+			On("060001", (c, q) => J(												// SHOP_GET_LIST
+				"purchase", new JArray(J("shopId", 1, "shopTitle", "スターピース", "saleProduct", new JObject(),
+					"productList", new JArray(J("shopPurchaseId", 1, "productTitle", "スターピース1個", "productId", "starpiece_001",
+						"acquireList", new JArray(Asset(ASSET_STAR_PIECE, 0, 1)))))),
+				"exchange", new JArray(J("shopId", 2, "shopTitle", "スターピース交換", "productList", new JArray(
+					J("shopExchangeId", SHOP_EXCHANGE_STAMINA, "productTitle", "スタミナ回復", "description", "スタミナを全回復",
+						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_STAMINA, 0, 0))),
+					J("shopExchangeId", SHOP_EXCHANGE_UNIT_MAX, "productTitle", "モンスターBOX拡張", "description", "BOXを5増やす",
+						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_UNIT_MAX, 0, 5))))))));
+			On("060201", (c, q) => {												// SHOP_EXCHANGE
+				int id = Int(q, "shopExchangeId");
+				if (id != SHOP_EXCHANGE_STAMINA && id != SHOP_EXCHANGE_UNIT_MAX) throw new ApiError("E-SH01", "交換できません");
+				if (c.P.StarPiece < SHOP_EXCHANGE_COST) throw new ApiError("E-SP01", "スターピースが足りません");
+				c.P.StarPiece -= SHOP_EXCHANGE_COST;
+				if (id == SHOP_EXCHANGE_STAMINA) c.P.Stamina = Math.Max(c.P.Stamina, c.P.StaminaMax);
+				else c.P.UnitLimitMax += 5;
+				return new JObject();
+			});
+			On("060301", (c, q) => throw new ApiError("E-SH02", "購入できません"));	// SHOP_PURCHASE_FOR_DEBUG: 支払いは無い
+			On("060110", (c, q) => J("debugInfo", new JObject(), "limitationPrice", "5000", "priceThisMonth", "0", "purchaseEnabled", 0));	// SHOP_CHECK_AGE
+
+			// ---- profile --------------------------------------------------------------------------
+			On("020002", (c, q) => {												// PROFILE_GET_TOP
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				return J("userData", UserData(who), "leaderMonster", Leader(who), "isFriend", c.P.Friends.Contains(who.UserId) ? 1 : 0,
+					"commentList", new JArray(), "favoriteMonsterList", new JArray());
+			});
+			On("020004", (c, q) => { c.P.Description = (string)q["description"] ?? ""; return new JObject(); });	// PROFILE_SET_MESSAGE
+			On("020005", (c, q) => { Other(c, Int(q, "targetUserId")); return new JObject(); });	// PROFILE_SEND_COMMENT
+			On("020006", (c, q) => new JObject());								// PROFILE_SET_FAVORITE_FRIEND / PROFILE_SET_FAVORITE_MONSTER_LIST
+			On("020011", (c, q) => new JObject());								// PROFILE_REMOVE_COMMENT
+			On("020007", (c, q) => {												// PROFILE_SET_LEADER_MONSTER: 選択中のデッキの先頭
+				OwnedMonster m = Own(c, Int(q, "userMonsterId"));
+				int[] deck = c.P.Decks[c.P.SelectDeckNum];
+				int at = Array.IndexOf(deck, m.UserMonsterId);
+				if (at > 0) { deck[at] = deck[0]; }
+				deck[0] = m.UserMonsterId;
+				return new JObject();
+			});
+			On("020008", (c, q) => J("playData", J("loginCount", c.P.LoginCount, "clearDungeonCount", c.P.ClearedDungeons.Count,	// PROFILE_GET_PLAY_DATA
+				"monsterCount", c.P.Monsters.Count, "collectionCount", c.P.SeenMonsters.Count)));
+			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+			On("020013", (c, q) => J("commentList", new JArray()));				// PROFILE_GET_COMMENT_LIST
+
+			// ---- tutorial -------------------------------------------------------------------------
+			On("910001", (c, q) => { c.P.TutorialStep = Int(q, "statusId"); return new JObject(); });	// TUTORIAL_SET_STEP
+			On("910002", (c, q) => { c.P.TutorialStatus = 1; return new JObject(); });	// TUTORIAL_END
+
+			// ---- colosseum league: シーズン外 ----------------------------------------------------------
+			Func<Call, JObject, JToken> header = (c, q) => J("openInfo", J("status", 0, "message", "次のシーズンをお待ちください", "remainSecond", 0),
+				"rank", 1, "leaguePoint", 0, "sumWinLeaguePoint", 0, "attackWinCount", 0, "attackLoseCount", 0,
+				"battlePointInfo", J("max", 5, "current", 5, "recoveryTime", 3600, "remainingRecoveryTime", 0),
+				"nextRewardInfo", J("needWinLeaguePoint", 100), "rankInfo", new JObject(), "newDefenseHistoryCount", 0);
+			On("080101", header);													// COLOSSEUM_LEAGUE_GET_INFO
+			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(), "invalidAutoSkillIds", new JArray(), "nextNeedLeaguePoints", new JArray(100),	// COLOSSEUM_GET_INFO
+				"notificationInfo", J("winCount", 0, "loseCount", 0, "defenseHistoryList", new JArray())));
+			On("080102", (c, q) => J("attackWinCount", 0, "attackLoseCount", 0, "defenseWinCount", 0, "defenseLoseCount", 0,	// COLOSSEUM_LEAGUE_GET_HISTORY
+				"attack", new JArray(), "defense", new JArray(), "listNewLimit", 0, "listDayLimit", 0));
+			On("080105", (c, q) => new JObject());								// COLOSSEUM_LEAGUE_SET_PARTY
+			On("080106", (c, q) => J("matchingUserList", new JArray(), "matchingId", 0));	// COLOSSEUM_LEAGUE_SEARCH_BY_AUTO: 相手はいない
+			On("080111", (c, q) => J("matchingUserList", new JArray(), "matchingId", 0));	// COLOSSEUM_LEAGUE_REVENGE_MATCHING
+			On("080112", (c, q) => J("ranking", new JArray(), "eventName", "", "previousEventName", ""));	// COLOSSEUM_LEAGUE_GET_RANKING_LIST
+			On("080113", (c, q) => J("deckMonsterList", new JArray()));			// COLOSSEUM_LEAGUE_GET_RANKING_DECK
+			Func<Call, JObject, JToken> closed = (c, q) => { throw new ApiError("E-CO01", "シーズン外です"); };
+			On("080103", closed);													// COLOSSEUM_LEAGUE_REPLAY
+			On("080107", closed);													// COLOSSEUM_LEAGUE_SELECT_USER
+			On("080108", closed);													// COLOSSEUM_LEAGUE_RECOVER_BP_ALL
+			On("080109", closed);													// COLOSSEUM_LEAGUE_START
+			On("080110", closed);													// COLOSSEUM_LEAGUE_REVENGE
+			On("080002", (c, q) => new JObject());								// COMMON_PVP_GET_STATUS
+			On("080003", (c, q) => new JObject());								// COMMON_PVP_GET_FLOOR
+
+			// ---- mission --------------------------------------------------------------------------
+			On("110101", (c, q) => J("panelMissionInfo", new JArray()));			// MISSION_GET_PANEL_MISSION_INFO
+			On("110102", (c, q) => throw new ApiError("E-MI01", "受け取れる報酬がありません"));	// MISSION_GET_PANEL_MISSION_REWARD
+
+			// ---- multi ----------------------------------------------------------------------------
+			On("120110", (c, q) => J("isValid", 1));								// MULTI_CHECK_ROOM_COMMENT
+			On("120301", (c, q) => J("exchangeInfo", new JArray()));				// MULTI_GET_ITEM_INFO
+			On("120302", (c, q) => throw new ApiError("E-MU01", "交換できません"));	// MULTI_EXCHANGE_ITEM
+			On("120399", (c, q) => new JObject());								// MULTI_DEBUG_ADD_ITEM
+			On("120401", (c, q) => J("roomList", c.Server.Rooms.ListJson()));		// MULTI_GET_ROOM_LIST
+
+			// ---- shake monster: 近くにだれもいない -------------------------------------------------------
+			On("010501", (c, q) => J("resultStatus", 1));							// SHAKE_MONSTER_UPDATE_GPS
+			On("010502", (c, q) => J("rangeUserList", new JArray()));			// SHAKE_MONSTER_GET_LIST
+			On("010503", (c, q) => J("resultStatus", 0, "shakeId", 0));			// SHAKE_MONSTER_REQUEST
+			On("010504", (c, q) => throw new ApiError("E-SM01", "相手がいません"));	// SHAKE_MONSTER_EXE
+			On("010505", (c, q) => new JArray());									// SHAKE_MONSTER_GET_MONSTER_HISTORY
+			On("010506", (c, q) => new JObject());								// SHAKE_MONSTER_GET_MONSTER_HISTORY_DETAIL (no "shakeMonster": nothing shaken)
+			On("010508", (c, q) => new JArray());									// SHAKE_MONSTER_GET_USER_HISTORY
+			On("010509", (c, q) => J("shakeCount", 0, "shakePartnerCount", 0));	// SHAKE_MONSTER_GET_TOP_INFO
+			On("010510", (c, q) => J("shakeCollectionList", new JArray()));		// SHAKE_MONSTER_GET_ALBUM
+			On("010511", (c, q) => J("shakeQuestList", new JArray()));			// SHAKE_MONSTER_GET_REWARD_LIST
+			On("010512", (c, q) => new JObject());								// SHAKE_MONSTER_CANCEL
+			Func<Call, JObject, JToken> noPvp = (c, q) => { throw new ApiError("E-PV01", "対戦相手がいません"); };
+			foreach (string l in new[] { "080202", "080203", "080301", "080302", "080401", "080402" }) On(l, noPvp);	// PVP_*
+			On("080501", (c, q) => J("battleHistoryInfo", J("attackList", new JArray(), "defenseList", new JArray())));	// PVP_GET_HISTORY
+			On("080601", (c, q) => J("seasonid", 0, "all", J("userRank", 0, "rankingList", new JArray())));	// PVP_GET_RANKING
+		}
+
+		static bool InDeck(Player p, int userMonsterId)
+		{
+			return p.Decks.Concat(p.EndlessDecks).Any(d => d.Contains(userMonsterId));
+		}
+	}
+}

@@ -1,0 +1,45 @@
+// Stand-in of the NGUI library: UILabel, a text with its font and gradient colours, kept and not drawn.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+	[SerializeField] string mText = "";
+	[SerializeField] UIFont mFont;
+	[SerializeField] Color mGradientTop = Color.white;
+	[SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
+
+	public string text
+	{
+		get { return mText; }
+		set { mText = value ?? ""; }
+	}
+
+	public UIFont bitmapFont
+	{
+		get { return mFont; }
+		set { mFont = value; }
+	}
+
+	public UIFont font
+	{
+		get { return mFont; }
+		set { mFont = value; }
+	}
+
+	public Color gradientTop
+	{
+		get { return mGradientTop; }
+		set { mGradientTop = value; }
+	}
+
+	public Color gradientBottom
+	{
+		get { return mGradientBottom; }
+		set { mGradientBottom = value; }
+	}
+
+	public override Material material
+	{
+		get { return mFont != null ? mFont.material : null; }
+	}
+}

@@ -1,0 +1,31 @@
+// Stand-in of the NGUI library: UIPanel and UIRoot, the containers of widgets; they keep their settings and draw nothing.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	public enum RenderQueue { Automatic, StartAt, Explicit }
+
+	public RenderQueue renderQueue = RenderQueue.Automatic;
+
+	[SerializeField] int mSortingOrder;
+	[SerializeField] int mDepth;
+
+	public int sortingOrder
+	{
+		get { return mSortingOrder; }
+		set { mSortingOrder = value; }
+	}
+
+	public int depth
+	{
+		get { return mDepth; }
+		set { mDepth = value; }
+	}
+}
+
+public class UIRoot : MonoBehaviour
+{
+	public int manualHeight = 720;
+	public int minimumHeight = 320;
+	public int maximumHeight = 1536;
+}

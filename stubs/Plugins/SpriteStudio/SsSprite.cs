@@ -1,0 +1,123 @@
+// Stand-in of the SpriteStudio player library: SsSprite, which plays an SsAnimation over the frames and reports its end; SsPart, one of its parts.
+using UnityEngine;
+
+public class SsPart
+{
+	Material material;
+
+	public SsPart(Material material)
+	{
+		this.material = material;
+	}
+
+	public Material GetMaterial()
+	{
+		return material;
+	}
+}
+
+public class SsSprite : MonoBehaviour
+{
+	SsAnimation animation_;
+	float animFrame;
+	bool playing = true;
+	bool finished;
+	int playedCount;
+	SsPart[] parts = new SsPart[0];
+
+	// how many times the animation plays before it stops on its last frame; 0 repeats for ever
+	public int PlayCount;
+	public float Speed = 1f;
+	public int _endAnimeFrame;
+
+	public SsAnimation Animation
+	{
+		get { return animation_; }
+		set {
+			animation_ = value;
+			_endAnimeFrame = value != null ? value.EndFrame : 0;
+			ResetAnimationStatus();
+		}
+	}
+
+	public float AnimFrame
+	{
+		get { return animFrame; }
+		set { animFrame = value; }
+	}
+
+	public float EndFrame
+	{
+		get { return _endAnimeFrame; }
+	}
+
+	public void Play()
+	{
+		playing = true;
+	}
+
+	public void Pause()
+	{
+		playing = false;
+	}
+
+	public bool IsPlaying()
+	{
+		return playing && !finished;
+	}
+
+	public bool IsAnimationFinished()
+	{
+		return finished;
+	}
+
+	public bool IsLastFrame()
+	{
+		return animFrame >= EndFrame;
+	}
+
+	// back to the first frame, with the play count and the end forgotten
+	public void ResetAnimationStatus()
+	{
+		animFrame = 0f;
+		playedCount = 0;
+		finished = false;
+	}
+
+	public void ReplaceAnimation(SsAnimation anime)
+	{
+		animation_ = anime;
+		_endAnimeFrame = anime != null ? anime.EndFrame : 0;
+	}
+
+	public SsPart[] GetParts()
+	{
+		return parts;
+	}
+
+	// shows the current frame at once; nothing is drawn here
+	public void UpdateAlways()
+	{
+	}
+
+	void Update()
+	{
+		if (!playing || finished || animation_ == null) {
+			return;
+		}
+		if (animFrame >= EndFrame) {
+			// the last frame was shown: the animation starts again
+			animFrame = 0f;
+		}
+		animFrame += Time.deltaTime * animation_.FPS * Speed;
+		if (animFrame < EndFrame) {
+			return;
+		}
+		animFrame = EndFrame;
+		++playedCount;
+		if (PlayCount > 0 && playedCount >= PlayCount) {
+			finished = true;
+			playing = false;
+		}
+	}
+}

@@ -1,0 +1,116 @@
+// Stand-in of the app store's in-app billing (Google Play, reached by the game's Android purchase plug-in): it answers unpaid.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// The store as the purchase plug-in sees it. Every answer comes at a later frame (as the real store's
+/// do), through a StoreBillingAnswers object that the stand-in makes on its first call.
+/// No purchase is ever paid: Purchase answers UNPAID, unless a test's own call has set
+/// PaidPurchaseAnswer just before.
+/// </summary>
+public static class StoreBilling
+{
+	/// <summary>purchaseState of a purchase that was not paid (402, payment required).</summary>
+	public const int UNPAID = 402;
+
+	/// <summary>The products on sale in the store: product id -> price text (e.g. "￥120"). Empty unless a caller adds to it.</summary>
+	public static readonly Dictionary<string, string> Products = new Dictionary<string, string>();
+
+	/// <summary>Only a test sets this: the answer of the next purchase, as if the store had charged it. Used once.</summary>
+	public static string PaidPurchaseAnswer;
+
+	private static readonly Queue<Action> answers = new Queue<Action>();
+	private static StoreBillingAnswers answerer;
+
+	/// <summary>Details of the asked products that are on sale, as a JSON array (sku, title, description, price, priceNumber, currencyCode, type).</summary>
+	public static void QueryProducts(IList<string> productIds, Action<string> success, Action<int> error)
+	{
+		StringBuilder sb = new StringBuilder("[");
+		foreach (string id in productIds) {
+			string price;
+			if (id == null || !Products.TryGetValue(id, out price)) {
+				continue;
+			}
+			if (sb.Length > 1) {
+				sb.Append(",");
+			}
+			string number = price.Replace("￥", string.Empty).Replace(",", string.Empty);
+			sb.Append(Newtonsoft.Json.JsonConvert.SerializeObject(new Dictionary<string, string> {
+				{ "sku", id }, { "title", id }, { "description", id }, { "price", price },
+				{ "priceNumber", number }, { "currencyCode", "JPY" }, { "type", "inapp" } }));
+		}
+		sb.Append("]");
+		string response = sb.ToString();
+		Answer(() => success(response));
+	}
+
+	/// <summary>Whether the product is on sale.</summary>
+	public static void IsAvailable(string productId, Action<bool> answer)
+	{
+		bool res = productId != null && Products.ContainsKey(productId);
+		Answer(() => answer(res));
+	}
+
+	/// <summary>Consumes the items bought and not yet consumed: there are none, so it always succeeds.</summary>
+	public static void ConsumeOwned(Action<bool> answer)
+	{
+		Answer(() => answer(true));
+	}
+
+	/// <summary>Buys the product: refused as UNPAID, unless PaidPurchaseAnswer was set.</summary>
+	public static void Purchase(string productId, Action<string> success, Action<int, string> error)
+	{
+		string paid = PaidPurchaseAnswer;
+		PaidPurchaseAnswer = null;
+		if (paid != null && productId != null && Products.ContainsKey(productId)) {
+			Answer(() => success(paid));
+		} else {
+			Answer(() => error(UNPAID, string.Empty));
+		}
+	}
+
+	/// <summary>Hands on the purchases still waiting to be confirmed: nothing was paid, so there are none and neither callback runs.</summary>
+	public static void PendingTransactions(Action<string> success, Action<int, string> error)
+	{
+	}
+
+	private static void Answer(Action answer)
+	{
+		if (answerer == null) {
+			answerer = new GameObject("StoreBilling").AddComponent<StoreBillingAnswers>();
+		}
+		answers.Enqueue(answer);
+	}
+
+	internal static void RunAnswers()
+	{
+		int count = answers.Count;
+		for (int i = 0; i < count; i++) {
+			answers.Dequeue()();
+		}
+	}
+
+	internal static void Forget(StoreBillingAnswers by)
+	{
+		if (answerer == by) {
+			answerer = null;
+			answers.Clear();
+		}
+	}
+}
+
+/// <summary>Hands the store's answers to the game, one frame after they were asked for.</summary>
+public class StoreBillingAnswers : MonoBehaviour
+{
+	void Update()
+	{
+		StoreBilling.RunAnswers();
+	}
+
+	void OnDestroy()
+	{
+		StoreBilling.Forget(this);
+	}
+}

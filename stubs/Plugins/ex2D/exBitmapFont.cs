@@ -1,0 +1,6 @@
+// Stand-in of the ex2D sprite library: exBitmapFont, the glyph sheet an exSpriteFont draws with.
+using UnityEngine;
+
+public class exBitmapFont : ScriptableObject
+{
+}

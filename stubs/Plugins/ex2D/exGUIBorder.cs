@@ -1,0 +1,6 @@
+// Stand-in of the ex2D sprite library: exGUIBorder, the border widths of a nine-sliced element.
+using UnityEngine;
+
+public class exGUIBorder : ScriptableObject
+{
+}

@@ -1,0 +1,125 @@
+// Stand-in of the Unity engine: Instantiate, a deep copy of a GameObject hierarchy with its components' serialized fields.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+namespace UnityEngine
+{
+	internal static class Cloner
+	{
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		{
+			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+			var go = original as GameObject ?? (original as Component)?.gameObject;
+			if (go == null)
+			{
+				var copy = original is Material m ? new Material(m) : (Object)Activator.CreateInstance(original.GetType(), true);
+				CopyFields(original, copy, original.GetType(), new Dictionary<Object, Object>(), 0);
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			var map = new Dictionary<Object, Object>();
+			var clone = CopyTree(go, null, map);
+			clone.name = go.name + "(Clone)";
+			var t = clone.transform;
+			foreach (var pair in map)
+				if (pair.Key is Component)
+					CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map, 0);
+			t.localPosition = position ?? go.transform.position;
+			t.localRotation = rotation ?? go.transform.rotation;
+			if (clone.activeInHierarchy) EngineHost.ActivateTree(t, true);
+			return map[original];
+		}
+
+		// new objects, inactive until the whole copy is made, then with the original's flags
+		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
+		{
+			var dst = new GameObject(src.name);
+			dst.selfActive = false;
+			dst.layer = src.layer;
+			dst.tag = src.tag;
+			dst.isStatic = src.isStatic;
+			map[src] = dst;
+			map[src.transform] = dst.transform;
+			if (parent != null)
+			{
+				dst.transform.parentTransform = parent;
+				parent.children.Add(dst.transform);
+			}
+			foreach (var c in src.Live())
+			{
+				if (c is Transform) continue;
+				var copy = EngineHost.CreateComponent(dst, c.GetType());
+				if (c is Behaviour b) ((Behaviour)copy).enabledFlag = b.enabledFlag;
+				map[c] = copy;
+			}
+			foreach (Transform child in src.transform) if (Object.Alive(child)) CopyTree(child.gameObject, dst.transform, map);
+			dst.selfActive = src.selfActive;
+			return dst;
+		}
+
+		// the game's classes follow the engine's rule (public or [SerializeField] fields); stand-ins copy every field not [NonSerialized]
+		static bool Serialized(FieldInfo f)
+		{
+			if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) return true;
+			return f.DeclaringType.Assembly.GetName().Name != "Assembly-CSharp";
+		}
+
+		static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map, int depth)
+		{
+			for (var t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!Serialized(f)) continue;
+					object copy;
+					if (TryCopy(f.GetValue(src), map, depth, out copy)) f.SetValue(dst, copy);
+				}
+		}
+
+		static bool TryCopy(object v, Dictionary<Object, Object> map, int depth, out object copy)
+		{
+			copy = v;
+			if (v == null || v is string || v.GetType().IsValueType) return true;
+			if (v is Object o)
+			{
+				Object mapped;
+				if (map.TryGetValue(o, out mapped)) copy = mapped;
+				return true;
+			}
+			var type = v.GetType();
+			if (depth > 8) return false;
+			if (v is Array a && a.Rank == 1)
+			{
+				var arr = Array.CreateInstance(type.GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++)
+				{
+					object e;
+					if (TryCopy(a.GetValue(i), map, depth + 1, out e)) arr.SetValue(e, i);
+				}
+				copy = arr;
+				return true;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				var list = (IList)Activator.CreateInstance(type);
+				foreach (var item in (IList)v)
+				{
+					object e;
+					list.Add(TryCopy(item, map, depth + 1, out e) ? e : null);
+				}
+				copy = list;
+				return true;
+			}
+			if (type.Assembly == typeof(object).Assembly || type.Assembly == typeof(Uri).Assembly || !type.IsSerializable) return false;
+			var inst = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : FormatterServices.GetUninitializedObject(type);
+			CopyFields(v, inst, type, map, depth + 1);
+			copy = inst;
+			return true;
+		}
+	}
+}

@@ -1,0 +1,65 @@
+// Stand-in of the Unity engine: Color and Color32.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Color
+	{
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color black { get { return new Color(0, 0, 0, 1); } }
+		public static Color red { get { return new Color(1, 0, 0, 1); } }
+		public static Color green { get { return new Color(0, 1, 0, 1); } }
+		public static Color blue { get { return new Color(0, 0, 1, 1); } }
+		public static Color yellow { get { return new Color(1, 0.921568632f, 0.0156862754f, 1); } }
+		public static Color cyan { get { return new Color(0, 1, 1, 1); } }
+		public static Color magenta { get { return new Color(1, 0, 1, 1); } }
+		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
+		public static Color grey { get { return gray; } }
+		public static Color clear { get { return new Color(0, 0, 0, 0); } }
+
+		public float this[int i]
+		{
+			get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : a; }
+			set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
+		}
+		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
+		public float maxColorComponent { get { return Mathf.Max(Mathf.Max(r, g), b); } }
+
+		public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return x + (y - x) * t; }
+		public static Color LerpUnclamped(Color x, Color y, float t) { return x + (y - x) * t; }
+		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
+		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
+		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
+		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
+		public static Color operator *(float d, Color x) { return x * d; }
+		public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
+		public static bool operator ==(Color x, Color y) { return (Vector4)x == (Vector4)y; }
+		public static bool operator !=(Color x, Color y) { return !(x == y); }
+		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
+		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
+		public override bool Equals(object o) { return o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a); }
+		public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
+		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+	}
+
+	[Serializable]
+	public struct Color32
+	{
+		public byte r, g, b, a;
+		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static implicit operator Color32(Color c)
+		{
+			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+		}
+		static byte ToByte(float f) { return (byte)Mathf.Clamp(Mathf.RoundToInt(f * 255f), 0, 255); }
+		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+		public static Color32 Lerp(Color32 x, Color32 y, float t) { return Color.Lerp(x, y, t); }
+		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+	}
+}
