@@ -326,7 +326,7 @@ public class CMDGameRanking : CommonDialog
 	public override void ClosePanel( bool animation = true )
 	{
 		// 通常表示の時のみ
-		if (CloseEffect == CloseEffectType.NONE)
+		if (CloseEffect == EFFECT_TYPE.NONE)
 		{
 			// スクロールバーを見えなくする
 			csSelectPanel.SetActiveScrollBar(false);

@@ -9,9 +9,14 @@ using UnityEngine;
 /// </summary>
 public class CommonDialog : GUICommonSelectPartsDialog
 {
+	/// <summary>
+	/// 開く・閉じる時の効果。NONE は拡大縮小、POPUP は少し行き過ぎて戻る拡大縮小、
+	/// SLIDE_FL / SLIDE_FR は左 / 右との出入り。
+	/// </summary>
 	public enum EFFECT_TYPE
 	{
 		NONE = 0,
+		POPUP,
 		SLIDE_FL,
 		SLIDE_FR,
 	}
@@ -26,9 +31,7 @@ public class CommonDialog : GUICommonSelectPartsDialog
 		CANCEL,
 	}
 
-	/// <summary>
-	/// 閉じる時の効果。NONE なら縮小、SLIDE_FL / SLIDE_FR なら左 / 右へ抜ける。
-	/// </summary>
+	public EFFECT_TYPE OpenEffect = EFFECT_TYPE.NONE;
 	public EFFECT_TYPE CloseEffect = EFFECT_TYPE.NONE;
 
 	/// <summary>
@@ -142,13 +145,22 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	private IEnumerator OpenRoutine ()
 	{
 		startShow = true;
+		Vector3 endPos = transform.localPosition;
 		float t = 0f;
 		while (t < openTime) {
 			float r = t / openTime;
-			transform.localScale = new Vector3 (showScale.x * r, showScale.y * r, showScale.z);
+			if (OpenEffect == EFFECT_TYPE.SLIDE_FL) {
+				transform.localPosition = endPos + new Vector3 (-GUIMain.xSize * (1f - r), 0f, 0f);
+			} else if (OpenEffect == EFFECT_TYPE.SLIDE_FR) {
+				transform.localPosition = endPos + new Vector3 (GUIMain.xSize * (1f - r), 0f, 0f);
+			} else {
+				float s = OpenEffect == EFFECT_TYPE.POPUP ? PopScale (r) : r;
+				transform.localScale = new Vector3 (showScale.x * s, showScale.y * s, showScale.z);
+			}
 			yield return null;
 			t += Time.deltaTime;
 		}
+		transform.localPosition = endPos;
 		transform.localScale = showScale;
 		startShow = false;
 		WindowOpened ();
@@ -173,6 +185,15 @@ public class CommonDialog : GUICommonSelectPartsDialog
 		}
 	}
 
+	/// <summary>
+	/// 後ろのバリアをフェード無しで消してから閉じる。
+	/// </summary>
+	public virtual void ClosePanelNoFade (bool animation = true)
+	{
+		GUIManager.HideCommonDialog (true);
+		ClosePanel (animation);
+	}
+
 	private IEnumerator CloseRoutine ()
 	{
 		endShow = true;
@@ -186,13 +207,22 @@ public class CommonDialog : GUICommonSelectPartsDialog
 			} else if (CloseEffect == EFFECT_TYPE.SLIDE_FR) {
 				transform.localPosition = startPos + new Vector3 (GUIMain.xSize * r, 0f, 0f);
 			} else {
-				transform.localScale = new Vector3 (startScale.x * (1f - r), startScale.y * (1f - r), startScale.z);
+				float s = CloseEffect == EFFECT_TYPE.POPUP ? PopScale (1f - r) : 1f - r;
+				transform.localScale = new Vector3 (startScale.x * s, startScale.y * s, startScale.z);
 			}
 			yield return null;
 			t += Time.deltaTime;
 		}
 		endShow = false;
 		Closed ();
+	}
+
+	/// <summary>
+	/// 0〜1 の進みに対し、1.1 倍まで行き過ぎてから 1 に戻る大きさ。
+	/// </summary>
+	private static float PopScale (float r)
+	{
+		return r < 0.7f ? r / 0.7f * 1.1f : 1.1f - (r - 0.7f) / 0.3f * 0.1f;
 	}
 
 	private void Closed ()

@@ -59,6 +59,23 @@ public class DrawClip : MonoBehaviour
 		transform.localPosition = Place (_state, transform.localPosition, pos, zoffset, zsize);
 	}
 
+	/// <summary>
+	/// 斜めに隠す面を pos (ローカル) に置く。depth: 奥行き、wide: 幅。向きは SetRotate で決める。
+	/// </summary>
+	public void SetUpRotateMask (Vector3 pos, float depth, float wide)
+	{
+		transform.localPosition = pos;
+		transform.localScale = new Vector3 (wide, transform.localScale.y, depth);
+	}
+
+	/// <summary>
+	/// 面を z 軸のまわりに rotZ 度回す。
+	/// </summary>
+	public void SetRotate (float rotZ)
+	{
+		transform.localEulerAngles = new Vector3 (0f, 0f, rotZ);
+	}
+
 	private Vector3 Place (STATE _state, Vector3 p, float pos, float zoffset, float zsize)
 	{
 		state = _state;

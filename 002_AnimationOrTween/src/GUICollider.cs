@@ -19,6 +19,16 @@ public class GUICollider : GUIBase, ITouchEvent
 	/// </summary>
 	public bool activeCollider = true;
 
+	/// <summary>
+	/// true の間、GUIManager はタッチを渡さない。
+	/// </summary>
+	public bool pauseCollider = false;
+
+	/// <summary>
+	/// 選べない時の色 (ChangeColor で自分のスプライトに付ける)。
+	/// </summary>
+	public Color changeColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+
 	public TouchBehavior touchBehavior = TouchBehavior.ChangeSize;
 	public float changeSize = 1.1f;
 	public Vector3 originalScale = new Vector3(1f, 1f, 1f);
@@ -155,6 +165,25 @@ public class GUICollider : GUIBase, ITouchEvent
 		if (sound != null) {
 			sound.playSE(se, false, false, 3);
 		}
+	}
+
+	/// <summary>
+	/// 自分のスプライトを changeColor にする。
+	/// </summary>
+	public void ChangeColor()
+	{
+		exSprite sprite = GetComponent<exSprite>();
+		if (sprite != null) {
+			sprite.color = changeColor;
+		}
+	}
+
+	/// <summary>
+	/// obj を自分の子にして一緒に動かす。
+	/// </summary>
+	public void SetObject(GameObject obj)
+	{
+		obj.transform.parent = transform;
 	}
 
 	/// <summary>

@@ -68,6 +68,11 @@ public class GUIManager : Singleton<GUIManager>
 		}
 	}
 
+	/// <summary>
+	/// GUIItem で名前が見つからない時に返す空の項目。
+	/// </summary>
+	public GUIItem nullItem;
+
 	private static Transform Root {
 		get {
 			return instance != null ? instance.transform : null;
@@ -268,15 +273,30 @@ public class GUIManager : Singleton<GUIManager>
 	#region ダイアログ
 	/// <summary>
 	/// ダイアログを開く。blockBg なら後ろに CommonDialogBarrier を出す。閉じると dialogValue に
-	/// 戻り値が入り、action が呼ばれる。
+	/// 戻り値が入り、action が呼ばれる。parent を渡せばその下に置き、onShow は開いた直後に呼ぶ。
+	/// aT は開く時間、sizeX / sizeY は枠の大きさ (0 なら今のまま)、posX / posY / posZ は置く位置
+	/// (-1 なら今のまま)。
 	/// </summary>
-	public static GameObject ShowCommonDialog (Action<int> action, bool blockBg, string dialogName)
+	public static GameObject ShowCommonDialog (Action<int> action, bool blockBg, string dialogName,
+		GameObject parent = null, Action<CommonDialog> onShow = null, float aT = 0.3f,
+		float sizeX = 0f, float sizeY = 0f, float posX = -1f, float posY = -1f, float posZ = -1f)
 	{
-		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), Root);
+		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root);
 		if (go == null) {
 			Debug.LogError ("ShowCommonDialog: no dialog " + dialogName);
 			return null;
 		}
+		Vector3 pos = go.transform.localPosition;
+		if (posX != -1f) {
+			pos.x = posX;
+		}
+		if (posY != -1f) {
+			pos.y = posY;
+		}
+		if (posZ != -1f) {
+			pos.z = posZ;
+		}
+		go.transform.localPosition = pos;
 		CommonDialog dialog = go.GetComponent<CommonDialog> ();
 		if (dialog == null) {
 			return go;
@@ -295,7 +315,10 @@ public class GUIManager : Singleton<GUIManager>
 			if (action != null) {
 				action (idx);
 			}
-		}, 0f, 0f, 0.3f);
+		}, sizeX, sizeY, aT);
+		if (onShow != null) {
+			onShow (dialog);
+		}
 		return go;
 	}
 
@@ -481,7 +504,7 @@ public class GUIManager : Singleton<GUIManager>
 	{
 		GUICollider hit = null;
 		foreach (GUICollider col in colliders) {
-			if (col == null || !col.enabled || !col.activeCollider || !col.gameObject.activeInHierarchy) {
+			if (col == null || !col.enabled || !col.activeCollider || col.pauseCollider || !col.gameObject.activeInHierarchy) {
 				continue;
 			}
 			if (!Contains (col, pos)) {

@@ -17,6 +17,12 @@ public class GUIScreen : GUIBase
 	public float effectOutTime = 0.1667f;
 	public Color effectOutColor = new Color (0f, 0f, 0f, 1f);
 
+	/// <summary>
+	/// true のまま表示すると、フェイスバーの上下のクリップを隠す。一覧の画面はクリップを自分の
+	/// 枠に合わせて置き、false にする。
+	/// </summary>
+	protected bool hideClipOnAwake = true;
+
 	public FaceType faceType = FaceType.Default;
 	public FaceIndicatorType faceindicatorType = FaceIndicatorType.Default;
 
@@ -33,6 +39,12 @@ public class GUIScreen : GUIBase
 		}
 		if (GUIFaceIndicator.instance != null) {
 			GUIFaceIndicator.instance.faceindicatorType = faceindicatorType;
+			if (hideClipOnAwake) {
+				GUIFaceIndicator.HideDrawClip ();
+			}
+		}
+		if (GUIFace.instance != null && hideClipOnAwake) {
+			GUIFace.HideDrawClip ();
 		}
 	}
 

@@ -64,7 +64,7 @@ public class GUIScreenOptionTop : GUIScreen
 	// 毎フレーム更新.
 	public void Update()
 	{
-		if( screenInEffect == ScreenEffect.NONE )
+		if( screenInEffect == ScreenChangeEffect.None )
 		{
 			return;
 		}

@@ -204,7 +204,7 @@ public class GUIScreenShop : GUIScreen
 			}
 
 			// ドラッグパネルの制御
-			if( screenInEffect != eScreenInEffect.NONE ){
+			if( screenInEffect != ScreenChangeEffect.None ){
 				// The drag panel is held back while the screen slides in. The frame wait scales
 				// with the effect time, so an effect time of 0.1667 waits 65 frames and half that
 				// waits about 32.

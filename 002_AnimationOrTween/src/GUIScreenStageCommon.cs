@@ -1034,6 +1034,25 @@ public class GUIScreenStageCommon : GUIScreen {
 		navInfoAnimating = false;
 	}
 	
+	public void OpenNavInfo(bool forceClose = false){
+		if(navInfoAnimating) return;
+		if(forceClose && !navInfoIsOpen) return;
+		navForceClose = forceClose;
+		navInfoAnimating = true;
+		
+		Hashtable param = new Hashtable();
+		param.Add ("oncomplete", "FinishNavInfo");
+		param.Add ("time", 0.3f);
+		param.Add ("from", navInfoIsOpen ? 1f : 0f);
+		param.Add ("to", navInfoIsOpen ? 0f : 1f);
+		param.Add ("onupdate", "UpdateNavInfo");
+		iTween.ValueTo(this.gameObject, param);
+	}
+	
+	protected void SetNavBar(){
+		FinishNavAnim();
+	}
+	
 	public void FinishNavAnim(){
 		switch(NavAnimIndex){
 			case -2: // totally hidden

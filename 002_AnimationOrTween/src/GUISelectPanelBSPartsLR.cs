@@ -32,6 +32,21 @@ public class GUISelectPanelBSPartsLR : GUICollider
 	/// </summary>
 	protected float arrowOffestX = 280f;
 
+	/// <summary>
+	/// 次の InitMinMaxLocation で最初のページへ戻す (一度だけ)。
+	/// </summary>
+	public bool initLocation { get; set; }
+
+	/// <summary>
+	/// 見せる窓の範囲。
+	/// </summary>
+	public Rect ListWindowViewRect { get; set; }
+
+	/// <summary>
+	/// true なら離した所で止まり、false ならページに吸い付く。
+	/// </summary>
+	public bool FreeScrollMode { get; set; }
+
 	protected float selectLoc = 0f;
 	protected float minLocate = 0f;
 	protected float maxLocate = 0f;
@@ -78,6 +93,7 @@ public class GUISelectPanelBSPartsLR : GUICollider
 
 	protected override void Awake()
 	{
+		FreeScrollMode = true;
 		GetSelectCollider();
 		base.Awake();
 	}
@@ -89,13 +105,13 @@ public class GUISelectPanelBSPartsLR : GUICollider
 			goMoveLeft = tran.gameObject;
 			GUICollider col = goMoveLeft.GetComponent<GUICollider>();
 			if (col != null) {
-				col.onTouchBegan += (Touch touch, Vector2 pos) => { MovePage(-1); };
+				col.onTouchBegan += (Touch touch, Vector2 pos) => { OnTouchMoveLeft(); };
 			}
 		} else if (goMoveRight == null && tran.name == "MoveRightBtn") {
 			goMoveRight = tran.gameObject;
 			GUICollider col = goMoveRight.GetComponent<GUICollider>();
 			if (col != null) {
-				col.onTouchBegan += (Touch touch, Vector2 pos) => { MovePage(1); };
+				col.onTouchBegan += (Touch touch, Vector2 pos) => { OnTouchMoveRight(); };
 			}
 		}
 	}
@@ -143,6 +159,11 @@ public class GUISelectPanelBSPartsLR : GUICollider
 		minLocate = -half;
 		maxLocate = half;
 		selectLoc = Mathf.Clamp(selectLoc, minLocate, maxLocate);
+		if (initLocation) {
+			selectLoc = GetLocationByIdxRev(0);
+			Util.SetLocalX(transform, selectLoc);
+			initLocation = false;
+		}
 	}
 
 	/// <summary>
@@ -154,15 +175,38 @@ public class GUISelectPanelBSPartsLR : GUICollider
 	}
 
 	/// <summary>
-	/// 中央に一番近いページのリストの番号。
+	/// 中央に一番近いページの、並べた順 (右から) の番号。
 	/// </summary>
 	public int GetSelectedIdx()
 	{
 		if (partsCount <= 0 || Pitch <= 0f) {
 			return 0;
 		}
-		int k = Mathf.RoundToInt((selectLoc - minLocate) / Pitch);
-		return Mathf.Clamp(partsCount - 1 - k, 0, partsCount - 1);
+		return Mathf.Clamp(Mathf.RoundToInt((selectLoc - minLocate) / Pitch), 0, partsCount - 1);
+	}
+
+	/// <summary>
+	/// 中央に一番近いページのリストの番号 (左から)。
+	/// </summary>
+	public int GetSelectedIdxRev()
+	{
+		return partsCount <= 0 ? 0 : partsCount - 1 - GetSelectedIdx();
+	}
+
+	/// <summary>
+	/// 左のページへ送る。
+	/// </summary>
+	public virtual void OnTouchMoveLeft()
+	{
+		MovePage(-1);
+	}
+
+	/// <summary>
+	/// 右のページへ送る。
+	/// </summary>
+	public virtual void OnTouchMoveRight()
+	{
+		MovePage(1);
 	}
 
 	/// <summary>
@@ -178,7 +222,7 @@ public class GUISelectPanelBSPartsLR : GUICollider
 
 	private void MovePage(int dir)
 	{
-		int idx = Mathf.Clamp(GetSelectedIdx() + dir, 0, Mathf.Max(partsCount - 1, 0));
+		int idx = Mathf.Clamp(GetSelectedIdxRev() + dir, 0, Mathf.Max(partsCount - 1, 0));
 		selectLoc = GetLocationByIdxRev(idx);
 	}
 
@@ -208,9 +252,11 @@ public class GUISelectPanelBSPartsLR : GUICollider
 	{
 		base.OnTouchEnded(touch, pos, flag);
 		touchBegin = false;
-		if (partsCount > 0) {
+		if (FreeScrollMode) {
+			selectLoc = Mathf.Clamp(selectLoc, minLocate, maxLocate);
+		} else if (partsCount > 0) {
 			// 払った向きに 1 ページ、ゆっくりなら一番近いページへ。
-			int idx = GetSelectedIdx();
+			int idx = GetSelectedIdxRev();
 			if (scrollSpeed > Pitch / 10f) {
 				idx = Mathf.Min(idx + 1, partsCount - 1);
 			} else if (scrollSpeed < -Pitch / 10f) {
@@ -238,11 +284,11 @@ public class GUISelectPanelBSPartsLR : GUICollider
 		// 矢印はパネルが動いても画面の同じ所に残す。
 		if (goMoveLeft != null) {
 			Util.SetLocalX(goMoveLeft.transform, -p.x - arrowOffestX);
-			goMoveLeft.SetActive(GetSelectedIdx() > 0);
+			goMoveLeft.SetActive(GetSelectedIdxRev() > 0);
 		}
 		if (goMoveRight != null) {
 			Util.SetLocalX(goMoveRight.transform, -p.x + arrowOffestX);
-			goMoveRight.SetActive(GetSelectedIdx() < partsCount - 1);
+			goMoveRight.SetActive(GetSelectedIdxRev() < partsCount - 1);
 		}
 
 		int now = GetSelectedIdx();

@@ -271,7 +271,7 @@ public class GUIViewColosseumLeagueHistorySelect : GUICommonMultiViewAppend
             gsfAttackedCount.text = attackMax.ToString() + "人";
             // Gold colour only when more than zero points were gained. Zero or a negative value
             // uses the normal colour.
-            uiColosseumPt.SetNum(retPointRelease, retPointRelease > 0 ? GUIColosseumNum.COLOR_TYPE.COLOR_TYPE_GLOD : GUIColosseumNum.COLOR_TYPE.COLOR_TYPE_NORMAL);
+            uiColosseumPt.SetNum(retPointRelease, retPointRelease > 0 ? GUIColosseumNum.COLOR_TYPE.PLUS : GUIColosseumNum.COLOR_TYPE.DEFAULT);
         }
         else
         {

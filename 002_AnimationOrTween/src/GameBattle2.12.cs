@@ -416,9 +416,9 @@ public partial class GameBattle2 : MonoBehaviour
 			unitData[i].skillData.autoRecoverPoint = 0;
 
 			//タマゴのときのリカバリ
-			if(unitData[i].skillData.autoRecoverEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE] > 0){
-				_recover += unitData[i].skillData.autoRecoverEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE];
-				unitData[i].skillData.autoRecoverPoint += unitData[i].skillData.autoRecoverEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE];
+			if(unitData[i].skillData.autoRecoverEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE] > 0){
+				_recover += unitData[i].skillData.autoRecoverEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE];
+				unitData[i].skillData.autoRecoverPoint += unitData[i].skillData.autoRecoverEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE];
 			}
 			
 			// ドロップの色と属性がマッチしているドロップを消したときにダメージ

@@ -117,19 +117,19 @@ public partial class GameBattle2 : MonoBehaviour {
   
   // 実行した行の属性を変更する。
   private void actionSkillRowChangeEggColor(int _rowIndex, int _changeAttribute) {
-    for(int i=0; i<COL_MAX; i++) {
-      // The index is counted from the bottom, so _rowIndex 1 selects pzlMas[i][ROW_MAX-1] and
-      // _rowIndex ROW_MAX selects row 0. _rowIndex must be in 1..ROW_MAX.
-      if ( pzl[ pzlMas[ i ][ ROW_MAX-_rowIndex ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_DROP_MAX &&
-           pzl[ pzlMas[ i ][ ROW_MAX-_rowIndex ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_SPECIAL_BLOCK ) {	// 特殊とブロックは対象外
-        changeEggColor(pzlMas[ i ][ ROW_MAX-_rowIndex ].pzl, _changeAttribute);
+    for(int i=0; i<_PUZZLE_WIDTH; i++) {
+      // The index is counted from the bottom, so _rowIndex 1 selects pzlMas[i][_PUZZLE_HEIGHT-1] and
+      // _rowIndex _PUZZLE_HEIGHT selects row 0. _rowIndex must be in 1.._PUZZLE_HEIGHT.
+      if ( pzl[ pzlMas[ i ][ _PUZZLE_HEIGHT-_rowIndex ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_DROP_MAX &&
+           pzl[ pzlMas[ i ][ _PUZZLE_HEIGHT-_rowIndex ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_SPECIAL_BLOCK ) {	// 特殊とブロックは対象外
+        changeEggColor(pzlMas[ i ][ _PUZZLE_HEIGHT-_rowIndex ].pzl, _changeAttribute);
       }
     }
   }
   // 実行した列の属性を変更する。
   private void actionSkillColumnChangeEggColor(int _columnIndex, int _changeAttribute) {
-    for(int i=0; i<ROW_MAX; i++) {
-      // _columnIndex is 1-based: a value of 1 selects pzlMas[0]. It must be in 1..COL_MAX.
+    for(int i=0; i<_PUZZLE_HEIGHT; i++) {
+      // _columnIndex is 1-based: a value of 1 selects pzlMas[0]. It must be in 1.._PUZZLE_WIDTH.
       if ( pzl[ pzlMas[ _columnIndex-1 ][ i ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_DROP_MAX &&
            pzl[ pzlMas[ _columnIndex-1 ][ i ].pzl ].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_SPECIAL_BLOCK ) {	// 特殊とブロックは対象外
         changeEggColor(pzlMas[ _columnIndex-1 ][ i ].pzl, _changeAttribute);
@@ -164,8 +164,8 @@ public partial class GameBattle2 : MonoBehaviour {
   /// </summary>
   private void setTargetEggList(int _targetAttribute) {
     targetEggList.Clear();	// 変更可能対象drop_puzzleリスト
-    for(int x=0; x<COL_MAX; x++) {
-      for(int y=0; y<ROW_MAX; y++) {
+    for(int x=0; x<_PUZZLE_WIDTH; x++) {
+      for(int y=0; y<_PUZZLE_HEIGHT; y++) {
         if (pzlMas[x][y].pzl == -1) {continue;}
         if (equalAttribute(pzl[pzlMas[x][y].pzl].type, (monsterMasterData.MONSTER_ATTRIBUTE)_targetAttribute)) {
           targetEggList.Add(pzlMas[x][y].pzl);
@@ -179,8 +179,8 @@ public partial class GameBattle2 : MonoBehaviour {
     // A count of at least _PUZZLE_MAX refreshes every cell rather than picking eggs at random.
     // refreshBlock skips cells that are not blocks.
     if (_num >= _PUZZLE_MAX) {
-      for(int y=0; y<COL_MAX; y++) {	// 48個は全部
-        for(int x=0; x<ROW_MAX; x++) {
+      for(int y=0; y<_PUZZLE_WIDTH; y++) {	// 48個は全部
+        for(int x=0; x<_PUZZLE_HEIGHT; x++) {
           // Random.Range with int arguments excludes the upper bound, so this gives a color from 1
           // to 5.
           int changeAttribute = UnityEngine.Random.Range(1, 6);
@@ -217,8 +217,8 @@ public partial class GameBattle2 : MonoBehaviour {
   }
   private void setBlockEggList() {
     targetEggList.Clear();
-    for(int x=0; x<COL_MAX; x++) {
-      for(int y=0; y<ROW_MAX; y++) {
+    for(int x=0; x<_PUZZLE_WIDTH; x++) {
+      for(int y=0; y<_PUZZLE_HEIGHT; y++) {
         if (pzlMas[x][y].pzl == -1) {continue;}
         if (pzl[pzlMas[x][y].pzl].type == gb2Puzzle._PZL_TYPE._PZL_TYPE_DROP_MAX || pzl[pzlMas[x][y].pzl].type == gb2Puzzle._PZL_TYPE._PZL_TYPE_SPECIAL_BLOCK) {
         // Only live blocks count, so pieces that are already animating out are never refreshed.
@@ -231,8 +231,8 @@ public partial class GameBattle2 : MonoBehaviour {
   }
   private void actionSkillChangeEggBom(int _targetAttribute, int _changeBomType, int _num) {
     if (_num >= _PUZZLE_MAX) {
-      for(int y=0; y<COL_MAX; y++) {
-        for(int x=0; x<ROW_MAX; x++) {
+      for(int y=0; y<_PUZZLE_WIDTH; y++) {
+        for(int x=0; x<_PUZZLE_HEIGHT; x++) {
           changeEggBom(pzlMas[y][x].pzl, _targetAttribute, _changeBomType);
         }
       }
@@ -297,8 +297,8 @@ public partial class GameBattle2 : MonoBehaviour {
   }
   private void actionSkillEnhanceEgg(int _targetAttribute, int _num) {
     if (_num >= _PUZZLE_MAX) {
-      for(int y=0; y<COL_MAX; y++) {
-        for(int x=0; x<ROW_MAX; x++) {
+      for(int y=0; y<_PUZZLE_WIDTH; y++) {
+        for(int x=0; x<_PUZZLE_HEIGHT; x++) {
           enhanceEgg(pzlMas[y][x].pzl, _targetAttribute);
         }
       }
@@ -354,8 +354,8 @@ public partial class GameBattle2 : MonoBehaviour {
   }
   private int getEggColorNum(int _attribute) {
     int eggNum = 0;
-    for(int y=0; y<COL_MAX; y++) {
-      for(int x=0; x<ROW_MAX; x++) {
+    for(int y=0; y<_PUZZLE_WIDTH; y++) {
+      for(int x=0; x<_PUZZLE_HEIGHT; x++) {
         if (pzlMas[y][x].pzl != -1) {
           if (equalAttribute(pzl[pzlMas[y][x].pzl].type, (monsterMasterData.MONSTER_ATTRIBUTE)_attribute)) {
             eggNum++;
@@ -390,8 +390,8 @@ public partial class GameBattle2 : MonoBehaviour {
     // from the pieces.
     shuffleBomInfoList.Clear();
     shuffleBlockInfoList.Clear();
-    for(int x=0; x<COL_MAX; x++) {
-      for(int y=0; y<ROW_MAX; y++) {
+    for(int x=0; x<_PUZZLE_WIDTH; x++) {
+      for(int y=0; y<_PUZZLE_HEIGHT; y++) {
         if (pzlMas[x][y].pzl != -1) {
           if ((int)pzl[pzlMas[x][y].pzl].bomType != (int)gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE) {
             SHUFFLE_BOM_INFO bomInfo = new SHUFFLE_BOM_INFO();
@@ -419,8 +419,8 @@ public partial class GameBattle2 : MonoBehaviour {
     // saved bomb has been placed, so there must be at least that many occupied cells.
     while (true) {
       if (shuffleBomInfoList.Count <= 0) {break;}
-      int randomCol = UnityEngine.Random.Range(0, COL_MAX);
-      int randomRow = UnityEngine.Random.Range(0, ROW_MAX);
+      int randomCol = UnityEngine.Random.Range(0, _PUZZLE_WIDTH);
+      int randomRow = UnityEngine.Random.Range(0, _PUZZLE_HEIGHT);
       if (pzlMas[randomCol][randomRow].pzl != -1) {
         if ((int)pzl[pzlMas[randomCol][randomRow].pzl].bomType == (int)gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE) {
           pzl[pzlMas[randomCol][randomRow].pzl].bomType = shuffleBomInfoList[shuffleBomInfoList.Count-1].bomType;
@@ -436,8 +436,8 @@ public partial class GameBattle2 : MonoBehaviour {
     // so a bomb and a block never share a cell.
     while (true) {
       if (shuffleBlockInfoList.Count <= 0) {break;}
-      int randomCol = UnityEngine.Random.Range(0, COL_MAX);
-      int randomRow = UnityEngine.Random.Range(0, ROW_MAX);
+      int randomCol = UnityEngine.Random.Range(0, _PUZZLE_WIDTH);
+      int randomRow = UnityEngine.Random.Range(0, _PUZZLE_HEIGHT);
       if (pzlMas[randomCol][randomRow].pzl != -1) {
         if ((int)pzl[pzlMas[randomCol][randomRow].pzl].bomType == (int)gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE) {
           if (pzl[pzlMas[randomCol][randomRow].pzl].type != gb2Puzzle._PZL_TYPE._PZL_TYPE_DROP_MAX &&
@@ -456,8 +456,8 @@ public partial class GameBattle2 : MonoBehaviour {
   private void setShuffleMoveStart() {
     int x = (int)rainbowRainbowGatherPositionObj.transform.localPosition.x;
     int y = (int)rainbowRainbowGatherPositionObj.transform.localPosition.y;
-    for (int Col=0; Col<ROW_MAX; Col++) {
-      for (int Row=0; Row<COL_MAX; Row++) {
+    for (int Col=0; Col<_PUZZLE_HEIGHT; Col++) {
+      for (int Row=0; Row<_PUZZLE_WIDTH; Row++) {
         if (pzlMas[Row][Col].pzl != -1) {
           if (pzl[pzlMas[Row][Col].pzl].state == gb2Puzzle._PZL_STATE._PZL_STATE_LIVE) {
             // A random start delay of 0.1 to 0.5 seconds makes the eggs set off one after another
@@ -470,8 +470,8 @@ public partial class GameBattle2 : MonoBehaviour {
     }
   }
   private void setShuffleMoveBack() {
-    for (int Col=0; Col<ROW_MAX; Col++) {
-      for (int Row=0; Row<COL_MAX; Row++) {
+    for (int Col=0; Col<_PUZZLE_HEIGHT; Col++) {
+      for (int Row=0; Row<_PUZZLE_WIDTH; Row++) {
         if (pzlMas[Row][Col].pzl != -1) {
           if (pzl[pzlMas[Row][Col].pzl].state == gb2Puzzle._PZL_STATE._PZL_STATE_LIVE) {
             float rand = UnityEngine.Random.Range(0.1f, 0.5f);
@@ -497,8 +497,8 @@ public partial class GameBattle2 : MonoBehaviour {
     return (retMagic);
   }
   private void attributeEggAllDelete(int _attribute) {
-    for(int x=0; x<COL_MAX; x++) {
-      for(int y=0; y<ROW_MAX; y++) {
+    for(int x=0; x<_PUZZLE_WIDTH; x++) {
+      for(int y=0; y<_PUZZLE_HEIGHT; y++) {
         if (pzlMas[x][y].pzl != -1) {
           if (pzl[pzlMas[x][y].pzl].state == gb2Puzzle._PZL_STATE._PZL_STATE_LIVE &&
               equalAttribute(pzl[pzlMas[x][y].pzl].type, (monsterMasterData.MONSTER_ATTRIBUTE)_attribute)) {
@@ -557,8 +557,8 @@ public partial class GameBattle2 : MonoBehaviour {
     }
   }
   private void bomAllDelete() {
-    for(int x=0; x<COL_MAX; x++) {
-      for(int y=0; y<ROW_MAX; y++) {
+    for(int x=0; x<_PUZZLE_WIDTH; x++) {
+      for(int y=0; y<_PUZZLE_HEIGHT; y++) {
         if (pzlMas[x][y].pzl != -1) {
           if (pzl[pzlMas[x][y].pzl].state == gb2Puzzle._PZL_STATE._PZL_STATE_LIVE) {
             if ((int)pzl[pzlMas[x][y].pzl].bomType != (int)gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE) {

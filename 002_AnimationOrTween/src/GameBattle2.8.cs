@@ -584,7 +584,7 @@ public partial class GameBattle2 : MonoBehaviour
 		//空いてるエフェクトMAX
 		for (int i = 0; i < _EFFECT_INS_NUM; i++)
 		{
-			if (effectData[i].effectState == _EFFECT_STATE._EFFECT_STATE_DISABLED)
+			if (effectData[i].effectState == _EFFECT_STATE._EFFECT_STATE_NONE)
 			{
 				effectData[i].effectState = _EFFECT_STATE._EFFECT_STATE_ACTIVE;
 				GameObject eff = effectData[i].effectObj;
@@ -824,7 +824,7 @@ public partial class GameBattle2 : MonoBehaviour
 				//空いてるエフェクトMAX
 				for (int i = 0; i < _EFFECT_INS_NUM; i++)
 				{
-					if (effectData[i].effectState == _EFFECT_STATE._EFFECT_STATE_DISABLED)
+					if (effectData[i].effectState == _EFFECT_STATE._EFFECT_STATE_NONE)
 					{
 						effectData[i].effectState = _EFFECT_STATE._EFFECT_STATE_ACTIVE;
 						GameObject eff = effectData[i].effectObj;

@@ -360,10 +360,21 @@ public partial class GameBattle2 : MonoBehaviour
 			crossType = (line == gb2Puzzle._BOM_TYPE._BOM_TYPE_LINE_HOR) ?
 				gb2Puzzle._BOM_TYPE._BOM_TYPE_THREE_LINE_HOR : gb2Puzzle._BOM_TYPE._BOM_TYPE_THREE_LINE_VAR;
 		}
+		else if (bom1 == bom2)
+		{
+			// 同じ向きのライン同士：その向きに2重
+			crossType = (bom1 == gb2Puzzle._BOM_TYPE._BOM_TYPE_LINE_HOR) ?
+				gb2Puzzle._BOM_TYPE._BOM_TYPE_LINE_DOUBLE_HOR : gb2Puzzle._BOM_TYPE._BOM_TYPE_LINE_DOUBLE_VAR;
+		}
 		else
 		{
-			crossType = gb2Puzzle._BOM_TYPE._BOM_TYPE_CROSS_LINE;			// ライン＋ライン
+			crossType = gb2Puzzle._BOM_TYPE._BOM_TYPE_CROSS_LINE;			// 縦ライン＋横ライン
 		}
+
+		// 合成演出の対象の卵（動かした先が1つ目）。横に入れ替えたかどうか
+		crossEgg1Index = index1;
+		crossEgg2Index = index2;
+		crossEggSide = (_pzl1.indexY == _pzl2.indexY);
 
 		// 合わせた2つは使用済み。動かした先で爆発させる
 		checkBomUse[_pzl1.indexX][_pzl1.indexY] = true;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// ゲーム内の文字表示。文字列と色を持ち、同じオブジェクトの TextMesh に書き込む。
 /// </summary>
-public class GameStringsFont : MonoBehaviour
+public class GameStringsFont : GameObjectBinder
 {
 	[SerializeField]
 	private string _text = string.Empty;

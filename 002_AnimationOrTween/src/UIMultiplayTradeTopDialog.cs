@@ -121,19 +121,19 @@ public class UIMultiplayTradeTopDialog : UIDialog
 				var monsterMasterData = masterDataManager.Instance.getMonsterMasterData(mon_id);
 				if( monsterMasterData != null ){
 					// Any other attribute, or missing master data, leaves the name white.
-					if(monsterMasterData.Attribute == (int)ELEMENT_TYPE.FIRE) {
+					if(monsterMasterData.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED) {
 						top_color = new Color(255 / 255.0f, 171 / 255.0f, 0 / 255.0f);
 						bottom_color = new Color(255 / 255.0f, 36 / 255.0f, 0 / 255.0f);
-					} else if(monsterMasterData.Attribute == (int)ELEMENT_TYPE.WATER) {
+					} else if(monsterMasterData.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE) {
 						top_color = new Color(0 / 255.0f, 244 / 255.0f, 241 / 255.0f);
 						bottom_color = new Color(0 / 255.0f, 155 / 255.0f, 255 / 255.0f);
-					} else if(monsterMasterData.Attribute == (int)ELEMENT_TYPE.EARTH) {
+					} else if(monsterMasterData.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN) {
 						top_color = new Color(0 / 255.0f, 253 / 255.0f, 50 / 255.0f);
 						bottom_color = new Color(0 / 255.0f, 158 / 255.0f, 141 / 255.0f);
-					} else if(monsterMasterData.Attribute == (int)ELEMENT_TYPE.THUNDER) {
+					} else if(monsterMasterData.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW) {
 						top_color = new Color(255 / 255.0f, 253 / 255.0f, 98 / 255.0f);
 						bottom_color = new Color(255 / 255.0f, 206 / 255.0f, 4 / 255.0f);
-					} else if(monsterMasterData.Attribute == (int)ELEMENT_TYPE.DARK) {
+					} else if(monsterMasterData.Attribute == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE) {
 						top_color = new Color(241 / 255.0f, 50 / 255.0f, 254 / 255.0f);
 						bottom_color = new Color(180 / 255.0f, 21 / 255.0f, 236 / 255.0f);
 					}

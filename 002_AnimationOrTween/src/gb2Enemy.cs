@@ -188,6 +188,14 @@ public class gb2Enemy
 		dropTradeItem = _data.DropTradeItem;
 
 		obj = _obj;
+		// 敵の位置(_x,_y)は敵パネル上の位置
+		Transform panel = findEnemyPanel(_gameBattle);
+		if (panel != null)
+		{
+			Vector3 scale = obj.transform.localScale;
+			obj.transform.parent = panel;
+			obj.transform.localScale = scale;
+		}
 		obj.transform.localPosition = new Vector3(_x, _y, 0.0f);
 		baseLocalScale = obj.transform.localScale;
 		UITexture tex = obj.GetComponent<UITexture>();
@@ -942,6 +950,23 @@ public class gb2Enemy
 		_labelObj.transform.localScale = Vector3.one;
 		_labelObj.SetActive(false);
 		return _labelObj.GetComponentInChildren<UILabel>();
+	}
+
+	// GameBattle2 の敵パネル（名前が enemyPanel の子）。なければパズル以外の部分のルート
+	static Transform findEnemyPanel(GameBattle2 _gameBattle)
+	{
+		if (_gameBattle == null)
+		{
+			return null;
+		}
+		foreach (Transform t in _gameBattle.GetComponentsInChildren<Transform>(true))
+		{
+			if (string.Equals(t.name, "enemyPanel", System.StringComparison.OrdinalIgnoreCase))
+			{
+				return t;
+			}
+		}
+		return (_gameBattle.GamePanel != null) ? _gameBattle.GamePanel.transform : null;
 	}
 
 	static GameObject findChild(GameObject _root, string _name)

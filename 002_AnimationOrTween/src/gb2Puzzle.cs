@@ -150,6 +150,7 @@ public class gb2Puzzle
 
 	// アニメ
 	private float animeTime;
+	private float blinkTime;							// ボム点滅中の経過時間（0は点滅なし）
 	private _PZL_TYPE changeType;
 	private _BOM_TYPE changeBomType;
 
@@ -216,10 +217,10 @@ public class gb2Puzzle
 
 		case _PZL_STATE._PZL_STATE_BOM_WAIT:
 			// 点滅（状態はGameBattle2が戻す）
-			if (animeTime > 0.0f)
+			if (blinkTime > 0.0f)
 			{
-				animeTime += Time.deltaTime;
-				setAlpha(((int)(animeTime / _BOM_WAIT_BLINK_TIME) % 2 == 0) ? 1.0f : 0.5f);
+				blinkTime += Time.deltaTime;
+				setAlpha(((int)(blinkTime / _BOM_WAIT_BLINK_TIME) % 2 == 0) ? 1.0f : 0.5f);
 			}
 			break;
 
@@ -255,6 +256,13 @@ public class gb2Puzzle
 				state = _PZL_STATE._PZL_STATE_LIVE;
 			}
 			break;
+		}
+
+		if (blinkTime > 0.0f && state != _PZL_STATE._PZL_STATE_BOM_WAIT)
+		{
+			// 発火待ちが終わったら点滅をやめる
+			blinkTime = 0.0f;
+			setAlpha(1.0f);
 		}
 
 		if (state != _PZL_STATE._PZL_STATE_NONE)
@@ -339,6 +347,7 @@ public class gb2Puzzle
 		bomNumDownWaitLists.Clear();
 		enhance = false;
 		animeTime = 0.0f;
+		blinkTime = 0.0f;
 		moveFront = false;
 		if (obj != null)
 		{
@@ -467,7 +476,7 @@ public class gb2Puzzle
 	/// </summary>
 	public void setBomWaitAnime()
 	{
-		animeTime = Time.deltaTime > 0.0f ? Time.deltaTime : 0.0001f;
+		blinkTime = Time.deltaTime > 0.0f ? Time.deltaTime : 0.0001f;
 	}
 
 	/// <summary>

@@ -170,7 +170,9 @@ namespace GameServer
 					return Error(e.Code, e.Message);
 				}
 				Log("[server] " + acc.UserId + " " + string.Join(",", batch.Properties().Select(x => x.Name)) + " -> ok");
-				string reply = new JObject { ["venus_status"] = 1, ["resData"] = resData }.ToString(Formatting.None);
+				var replyJson = new JObject { ["venus_status"] = 1, ["resData"] = resData };
+				if (batch["060103"] != null) replyJson["reqData"] = batch;			// 課金の再送は要求も読み返す (APIAgent.purchaseRetrySuccess)
+				string reply = replyJson.ToString(Formatting.None);
 				p.LastSequenceId = seq;
 				p.LastRequest = list;
 				p.LastReply = reply;

@@ -168,6 +168,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("060301", (c, q) => throw new ApiError("E-SH02", "購入できません"));	// SHOP_PURCHASE_FOR_DEBUG: 支払いは無い
+			On("060103", (c, q) => J("status", "0"));								// 課金の確認 (NpAddrController.PURCHASE_API_ACTIVITYID): 正しいレシートは無いので未払い
+			On("000201", (c, q) => new JObject());								// プッシュ通知の登録 (NpAddrController.PUSH_API_ACTIVITYID)
 			On("060110", (c, q) => J("debugInfo", new JObject(), "limitationPrice", "5000", "priceThisMonth", "0", "purchaseEnabled", 0));	// SHOP_CHECK_AGE
 
 			// ---- profile --------------------------------------------------------------------------

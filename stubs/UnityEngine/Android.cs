@@ -16,7 +16,6 @@ namespace UnityEngine
 		public T Get<T>(string fieldName) { return Answer<T>(); }
 		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
-		public void SetStatic<T>(string fieldName, T val) { }
 		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }
@@ -26,18 +25,6 @@ namespace UnityEngine
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass(string className) { this.className = className; }
-	}
-
-	public class AndroidJavaProxy
-	{
-		public readonly AndroidJavaClass javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = new AndroidJavaClass(javaInterface); }
-		public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
-	}
-
-	public class AndroidJavaException : Exception
-	{
-		public AndroidJavaException(string message) : base(message) { }
 	}
 
 	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit)]
@@ -58,21 +45,9 @@ namespace UnityEngine
 		public static int PushLocalFrame(int capacity) { return 0; }
 		public static IntPtr PopLocalFrame(IntPtr ptr) { return IntPtr.Zero; }
 		public static IntPtr NewStringUTF(string bytes) { return IntPtr.Zero; }
-		public static string GetStringUTFChars(IntPtr str) { return null; }
-		public static IntPtr FindClass(string name) { return IntPtr.Zero; }
 		public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { return IntPtr.Zero; }
-		public static IntPtr CallStaticObjectMethod(IntPtr clazz, IntPtr methodID, jvalue[] args) { return IntPtr.Zero; }
-		public static void CallVoidMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { }
-		public static void CallStaticVoidMethod(IntPtr clazz, IntPtr methodID, jvalue[] args) { }
-		public static string CallStringMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { return null; }
-		public static string CallStaticStringMethod(IntPtr clazz, IntPtr methodID, jvalue[] args) { return null; }
-		public static int CallIntMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { return 0; }
-		public static bool CallBooleanMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { return false; }
 		public static byte[] ToByteArray(IntPtr array) { return new byte[0]; }
 		public static IntPtr ToByteArray(byte[] array) { return IntPtr.Zero; }
-		public static void DeleteLocalRef(IntPtr obj) { }
-		public static void DeleteGlobalRef(IntPtr obj) { }
-		public static IntPtr NewGlobalRef(IntPtr obj) { return IntPtr.Zero; }
 	}
 
 	public static class AndroidJNIHelper
@@ -82,6 +57,5 @@ namespace UnityEngine
 		public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature) { return IntPtr.Zero; }
 		public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature, bool isStatic) { return IntPtr.Zero; }
 		public static jvalue[] CreateJNIArgArray(object[] args) { return new jvalue[args == null ? 0 : args.Length]; }
-		public static void DeleteJNIArgArray(object[] args, jvalue[] jniArgs) { }
 	}
 }

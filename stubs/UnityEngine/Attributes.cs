@@ -5,15 +5,11 @@ namespace UnityEngine
 {
 	public sealed class SerializeField : Attribute { }
 	public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class NonReorderableAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-		public string componentMenu { get; private set; }
-		public int componentOrder { get; private set; }
+		public AddComponentMenu(string menuName) { }
+		public AddComponentMenu(string menuName, int order) { }
 	}
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute
 	{
@@ -28,31 +24,4 @@ namespace UnityEngine
 		public readonly float min, max;
 		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
 	}
-	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : PropertyAttribute
-	{
-		public MultilineAttribute() { }
-		public MultilineAttribute(int lines) { }
-	}
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : PropertyAttribute
-	{
-		public TextAreaAttribute() { }
-		public TextAreaAttribute(int minLines, int maxLines) { }
-	}
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : PropertyAttribute
-	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : PropertyAttribute
-	{
-		public SpaceAttribute() { }
-		public SpaceAttribute(float height) { }
-	}
-	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
-	[AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 }

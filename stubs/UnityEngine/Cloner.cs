@@ -41,7 +41,6 @@ namespace UnityEngine
 			dst.selfActive = false;
 			dst.layer = src.layer;
 			dst.tag = src.tag;
-			dst.isStatic = src.isStatic;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
 			if (parent != null)

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Transform transform { get { return owner?.transform; } }
 		public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 
 		public Renderer renderer { get { return owner.renderer; } }
 		public Collider collider { get { return owner.collider; } }
@@ -21,39 +20,29 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 		public AudioSource audio { get { return owner.audio; } }
 		public Camera camera { get { return owner.camera; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public GUIText guiText { get { return owner.guiText; } }
 		public Light light { get { return owner.light; } }
 		public Collider2D collider2D { get { return owner.collider2D; } }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public void GetComponents<T>(List<T> results) { owner.GetComponents(results); }
 		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
-		public Component GetComponentInChildren(Type type, bool includeInactive) { return owner.GetComponentInChildren(type, includeInactive); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { owner.GetComponentsInChildren(includeInactive, results); }
 		public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) { return owner.GetComponentsInParent(type, includeInactive); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return owner.GetComponentsInParent<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
 		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, options); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -70,13 +59,11 @@ namespace UnityEngine
 				EngineHost.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return enabledFlag && owner != null && owner.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -85,7 +72,6 @@ namespace UnityEngine
 			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return EngineHost.StartCoroutine(this, routine, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.Runs(routine)); }
 		public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, c => c == routine); }

@@ -22,8 +22,8 @@ namespace UnityEngine
 		static bool quitSent;
 		internal static AsyncOperation pendingLevelOperation;
 
-		public static string ResourcesPath { get; private set; } = "Resources";
-		public static string PersistentDataPath { get; private set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent");
+		internal static string ResourcesPath { get; private set; } = "Resources";
+		internal static string PersistentDataPath { get; private set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent");
 		public static bool QuitRequested { get; internal set; }
 		public static Action<string> LoadLevelHandler;
 		public static string ServerRedirect;
@@ -67,10 +67,8 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			lastStep = clock.Elapsed.TotalSeconds;
-			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += deltaTime;
 			Time.frameCount++;
 
 			foreach (var b in behaviours.ToList())
@@ -127,7 +125,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			quitSent = false;
 			lastStep = -1;
-			Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+			Time.time = Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
 			Input.ResetState();
@@ -299,7 +297,6 @@ namespace UnityEngine
 			foreach (var go in LiveGameObjects())
 				if (go.transform.parent == null && !kept.Contains(go)) DestroyNow(go);
 			Application.loadedLevelName = name;
-			Application.loadedLevel++;
 			LoadLevelHandler?.Invoke(name);
 			if (pendingLevelOperation != null) { pendingLevelOperation.isDone = true; pendingLevelOperation.progress = 1f; pendingLevelOperation = null; }
 		}
@@ -419,6 +416,11 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				Debug.LogException(e.InnerException ?? e, target);
+				return null;
+			}
+			catch (ArgumentException)
+			{
+				Debug.LogError("Failed to call function " + m.Name + " of class " + target.GetType().Name + " with the value given");
 				return null;
 			}
 		}

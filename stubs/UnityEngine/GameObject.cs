@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public sealed class GameObject : Object
 	{
@@ -26,8 +25,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-		public bool isStatic { get; set; }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy
@@ -54,42 +51,41 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 
 		internal IEnumerable<Component> Live() { return components.Where(Alive).ToList(); }
 
-		public Component GetComponent(Type type) { return Live().FirstOrDefault(type.IsInstanceOfType); }
-		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(Type type)
+		{
+			foreach (var c in components) if (Alive(c) && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
 		public Component GetComponent(string type) { return Live().FirstOrDefault(c => c.GetType().Name == type); }
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component[] GetComponents(Type type) { return Live().Where(type.IsInstanceOfType).ToArray(); }
 		public T[] GetComponents<T>() { return Live().OfType<T>().ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			return transform.SelfAndDescendants()
 				.Where(t => includeInactive || t.gameObject.activeInHierarchy)
-				.SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
+				.SelectMany(t => t.gameObject.Live().Where(type.IsInstanceOfType)).ToArray();
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
 		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type, bool includeInactive) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentsInChildren(typeof(T), includeInactive).FirstOrDefault(); }
+		public Component GetComponentInParent(Type type)
 		{
-			var found = new List<Component>();
 			for (var t = transform; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
-			return found.ToArray();
+			{
+				var c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent(type) : null;
+				if (c != null) return c;
+			}
+			return null;
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component GetComponentInParent(Type type) { return GetComponentsInParent(type).FirstOrDefault(); }
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -104,7 +100,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -112,19 +107,12 @@ namespace UnityEngine
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			bool any = false;
 			foreach (var t in transform.SelfAndDescendants().ToList())
 				if (t.gameObject.activeInHierarchy) any |= Messages.Send(t.gameObject, methodName, parameter);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (var t = transform; t != null; t = t.parent) any |= Messages.Send(t.gameObject, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		// by name, or by path "a/b" (a leading "/" starts at a root); active objects only
@@ -148,19 +136,9 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return EngineHost.LiveGameObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			var go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>().mesh = new Mesh();
-			go.AddComponent<MeshRenderer>();
-			go.AddComponent<BoxCollider>();
-			return go;
 		}
 	}
 }

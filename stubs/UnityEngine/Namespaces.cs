@@ -8,11 +8,4 @@ namespace UnityEngine.Internal
 {
 	[System.AttributeUsage(System.AttributeTargets.Method)]
 	public sealed class ExcludeFromDocsAttribute : System.Attribute { }
-
-	[System.AttributeUsage(System.AttributeTargets.Parameter)]
-	public sealed class DefaultValueAttribute : System.Attribute
-	{
-		public DefaultValueAttribute(string value) { Value = value; }
-		public object Value { get; private set; }
-	}
 }

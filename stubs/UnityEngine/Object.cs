@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int nextId = 1;
@@ -16,7 +14,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return instanceId; }
 		public override int GetHashCode() { return instanceId; }
@@ -36,12 +33,10 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
 
 		public static void Destroy(Object obj) { EngineHost.ScheduleDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { EngineHost.ScheduleDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { EngineHost.ScheduleDestroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { EngineHost.ScheduleDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }

@@ -15,20 +15,12 @@ namespace UnityEngine
 			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
 			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
 		}
-		public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			axis = axis.normalized;
 			float h = angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(h));
-		}
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			var q = Normalize(this);
-			angle = 2f * Mathf.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float s = Mathf.Sqrt(1f - q.w * q.w);
-			axis = s < 1e-5f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
 		}
 
 		// rotates about z, then x, then y
@@ -62,8 +54,8 @@ namespace UnityEngine
 		}
 		static float Wrap(float deg) { deg %= 360f; if (deg < 0) deg += 360f; return deg >= 359.9999f ? 0f : deg; }
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		internal static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+		internal static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
 			var f = forward.normalized;
 			if (f == Vector3.zero) return identity;
@@ -94,7 +86,7 @@ namespace UnityEngine
 			float t = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f;
 			return new Quaternion((m02 + m20) / t, (m12 + m21) / t, 0.25f * t, (m10 - m01) / t);
 		}
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		internal static Quaternion FromToRotation(Vector3 from, Vector3 to)
 		{
 			var axis = Vector3.Cross(from, to);
 			var angle = Vector3.Angle(from, to);
@@ -106,15 +98,13 @@ namespace UnityEngine
 			}
 			return AngleAxis(angle, axis);
 		}
-		public void SetFromToRotation(Vector3 from, Vector3 to) { this = FromToRotation(from, to); }
-		public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
 
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static float Angle(Quaternion a, Quaternion b)
 		{
 			return Mathf.Acos(Mathf.Min(Mathf.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
 		}
-		public static Quaternion Inverse(Quaternion q)
+		internal static Quaternion Inverse(Quaternion q)
 		{
 			float n = Dot(q, q);
 			if (n == 0f) return identity;
@@ -126,13 +116,12 @@ namespace UnityEngine
 			return m < 1e-8f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
-		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+		internal static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+		internal static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			a = Normalize(a); b = Normalize(b);
 			float d = Dot(a, b);

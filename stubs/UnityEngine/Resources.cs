@@ -17,17 +17,7 @@ namespace UnityEngine
 		public override string ToString() { return text; }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
-		public static ScriptableObject CreateInstance(string className) { return CreateInstance(EngineHost.FindType(className) ?? typeof(ScriptableObject)); }
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
-	}
+	public class ScriptableObject : Object { }
 
 	public static class Resources
 	{
@@ -53,6 +43,8 @@ namespace UnityEngine
 			var name = Path.GetFileName(path);
 			if (file != null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)) && textExtensions.Contains(Path.GetExtension(file).ToLowerInvariant()))
 				return new TextAsset(name, File.ReadAllBytes(file));
+			if (file != null && systemTypeInstance == typeof(Object))
+				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
@@ -61,22 +53,21 @@ namespace UnityEngine
 			blank.name = name;
 			return blank;
 		}
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
+		static Type TypeOfFile(string file)
 		{
-			var dir = Path.Combine(EngineHost.ResourcesPath, path);
-			if (!Directory.Exists(dir)) return new Object[0];
-			return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta"))
-				.Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), systemTypeInstance))
-				.Where(o => o != null).ToArray();
+			switch (Path.GetExtension(file).ToLowerInvariant())
+			{
+				case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
+				case ".wav": case ".mp3": case ".ogg": return typeof(AudioClip);
+				case ".mat": return typeof(Material);
+				case ".shader": return typeof(Shader);
+				case ".ttf": case ".otf": return typeof(Font);
+				default: return null;
+			}
 		}
-		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true, progress = 1f }; }
 		public static Object LoadAssetAtPath(string assetPath, Type type) { return null; }
 		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
-		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }
 	}
 
 	// asset bundles: nothing is packed here, so a bundle holds no assets
@@ -90,7 +81,6 @@ namespace UnityEngine
 		public Object[] LoadAll(Type type) { return new Object[0]; }
 		public bool Contains(string name) { return false; }
 		public void Unload(bool unloadAllLoadedObjects) { }
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
 		public static AssetBundle CreateFromFile(string path) { return File.Exists(path) ? new AssetBundle() : null; }
 	}
 
@@ -102,11 +92,5 @@ namespace UnityEngine
 	public static class Caching
 	{
 		public static bool ready { get { return true; } }
-		public static bool enabled { get; set; } = true;
-		public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
-		public static long spaceFree { get { return long.MaxValue; } }
-		public static long spaceOccupied { get { return 0; } }
-		public static bool CleanCache() { return true; }
-		public static bool IsVersionCached(string url, int version) { return false; }
 	}
 }

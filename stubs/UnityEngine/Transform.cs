@@ -43,19 +43,13 @@ namespace UnityEngine
 			var v = localPos + localRot * Vector3.Scale(localScl, p);
 			return parentTransform == null ? v : parentTransform.TransformPoint(v);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentTransform != null) p = parentTransform.InverseTransformPoint(p);
 			return Divide(Quaternion.Inverse(localRot) * (p - localPos), localScl);
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
-		public Matrix4x4 localToWorldMatrix { get { return parentTransform == null ? Matrix4x4.TRS(localPos, localRot, localScl) : parentTransform.localToWorldMatrix * Matrix4x4.TRS(localPos, localRot, localScl); } }
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+		internal Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		internal Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		static Vector3 Divide(Vector3 a, Vector3 b)
 		{
 			return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
@@ -67,8 +61,6 @@ namespace UnityEngine
 			position += relativeTo == Space.World ? translation : TransformDirection(translation);
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 translation, Transform relativeTo) { position += relativeTo == null ? translation : relativeTo.TransformDirection(translation); }
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
@@ -78,13 +70,6 @@ namespace UnityEngine
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
@@ -93,7 +78,6 @@ namespace UnityEngine
 		}
 		public void RotateAround(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
@@ -103,8 +87,7 @@ namespace UnityEngine
 
 		// the hierarchy; setting parent keeps the world position, rotation and scale
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-		public void SetParent(Transform newParent, bool worldPositionStays)
+		internal void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			if (newParent == parentTransform) return;
 			for (var p = newParent; p != null; p = p.parentTransform) if (p == this) return;
@@ -126,9 +109,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
-		public bool IsChildOf(Transform parent) { for (var t = this; t != null; t = t.parentTransform) if (t == parent) return true; return false; }
-		public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
 		{
 			if (parentTransform == null) return;
@@ -136,8 +116,6 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// a child by name, or by path "a/b" below this transform
 		public Transform Find(string name)

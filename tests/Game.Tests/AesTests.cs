@@ -1,7 +1,4 @@
 using Xunit;
 
-public class AesTests
-{
-    [Fact]
-    public void Placeholder() { Assert.True(true); }
-}
+// The engine stand-in is one process-wide world (like Unity's): tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -25,7 +25,7 @@ public class EngineTests
 		spinner.rotateSpeed_z = 90f;
 
 		// DownloadHelpWindow's coroutine shows the next tip every Interval seconds, as the scene would set it up
-		var atlas = ScriptableObject.CreateInstance<exAtlas>();
+		var atlas = new exAtlas();
 		atlas.elements = new[] { new exAtlas.Element { name = "tipA" }, new exAtlas.Element { name = "tipB" } };
 		var sprite = new GameObject("sprite").AddComponent<exSprite>();
 		sprite.SetSprite(atlas, -1);

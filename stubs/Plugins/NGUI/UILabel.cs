@@ -26,6 +26,8 @@ public class UILabel : UIWidget
 		set { mFont = value; }
 	}
 
+	public bool applyGradient = true;
+
 	public Color gradientTop
 	{
 		get { return mGradientTop; }

@@ -7,6 +7,9 @@ public class UIPanel : UIRect
 
 	public RenderQueue renderQueue = RenderQueue.Automatic;
 
+	// how far the clipped view has been scrolled
+	public Vector2 clipOffset;
+
 	[SerializeField] int mSortingOrder;
 	[SerializeField] int mDepth;
 

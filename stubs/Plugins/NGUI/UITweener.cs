@@ -68,8 +68,8 @@ public abstract class UITweener : MonoBehaviour
 		mFactor += mForward ? step : -step;
 
 		if (style == Style.Loop) {
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			if (mFactor < 0f) mFactor += Mathf.Ceil(-mFactor);
+			if (mFactor > 1f) mFactor -= (float)System.Math.Floor(mFactor);
+			if (mFactor < 0f) mFactor += (float)System.Math.Ceiling(-mFactor);
 		} else if (style == Style.PingPong) {
 			if (mFactor > 1f) { mFactor = 2f - mFactor; mForward = false; }
 			if (mFactor < 0f) { mFactor = -mFactor; mForward = true; }

@@ -11,7 +11,6 @@ public class UIRect : MonoBehaviour
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
-	protected virtual void OnEnable() { }
 	protected virtual void OnDisable() { }
 }
 
@@ -45,13 +44,19 @@ public class UIWidget : UIRect
 	public int width
 	{
 		get { return mWidth; }
-		set { mWidth = Mathf.Max(2, value); }
+		set {
+			mWidth = Mathf.Max(2, value);
+			if (autoResizeBoxCollider) ResizeCollider();
+		}
 	}
 
 	public int height
 	{
 		get { return mHeight; }
-		set { mHeight = Mathf.Max(2, value); }
+		set {
+			mHeight = Mathf.Max(2, value);
+			if (autoResizeBoxCollider) ResizeCollider();
+		}
 	}
 
 	public virtual Material material
@@ -63,7 +68,7 @@ public class UIWidget : UIRect
 	public virtual Texture mainTexture
 	{
 		get { return mMat != null ? mMat.mainTexture : null; }
-		set { }
+		set { if (mMat != null) mMat.mainTexture = value; }
 	}
 
 	// the four corners in world space, from bottom-left clockwise, for a widget centred on its object
@@ -79,6 +84,18 @@ public class UIWidget : UIRect
 				t.TransformPoint(new Vector3(x, y, 0f)),
 				t.TransformPoint(new Vector3(x, -y, 0f)),
 			};
+		}
+	}
+
+	// the BoxCollider on the object follows the widget's size
+	public bool autoResizeBoxCollider;
+
+	public void ResizeCollider()
+	{
+		BoxCollider box = GetComponent<BoxCollider>();
+		if (box != null) {
+			box.center = Vector3.zero;
+			box.size = new Vector3(mWidth, mHeight, box.size.z);
 		}
 	}
 

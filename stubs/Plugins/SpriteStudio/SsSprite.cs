@@ -102,14 +102,15 @@ public class SsSprite : MonoBehaviour
 
 	void Update()
 	{
-		if (!playing || finished || animation_ == null) {
+		if (!playing || finished) {
 			return;
 		}
 		if (animFrame >= EndFrame) {
 			// the last frame was shown: the animation starts again
 			animFrame = 0f;
 		}
-		animFrame += Time.deltaTime * animation_.FPS * Speed;
+		// without an animation there are no frames, and each play is over at once
+		animFrame += Time.deltaTime * (animation_ != null ? animation_.FPS : 0) * Speed;
 		if (animFrame < EndFrame) {
 			return;
 		}

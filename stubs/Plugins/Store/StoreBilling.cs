@@ -5,8 +5,8 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// The store as the purchase plug-in sees it. Every answer comes at a later frame (as the real store's
-/// do), through a StoreBillingAnswers object that the stand-in makes on its first call.
+/// The store as the purchase plug-in sees it. No answer comes during the call (as with the real store): each
+/// comes at the next Update of a StoreBillingAnswers object that the stand-in makes on its first call.
 /// No purchase is ever paid: Purchase answers UNPAID, unless a test's own call has set
 /// PaidPurchaseAnswer just before.
 /// </summary>
@@ -101,7 +101,7 @@ public static class StoreBilling
 	}
 }
 
-/// <summary>Hands the store's answers to the game, one frame after they were asked for.</summary>
+/// <summary>Hands the store's answers to the game in its Update.</summary>
 public class StoreBillingAnswers : MonoBehaviour
 {
 	void Update()

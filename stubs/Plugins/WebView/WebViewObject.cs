@@ -9,6 +9,7 @@ public class WebViewObject : MonoBehaviour
 	Action<string> onError;
 	string url;
 	bool visibility;
+	Rect rect;
 	List<string> scripts = new List<string>();
 
 	// cb gets the messages the page sends, err its load errors
@@ -26,6 +27,12 @@ public class WebViewObject : MonoBehaviour
 	public void SetVisibility(bool v)
 	{
 		visibility = v;
+	}
+
+	// the view's place on the screen, in pixels from the top-left corner
+	public void SetRect(int x, int y, int width, int height)
+	{
+		rect = new Rect(x, y, width, height);
 	}
 
 	public void EvaluateJS(string js)

@@ -3,4 +3,5 @@ using UnityEngine;
 
 public class exGUIBorder : ScriptableObject
 {
+	public RectOffset border = new RectOffset();
 }

@@ -105,6 +105,15 @@ public class exPlane : MonoBehaviour
 		}
 	}
 
+	// takes the plane's mesh away, so that it shows nothing until its next Commit rebuilds it
+	public virtual void Clear()
+	{
+		if (meshFilter != null && meshFilter.sharedMesh != null) {
+			meshFilter.sharedMesh.Clear();
+		}
+		updateFlags |= UpdateFlags.ApplySize | UpdateFlags.ApplyVertices;
+	}
+
 	// brings the mesh up to date with what was changed; nothing is drawn, so only the flags clear
 	public virtual void Commit()
 	{

@@ -46,15 +46,11 @@ public class iTween : MonoBehaviour
 	bool isLocal;
 	List<Material> materials;
 
-	public float time = 1f;
-	public float delay;
-	public EaseType easeType = EaseType.easeOutExpo;
-	public LoopType loopType = LoopType.none;
-	public bool isRunning;
-	public bool isPaused;
-	public string type;
-	public string id;
-	public string _name;
+	float time = 1f;
+	float delay;
+	EaseType easeType = EaseType.easeOutExpo;
+	LoopType loopType = LoopType.none;
+	bool isRunning;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -71,28 +67,13 @@ public class iTween : MonoBehaviour
 
 	public static void Init(GameObject target)
 	{
-		MoveBy(target, Vector3.zero, 0f);
-	}
-
-	public static void MoveTo(GameObject target, Vector3 position, float time)
-	{
-		MoveTo(target, Hash("position", position, "time", time));
+		MoveBy(target, Hash("amount", Vector3.zero, "time", 0f));
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "to"); }
 	public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "from"); }
 	public static void MoveAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "add"); }
 	public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "by"); }
-
-	public static void MoveBy(GameObject target, Vector3 amount, float time)
-	{
-		MoveBy(target, Hash("amount", amount, "time", time));
-	}
-
-	public static void ScaleTo(GameObject target, Vector3 scale, float time)
-	{
-		ScaleTo(target, Hash("scale", scale, "time", time));
-	}
 
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, "to"); }
 	public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, "from"); }
@@ -102,11 +83,6 @@ public class iTween : MonoBehaviour
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Value, "to"); }
 	public static void FadeTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Fade, "to"); }
 	public static void ColorTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Color, "to"); }
-
-	public static void FadeTo(GameObject target, float alpha, float time)
-	{
-		FadeTo(target, Hash("alpha", alpha, "time", time));
-	}
 
 	// stops and removes every tween in the scene
 	public static void Stop()
@@ -126,16 +102,6 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	public static void Stop(GameObject target, bool includechildren)
-	{
-		Stop(target);
-		if (includechildren && target != null) {
-			foreach (Transform child in target.transform) {
-				Stop(child.gameObject, true);
-			}
-		}
-	}
-
 	// path drawing is an editor gizmo: nothing to draw here
 	public static void DrawPath(Vector3[] path, Color color) { }
 
@@ -151,21 +117,11 @@ public class iTween : MonoBehaviour
 		foreach (DictionaryEntry e in args) {
 			clean[e.Key.ToString().ToLowerInvariant()] = e.Value;
 		}
-		// a new tween of the same kind takes over from the running one
-		foreach (iTween old in target.GetComponents<iTween>()) {
-			if (old.kind == kind && old.isRunning) {
-				old.Dispose();
-			}
-		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.args = clean;
 		tween.kind = kind;
 		tween.method = method;
-		tween.type = kind.ToString().ToLowerInvariant();
 		tween.isRunning = true;
-		if (clean.Contains("name")) {
-			tween._name = clean["name"] as string;
-		}
 		tween.time = clean.Contains("time") ? ToFloat(clean["time"]) : 1f;
 		tween.delay = clean.Contains("delay") ? ToFloat(clean["delay"]) : 0f;
 		if (clean.Contains("easetype")) {
@@ -181,22 +137,22 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		if (!isRunning || isPaused || args == null) {
+		if (!isRunning || args == null) {
 			return;
 		}
 		if (!started) {
+			// the part of this frame past the delay already counts as tween time
+			delay -= Time.deltaTime;
 			if (delay > 0f) {
-				delay -= Time.deltaTime;
-				if (delay > 0f) {
-					return;
-				}
+				return;
 			}
 			Begin();
 			started = true;
 			Callback("onstart");
-			elapsed = 0f;
+			elapsed = -delay;
+		} else {
+			elapsed += Time.deltaTime;
 		}
-		elapsed += Time.deltaTime;
 		float percent = time <= 0f ? 1f : Mathf.Clamp01(elapsed / time);
 		Apply(Ease(easeType, reverse ? 1f - percent : percent));
 		Callback("onupdate");
@@ -206,7 +162,7 @@ public class iTween : MonoBehaviour
 				Callback("oncomplete");
 			} else {
 				Callback("oncomplete");
-				elapsed = 0f;
+				elapsed = time > 0f ? elapsed - time : 0f;
 				if (loopType == LoopType.pingPong) {
 					reverse = !reverse;
 				}
@@ -214,9 +170,15 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	// reads the start and end values when the delay is over
+	// reads the start and end values when the delay is over; a tween of the same kind that is
+	// still moving this object stops here (a delayed tween chained after another starts when it ends)
 	void Begin()
 	{
+		foreach (iTween other in GetComponents<iTween>()) {
+			if (other != this && other.kind == kind && other.isRunning && other.started) {
+				other.Dispose();
+			}
+		}
 		Transform t = transform;
 		switch (kind) {
 		case Kind.Move:
@@ -347,28 +309,28 @@ public class iTween : MonoBehaviour
 		Transform t = transform;
 		switch (kind) {
 		case Kind.Move:
-			Vector3 pos = path != null ? PathPoint(k) : Vector3.LerpUnclamped(fromV, toV, k);
+			Vector3 pos = path != null ? PathPoint(k) : Lerp(fromV, toV, k);
 			if (isLocal) t.localPosition = pos; else t.position = pos;
 			break;
 		case Kind.Scale:
-			t.localScale = Vector3.LerpUnclamped(fromV, toV, k);
+			t.localScale = Lerp(fromV, toV, k);
 			break;
 		case Kind.Rotate:
-			Vector3 angles = Vector3.LerpUnclamped(fromV, toV, k);
+			Vector3 angles = Lerp(fromV, toV, k);
 			if (isLocal) t.localEulerAngles = angles; else t.eulerAngles = angles;
 			break;
 		case Kind.Value:
 			switch (valueShape) {
-			case 1: current = Vector2.LerpUnclamped(fromV2, toV2, k); break;
-			case 2: current = Vector3.LerpUnclamped(fromV, toV, k); break;
-			case 3: current = Color.LerpUnclamped(fromC, toC, k); break;
-			case 4: current = new Rect(Mathf.LerpUnclamped(fromR.x, toR.x, k), Mathf.LerpUnclamped(fromR.y, toR.y, k), Mathf.LerpUnclamped(fromR.width, toR.width, k), Mathf.LerpUnclamped(fromR.height, toR.height, k)); break;
-			default: current = Mathf.LerpUnclamped(fromF, toF, k); break;
+			case 1: current = Lerp(fromV2, toV2, k); break;
+			case 2: current = Lerp(fromV, toV, k); break;
+			case 3: current = Lerp(fromC, toC, k); break;
+			case 4: current = new Rect(Lerp(fromR.x, toR.x, k), Lerp(fromR.y, toR.y, k), Lerp(fromR.width, toR.width, k), Lerp(fromR.height, toR.height, k)); break;
+			default: current = Lerp(fromF, toF, k); break;
 			}
 			break;
 		case Kind.Fade:
 		case Kind.Color:
-			Color c = Color.LerpUnclamped(fromC, toC, k);
+			Color c = Lerp(fromC, toC, k);
 			foreach (Material m in materials) {
 				m.color = c;
 			}
@@ -440,9 +402,16 @@ public class iTween : MonoBehaviour
 
 	static float Closest(float from, float to)
 	{
-		float d = Mathf.Repeat(to - from + 180f, 360f) - 180f;
+		float d = (to - from + 180f) % 360f;
+		d = (d < 0f ? d + 360f : d) - 180f;
 		return from + d;
 	}
+
+	// unclamped: an easing past 1 carries the value past its end
+	static float Lerp(float a, float b, float k) { return a + (b - a) * k; }
+	static Vector2 Lerp(Vector2 a, Vector2 b, float k) { return new Vector2(Lerp(a.x, b.x, k), Lerp(a.y, b.y, k)); }
+	static Vector3 Lerp(Vector3 a, Vector3 b, float k) { return new Vector3(Lerp(a.x, b.x, k), Lerp(a.y, b.y, k), Lerp(a.z, b.z, k)); }
+	static Color Lerp(Color a, Color b, float k) { return new Color(Lerp(a.r, b.r, k), Lerp(a.g, b.g, k), Lerp(a.b, b.b, k), Lerp(a.a, b.a, k)); }
 
 	static float ToFloat(object o)
 	{

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// コロシアムの間のフェイスインジケータ。バトルポイント (nowBP) とイベントの残り時間 (restTime) を
+/// 持ち、BP 回復のボタンで回復のダイアログ (BpNaviDialog) を開く。
+/// </summary>
+public class GUIEventFaceIndicator_Colosseum : MonoBehaviour
+{
+	public static GUIEventFaceIndicator_Colosseum instance;
+
+	/// <summary>
+	/// 今のバトルポイント。
+	/// </summary>
+	public static int nowBP = 0;
+
+	/// <summary>
+	/// イベントの残り時間 (秒)。0 以下なら終わっている。
+	/// </summary>
+	public static int restTime = 0;
+
+	private void Awake()
+	{
+		instance = this;
+	}
+
+	private void OnDestroy()
+	{
+		if (instance == this) {
+			instance = null;
+		}
+	}
+
+	public void Btn_RecoverBP()
+	{
+		GUIMain.ShowCommonDialog(null, "BpNaviDialog", true);
+	}
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// パーティの枠に入れるモンスターを選ぶ画面の基本クラス。表示する時に SetCommonUI で一覧を作り、
+/// 選ばれているモンスター (monsters) のアイコンと合計値を出す。
+/// </summary>
+public class GUIScreenMonsterSelectView : GUIScreenMultiView
+{
+	/// <summary>
+	/// 入れ替える枠の位置 (パーティの何番目か)。
+	/// </summary>
+	public static int partyLocation = 0;
+
+	/// <summary>
+	/// 選ばれているモンスター。
+	/// </summary>
+	protected List<MonsterData> monsters = new List<MonsterData>();
+
+	/// <summary>
+	/// 合計値 (HP・攻撃・コスト) の欄を出すか。
+	/// </summary>
+	public bool TotalParamEnable = false;
+
+	private List<GameObject> icons = new List<GameObject>();
+
+
+	public override void ShowGUI()
+	{
+		base.ShowGUI();
+		SetCommonUI();
+		ShowIcons();
+		UpdateParams();
+	}
+
+
+	/// <summary>
+	/// 一覧などの部品を作る。
+	/// </summary>
+	protected virtual void SetCommonUI()
+	{
+	}
+
+	/// <summary>
+	/// 選ばれているモンスターのアイコンを "PartyIcons" の下に横に並べる。
+	/// </summary>
+	protected void ShowIcons()
+	{
+		MonsterSelectViewUtil.ShowIcons(transform, monsters, icons);
+	}
+
+	/// <summary>
+	/// 選ばれているモンスターの HP・攻撃・コストの合計を "TOTAL_HP" / "TOTAL_ATTACK" / "TOTAL_COST" に書く。
+	/// </summary>
+	protected void UpdateParams()
+	{
+		if (TotalParamEnable) {
+			MonsterSelectViewUtil.UpdateParams(transform, monsters);
+		}
+	}
+}

@@ -1,0 +1,70 @@
+// The UI library stand-ins (iTween, ex2D) seen through the game's own classes.
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// EngineHost is one static scene: the tests that run frames share a collection, so that xunit does not run them side by side
+[Collection("EngineHost")]
+public class UiLibraryTests
+{
+	const float Frame = 1f / 16f;
+
+	static void Steps(int count)
+	{
+		for (int i = 0; i < count; i++) {
+			EngineHost.Step(Frame);
+		}
+	}
+
+	[Fact]
+	public void BattleMessageFadesWithITweenAndBadgeShowsItsNumberInASpriteFont()
+	{
+		EngineHost.Reset();
+
+		// GameBattleEventMessageStart fades its exSpriteFont in, waits, fades it out with iTween.ValueTo,
+		// then calls back, makes the font opaque white again and hides itself
+		var message = new GameObject("message");
+		var text = message.AddComponent<exSpriteFont>();
+		var fading = message.AddComponent<GameBattleEventMessageStart>();
+		fading.fadeInDelay = 2 * Frame;
+		fading.fadeOutDelay = 1f;
+		bool faded = false;
+		fading.StartMessageFading(() => faded = true);
+		Assert.Equal(0f, text.topColor.a);
+
+		Steps(4);
+		Assert.InRange(text.topColor.a, 0.01f, 0.99f);
+		Assert.Equal(text.topColor, text.botColor);
+		Steps(4);
+		Assert.Equal(1f, text.topColor.a);
+		Assert.Equal(1f, text.botColor.a);
+		Assert.False(faded);
+
+		Steps(40);
+		Assert.True(faded);
+		Assert.False(message.activeSelf);
+		Assert.Equal(new Color(1, 1, 1, 1), text.topColor);
+		Assert.Null(message.GetComponent<iTween>());
+
+		// Duelpoint writes its number into the badge's exSpriteFont and widens the badge's exSprite
+		var atlas = new exAtlas();
+		atlas.elements = new[] {
+			new exAtlas.Element { name = "CommonUI01_badge_01", trimRect = new Rect(0, 0, 24, 24) },
+			new exAtlas.Element { name = "CommonUI01_badge_02", trimRect = new Rect(0, 0, 36, 24) },
+			new exAtlas.Element { name = "CommonUI01_badge_03", trimRect = new Rect(0, 0, 48, 24) } };
+		var badge = new GameObject("badge");
+		var sprite = badge.AddComponent<exSprite>();
+		sprite.SetSprite(atlas, 0);
+		var number = new GameObject("num").AddComponent<exSpriteFont>();
+		number.transform.parent = badge.transform;
+		var duel = badge.AddComponent<Duelpoint>();
+		typeof(Duelpoint).GetField("numFont", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(duel, number);
+
+		duel.Num = 123;
+		Assert.Equal("123", number.text);
+		Assert.Equal(2, sprite.index);
+		Assert.Equal(48f, sprite.width);
+		duel.Num = 0;
+		Assert.False(badge.activeSelf);
+	}
+}
