@@ -45,6 +45,11 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	public bool showAfter = false;
 
 	/// <summary>
+	/// 開くのを後に回しているダイアログ。
+	/// </summary>
+	protected bool ReservDialog = false;
+
+	/// <summary>
 	/// true の間、ボタン以外のタッチでは閉じない。
 	/// </summary>
 	public bool permanentMode = false;
@@ -79,7 +84,7 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	protected override void InitChild (Transform tran)
 	{
 		base.InitChild (tran);
-		foreach (Transform child in tran) {
+		foreach (Transform child in Children (tran)) {
 			InitChild (child);
 		}
 	}

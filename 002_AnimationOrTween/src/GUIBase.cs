@@ -19,9 +19,21 @@ public class GUIBase : GameBehaviour
 
 	protected virtual void Awake()
 	{
-		foreach (Transform child in transform) {
+		foreach (Transform child in Children(transform)) {
 			InitChild(child);
 		}
+	}
+
+	/// <summary>
+	/// 子の一覧の写し。InitChild が子を付け替えても回り続けられる。
+	/// </summary>
+	protected static Transform[] Children(Transform tran)
+	{
+		Transform[] children = new Transform[tran.childCount];
+		for (int i = 0; i < children.Length; i++) {
+			children[i] = tran.GetChild(i);
+		}
+		return children;
 	}
 
 	/// <summary>
@@ -29,7 +41,7 @@ public class GUIBase : GameBehaviour
 	/// </summary>
 	protected virtual void InitChild(Transform tran)
 	{
-		foreach (Transform child in tran) {
+		foreach (Transform child in Children(tran)) {
 			InitChild(child);
 		}
 	}

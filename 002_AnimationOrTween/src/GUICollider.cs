@@ -143,15 +143,17 @@ public class GUICollider : GUIBase, ITouchEvent
 		if (touchBehavior == TouchBehavior.ChangeSize) {
 			transform.localScale = originalScale;
 		}
-		if (flag) {
+		// 何かの操作が付いている (ボタンとして働く) 時だけ音を鳴らす。
+		bool hasAction = onTouchEnded != null || (CallBackClass != null && !string.IsNullOrEmpty(MethodToInvoke));
+		if (flag && hasAction) {
 			if (playSelectSE) {
 				PlaySE(GameSoundManager._SOUND_SE._SOUND_SE_OK);
 			} else if (playCancelSE) {
 				PlaySE(GameSoundManager._SOUND_SE._SOUND_SE_CANCEL);
 			}
-			if (CallBackClass != null && !string.IsNullOrEmpty(MethodToInvoke)) {
-				CallBackClass.SendMessage(MethodToInvoke, this, SendMessageOptions.DontRequireReceiver);
-			}
+		}
+		if (flag && CallBackClass != null && !string.IsNullOrEmpty(MethodToInvoke)) {
+			CallBackClass.SendMessage(MethodToInvoke, this, SendMessageOptions.DontRequireReceiver);
 		}
 		if (onTouchEnded != null) {
 			onTouchEnded(touch, pos, flag);

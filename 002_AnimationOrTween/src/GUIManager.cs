@@ -7,7 +7,7 @@ using UnityEngine;
 /// 画面は Resources の Screen/名前、部品は CommonUI/パス、ダイアログは CommonDialog/名前 から読む。
 /// 読んだ GUIBase は名前で登録し、表示・非表示・ダイアログ・タッチの振り分けをここで行う。
 /// </summary>
-public class GUIManager : Singleton<GUIManager>
+public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 {
 	private const string SCREEN_PATH = "Screen/";
 	private const string COMMON_PATH = "CommonUI/";
@@ -177,6 +177,28 @@ public class GUIManager : Singleton<GUIManager>
 		if (gui is GUIScreen) {
 			showGUI = gui;
 		}
+		foreach (GUIGuageBar bar in GuageBarsUnder (gui)) {
+			bar.ShowGUI ();
+		}
+	}
+
+	/// <summary>
+	/// GUI の下に登録されたゲージ (GUIGuageBar)。GUI と一緒に出し入れする。
+	/// </summary>
+	private static List<GUIGuageBar> GuageBarsUnder (GUIBase gui)
+	{
+		guageBars.RemoveAll (x => x == null);
+		return guageBars.FindAll (x => IsUnder (x.transform, gui.transform));
+	}
+
+	private static bool IsUnder (Transform t, Transform parent)
+	{
+		for (; t != null; t = t.parent) {
+			if (t == parent) {
+				return true;
+			}
+		}
+		return false;
 	}
 
 	public static void HideGUI (string name)
@@ -188,6 +210,9 @@ public class GUIManager : Singleton<GUIManager>
 		gui.HideGUI ();
 		if (showGUI == gui) {
 			showGUI = null;
+		}
+		foreach (GUIGuageBar bar in GuageBarsUnder (gui)) {
+			bar.HideGUI ();
 		}
 	}
 
@@ -491,10 +516,17 @@ public class GUIManager : Singleton<GUIManager>
 		}
 	}
 
+	/// <summary>
+	/// 当たりは BoxCollider があればその範囲、無ければ GUICollider の幅と高さ。
+	/// </summary>
 	private static bool Contains (GUICollider col, Vector2 pos)
 	{
 		Vector3 local = col.transform.InverseTransformPoint (new Vector3 (pos.x, pos.y, col.transform.position.z));
-		return col.boundingRect.Contains (new Vector2 (local.x, local.y));
+		BoxCollider box = col.GetComponent<BoxCollider> ();
+		Rect rect = box != null
+			? new Rect (box.center.x - box.size.x / 2f, box.center.y - box.size.y / 2f, box.size.x, box.size.y)
+			: col.boundingRect;
+		return rect.Contains (new Vector2 (local.x, local.y));
 	}
 
 	/// <summary>
@@ -504,7 +536,12 @@ public class GUIManager : Singleton<GUIManager>
 	{
 		GUICollider hit = null;
 		foreach (GUICollider col in colliders) {
-			if (col == null || !col.enabled || !col.activeCollider || col.pauseCollider || !col.gameObject.activeInHierarchy) {
+			// GUICollider の enabled ではなく、BoxCollider の enabled で当たりを止める。
+			if (col == null || !col.activeCollider || col.pauseCollider || !col.gameObject.activeInHierarchy) {
+				continue;
+			}
+			BoxCollider box = col.GetComponent<BoxCollider> ();
+			if (box != null && !box.enabled) {
 				continue;
 			}
 			if (!Contains (col, pos)) {

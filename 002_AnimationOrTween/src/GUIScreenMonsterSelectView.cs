@@ -23,12 +23,17 @@ public class GUIScreenMonsterSelectView : GUIScreenMultiView
 	public bool TotalParamEnable = false;
 
 	private List<GameObject> icons = new List<GameObject>();
+	private bool commonUIReady = false;
 
 
 	public override void ShowGUI()
 	{
 		base.ShowGUI();
-		SetCommonUI();
+		// 一覧などの部品は最初に表示する時に一度だけ作る。
+		if (!commonUIReady) {
+			commonUIReady = true;
+			SetCommonUI();
+		}
 		ShowIcons();
 		UpdateParams();
 	}

@@ -14,17 +14,17 @@ public partial class GameBattle2 : MonoBehaviour
 		// floor is gone, then on the current floor. The stageNo + 1 bounds check keeps the last
 		// floor from indexing past battleFloorLists.
 		if (enemyList.Count <= 0 && (stageNo + 1) >= 0 && (stageNo + 1) < masterDataManager.Instance.battleData.battleFloorLists.Length) {
-			if (masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_BOSS_TRIBE ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_BOSS_COINBACK ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_BOSS_TOWER ||
+			if (masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_BOSS_TRIBE ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_BOSS_COINBACK ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_BOSS_TOWER ||
 				// 7500追加
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_MULTICOM_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_MULTIRAID_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_MULTIRAID_BOSS_S ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_MULTICOM_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_MULTIRAID_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_MULTIRAID_BOSS_S ||
 				// 7500
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle._FLOOR_TYPE_RECOVERY ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == (int)GameBattle._ENEMY_TYPE.SCOREBOSS
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == GameBattle2._FLOOR_TYPE_RECOVERY ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo + 1].FloorType == (int)GameBattle2._ENEMY_TYPE.SCOREBOSS
 				) {
 				return true;
 			}
@@ -32,17 +32,17 @@ public partial class GameBattle2 : MonoBehaviour
 		// Checking the current floor as well means a boss floor still counts while its enemies
 		// remain. The tested type lists match except in their order.
 		if (stageNo >= 0 && stageNo < masterDataManager.Instance.battleData.battleFloorLists.Length) {
-			if (masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle._FLOOR_TYPE_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle._FLOOR_TYPE_BOSS_COINBACK ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle._FLOOR_TYPE_BOSS_TOWER ||
-				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle._FLOOR_TYPE_BOSS_TRIBE ||
+			if (masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle2._FLOOR_TYPE_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle2._FLOOR_TYPE_BOSS_COINBACK ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle2._FLOOR_TYPE_BOSS_TOWER ||
+				masterDataManager.Instance.battleData.battleFloorLists [stageNo].FloorType == GameBattle2._FLOOR_TYPE_BOSS_TRIBE ||
 			    // 7500追加
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle._FLOOR_TYPE_MULTICOM_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle._FLOOR_TYPE_MULTIRAID_BOSS ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle._FLOOR_TYPE_MULTIRAID_BOSS_S ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle2._FLOOR_TYPE_MULTICOM_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle2._FLOOR_TYPE_MULTIRAID_BOSS ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle2._FLOOR_TYPE_MULTIRAID_BOSS_S ||
 			    // 7500
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle._FLOOR_TYPE_RECOVERY ||
-				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)GameBattle._ENEMY_TYPE.SCOREBOSS
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == GameBattle2._FLOOR_TYPE_RECOVERY ||
+				masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)GameBattle2._ENEMY_TYPE.SCOREBOSS
 				) {
 				return true;
 			}
@@ -154,16 +154,16 @@ public partial class GameBattle2 : MonoBehaviour
 	{
 		// Target decides which units receive the buff. Any Target value other than ALL, ME or
 		// ME_ADJACENT buffs no one.
-		if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ALL)
+		if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_ALL_ALLY)
 		{	
 			for(int i=0; i<unitData.Length; i++){
 				this.autoSkillEnhance(_data, i, _percent);
 			}
 		}
-		else if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ME){
+		else if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_MYSELF){
 			this.autoSkillEnhance(_data, _skillerIndex, _percent);
 		}
-		else if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ME_ADJACENT){
+		else if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_ALLY_NEXT){
 			// Adjacent means the neighbouring indices in unitData. The skiller is excluded, and
 			// the range checks drop neighbours beyond either end of the array.
 			if(_skillerIndex - 1 >= 0)
@@ -206,22 +206,22 @@ public partial class GameBattle2 : MonoBehaviour
 		// Each branch adds onto the autoParam fields rather than replacing them, so repeated
 		// skills stack. The increase is computed from the base stats, not from values already
 		// boosted. A skill type not listed here changes nothing.
-		if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_HP){		//HP強化
+		if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_HP){		//HP強化
 			unitData[_unit].skillData.autoParamHp += getSkillParam(unitData[_unit].baseHp, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_ATTACK){		//ATK強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_ATK){		//ATK強化
 			unitData[_unit].skillData.autoParamAtk += getSkillParam(unitData[_unit].baseAttack, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_MAG) {		//MAG強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_MAG) {		//MAG強化
 			unitData[_unit].skillData.autoParamMag += getSkillParam(unitData[_unit].baseMagic, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_HP_ATTACK){		// HP＋ATK強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_HP_ATK){		// HP＋ATK強化
 			unitData[_unit].skillData.autoParamHp += getSkillParam(unitData[_unit].baseHp, _percent);
 			unitData[_unit].skillData.autoParamAtk += getSkillParam(unitData[_unit].baseAttack, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_HP_MAG) {		// HP＋MAG強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_HP_MAG) {		// HP＋MAG強化
 			unitData[_unit].skillData.autoParamHp += getSkillParam(unitData[_unit].baseHp, _percent);
 			unitData[_unit].skillData.autoParamMag += getSkillParam(unitData[_unit].baseMagic, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_ATTACK_MAG) {		// ATK＋MAG強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_ATK_MAG) {		// ATK＋MAG強化
 			unitData[_unit].skillData.autoParamAtk += getSkillParam(unitData[_unit].baseAttack, _percent);
 			unitData[_unit].skillData.autoParamMag += getSkillParam(unitData[_unit].baseMagic, _percent);
-		} else if(_skillType == (int)autoSkillMasterData._AUTO_SKILL_TYPE._AUTO_SKILL_TYPE_HP_ATTACK_MAG) {		// HP＋ATK＋MAG強化
+		} else if(_skillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_HP_ATK_MAG) {		// HP＋ATK＋MAG強化
 			unitData[_unit].skillData.autoParamHp += getSkillParam(unitData[_unit].baseHp, _percent);
 			unitData[_unit].skillData.autoParamAtk += getSkillParam(unitData[_unit].baseAttack, _percent);
 			unitData[_unit].skillData.autoParamMag += getSkillParam(unitData[_unit].baseMagic, _percent);
@@ -230,16 +230,16 @@ public partial class GameBattle2 : MonoBehaviour
 	
 	void autoSkillEnhanceAttackAll(autoSkillMasterData _data, int _skillerIndex, int _percent)
 	{
-		if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ALL)
+		if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_ALL_ALLY)
 		{	
 			for(int i=0; i<unitData.Length; i++){
 				this._autoSkillAttackEnhance(i, _percent);
 			}
 		}
-		else if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ME){
+		else if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_MYSELF){
 			this._autoSkillAttackEnhance(_skillerIndex, _percent);
 		}
-		else if(_data.Target == (int)autoSkillMasterData._AUTO_SKILL_TARGET._AUTO_SKILL_TARGET_ME_ADJACENT){
+		else if(_data.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_ALLY_NEXT){
 			if(_skillerIndex - 1 >= 0)
 			{
 				this._autoSkillAttackEnhance(_skillerIndex - 1, _percent);
@@ -611,23 +611,23 @@ public partial class GameBattle2 : MonoBehaviour
 		addScoreEggAttribute(monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE);
 
 		// These logs show the running per-type totals after all five colours are added.
-		Debug.Log("_SCORE_EGG_DELETE_TYPE_STRONG======:" + scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_STRONG]);
-		Debug.Log("_SCORE_EGG_DELETE_TYPE_WEAK========:" + scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_WEAK]);
-		Debug.Log("_SCORE_EGG_DELETE_TYPE_NORMAL======:" + scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_NORMAL]);
+		Debug.Log("_SCORE_EGG_DELETE_TYPE_STRONG======:" + scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_STRONG]);
+		Debug.Log("_SCORE_EGG_DELETE_TYPE_WEAK========:" + scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_WEAK]);
+		Debug.Log("_SCORE_EGG_DELETE_TYPE_NORMAL======:" + scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_NORMAL]);
 	}
 
 	void addScoreEggAttribute(monsterMasterData.MONSTER_ATTRIBUTE _attribute){
 		gb2PlayerUnit._UNIT_ATTACK_COEFFICIENT unitAttackCoefficient = this.getScoreUnitAttackCoefficient(_attribute);
 		// Each colour's cleared count goes into exactly one bucket: STRONG, WEAK or NORMAL.
 		if(unitAttackCoefficient == gb2PlayerUnit._UNIT_ATTACK_COEFFICIENT._UNIT_ATTACK_COEFFICIENT_STRONG){
-			scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_STRONG] += getScoreEggDeleteCount(_attribute);
+			scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_STRONG] += getScoreEggDeleteCount(_attribute);
 		}
 		else if(unitAttackCoefficient == gb2PlayerUnit._UNIT_ATTACK_COEFFICIENT._UNIT_ATTACK_COEFFICIENT_WEAK){
-			scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_WEAK] += getScoreEggDeleteCount(_attribute);
+			scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_WEAK] += getScoreEggDeleteCount(_attribute);
 		}
 		else{
 			//攻撃属性がNORMAL　もしくは　ユニットの属性と該当エネミー以外
-			scoreEggDeleteTypeNum[(int)GameBattle._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_NORMAL] += getScoreEggDeleteCount(_attribute);
+			scoreEggDeleteTypeNum[(int)GameBattle2._SCORE_EGG_DELETE_TYPE._SCORE_EGG_DELETE_TYPE_NORMAL] += getScoreEggDeleteCount(_attribute);
 		}
 	}
 
@@ -730,7 +730,7 @@ public partial class GameBattle2 : MonoBehaviour
 		
 		// In multiplayer, except for the multi drag-wind effect, the damage is sent as a command
 		// and not applied locally. The other branch applies it to the enemy directly.
-		if(m_IsMultiPlay == true && autoSkillStartEffectType != (int)GameBattle._SAUTO_SKILL_EFFECT_TYPE._AUTO_SKILL_EFFECT_TYPE_DRAG_WIND_MULTI)
+		if(m_IsMultiPlay == true && autoSkillStartEffectType != (int)GameBattle2._SAUTO_SKILL_EFFECT_TYPE._AUTO_SKILL_EFFECT_TYPE_DRAG_WIND_MULTI)
 		{
 			// ダメージ加算
 			unitData[_unit].totalAttack += _modDamage;

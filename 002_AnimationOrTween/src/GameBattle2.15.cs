@@ -208,7 +208,7 @@ public partial class GameBattle2 : MonoBehaviour
                 }
                 break;
             case _SUB_SEQ_GAME_END._GAMEOVER_REVIVAL_INIT:
-                autoSkillStartEffectType = AUTOSKILL_STARTEFFECT.AUTOSKILL_STARTEFFECT_REVIVAL;
+                autoSkillStartEffectType = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_REVIVAL;
                 initAutoSkillStartEffect();
                 // The revival start effect has to finish and at least 0.2 seconds have to pass
                 // before the resurrection animation is loaded.

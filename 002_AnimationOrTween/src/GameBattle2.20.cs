@@ -117,7 +117,7 @@ public partial class GameBattle2 : UnityEngine.MonoBehaviour
         {
             // Every state change is logged when system logging is on, showing the old and new
             // state.
-            if (APIAgent.Instance.IsSystemLog) Debug.Log("(@_@) _SUB_SEQ_SKILL : " + this._mSeqSkill + " -> " + value);
+            if (APIAgent.Instance.IsSystemLog) UnityEngine.Debug.Log("(@_@) _SUB_SEQ_SKILL : " + this._mSeqSkill + " -> " + value);
             this._mSeqSkill = value;
         }
     }

@@ -49,7 +49,7 @@ public partial class GameBattle2 : MonoBehaviour
 			break;
 		case _SUB_SEQ_SHUFFLE._SUB_SEQ_SHUFFLE_CENTER_MOVE_INIT:
 			setShuffleMoveStart();
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_SHUFFLE,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_SHUFFLE,false,false,3);
 			seqShuffleWaitTime = 1.0f;
 			mSeqShuffle = _SUB_SEQ_SHUFFLE._SUB_SEQ_SHUFFLE_CENTER_MOVE;
 			break;
@@ -149,17 +149,17 @@ public partial class GameBattle2 : MonoBehaviour
 		if(_life >= 3)
 		{
 			target = (GameObject)Instantiate(blockBreak3Prefab);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK2,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK2,false,false,3);
 		}
 		else if(_life >= 2)
 		{
 			target = (GameObject)Instantiate(blockBreak2Prefab);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK2,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK2,false,false,3);
 		}
 		else
 		{
 			target = (GameObject)Instantiate(blockBreak1Prefab);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EGG_BLOCK_BREAK,false,false,3);
 		}
 		// The instance has no parent, so this localPosition is effectively a world position. The
 		// object is removed after 1 second.
@@ -304,11 +304,11 @@ public partial class GameBattle2 : MonoBehaviour
 		enemySkillEffectWait = 0.0f;
 		int _actionType = enemyList[actEnemy].getActionType();
 		int _targetType = enemyList[actEnemy].getActionTarget();
-		if( _actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_ATTACK_RANDOM)
+		if( _actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_ATTACK_RANDOM)
 		{
-			if( _targetType == (int)monsterMasterData.ACTION_TARGET.ENCOUNT_ENEMY_ACTION_TARGET_RANDOM){
+			if( _targetType == (int)masterDataManager.ENEMY_AI_TARGET.ENEMY_AI_TARGET_UNIT){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
-			}else if(_targetType == (int)monsterMasterData.ACTION_TARGET.ALL_PARTY){
+			}else if(_targetType == (int)masterDataManager.ENEMY_AI_TARGET.ENEMY_AI_TARGET_UNIT_ALL){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else if( _targetType== 4){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
@@ -316,17 +316,17 @@ public partial class GameBattle2 : MonoBehaviour
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_ACTION;
 			}
 			
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_ATTACK_PLAYER){
-			if( _targetType == (int)monsterMasterData.ACTION_TARGET.ENCOUNT_ENEMY_ACTION_TARGET_RANDOM){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_ATTACK){
+			if( _targetType == (int)masterDataManager.ENEMY_AI_TARGET.ENEMY_AI_TARGET_UNIT){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
-			}else if(_targetType == (int)monsterMasterData.ACTION_TARGET.ALL_PARTY){
+			}else if(_targetType == (int)masterDataManager.ENEMY_AI_TARGET.ENEMY_AI_TARGET_UNIT_ALL){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else if( _targetType== 4){
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else{
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_ACTION;
 			}
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_SHIELD){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_STATUS_ATTACK_DAMAGE_CUT){
 			enemySkillEffectWait = 2.0f;
 			GameObject _prefab;
 			// aiLotPointNum picks the shield effect: 30 or less uses ShieldSkill3, 31 to 70 uses
@@ -345,9 +345,9 @@ public partial class GameBattle2 : MonoBehaviour
 			// Only X is copied from the enemy, so the effect lines up horizontally with it and
 			// keeps the prefab's Y and Z.
 			Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,3);
 			mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_SHIELD_AND_GUARD){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_STATUS_BOM_DAMAGE_CUT){
 			enemySkillEffectWait = 2.0f;
 			GameObject _prefab;
 			if(enemyList[actEnemy].aiLotPointNum <= 30)
@@ -361,9 +361,9 @@ public partial class GameBattle2 : MonoBehaviour
 				_prefab = (GameObject)Instantiate( Resources.Load("Quest/EnemySkillEffect/ShieldSkill5"));
 			}
 			Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,3);
 			mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_GUARD){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_STATUS_DEF_UP){
 			enemySkillEffectWait = 2.0f;
 			GameObject _prefab;
 			if(enemyList[actEnemy].aiLotPointNum <= 30)
@@ -377,56 +377,56 @@ public partial class GameBattle2 : MonoBehaviour
 				_prefab = (GameObject)Instantiate( Resources.Load("Quest/EnemySkillEffect/ShieldSkill5"));
 			}
 			Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_SHIELD,false,false,3);
 			mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_RECOVER){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_RECOVER_LIFE_SELF){
 			enemySkillEffectWait = 2.0f;
-			if(_targetType == (int)monsterMasterData.ACTION_TARGET.ENCOUNT_ENEMY_ACTION_TARGET_RANDOM)
+			if(_targetType == (int)masterDataManager.ENEMY_AI_TARGET.ENEMY_AI_TARGET_UNIT)
 			{
-				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,3);
 				GameObject _prefab = (GameObject)Instantiate( Resources.Load("Quest/EnemySkillEffect/SkillFXRecoveryCycloneLight"));
 				
 				Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else if( _targetType== 4){
 				
-				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,3);
 				// This is the all-party recovery variant. It isn't moved onto any one enemy.
 				Instantiate( Resources.Load("Quest/EnemySkillEffect/SkillFXRecoveryCycloneLight_ALL"));
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else{
 				
-				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,3);
 				GameObject _prefab = (GameObject)Instantiate( Resources.Load("Quest/EnemySkillEffect/SkillFXRecoveryCycloneLight"));
 				
 				Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_ACTION;
 			}
-		}else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENCOUNT_ENEMY_ACTION_RECOVER_OR_SHIELD){
+		}else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_RECOVER_LIFE_ALL){
 			enemySkillEffectWait = 2.0f;
 			
 			if( _targetType== 4){
 				
-				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,3);
 				Instantiate( Resources.Load("Quest/EnemySkillEffect/SkillFXRecoveryCycloneLight_ALL"));
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_EFFECT;
 			}else{
 				
-				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+				GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_RECOVER,false,false,3);
 				Instantiate( Resources.Load("Quest/EnemySkillEffect/SkillFXRecoveryCycloneLight_ALL"));
 				mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_ACTION;
 			}
 		}
 		//敵からのバリアダメージ軽減
-		else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENEMY_BARRIER_ATTACK)
+		else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_BARRIER_ATTACK)
 		{
 			enemySkillEffectWait = 1.0f;
 			GameObject _prefab = (GameObject)Instantiate( Resources.Load("Quest/EnemySkillEffect/EnemyShieldPower"));
 			Util.SetX(_prefab.transform, enemyList[actEnemy].getWorldPos().x);
-			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_BARRIER_ATTACK,false,false,GameSoundManager.PRIORITY.PRIORITY_NORMAL);
+			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ENEMY_BARRIER_ATTACK,false,false,3);
 			mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_ACTION;
 		}
-		else if(_actionType == (int)monsterMasterData.ACTION_TYPE.ENEMY_BARRIER_ATTACK_RECOVER)
+		else if(_actionType == (int)masterDataManager.ENEMY_AI_ACT.ENEMY_AI_ACT_BARRIER_SKILL)
 		{
 			// This branch plays no sound. It has the longest wait of any branch, 3.5 seconds.
 			enemySkillEffectWait = 3.5f;

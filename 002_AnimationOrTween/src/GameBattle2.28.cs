@@ -431,7 +431,7 @@ public partial class GameBattle2 : MonoBehaviour
 			{
 				// In tutorial 1, before any tutorial step, control goes to the tutorial instead of
 				// the boss killer check.
-				if(GameManager.instance.GameMode == GameManager._GAME_MODE._GAME_MODE_TUTORIAL1 && guiTutorialQuestResult.pzlTutorial1Step == GUITutorialQuestResult._PZL_TUTORIAL1_STEP._PZL_TUTORIAL1_STEP_NON)
+				if(GameManager.instance.GameMode == GameManager._GAME_MODE._GAME_MODE_TUTORIAL1 && guiTutorialQuestResult.pzlTutorial1Step == GUITutorialQuestResult._PZL_TUTORIAL1_STEP._PZL_TUTORIAL1_STEP_START)
 				{
 					guiTutorialQuestResult.SeqResultTutorial = GUITutorialQuestResult._SEQ_RESUT_TUTORIAL.PUZZLE_TUTORIAL_2_1;
 					mSeq = _SEQ_PUZZLE._SEQ_PUZZLE_TUTORIAL_WAIT;

@@ -169,7 +169,7 @@ public partial class GameBattle2 : MonoBehaviour
 		case _SUBSEQ_COUNTER.COUNTER:
 			// playerAttackMain is called every frame from here; leaving this state is left to the
 			// attack sequence.
-			playerAttackMain(GameBattle2Constant._UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_COUNTER);
+			playerAttackMain(_UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_COUNTER);
 			break;
 		}
 	}

@@ -239,16 +239,16 @@ public partial class GameBattle2 : MonoBehaviour {
         // Boss floors also drop the volume to 0.3 before starting the boss track. Middle-boss
         // floors use the same SuperBoss track but keep the current volume, and event floors use
         // the normal boss track.
-        if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)WorldDungeonMasterData.FLOOR_TYPE.BOSS) {
+        if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AROUSAL_BOSS) {
             GameSoundManager.Instance.changeBGMVolume(0.3f);
             GameSoundManager.Instance.setBossBattleBgm(masterDataManager.Instance.battleData.battleInfo.SuperBossBgm, masterDataManager.Instance.battleData.battleInfo.SuperBossBgmIntroFlg);
             GameSoundManager.Instance.playBGM(GameSoundManager._SOUND_BGM._SOUND_BGM_BOSS);
         }
-        else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)WorldDungeonMasterData.FLOOR_TYPE.MIDDLE_BOSS) {
+        else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_AROUSAL_BOSS) {
             GameSoundManager.Instance.setBossBattleBgm(masterDataManager.Instance.battleData.battleInfo.SuperBossBgm, masterDataManager.Instance.battleData.battleInfo.SuperBossBgmIntroFlg);
             GameSoundManager.Instance.playBGM(GameSoundManager._SOUND_BGM._SOUND_BGM_BOSS);
         }
-        else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)WorldDungeonMasterData.FLOOR_TYPE.EVENT) {
+        else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS) {
             GameSoundManager.Instance.setBossBattleBgm(masterDataManager.Instance.battleData.battleInfo.BossBgm, masterDataManager.Instance.battleData.battleInfo.BossBgmIntroFlg);
             GameSoundManager.Instance.playBGM(GameSoundManager._SOUND_BGM._SOUND_BGM_BOSS);
         }
@@ -309,13 +309,13 @@ public partial class GameBattle2 : MonoBehaviour {
         if (r == null) {
             return false;
         }
-        // Even when the saved sequence turns out to be NONE or BATTLE_START and false is returned,
+        // Even when the saved sequence turns out to be NONE or RESOURCES_LOAD and false is returned,
         // the state has already been applied to this object by this point.
         FromResumeStruct(r.gbResumeStructs);
         if (mSeq == _SEQ_PUZZLE._SEQ_PUZZLE_NONE) {
             return false;
         }
-        if (mSeq == _SEQ_PUZZLE._SEQ_PUZZLE_BATTLE_START) {
+        if (mSeq == _SEQ_PUZZLE._SEQ_PUZZLE_RESOURCES_LOAD) {
             return false;
         }
         return true;

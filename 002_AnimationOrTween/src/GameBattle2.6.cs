@@ -51,7 +51,7 @@ public partial class GameBattle2 : MonoBehaviour
             accessParameter.m_nWorldDungeonIdForStart = GameManager.instance.SelectDungeonId;
 
             APIAgent.Instance.Access(
-                (int)API_TYPE.API_TYPE_BATTLE_RESULT_WDUNGEON_SUCCESS_ENDLESS,
+                APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT,
                 this,
                 "resultConnectSuccess",
                 "resultConnectError",
@@ -162,7 +162,7 @@ public partial class GameBattle2 : MonoBehaviour
         {
             //イベントダンジョン
             APIAgent.Instance.Access(
-                    (int)API_TYPE.API_TYPE_BATTLE_RESULT_WDUNGEON_SUCCESS_EVENT,
+                    APIAccessId.WORLD_EVENT_DUNGEON_RESULT,
                     this,
                     "resultConnectSuccess",
                     "resultConnectError",
@@ -175,7 +175,7 @@ public partial class GameBattle2 : MonoBehaviour
         {
             //降臨ダンジョン
             APIAgent.Instance.Access(
-                    (int)API_TYPE.API_TYPE_BATTLE_RESULT_WDUNGEON_SUCCESS_ADVENT,
+                    APIAccessId.WORLD_DUNGEON_ADVENT_RESULT,
                     this,
                     "resultConnectSuccess",
                     "resultConnectError",
@@ -188,7 +188,7 @@ public partial class GameBattle2 : MonoBehaviour
         {
             //通常ダンジョン
             APIAgent.Instance.Access(
-                    (int)API_TYPE.API_TYPE_BATTLE_RESULT_WDUNGEON_SUCCESS,
+                    APIAccessId.WORLD_DUNGEON_RESULT,
                     this,
                     "resultConnectSuccess",
                     "resultConnectError",
@@ -202,7 +202,7 @@ public partial class GameBattle2 : MonoBehaviour
             //ゲリラダンジョン
             accessParameter.m_nGuerrilaDungeonId = GameManager.instance.SelectGuerrillaDungeonId;
             APIAgent.Instance.Access(
-                (int)API_TYPE.API_TYPE_BATTLE_RESULT_GUERRILLA_DUNGEON,
+                APIAccessId.WORLD_GUERRILLA_DUNGEON_RESULT,
                 this,
                 "resultConnectSuccess",
                 "resultConnectError",

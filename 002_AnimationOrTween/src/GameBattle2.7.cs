@@ -309,10 +309,10 @@ public partial class GameBattle2 : MonoBehaviour
 		enemyList[enemyList.Count - 1].obj.GetComponent<ObjSendMessage>().sendParam			= "" + (enemyList.Count - 1);
 		enemyList[enemyList.Count - 1].obj.GetComponent<ObjSendMessage>().longTapSendParam	= "" + (enemyList.Count - 1);
 		// On these floor types, every enemy on the floor is flagged as a boss.
-		if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)masterDataManager.BATTLE_FLOOR_TYPE.BOSS ||
-		   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)masterDataManager.BATTLE_FLOOR_TYPE.ADVENT	||
-			masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)masterDataManager.BATTLE_FLOOR_TYPE.HPDAMAGE ||
-			masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)masterDataManager.BATTLE_FLOOR_TYPE.PUZZLEMOVESLOW ||
+		if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
+		   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_BOSS	||
+			masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS ||
+			masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_WORLD_BOSS ||
 		   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW) 
 		{
 			enemyList[enemyList.Count - 1].bossFlg = true;

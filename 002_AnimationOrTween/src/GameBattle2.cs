@@ -1058,7 +1058,7 @@ public partial class GameBattle2 : MonoBehaviour
 	bool m_MultiPlaySyncEnemyFlag = false;
 
 	// マルチプレイの復活
-	MULTI_REVIVAL_SEQ m_MultiRivivalSeq = MULTI_REVIVAL_SEQ.IDLE;
+	MULTI_REVIVAL_SEQ m_MultiRivivalSeq = MULTI_REVIVAL_SEQ.INIT;
 
 	// タイマー関連
 	[SerializeField] gb2CountTimer m_CountTimerScript = null;

@@ -620,4 +620,21 @@ public class GameBattle2Constant
 
 
 
+    /// <summary>
+    /// 自動発動スキルの開始演出の種類。GameBattle2.autoSkillStartEffectType (int) に入れ、
+    /// getAutoSkillName がその名前を出すので、値は演出を起こしたオートスキルの効果番号
+    /// (masterDataManager.AUTO_SKILL_EFFECT) そのもの。
+    /// </summary>
+    public static class _AUTO_SKILL_START_EFFECT_TYPE
+    {
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_RECOVER = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_HP_RECOVER_EGG;			// HP自動回復
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_AOE_HEAL = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAGIC_COUNTER;		// スキルカウンター(全体回復)
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_COUNTER = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_COUNTER;				// カウンター攻撃
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_POWER_UP = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MIN_POWER;			// checkAutoSkillHpFewParam
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_CHANGE_COLOR_AED = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAX_POWER;	// checkAutoSkillHpMaxParam
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_FURIOUS = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_HP_CONST_UPPER_POWER;	// checkAutoSkillHpUpperParam
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_DESPERATION = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_HP_CONST_LOWER_POWER;	// checkAutoSkillHpLowerParam
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_DEMON_KILLER = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_BOSS_KILLER;		// ロイヤルキラー
+        public const int _AUTO_SKILL_START_EFFECT_TYPE_PAINT_YELLOW = (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ATTRIBUTE_NUM_REFRESH;	// パズルリフレッシュ
+    }
 }

@@ -298,7 +298,7 @@ public partial class GameBattle2 : MonoBehaviour
 			}
 
 			unitAttackEffectClear ();
-			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_PUZZLE) {		//通常or追加攻撃の場合
+			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_NORMAL) {		//通常or追加攻撃の場合
 				setAutoSkillAttack ();
 			}
 
@@ -307,7 +307,7 @@ public partial class GameBattle2 : MonoBehaviour
 			break;
 			
 		case _SEQ_PLAYER_ATTACK._SEQ_PLAYER_ATTACK:
-			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_PUZZLE) {
+			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_NORMAL) {
 				playerTurn ();
 				
 			} else if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_COUNTER) {
@@ -545,7 +545,7 @@ public partial class GameBattle2 : MonoBehaviour
 			break;
 		case _SEQ_PLAYER_ATTACK._SEQ_PLAYER_ATTACK_END:	//終了
 
-			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_PUZZLE) {	//通常攻撃
+			if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_NORMAL) {	//通常攻撃
 				addScoreEggTurn ();
 				//チュートリアル1ステップ中かつ攻撃ステップならチュートリアル1終了ダイアログ表示
 				if (GameManager.instance.GameMode == GameManager._GAME_MODE._GAME_MODE_TUTORIAL1 && guiTutorialQuestResult.pzlTutorial1Step == GUITutorialQuestResult._PZL_TUTORIAL1_STEP._PZL_TUTORIAL1_STEP_ATTACK)
@@ -642,8 +642,8 @@ public partial class GameBattle2 : MonoBehaviour
 			}
 			
 			List<string> text = new List<string>();
-			if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)_STAGE_TYPE._STAGE_TYPE_BOSS
-				|| masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)_STAGE_TYPE._STAGE_TYPE_DESTROYBALL)	//ボス戦闘とファイナル戦闘の時のみ表示
+			if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS
+				|| masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_EVENT_TRESPASSING_BOSS_LAST)	//ボス戦闘とファイナル戦闘の時のみ表示
 			{
 				string _str = Misc.AdjustReturnKeyWord(masterDataManager.Instance.battleData.battleFloorLists[stageNo].EndMessage);
 				Debug.Log("battleFloorMessage.Message = " + _str);

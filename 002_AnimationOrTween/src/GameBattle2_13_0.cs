@@ -194,12 +194,12 @@ public partial class GameBattle2 : MonoBehaviour
           // This branch lots one centre cell, then also tries the four orthogonal neighbours.
           // checkChangeEggBlock decides whether each cell, including one off the board, gets the
           // block effect.
-          if (enemyList [actEnemy].aiBlockType == (int)GUIMyPresentScroll.ACTION_PUZZLE_ATTACHMENT_TYPE.DATAKOSA) {
+          if (enemyList [actEnemy].aiBlockType == (int)masterDataManager.ENEMY_AI_BLOCK_PATTERN.ENEMY_AI_BLOCK_PATTERN_CROSS) {
             
             SELECT_MAS_INDEX tempIndex;
 
             //捨て石指定が合った場合の抽選設定
-            if (enemyList [actEnemy].aiBlockType == (int)GUIMyPresentScroll.ACTION_PUZZLE_ATTACHMENT_TYPE.EIKOU) {
+            if (enemyList [actEnemy].aiBlockType == (int)masterDataManager.ENEMY_AI_BLOCK_PATTERN.ENEMY_AI_BLOCK_PATTERN_ATTRIBUTE) {
               tempIndex = lotChangeBlockEgg (enemyList [actEnemy].getActionTargetAttribute (), true, enemyList [actEnemy].aiBlockLife);
             } else {
               tempIndex = lotChangeBlockEgg (0, true, enemyList [actEnemy].aiBlockLife);
@@ -265,7 +265,7 @@ public partial class GameBattle2 : MonoBehaviour
 
             // EIKOU limits the lot to the enemy's target attribute. Passing 0 lets any piece type
             // be lotted.
-            if (enemyList [actEnemy].aiBlockType == (int)GUIMyPresentScroll.ACTION_PUZZLE_ATTACHMENT_TYPE.EIKOU) {
+            if (enemyList [actEnemy].aiBlockType == (int)masterDataManager.ENEMY_AI_BLOCK_PATTERN.ENEMY_AI_BLOCK_PATTERN_ATTRIBUTE) {
               //属性指定
               tempIndex = lotChangeBlockEgg (enemyList [actEnemy].getActionTargetAttribute (), true, enemyList [actEnemy].aiBlockLife);
             } else {
@@ -816,7 +816,7 @@ public partial class GameBattle2 : MonoBehaviour
                   break;
                 }
                 // Empty cells (-1) and pieces that are not bombs are skipped.
-                if (pzlMas [posX] [posY].pzl != -1 && pzl [pzlMas [posX] [posY].pzl].bomType != monsterMasterData.BOM_TYPE.NONE) {
+                if (pzlMas [posX] [posY].pzl != -1 && pzl [pzlMas [posX] [posY].pzl].bomType != gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE) {
                   monsterMasterData.MONSTER_ATTRIBUTE attributeBefore = (monsterMasterData.MONSTER_ATTRIBUTE)
                     enemyList [actEnemy].getActionPuzzlePieceBefore ();
                   if (attributeBefore == monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_NONE) {

@@ -910,7 +910,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 			// ホストは、continueCount加算
 			if( APISocketMultiCommon.IsHost() == true )
 			{
-				APIAgent.Instance.Access((int)APIAgent.APIIndex.multiplay_continue, this, "resultContinueConnectSuccess", "resultContinueConnectError");
+				APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_CONTINUE, this, "resultContinueConnectSuccess", "resultContinueConnectError");
 			}
 
 			if( m_ContinueCallback != null )
@@ -1747,7 +1747,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 	private	void resultContinueConnectError()
 	{
 		// On failure the same request is sent again, with this method as its error handler.
-		APIAgent.Instance.Access((int)APIAgent.APIIndex.multiplay_continue, this, "resultContinueConnectSuccess", "resultContinueConnectError");
+		APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_CONTINUE, this, "resultContinueConnectSuccess", "resultContinueConnectError");
 	}
 
 	// マルチプレイの設定情報を取得

@@ -539,35 +539,35 @@ public class gb2MultiPlayer : MonoBehaviour
 			break;
 		case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED:
 			wAttacklight = (GameObject)Instantiate (
-					ScriptGameBattle2.effectObj [(int)GameBattle2._GAMEMAIN_EFFECT._GAMEMAIN_EFFECT_FIRE_EXPLOSION],
+					ScriptGameBattle2.effectObj [(int)GameBattle2._EFFECT._EFFECT_ATTACK_FIRE],
 					StartPos, 
 					Quaternion.identity);
 			GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_FIRE, false, false, 3);
 			break;
 		case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE:
 			wAttacklight = (GameObject)Instantiate (
-					ScriptGameBattle2.effectObj [(int)GameBattle2._GAMEMAIN_EFFECT._GAMEMAIN_EFFECT_WATER_EXPLOSION],
+					ScriptGameBattle2.effectObj [(int)GameBattle2._EFFECT._EFFECT_ATTACK_WATER],
 					StartPos, 
 					Quaternion.identity);
 			GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_WATER, false, false, 3);
 			break;
 		case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW:
 			wAttacklight = (GameObject)Instantiate (
-					ScriptGameBattle2.effectObj [(int)GameBattle2._GAMEMAIN_EFFECT._GAMEMAIN_EFFECT_THUNDER_EXPLOSION],
+					ScriptGameBattle2.effectObj [(int)GameBattle2._EFFECT._EFFECT_ATTACK_LIGHT],
 					StartPos, 
 					Quaternion.identity);
 			GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_THUNDER, false, false, 3);
 			break;
 		case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN:
 			wAttacklight = (GameObject)Instantiate (
-					ScriptGameBattle2.effectObj [(int)GameBattle2._GAMEMAIN_EFFECT._GAMEMAIN_EFFECT_LIGHT_EXPLOSION],
+					ScriptGameBattle2.effectObj [(int)GameBattle2._EFFECT._EFFECT_ATTACK_WIND],
 					StartPos, 
 					Quaternion.identity);
 			GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_LIGHT, false, false, 3);
 			break;
 		case monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE:
 			wAttacklight = (GameObject)Instantiate (
-					ScriptGameBattle2.effectObj [(int)GameBattle2._GAMEMAIN_EFFECT._GAMEMAIN_EFFECT_DARK_EXPLOSION],
+					ScriptGameBattle2.effectObj [(int)GameBattle2._EFFECT._EFFECT_ATTACK_DARK],
 					StartPos, 
 					Quaternion.identity);
 			GameSoundManager.Instance.playSE (GameSoundManager._SOUND_SE._SOUND_SE_UNIT_ATTACK_DARK, false, false, 3);

@@ -29,7 +29,7 @@ public class InvGameItem
 		mBaseItem = bi;
 	}
 
-	public InvBaseItem baseItem
+	internal InvBaseItem baseItem
 	{
 		get { return mBaseItem; }
 	}

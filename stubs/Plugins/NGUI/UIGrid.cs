@@ -10,17 +10,16 @@ public class UIGrid : MonoBehaviour
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool hideInactive = true;
 	public bool repositionNow;
 
-	// the children in their order under the grid (inactive ones left out when hideInactive)
+	// the active children in their order under the grid
 	public List<Transform> GetChildList()
 	{
 		List<Transform> list = new List<Transform>();
 		Transform t = transform;
 		for (int i = 0; i < t.childCount; ++i) {
 			Transform child = t.GetChild(i);
-			if (!hideInactive || child.gameObject.activeSelf) {
+			if (child.gameObject.activeSelf) {
 				list.Add(child);
 			}
 		}
@@ -81,13 +80,6 @@ public class UICenterOnChild : MonoBehaviour
 
 	public OnCenterCallback onCenter;
 
-	GameObject mCenteredObject;
-
-	public GameObject centeredObject
-	{
-		get { return mCenteredObject; }
-	}
-
 	// moves this list so that target comes to the centre of the list's parent, and tells onCenter
 	public void CenterOn(Transform target)
 	{
@@ -97,9 +89,8 @@ public class UICenterOnChild : MonoBehaviour
 		Transform list = transform;
 		Vector3 offset = list.parent != null ? list.parent.InverseTransformPoint(target.position) : target.position;
 		list.localPosition -= new Vector3(offset.x, offset.y, 0f);
-		mCenteredObject = target.gameObject;
 		if (onCenter != null) {
-			onCenter(mCenteredObject);
+			onCenter(target.gameObject);
 		}
 	}
 }

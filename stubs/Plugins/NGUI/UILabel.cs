@@ -6,7 +6,7 @@ public class UILabel : UIWidget
 	[SerializeField] string mText = "";
 	[SerializeField] UIFont mFont;
 	[SerializeField] Color mGradientTop = Color.white;
-	[SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
+	[SerializeField] Color mGradientBottom = Color.white;
 
 	public string text
 	{
@@ -26,7 +26,7 @@ public class UILabel : UIWidget
 		set { mFont = value; }
 	}
 
-	public bool applyGradient = true;
+	public bool applyGradient;
 
 	public Color gradientTop
 	{

@@ -26,9 +26,10 @@ public class UIPanel : UIRect
 	}
 }
 
+// the UI's height in its own units: manualHeight, kept between minimumHeight and maximumHeight
 public class UIRoot : MonoBehaviour
 {
-	public int manualHeight = 720;
-	public int minimumHeight = 320;
-	public int maximumHeight = 1536;
+	public int manualHeight = 960;
+	public int minimumHeight = 1;
+	public int maximumHeight = int.MaxValue;
 }

@@ -7,7 +7,7 @@ public abstract class UITweener : MonoBehaviour
 	public enum Style { Once, Loop, PingPong }
 
 	public Style style = Style.Once;
-	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
+	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f));
 	public float delay;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();

@@ -45,7 +45,7 @@ public class UIWidget : UIRect
 	{
 		get { return mWidth; }
 		set {
-			mWidth = Mathf.Max(2, value);
+			mWidth = value;
 			if (autoResizeBoxCollider) ResizeCollider();
 		}
 	}
@@ -54,7 +54,7 @@ public class UIWidget : UIRect
 	{
 		get { return mHeight; }
 		set {
-			mHeight = Mathf.Max(2, value);
+			mHeight = value;
 			if (autoResizeBoxCollider) ResizeCollider();
 		}
 	}

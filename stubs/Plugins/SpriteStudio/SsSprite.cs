@@ -51,8 +51,13 @@ public class SsSprite : MonoBehaviour
 		get { return _endAnimeFrame; }
 	}
 
+	// plays on from the current frame; an animation that had ended plays again
 	public void Play()
 	{
+		if (finished) {
+			finished = false;
+			playedCount = 0;
+		}
 		playing = true;
 	}
 

@@ -19,12 +19,11 @@ public class iTween : MonoBehaviour
 		easeInBounce, easeOutBounce, easeInOutBounce,
 		easeInBack, easeOutBack, easeInOutBack,
 		easeInElastic, easeOutElastic, easeInOutElastic,
-		punch
 	}
 
 	public enum LoopType { none, loop, pingPong }
 
-	// what a tween changes; one kind per component, a new tween of the same kind replaces the old one
+	// what a tween changes (one kind per component)
 	enum Kind { Move, Scale, Rotate, Value, Fade, Color }
 
 	// arguments, keys in lower case (the game passes both "onComplete" and "oncomplete")
@@ -56,7 +55,7 @@ public class iTween : MonoBehaviour
 	{
 		Hashtable table = new Hashtable(args.Length / 2);
 		if (args.Length % 2 != 0) {
-			Debug.LogError("Tween Error: Hash requires an even number of arguments!");
+			Debug.LogError("iTween.Hash: the arguments must come in name, value pairs");
 			return null;
 		}
 		for (int i = 0; i < args.Length; i += 2) {
@@ -84,14 +83,7 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Fade, "to"); }
 	public static void ColorTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Color, "to"); }
 
-	// stops and removes every tween in the scene
-	public static void Stop()
-	{
-		foreach (iTween tween in UnityEngine.Object.FindObjectsOfType<iTween>()) {
-			tween.Dispose();
-		}
-	}
-
+	// stops and removes the tweens of this object
 	public static void Stop(GameObject target)
 	{
 		if (target == null) {
@@ -466,7 +458,6 @@ public class iTween : MonoBehaviour
 		case EaseType.easeInElastic: return k <= 0f || k >= 1f ? k : -Mathf.Pow(2f, 10f * (k - 1f)) * Mathf.Sin((k - 1.075f) * 2f * Mathf.PI / 0.3f);
 		case EaseType.easeOutElastic: return k <= 0f || k >= 1f ? k : Mathf.Pow(2f, -10f * k) * Mathf.Sin((k - 0.075f) * 2f * Mathf.PI / 0.3f) + 1f;
 		case EaseType.easeInOutElastic: return k < 0.5f ? 0.5f * Ease(EaseType.easeInElastic, 2f * k) : 0.5f * Ease(EaseType.easeOutElastic, 2f * k - 1f) + 0.5f;
-		case EaseType.punch: return k >= 1f ? 0f : Mathf.Sin(k * Mathf.PI * 4f) * (1f - k);
 		}
 		return k;
 	}

@@ -1,0 +1,8 @@
+/// <summary>
+/// ゲリラダンジョンの出現有無 (GuerrillaDungeonInfo.HasArrive, the server's hasArrive flag).
+/// </summary>
+public static class HAS_ARRIVE
+{
+	public const int NO = 0;		// 出現していない
+	public const int YES = 1;		// 出現中
+}
