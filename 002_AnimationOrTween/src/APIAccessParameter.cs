@@ -138,6 +138,10 @@ public class APIAccessParameter
 	public string	m_oStrProfileComment;
 	public int		m_nProfileFavoriteSetType;
 	public int		m_nProfileFavoriteSetUpdateType;
+	/// <summary>m_nProfileFavoriteSetType（isDeleteFlg として送る）: 0 = お気に入り登録, 1 = 解除</summary>
+	public enum PUT_PROFILE_FAVORITE_SET_TYPE { ON = 0, OFF = 1 };
+	/// <summary>m_nProfileFavoriteSetUpdateType: 設定のあとに取り直す情報（DETAIL = プロフィールトップ, NO_UPDATE = なし（お気に入り一覧から開いたとき）, FAVORITE_LIST = お気に入り一覧, ALL = 両方）</summary>
+	public static class PROFILE_FAVORITE_SET_UPDATE_ID { public const int DETAIL = 0; public const int NO_UPDATE = 1; public const int FAVORITE_LIST = 2; public const int ALL = 3; }
 	public int		m_nProfileCommentId;
 
 	public int		m_nTutorialStep;

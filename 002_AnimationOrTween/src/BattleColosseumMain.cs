@@ -1909,7 +1909,7 @@ public class BattleColosseumMain : MonoBehaviour
 				
 				// The double action skill picks its effect file by the action's secondEffectFlg;
 				// other skills pick by side, the first user getting the false variant.
-				if(atkBcUnit.ActionSkillData.Effect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TETUJIN_DOUBLE_ACTION) {
+				if(atkBcUnit.ActionSkillData.Effect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_MAJIN_ATTACK) {
 					
 					atkSkillEffectFileName = SkillManager.getSkillEffectFileName(attackEffectId, actionData.SkillId, actionData.secondEffectFlg);
 					
@@ -2028,7 +2028,7 @@ public class BattleColosseumMain : MonoBehaviour
 				}
 				
 				// Single-target skills move the effect over the first target's X position.
-				if(atkBcUnit.ActionSkillData.Target == (int)masterDataManager.ACTION_SKILL_TARGET.ACTION_SKILL_SINGLE && atkBattleDetailTurnUnit.Actions[actionIndex].Targets.Length > 0) {
+				if(atkBcUnit.ActionSkillData.Target == (int)masterDataManager.SKILL_TARGET.SKILL_TARGET_SINGLE_ENEMY && atkBattleDetailTurnUnit.Actions[actionIndex].Targets.Length > 0) {
 					int targetMonsterIndex = atkBattleDetailTurnUnit.Actions[actionIndex].Targets[0].MonsterIndex;
 					
 					if(targetMonsterIndex < defBcUnitArray.Length) {
@@ -2036,7 +2036,7 @@ public class BattleColosseumMain : MonoBehaviour
 					}
 				}
 				
-				if(atkBcUnit.ActionSkillData.Effect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TETUJIN_DOUBLE_ACTION && actionData.secondEffectFlg == true) {
+				if(atkBcUnit.ActionSkillData.Effect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_MAJIN_ATTACK && actionData.secondEffectFlg == true) {
 					GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_ACTION_SKILL_195, false, false, (int)GameSoundManager._SOUND_SS._GAME_SOUND_SS_COMMON);
 				}
 				else {
@@ -2214,9 +2214,9 @@ public class BattleColosseumMain : MonoBehaviour
 		
 		//通常攻撃
 		if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect 
-			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_DAMAGE_ATTACK
+			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_DAMAGE
 			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect
-			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TETUJIN_DOUBLE_ACTION) {
+			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_MAJIN_ATTACK) {
 			
 			atkBcUnitArray[monsterIndex].UnitState = BcUnit._UNIT_STATE._UNIT_STATE_ATTACK;
 			
@@ -2246,7 +2246,7 @@ public class BattleColosseumMain : MonoBehaviour
 			battleWaitTime = 1.0f;
 		}
 		//回復スキル
-		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_HP_RECOVERY) {
+		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_HP_RECOVER) {
 			
 			// Heal targets index into the acting side's array.
 			for(int i = 0; i < atkBattleDetailTurnUnit.Actions[actionIndex].Targets.Length; i++) {
@@ -2261,7 +2261,7 @@ public class BattleColosseumMain : MonoBehaviour
 			seqBattleColosseumBattle = _SEQ_BATTLE_COLOSSEUM_BATTLE._ATTACK_ACTION_SKILL_WAIT;
 		}
 		// ドレイン攻撃
-		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_DRAIN) {
+		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_ATTACK_RECOVER) {
 			
 			atkBcUnitArray[monsterIndex].UnitState = BcUnit._UNIT_STATE._UNIT_STATE_ATTACK;
 			
@@ -2282,7 +2282,7 @@ public class BattleColosseumMain : MonoBehaviour
 			}
 		}
 		//ガードスキル
-		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_PARTY_DAMAGE_DEFENSE) {
+		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_DEFENCE) {
 			
 			// Guard shows the remaining effective turns in the header of the side that used it.
 			if(battleAtkPlayer == _BATTLE_ATK_PLAYER._PLAYER) {
@@ -2302,7 +2302,7 @@ public class BattleColosseumMain : MonoBehaviour
 		}
 		//スキルチャージターン短縮
 		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect 
-			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_CHANGE_COOL_TIME) {
+			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_PLAYER_UNIT_CHARGE) {
 			
 			for(int i = 0; i < atkBattleDetailTurnUnit.Actions[actionIndex].Targets.Length; i++) {
 				
@@ -2315,7 +2315,7 @@ public class BattleColosseumMain : MonoBehaviour
 			seqBattleColosseumBattle = _SEQ_BATTLE_COLOSSEUM_BATTLE._ATTACK_ACTION_SKILL_WAIT;
 		}
 		//全体攻撃回数たし
-		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_ADD_ATTACK_TIME) {
+		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_ALL_ATTACK) {
 			
 			for(int i = 0; i < atkBattleDetailTurnUnit.Actions[actionIndex].Targets.Length; i++) {
 				
@@ -2331,10 +2331,10 @@ public class BattleColosseumMain : MonoBehaviour
 		}
 		//パワーアップ解き放つ捨て身
 		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect 
-			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_POWER_UP
-			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_FULL_POWER
-			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TAKE_UP_LAND
-			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_BERSERK) {
+			== (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_ENHANCE_ATTRIBUTE
+			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_SACRIFICE
+			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_POWER_RELEASE
+			|| atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_BERSERK) {
 			
 			// Each target's sword icon appears 0.15 seconds after the previous one, and the wait
 			// grows to match: three targets give a 1.95 second wait.
@@ -2352,11 +2352,11 @@ public class BattleColosseumMain : MonoBehaviour
 				
 				StartCoroutine(setActiveDelay(spanTime, unitSkillSword, true));
 				
-				if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_POWER_UP) {
+				if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_ENHANCE_ATTRIBUTE) {
 					atkBcUnitArray[targetMonsterIndex].SkillAtkIcon.SetActive(true);
 					atkBcUnitArray[targetMonsterIndex].ActionParamUpTurn = atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffectiveTime;
 				}
-				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_FULL_POWER) {
+				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_SACRIFICE) {
 					//自分だけにアイコン表示
 					atkBcUnitArray[targetMonsterIndex].SkillSacrificeIcon.SetActive(true);
 					atkBcUnitArray[targetMonsterIndex].IsSacrificePowerUp = true;
@@ -2367,12 +2367,12 @@ public class BattleColosseumMain : MonoBehaviour
 					atkBcUnitArray[monsterIndex].HpGauge.fillAmount = 0;
 					unitDeadCheck(0, atkBcUnitArray[monsterIndex]);
 				}
-				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TAKE_UP_LAND) {
+				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_POWER_RELEASE) {
 					atkBcUnitArray[monsterIndex].IsReleaseUsed = true;
 					atkBcUnitArray[targetMonsterIndex].SkillAtkIcon.SetActive(true);
 					atkBcUnitArray[targetMonsterIndex].ActionSkillReleaseTurn = colosseumLeagueBattleDetail.Setup.Environment.MaxTurn;
 				}
-				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_BERSERK) {
+				else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_BERSERK) {
 					atkBcUnitArray[targetMonsterIndex].SkillBerserkIcon.SetActive(true);
 					// A non-positive effective time means the effect lasts the whole battle.
 					if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffectiveTime <= 0) {
@@ -2391,7 +2391,7 @@ public class BattleColosseumMain : MonoBehaviour
 			seqBattleColosseumBattle = _SEQ_BATTLE_COLOSSEUM_BATTLE._ATTACK_ACTION_SKILL_WAIT;
 		}
 		// 爆撃拳
-		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_TETUJIN_BAKURETUKEN) {
+		else if(atkBattleDetailTurnUnit.Actions[actionIndex].ActionSkillEffect == (int)masterDataManager.ACTION_SKILL_EFFECT.ACTION_SKILL_EFFECT_BAKURETUKEN) {
 			
 			seqBattleColosseumBattle = _SEQ_BATTLE_COLOSSEUM_BATTLE._ATTACK_ACTION_SKILL_BAKURETUKEN;
 		}

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CMDConfirmNormalGachaS : CommonDialog
 {
+  public const string isName = "CMDConfirmNormalGachaS";
   private static string _alertString = string.Empty;
   private static string _alertTitleString = string.Empty;
   private static string _buttonStr_0;

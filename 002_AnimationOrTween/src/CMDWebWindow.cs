@@ -18,6 +18,7 @@ public class CMDWebWindow : CommonDialog
 	private GameObject dialogTitle = null;
 	private GameStringsFont dialogText = null;
 	
+	public const string isName = "CMDWebWindow";
 	static public string url = "https://www.google.co.jp/";
 	static public string title = "ガチャ履歴";
 	static public string GachaUrl = string.Empty;

@@ -97,7 +97,7 @@ public class CMDWebWindowMulti : CMDWebWindow
 	static private bool IsExistNormalNext()
 	{
 		MyPageNewsInfo newInfo = masterDataManager.Instance.userEtcData.myPageStatus.GetNextInfoViewInfo();
-		if (newInfo != null && newInfo.LinkCategoryType == MyPageNewsInfo.CATEGORY_TYPE.NONE)
+		if (newInfo != null && newInfo.LinkCategoryType == MyPageNewsInfo.CATEGORY_TYPE.NORMAL)
 		{
 			return true;
 			

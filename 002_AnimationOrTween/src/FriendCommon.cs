@@ -4,6 +4,11 @@ using System.Collections.Generic;
 public class FriendCommon : MonoBehaviour
 {
 	/// <summary>
+	/// フレンド一覧のタブ。値はフェローの FriendFlg（1 = フレンド、0 = その他のプレイヤー）
+	/// </summary>
+	public enum TabFlag { OtherFriend = 0, PartyFriend = 1 }
+
+	/// <summary>
 	/// Sort state is static, so the chosen order and key are kept across every friend list screen.
 	/// </summary>
 	private static int ascendingOrder = GlobalDefineLocal.sortData.ASCENDING;

@@ -92,7 +92,7 @@ public class GUIColosseumHistoryDetailUser : MonoBehaviour
 			// Slots beyond the deck's length get icon id 0 so they show empty.
 			if( i < _userDetail.MonsterDeck.Monsters.Length) {
 				// KOフラグ
-				if( (int)ColosseumSoldier.LOSE_FLG.LOSE == (int)_userDetail.MonsterDeck.Monsters[i].Flg ) {
+				if( (int)ColosseumLeagueDeckMonster.FLAG.DEATH == (int)_userDetail.MonsterDeck.Monsters[i].Flg ) {
 					// KOフラグ表示
 					sprNockoutList[i].gameObject.SetActive( true );
 					// KOの時はアイコンをモノクロにする

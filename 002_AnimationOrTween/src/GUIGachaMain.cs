@@ -480,7 +480,7 @@ public class GUIGachaMain : GUIScreen
 				v3 = goBtnWorld.transform.localPosition;
 				v3.x = 0f;
 				goBtnWorld.transform.localPosition = v3;
-			} else if (gdata.PriceType == (int)Mst.Converter.Gacha.PriceType.Stone) {
+			} else if (gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_STAR) {
 				// for rare
 				v3 = goHasStone.transform.localPosition;
 				v3.x = 0f;
@@ -520,7 +520,7 @@ public class GUIGachaMain : GUIScreen
 					Vector2 of = new Vector2(0, 0);
 					spfBtnRareEventText.offset = of;
 				}
-			} else if (gdata.PriceType == (int)Mst.Converter.Gacha.PriceType.Point) {
+			} else if (gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_FRIEND) {
 				// for normal
 				v3 = goHasPoint.transform.localPosition;
 				v3.x = 0f;
@@ -1104,7 +1104,7 @@ public class GUIGachaMain : GUIScreen
 		param.m_nGachaId = id;
 		param.m_nGachaPlayNum = num;
 		APIAgent.Instance.Access(
-			APIDefine.api.api_gacha_play, 
+			APIAccessId.GACHA_PLAY, 
 			LastComponent, 
 			"gachaPlaySuccess", 
 			"gachaPlayError", 

@@ -218,7 +218,7 @@ public class GUIListPartsAlbumReward : GUIListPart
 
                             break;
 
-                        case (int)AssetData.CATEGORY.JALSATO_MONSTER:
+                        case (int)AssetData.CATEGORY.MONSTER:
                             ss.Clear();
                             sf.text = num.ToString();
 

@@ -66,7 +66,7 @@ public class GUIListPartsFriendBase : GUIListPart
 		if (null != monsterIcon) {
 			// Monster
 			MonsterData md = MonsterManager.ReplaceUserMonster(new MonsterData (), _friendData.LeaderMonster);
-			GUIMonsterIcon icon = MonsterManager.CreateMonsterIcon( md, monsterIcon.transform, false, true, true );
+			MonsterData icon = MonsterManager.CreateMonsterIcon( md, monsterIcon.transform, false, true, true );
 			icon.MonsterPrefab.transform.parent = monsterIcon.transform;
 			userMonsterData userMd = _friendData.LeaderMonster;
 			icon.plus = userMd.LevelLimitPlus;

@@ -22,6 +22,7 @@ public class GUIListPartsSample : GUIListPart
     private float touchTime;
 	private Vector2 nowPostion;
 	private Vector2 beganPostion;
+	private BoxCollider boxCollider { get { return collider as BoxCollider; } }	// 自分の当たり
 	
 	protected override void InitChild( Transform tran )
 	{

@@ -49,7 +49,7 @@ public class GUIScreenBattleMatching : GUIScreenMultiView
 	private void riquestAutoMatchingData() {
 	    // The callbacks are passed by name as strings, so renaming either method breaks the
 	    // response handling without a compile error.
-	    APIAgent.Instance.Access((int)APIDefine.API_NUM.PvpGetAutoMatching, this, "pvpGetAutoMatchingSuccess", "pvpGetAutoMatchingError",
+	    APIAgent.Instance.Access(APIAccessId.PVP_SEARCH_BY_AUTO, this, "pvpGetAutoMatchingSuccess", "pvpGetAutoMatchingError",
                                     null, false, false);
 	}
 	// 取得完了

@@ -235,7 +235,7 @@ public class GUIScreenColosseumShakeTop : GUIScreenStageCommon
 				}
 			}
 			
-			APIAgent.Instance.ReserveAccess((int)eAPIType.API_MONSTER_PARTY_UPDATE, param);
+			APIAgent.Instance.ReserveAccess(APIAccessId.MONSTER_SET_PARTY_ALL, param);
 		}
 
 	}

@@ -217,7 +217,7 @@ public class GUIScreenFriend : GUIScreenMultiView
 
             GameObject selectPanel = GUIManager.LoadCommonGUI("FriendList/SelectListPanel", this.gameObject);
             selectPanel.GetComponent<GUISelectPanelFriend>().SetParentListView(this.gameObject);
-            selectPanel.GetComponent<GUISelectPanelFriend>().PanelMode = GUISelectPanelFriend.MODE.FRIEND;
+            selectPanel.GetComponent<GUISelectPanelFriend>().PanelMode = (int)GUISelectPanel.eMode.NORMAL;
             selectPanel.GetComponent<GUISelectPanelFriend>().upBtnOfs = 30f;
             multilistViewObject[0] = selectPanel;
         }

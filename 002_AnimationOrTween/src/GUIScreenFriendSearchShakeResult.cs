@@ -313,7 +313,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
 
                 bConnecting = false;
             }
-            else if (masterDataManager.Instance.userFriend.ShakeFriendStatus == PlayerFriendData.SHAKE_FRIEND_STATUS.FAIL)
+            else if (masterDataManager.Instance.userFriend.ShakeFriendStatus == PlayerFriendData.SHAKE_FRIEND_STATUS.INVALID)
             {
                 FriendShakeErrorDialog.strText = "相手のフレンド数が上限に達しているか\n申請及び承認待ちがあるため\nフレンドになることができません";
                 GUIMain.ShowCommonDialog(null, "FriendShakeErrorDialog"); //ダイアログの終了契機で

@@ -139,7 +139,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
 				pollingInterval	+= Time.deltaTime;
 				if(pollingInterval >= _POLLING_INTERVAL_TIME){
 					APIAgent.Instance.Access(
-						(int)ApiExecuter.API_FT._API_MSHAKE_POLLING_CHECK_MATCHING,
+						APIAccessId.SHAKE_MONSTER_WAIT_RESULT,
 						this, "matchingSuccess", "matchingError", null, false ,false);
 
 					m_seq = _SEQ_MSHAKE_CONFIRM._SEQ_MSHAKE_CONFIRM_MATCHING_POLLING_CONNECT;
@@ -164,7 +164,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
                 GUIMain.ShowCommonDialog( null, "ShakeConfirmTimeOutDialog");
 
                 APIAgent.Instance.Access(
-                    (int)ApiExecuter.API_FT._API_MSHAKE_CANCEL,
+                    APIAccessId.SHAKE_MONSTER_CANCEL,
                     this, "shakeCancelSuccess", "shakeCancelError", null, false ,false);
 
                 m_seq = _SEQ_MSHAKE_CONFIRM._SEQ_MSHAKE_CONFIRM_MATCHING_POLLING_TIME_OUT;
@@ -188,7 +188,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
 			param.m_nShakeMonsterTargetUserId	= masterDataManager.Instance.shakeData.shakeMonsterUserListItems[ masterDataManager.Instance.shakeData.ShakeMonsterSelectUser ].UserId;
 
 			APIAgent.Instance.Access(
-				(int)ApiExecuter.API_FT._API_MSHAKE_USER_SELECT,
+				APIAccessId.SHAKE_MONSTER_SELECT_USER,
 				this, "userSelectSuccess", "userSelectError", param, false ,false);
 
 			m_seq	= _SEQ_MSHAKE_CONFIRM._SEQ_MSHAKE_CONFIRM_SELECT_CONNECT;
@@ -213,7 +213,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
             bBtn = true;
 
 		    APIAgent.Instance.Access(
-                (int)ApiExecuter.API_FT._API_MSHAKE_CANCEL,
+                APIAccessId.SHAKE_MONSTER_CANCEL,
                 this, "shakeCancelSuccess", "shakeCancelError", null, false ,false);
         }
         else
@@ -301,7 +301,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
                     GUIMain.GoScreen("UIMonsterShakeSSAnimation");
                     break;
                 // シェイク失敗
-                case ShakeData.SHAKE_STATUS.FAILURE:
+                case ShakeData.SHAKE_STATUS.INVALID:
                     GUIMain.GoScreen("UIMShakeMatchError");
                     break;
                 // まだ決まっていない

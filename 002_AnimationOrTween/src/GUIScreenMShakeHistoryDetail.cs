@@ -365,7 +365,7 @@ public class GUIScreenMShakeHistoryDetail : GUIScreenMShakeUserStatus
       param.m_nProfileTargetUserId = sProfileId;
 
       APIAgent.Instance.Access(
-          (int)ApiExecuter.API_FT._API_PROFILE_OTHER,
+          APIAccessId.PROFILE_GET_DETAIL,
                   this, "otherProfileSuccess", "otherProfileError", param, false, false
           );
   }

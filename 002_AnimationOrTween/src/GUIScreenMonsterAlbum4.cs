@@ -549,7 +549,7 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 				//----------------------------------------
 
 				if(isMine == true) {
-					if((monster.isEncounted == true) && (monster.encountedStatus == (int)monsterAlbumData.SubmitOK.OK)) {
+					if((monster.isEncounted == true) && (monster.encountedStatus == (int)monsterAlbumData.STATUS.GET)) {
 						monster	= MonsterManager.CreateMonsterIconA(goPartsIcon, monster, null, false, true, true);
 					}
 					else {
@@ -630,7 +630,7 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 				if (childTransform.name == "ATTR") {
 					// The attribute and frame are shown only when the monster is encountered and
 					// its status is OK.
-					if((albumMonsterDataList[i].isEncounted == false) || (albumMonsterDataList[i].encountedStatus != (int)monsterAlbumData.SubmitOK.OK)) {
+					if((albumMonsterDataList[i].isEncounted == false) || (albumMonsterDataList[i].encountedStatus != (int)monsterAlbumData.STATUS.GET)) {
 						childTransform.gameObject.SetActive(false);
 					}
 					else {
@@ -669,7 +669,7 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 					}
 				}
 				if (childTransform.name == "Frame") {
-					if((albumMonsterDataList[i].isEncounted == false) || (albumMonsterDataList[i].encountedStatus != (int)monsterAlbumData.SubmitOK.OK)) {
+					if((albumMonsterDataList[i].isEncounted == false) || (albumMonsterDataList[i].encountedStatus != (int)monsterAlbumData.STATUS.GET)) {
 						childTransform.gameObject.SetActive(false);
 					}
 					else {

@@ -1746,7 +1746,7 @@ public class GUIScreenMonsterInfoDLG : CommonDialog
 		goLeaderOn.GetComponent<GUICollider>().activeCollider = false;
 		APIAccessParameter _param = new APIAccessParameter();
 		_param.m_nProfileTargetMonsterId = monsterView.uniqueID;
-		APIAgent.Instance.Access((int)(GameWebAPI.RespDataCM_UpdateProfile_Get.ACTION_TYPE.SET_LEADER), instance, "CB_SetLeader_OK", "CB_SetLeader_NG", _param, false, false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_SET_LEADER_MONSTER, instance, "CB_SetLeader_OK", "CB_SetLeader_NG", _param, false, false);
 	}
 
 	private void OnLeaderOn()
@@ -1805,7 +1805,7 @@ public class GUIScreenMonsterInfoDLG : CommonDialog
 		APIAccessParameter _param = new APIAccessParameter();
 		_param.m_nMonsterTargetId = monsterView.uniqueID;
 		_param.m_nMonsterFavoriteFlag = _flag ? 1 : 0;
-		APIAgent.Instance.Access((int)(GameWebAPI.RespDataCM_Monster_Favorite_Post.ACTION_TYPE.FAVORITE), instance, "CB_SetFavorite_OK", "CB_SetFavorite_NG", _param, false, false);
+		APIAgent.Instance.Access(APIAccessId.MONSTER_SET_FAVORITE, instance, "CB_SetFavorite_OK", "CB_SetFavorite_NG", _param, false, false);
 	}
 	
 	private void OnFavoriteOn()

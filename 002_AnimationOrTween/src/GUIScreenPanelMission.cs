@@ -409,7 +409,7 @@ public class GUIScreenPanelMission : CommonDialog
 		if(worldSelectMain != null && masterDataManager.Instance.IsBattleColosseumReleased)
 		{
 			var league_header = masterDataManager.Instance.colosseumQuestData.leagueHeader;
-			bool is_league = (league_header.OpenStatus != QLeagueOpenStatus.NONE);
+			bool is_league = (league_header.OpenStatus != ColosseumLeagueHeader.OPEN_STATUS.NONE);
                 	if( is_league) {worldSelectMain.selectWorld("7");}
 		}
 		break;

@@ -1475,7 +1475,7 @@ public class GUIScreenProfile : GUIScreen
 		// Arriving from the favourites list sends NO_UPDATE, otherwise 0.
 		if(s_isScreenFromUserfaveToProfile)
 		{
-			p.m_nProfileFavoriteSetUpdateType = (int)APIAccessParameter.PUT_PROFILE_FAVORITE_SET_UPDATE_TYPE.NO_UPDATE;
+			p.m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.NO_UPDATE;
 		}
 		else
 		{

@@ -352,7 +352,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         // Only the first finger pans. A second finger is left to the pinch handlers.
         if (gesture.fingerIndex >= 1) return;
 
-        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.NONE)
+        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.AREA_MAP)
         {
             // World point at depth 5. The inline note warns that a smaller depth breaks image
             // scaling.
@@ -386,7 +386,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
         if (gesture.fingerIndex >= 1) return;
 
-        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.NONE)
+        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.AREA_MAP)
         {
             if (tapFlg)
             {
@@ -434,7 +434,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         if (gesture.fingerIndex >= 1) return;
 
         // エリア選択を選んだ場合
-        if (state == StageSelectState.NONE && tapTime < 0.5 && totalMouseDrag < 10)
+        if (state == StageSelectState.AREA_MAP && tapTime < 0.5 && totalMouseDrag < 10)
         {
             Vector3 guipos = gesture.position;
             Ray r = ((GUIMain)GUIMain.Instance).camera.ScreenPointToRay(guipos);
@@ -454,7 +454,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
             tapFlg = false;
         }
-        else if (state == StageSelectState.STAGE_MAP || state == StageSelectState.NONE)
+        else if (state == StageSelectState.STAGE_MAP || state == StageSelectState.AREA_MAP)
         {
             if (tapFlg && !GUIScreenStageCommon.isTutorial)
             {
@@ -1242,7 +1242,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
             isMoving = _m;
         }
 
-        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.NONE)
+        if (state == StageSelectState.STAGE_MAP || state == StageSelectState.AREA_MAP)
         {
             if (!isMoving)
             {
@@ -1309,7 +1309,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
         // The outline blink runs only on the area map after the opening has settled (sequence
         // 2..99, not moving, more than 2 s in).
-        if (state == StageSelectState.NONE && worldOpenSeq >= 2 && worldOpenSeq <= 99 && isMoving == false && elap > 2.0f)
+        if (state == StageSelectState.AREA_MAP && worldOpenSeq >= 2 && worldOpenSeq <= 99 && isMoving == false && elap > 2.0f)
         {
             //1番目の文字列がアニメーション用スプライトのため、そこだけ透過率をチェック
             exSprite area_spr = goAreaBounds[0].GetComponent<exSprite>();
@@ -2486,7 +2486,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
     /// </summary>
     private void PanMap(float mx, float my, bool isFlick = false)
     {
-        if (state != StageSelectState.STAGE_MAP && state != StageSelectState.NONE) return;
+        if (state != StageSelectState.STAGE_MAP && state != StageSelectState.AREA_MAP) return;
         if (isPinching) return;
 
         bool isAreaMode = (state == StageSelectState.AREA_MAP);

@@ -215,6 +215,7 @@ public class GUISelectPanel : GUICollider
 	bool stillScroll = false;
 	public bool StillScroll {get{ return stillScroll; } set{ stillScroll = value; }}
 
+	public enum eMode { NORMAL = 0, USER = 1 }
 	int panelMode = 0;
 	public int PanelMode{get{return panelMode;}set{panelMode =value;}}
 

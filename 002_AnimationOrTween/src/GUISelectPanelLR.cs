@@ -605,7 +605,7 @@ public class GUISelectPanelLR : GUICollider
 		// Skipped when selectLoc is NaN, which would otherwise be written into the transform.
 		if(isLREnabled && !float.IsNaN(selectLoc)){
 			PlaySlideSE(transform.localPosition.x - selectLoc);
-			SRPG.Util.SetLocalX(transform, selectLoc);
+			Util.SetLocalX(transform, selectLoc);
 		}
 		UpdateMoveLR();
 	}
@@ -670,28 +670,28 @@ public class GUISelectPanelLR : GUICollider
 		// 矢印表示調整
 		if (goMoveLeft != null)
 		{
-			SRPG.Util.SetX(goMoveLeft.transform, -arrowOffestX);
+			Util.SetX(goMoveLeft.transform, -arrowOffestX);
 			if (!flagMoveLeft)
 			{
-				SRPG.Util.SetLocalY(goMoveLeft.transform, orgLocalMoveLeftY);
+				Util.SetLocalY(goMoveLeft.transform, orgLocalMoveLeftY);
 			}
 			else // 端では矢印を画面外へ
 			{
 				// Hidden arrows are moved far off screen instead of disabled, so their touch
 				// handlers stay attached.
-				SRPG.Util.SetLocalY(goMoveLeft.transform, 40000);
+				Util.SetLocalY(goMoveLeft.transform, 40000);
 			}
 		}
 		if (goMoveRight != null)
 		{
-			SRPG.Util.SetX(goMoveRight.transform, arrowOffestX);
+			Util.SetX(goMoveRight.transform, arrowOffestX);
 			if (!flagMoveRight)
 			{
-				SRPG.Util.SetLocalY(goMoveRight.transform, orgLocalMoveRightY);
+				Util.SetLocalY(goMoveRight.transform, orgLocalMoveRightY);
 			}
 			else // 端では矢印を画面外へ
 			{
-				SRPG.Util.SetLocalY(goMoveRight.transform, 40000);
+				Util.SetLocalY(goMoveRight.transform, 40000);
 			}
 		}
 		

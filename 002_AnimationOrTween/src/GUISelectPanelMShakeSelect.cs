@@ -62,8 +62,8 @@ public class GUISelectPanelMShakeSelect : GUISelectPanelParts
 			float listPanelFrameYBottom = fixedListPanelFrameYBottom;
 			float listPanelFrameYHeight = 850;
 
-			SRPG.Util.SetY(goListPanelFrame.transform, listPanelFrameYTop);
-			SRPG.Util.SetY(goListPanelFrameS.transform, listPanelFrameYBottom);
+			Util.SetY(goListPanelFrame.transform, listPanelFrameYTop);
+			Util.SetY(goListPanelFrameS.transform, listPanelFrameYBottom);
 
 			// GetOnePart(0) needs at least one built part; the clips sit 1 unit behind the first
 			// part's z.

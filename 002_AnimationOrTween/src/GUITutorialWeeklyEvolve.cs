@@ -105,7 +105,7 @@ public class GUITutorialWeeklyEvolve : MonoBehaviour
 	{
 		// The popup shows only when the event's open status is not NONE; otherwise it ends without
 		// one.
-		if (masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus != COLO_OPEN_STATUS.NONE)
+		if (masterDataManager.Instance.colosseumQuestData.leagueHeader.OpenStatus != ColosseumLeagueHeader.OPEN_STATUS.NONE)
 		{
 			seq = WEEKLYEVO_TUT_SEQ.POPUP;
 		}else

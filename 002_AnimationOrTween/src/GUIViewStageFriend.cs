@@ -348,7 +348,7 @@ public class GUIViewStageFriend : GUICommonMultiView
 
     public void UpdateFriend()
     {
-        APIAgent.Instance.Access((int)APIAgent.SERVERPHP.STAGE_GETFELLOWLIST, this, "cbSuccessFellow", "cbErrorFellow", null);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_FELLOW_LIST, this, "cbSuccessFellow", "cbErrorFellow", null);
     }
 
     void cbSuccessFellow()

@@ -16,7 +16,7 @@ class GachaManager: Singleton<GachaManager>
         foreach (GachaList glist in gdata.gachaLists)
         {
             //Xmlにワールドガチャのデータがあっても描画リストに入れない
-            if (glist.GachaCategory == (int)GachaCategory.World)
+            if (glist.GachaCategory == (int)GachaData.GACHA_CATEGORY.GACHA_CATEGORY_WORLD)
             {
                 continue;
             }
@@ -42,9 +42,9 @@ class GachaManager: Singleton<GachaManager>
             //ワールドガチャのデータがあれば描画リストに追加
             GachaList worldGachaData = new GachaList();
             worldGachaData.GachaThemeId = -1;
-            worldGachaData.GachaCategory = (int)GachaCategory.World;
+            worldGachaData.GachaCategory = (int)GachaData.GACHA_CATEGORY.GACHA_CATEGORY_WORLD;
             worldGachaData.GachaName = "ワールドガチャ";
-            worldGachaData.PriceType = (int)UseMoneyType.Hearts;
+            worldGachaData.PriceType = (int)GachaData.GACHA_PRICE.GACHA_PRICE_STAR;
             worldGachaData.Price = 5;
             worldGachaData.GachaOpen = (isExistWorldGacha == true)? 1: 0;
             worldGachaData.GachaNum = -1;
@@ -68,7 +68,7 @@ class GachaManager: Singleton<GachaManager>
         foreach (GachaList glist in gdata.gachaLists)
         {
             //ワールドガチャのデータしかいれない
-            if (glist.GachaCategory != (int)GachaCategory.World)
+            if (glist.GachaCategory != (int)GachaData.GACHA_CATEGORY.GACHA_CATEGORY_WORLD)
             {
                 continue;
             }
@@ -89,13 +89,13 @@ class GachaManager: Singleton<GachaManager>
         userData udata = masterDataManager.Instance.userDataInfo;
 
         // フレンドポイント
-        if (gdata.PriceType == (int)UseMoneyType.FriendPoint)
+        if (gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_FRIEND)
         {
             int FriendPoint = udata.FriendPoint;
             return FriendPoint / gdata.Price;
 		}
 		// ジェム
-		else if(gdata.PriceType == (int)UseMoneyType.Hearts)
+		else if(gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_STAR)
         {
 			int MagicStone = udata.Magicstone;
 			return MagicStone / gdata.Price;
@@ -115,12 +115,12 @@ class GachaManager: Singleton<GachaManager>
 		
 		int resultCount = 0;
 		// フレンドポイント
-		if (gdata.PriceType == (int)UseMoneyType.FriendPoint){
+		if (gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_FRIEND){
 			int FriendPoint = udata.FriendPoint;
 			resultCount = FriendPoint / gdata.Price;
 		}
 		// ジェム
-		else if(gdata.PriceType == (int)UseMoneyType.Hearts){
+		else if(gdata.PriceType == (int)GachaData.GACHA_PRICE.GACHA_PRICE_STAR){
 			int MagicStone = udata.Magicstone;
 			resultCount = MagicStone / gdata.Price;
 		}else {

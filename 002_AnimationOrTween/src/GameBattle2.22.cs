@@ -14,22 +14,22 @@ public partial class GameBattle2 : MonoBehaviour {
 
     // Each branch maps one skill type to a damage value; any other skill type leaves the damage at
     // 0.
-    if (playerUnit.skillData.actionSkillData.SkillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_ATK) {
+    if (playerUnit.skillData.actionSkillData.SkillType == (int)SKILL_CD.APPLY_ATTACK_NORMAL) {
       retDamage = getSkillParam( playerUnit.getAttackPower(), playerUnit.skillData.actionSkillLevelPoint);
     }
-    else if (playerUnit.skillData.actionSkillData.SkillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_MAG) {
+    else if (playerUnit.skillData.actionSkillData.SkillType == (int)SKILL_CD.APPLY_ATTACK_MAGIC) {
       retDamage = getSkillParam( playerUnit.getMagic(), playerUnit.skillData.actionSkillLevelPoint);
     }
-    else if (playerUnit.skillData.actionSkillData.SkillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_FIXED_VALUE) {
+    else if (playerUnit.skillData.actionSkillData.SkillType == (int)SKILL_CD.APPLY_ATTACK_BEHAVIOR) {
       // The behavior type uses the level point itself as the damage, with no stat scaling.
       retDamage = playerUnit.skillData.actionSkillLevelPoint;
     }
-    else if (playerUnit.skillData.actionSkillData.SkillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_ATK_ALL) {
+    else if (playerUnit.skillData.actionSkillData.SkillType == (int)SKILL_CD.APPLY_ATTACK_NORMAL_ALL) {
       // The "all" variants scale the summed attack or magic of every unit in unitData, not just
       // the caster's.
       retDamage = getSkillParam( getUnitTotalAttack(), playerUnit.skillData.actionSkillLevelPoint);
     }
-    else if (playerUnit.skillData.actionSkillData.SkillType == (int)masterDataManager.SKILL_TYPE.SKILL_TYPE_MAG_ALL) {
+    else if (playerUnit.skillData.actionSkillData.SkillType == (int)SKILL_CD.APPLY_ATTACK_MAGIC_ALL) {
       retDamage = getSkillParam( getUnitTotalMagic(), playerUnit.skillData.actionSkillLevelPoint);
     }
 
@@ -620,18 +620,18 @@ public partial class GameBattle2 : MonoBehaviour {
 
   private string getAutoSkillName(int effectType) {
     string resultName = string.Empty;
-    if		( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_DEFENSE ) { resultName = "オートバリア"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_BLOCK_DEFENSE ) { resultName = "おじゃまガード"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_COUNTER ) { resultName = "カウンター攻撃"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_HP_RECOVER_EGG ) { resultName = "HP自動回復"; }	// 魔法力で回復という説明
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ATTRIBUTE_NUM_REFRESH ) { resultName = "パズルリフレッシュ"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_BOSS_KILLER ) { resultName = "ロイヤルキラー"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_DAMAGE_DEFENSE ) { resultName = "ギガントバリア"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_REVIVAL ) { resultName = "リザレクション"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ENEMY_DELAY) { resultName = "スピードスター"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ADD_ATTACK) { resultName = "追撃"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_CONTINUITY_ATTACK) { resultName = "連続攻撃"; }
-    else if	( effectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAGIC_COUNTER ) { resultName = "スキルカウンター"; }
+    if		( effectType == (int)SKILL_CD.AUTO_DAMAGE_BARRIER ) { resultName = "オートバリア"; }
+    else if	( effectType == (int)SKILL_CD.RESIST_OJAMA_DROP_ATTRIBUTE_ALL ) { resultName = "おじゃまガード"; }
+    else if	( effectType == (int)SKILL_CD.AUTO_COUNTER_ATTACK ) { resultName = "カウンター攻撃"; }
+    else if	( effectType == (int)SKILL_CD.AUTO_HP_RECOVEY_ALL_MAGIC ) { resultName = "HP自動回復"; }	// 魔法力で回復という説明
+    else if	( effectType == (int)SKILL_CD.PUZZLE_REFRESH ) { resultName = "パズルリフレッシュ"; }
+    else if	( effectType == (int)SKILL_CD.AUTO_ATTRIBUTE_KILL_DEATH_BOUND ) { resultName = "ロイヤルキラー"; }
+    else if	( effectType == (int)SKILL_CD.GIGANT_BARRIER ) { resultName = "ギガントバリア"; }
+    else if	( effectType == (int)SKILL_CD.AUTO_DEATH_RECOVEY ) { resultName = "リザレクション"; }
+    else if	( effectType == (int)SKILL_CD.SPEED_STAR) { resultName = "スピードスター"; }
+    else if	( effectType == (int)SKILL_CD.HIT_EFFECT_ATTACK) { resultName = "追撃"; }
+    else if	( effectType == (int)SKILL_CD.INCLUDE_HIT_EFFECT_ATTACK) { resultName = "連続攻撃"; }
+    else if	( effectType == (int)SKILL_CD.SKILL_COUNTER ) { resultName = "スキルカウンター"; }
     else if	( effectType == 51 ) { resultName = "根性"; } // スキル側に値が無いので直接指定
     return (resultName);
   }

@@ -479,7 +479,7 @@ public partial class GameBattle2 : MonoBehaviour
 					int _deadCount = 0;
 					// Iterates backward so RemoveAt does not shift indices still to be visited.
 					for(int i = enemyList.Count - 1; i >= 0; i--) {	//配列削除
-						if (enemyList[i].state == gb2Enemy._ENEMY_STATE._ENEMY_STATE_WAIT) {
+						if (enemyList[i].state == gb2Enemy._ENEMY_STATE._ENEMY_STATE_NONE) {
 							enemyDelete(i);
 							enemyList.RemoveAt(i);
 							_deadCount++;

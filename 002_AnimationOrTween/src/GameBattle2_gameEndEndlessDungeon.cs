@@ -397,7 +397,7 @@ public partial class GameBattle2 : MonoBehaviour
 		
 		if(bLastBoss) {
 			//--ボス撃破通知(ラスト)
-			mSubSeq = _SUB_SEQ_GAME_END._GAME_CLEAR_DISPLAY;
+			mSubSeq = _SUB_SEQ_GAME_END._GAME_CLEAR_INIT;
 		} else {
 			// Only a capture on a stage that is not a boss stage can lead to the sealed material
 			// step; if no branch matches, mSubSeq is left unchanged.
@@ -406,16 +406,16 @@ public partial class GameBattle2 : MonoBehaviour
 				// 最初に進化素材取得が可能かのチェックを行う
 				if(this.progressStage.getCannotGetFirstReversePermission()) {
 					//--ボス撃破通知(中間の進化)
-					mSubSeq = _SUB_SEQ_GAME_END._GAME_BOSSDEAD_NOTIFICATION;
+					mSubSeq = _SUB_SEQ_GAME_END._GAME_KNOCK_EVENT_BOSS_MAIN;
 				} else if(this.progressStage.getPresentStageMeetKind() == StageManager._ON_STAGE_SITUATION._EVOLUTION_MATERIAL) {
 					//--中間封印された進化素材獲得
-					mSubSeq = _SUB_SEQ_GAME_END._GAME_SEALED_MATERIAL_EVOLUTION;
+					mSubSeq = _SUB_SEQ_GAME_END._GAME_SEALED_DUNGEN_RESULT_INIT;
 				}  else {
 					//--全クリアでBG表示しない
 				}
 			} else {
 				//--ボス撃破通知
-				mSubSeq = _SUB_SEQ_GAME_END._GAME_BOSSDEAD_NOTIFICATION;
+				mSubSeq = _SUB_SEQ_GAME_END._GAME_KNOCK_EVENT_BOSS_MAIN;
 			}
 		}
 	}

@@ -559,6 +559,18 @@ public class GameSoundManager : MonoBehaviour
     };
 
     /// <summary>
+    /// Names that callers pass as playSE's fourth argument, _delayFrame (the sheet, tag, AISAC, component,
+    /// channel or priority of the sound). This manager picks the channel from seType alone, so each of them
+    /// is the default wait of 3 frames, the value the battle's callers pass for the same sounds.
+    /// </summary>
+    public enum _SOUND_SS { _GAME_SOUND_SS_COMMON = 3 };
+    public enum PRIORITY { PRIORITY_SOUND_SE_MONSTER_BOX = 3 };
+    public static class _SOUND_SE_TAG { public const int _SYSTEM = 3; }
+    public static class TYPE_AISAC { public const int UI_GACHA = 3; }
+    public static class _COMPONENT_SE { public const int _COMPONENT_SE_03 = 3; }
+    public static class SE_ch { public const int _SOUND_CH_BACKGROUND = 3; }
+
+    /// <summary>
     /// Looks up the scene instance lazily. If none exists it logs an error and returns null. Awake
     /// does not set this field.
     /// </summary>

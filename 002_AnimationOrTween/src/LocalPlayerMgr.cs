@@ -361,7 +361,7 @@ public class LocalPlayerMgr
 				vInfos[i].InfoViewPath = APIAgent.Instance.FixPath("information/InformationView?infoId=11&view_only=1");
 				// Only the last entry links to the event gacha; the others use the normal
 				// category.
-				vInfos[i].LinkCategoryType = (i < vInfos.Length - 1) ? MyPageNewsInfo.CATEGORY_TYPE.NORMAL : MyPageNewsInfo.CATEGORY_TYPE.EVENT_GACHA;
+				vInfos[i].LinkCategoryType = (i < vInfos.Length - 1) ? MyPageNewsInfo.CATEGORY_TYPE.NORMAL : MyPageNewsInfo.CATEGORY_TYPE.GACHA;
 				vInfos[i].Title = "hogehoge";
 				vInfos[i].Date = "5月15日(木) 17:00";
 			}

@@ -930,7 +930,7 @@ public class MonsterManager : Singleton<MonsterManager>
 
 		foreach (MonsterData d in Singleton<MonsterManager>.Instance.monsterData)
 		{
-			if (d != null && d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+			if (d != null && d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 			{
 				d.confirmationMaterialMonster = true;
 			}
@@ -944,7 +944,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		List<MonsterData> mds = GetMonsterList(curSelectBehaviour, true);
 		foreach (MonsterData d in mds)
 		{
-			if (d != null && d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+			if (d != null && d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 			{
 				return (true);
 			}
@@ -962,9 +962,9 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagConfirmationAndEvolutionMaterial(MonsterData monsterData)
 	{
 		monsterData.race = GetMonsterParamByMID(monsterData.monsterId).race;
-		if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL)
+		if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION)
 		{
-			if (GetMonsterParamByMID(monsterData.monsterId).attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.TYPE_MIKI)
+			if (GetMonsterParamByMID(monsterData.monsterId).attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GRAY)
 			{
 				monsterData.tribeEvolutionMaterialMonster = true;
 			}
@@ -973,11 +973,11 @@ public class MonsterManager : Singleton<MonsterManager>
 				monsterData.evolutionMaterialMonster = true;
 			}
 		}
-		else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+		else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 		{
 			monsterData.confirmationMaterialMonster = true;
 		}
-		else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL)
+		else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL)
 		{
 			monsterData.skillMaterialMonster = true;
 		}
@@ -992,9 +992,9 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION)
 				{
-					if (GetMonsterParamByMID(d.monsterId).attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.TYPE_MIKI)
+					if (GetMonsterParamByMID(d.monsterId).attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GRAY)
 					{
 						d.tribeEvolutionMaterialMonster = true;
 					}
@@ -1004,12 +1004,12 @@ public class MonsterManager : Singleton<MonsterManager>
 					}
 					d.dimmedMonster = true;
 				}
-				else if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+				else if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 				{
 					d.confirmationMaterialMonster = true;
 					d.dimmedMonster = true;
 				}
-				else if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL)
+				else if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL)
 				{
 					d.skillMaterialMonster = true;
 					d.dimmedMonster = true;
@@ -1028,7 +1028,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION)
 				{
 					return (true);
 				}
@@ -2086,7 +2086,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SELL)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE)
 				{
 					d.dimmedMonster = true;	
 					d.sellMonster = true;					
@@ -2103,7 +2103,7 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagSell(MonsterData monsterData)
 	{
 		monsterData.race = GetMonsterParamByMID(monsterData.monsterId).race;
-		if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SELL)
+		if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE)
 		{
 			monsterData.sellMonster = true;
 		}
@@ -2118,7 +2118,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SELL)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE)
 				{
 					return (true);
 				}
@@ -2136,7 +2136,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT)
 				{
 					d.dimmedMonster = true;	
 					d.mplusMonster = true;
@@ -2153,7 +2153,7 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagMAT_PLUS(MonsterData monsterData)
 	{
 		monsterData.race = GetMonsterParamByMID(monsterData.monsterId).race;
-		if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS)
+		if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT)
 		{
 			monsterData.mplusMonster = true;
 		}
@@ -2168,8 +2168,8 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				Debug.Log("race "+d.race+"yahhaaa" + (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS);
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS)
+				Debug.Log("race "+d.race+"yahhaaa" + (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT);
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT)
 				{
 					return (true);
 				}
@@ -2186,7 +2186,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL)
 				{
 					d.skillMaterialMonster = true;
 					d.dimmedMonster = true;
@@ -2203,7 +2203,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			if (d != null)
 			{
-				if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL_CONFIRMATION)
+				if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL_RATE)
 				{
 					d.confirmationMaterialMonster = true;
 					d.dimmedMonster = true;
@@ -2220,7 +2220,7 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagSkill_1(MonsterData monsterData)
 	{
 		monsterData.race = GetMonsterParamByMID(monsterData.monsterId).race;
-		if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL)
+		if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL)
 		{
 			monsterData.skillMaterialMonster = true;
 		}
@@ -2234,7 +2234,7 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagSkill_2(MonsterData monsterData)
 	{
 		monsterData.race = GetMonsterParamByMID(monsterData.monsterId).race;
-		if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL_CONFIRMATION)
+		if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL_RATE)
 		{
 			monsterData.confirmationMaterialMonster = true;
 		}
@@ -2437,9 +2437,9 @@ public class MonsterManager : Singleton<MonsterManager>
 				MonsterData monsterData = Singleton<MonsterManager>.Instance.monsterData[i];
 				MonsterParameter m = GetMonsterParamByMID (monsterData.monsterId);
 				monsterData.race = m.race;
-				if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL)
+				if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION)
 				{
-					if (m.attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.TYPE_MIKI)
+					if (m.attr == (int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GRAY)
 					{
 						monsterData.tribeEvolutionMaterialMonster = true;
 					}
@@ -2448,22 +2448,22 @@ public class MonsterManager : Singleton<MonsterManager>
 						monsterData.evolutionMaterialMonster = true;
 					}
 				}
-				else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+				else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 				{
 					monsterData.confirmationMaterialMonster = true;
 				}
-				else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SELL) {
+				else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE) {
 					monsterData.sellMonster = true;
 				} 
-				else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL)
+				else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL)
 				{
 					monsterData.skillMaterialMonster = true;
 				}
-				else if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL_CONFIRMATION)
+				else if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL_RATE)
 				{
 					monsterData.confirmationMaterialMonster = true;
 				}
-				if (monsterData.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS)
+				if (monsterData.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT)
 				{
 					monsterData.mplusMonster = true;
 				}
@@ -3466,7 +3466,7 @@ public class MonsterManager : Singleton<MonsterManager>
 				{
 					MonsterParameter mParam = GetMonsterParamByMID(d.monsterId);
 					// 素材だけ
-					if (mParam.race == (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+					if (mParam.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 					{
 						// LeaderMonsterと同じMonsterかどうか
 						if (d.uniqueID != leaderUserMonsterId)
@@ -3533,9 +3533,9 @@ public class MonsterManager : Singleton<MonsterManager>
 						mParam.rarity == (int)monsterMasterData.MONSTER_RARITY.TYPE_RARE2)
 					{
 						if (d.isNikotama == false 
-							&& mParam.race != (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL 
-							&& mParam.race != (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL 
-							&& mParam.race != (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL
+							&& mParam.race != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION 
+							&& mParam.race != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL 
+							&& mParam.race != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE
 							&& d.skillId != monsterDataComposition.skillId)
 						{                            
 							if (d.uniqueID != leaderUserMonsterId)
@@ -3661,11 +3661,11 @@ public class MonsterManager : Singleton<MonsterManager>
 						// dictionary directly throws if the monster id is missing.
 						switch (Singleton<MonsterManager>.Instance.monsterParameter[monsterData.monsterId].race)
 						{
-						case (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL:
-						case (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL:
-						case (int)monsterMasterData.MONSTER_RACE.TYPE_SELL:
-						case (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL:
-						case (int)monsterMasterData.MONSTER_RACE.TYPE_NONE:
+						case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION:
+						case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE:
+						case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE:
+						case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL:
+						case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_NONE:
 							break;
 						default:
 							monsterData.sortTemp0 = 8000;
@@ -3877,16 +3877,16 @@ public class MonsterManager : Singleton<MonsterManager>
 			MonsterParameter m = GetMonsterParamByMID (d.monsterId);
 			switch (m.race)
 			{
-			case (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL:
+			case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION:
 				d.sortTemp0 = 0;
 				break;
-			case (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL:
+			case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE:
 				d.sortTemp0 = 1;
 				break;
-			case (int)monsterMasterData.MONSTER_RACE.TYPE_SELL:
+			case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE:
 				d.sortTemp0 = 2;
 				break;
-			case (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL:
+			case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL:
 				d.sortTemp0 = 3;
 				break;
 			default:
@@ -3919,7 +3919,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{                        
 			MonsterParameter m = GetMonsterParamByMID (d.monsterId);
 			int race = m.race;
-			if (race != (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL)
+			if (race != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE)
 			{
 			}
 			else
@@ -3939,7 +3939,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			MonsterParameter m = GetMonsterParamByMID (d.monsterId);
 			int race = m.race;
-			if (race != (int)monsterMasterData.MONSTER_RACE.TYPE_SELL)
+			if (race != (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE)
 			{
 			}
 			else
@@ -4118,7 +4118,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			d.rarity = GetMonsterParamByMID(d.monsterId).rarity;
 
-			if (d.race == (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL)
+			if (d.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION)
 			{
 				d.sortTemp0 = 1;
 			}
@@ -4378,27 +4378,27 @@ public class MonsterManager : Singleton<MonsterManager>
 				// 進化キャラ
 				switch (m.race)
 				{
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_EVOLUTION_MATERIAL:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md1.Add (md [i]);
 					break;
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_ENHANCE:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md2.Add (md [i]);
 					break;
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_SELL:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md3.Add (md [i]);
 					break;
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md4.Add (md [i]);
 					break;
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_SKILL_MATERIAL_CONFIRMATION:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SKILL_RATE:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md5.Add (md [i]);
 					break;
-				case (int)monsterMasterData.MONSTER_RACE.TYPE_MATERIAL_PLUS:
+				case (int)monsterMasterData.MONSTER_TRIBE.TRIBE_LIMIT:
 					SetIconMonsterData (md [i], sortBehaviour, true);
 					md6.Add (md [i]);
 					break;					
@@ -5679,7 +5679,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			MonsterParameter m = GetMonsterParamByMID (d.monsterId);
 			// 売却対象
-			if (m.race == (int)monsterMasterData.MONSTER_RACE.TYPE_SELL)
+			if (m.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_SALE)
 			{
 				return (7);
 			}

@@ -299,27 +299,27 @@ public class MonsterPartyQuestDialog : CommonDialog
 			ptyidx++;
 
 			//属性チェック
-			if (at == (int) MonsterParameter.eATTRIBUTES.RED)
+			if (at == (int) monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED)
 			{
 				redap += ap;
 				redmp += mp;
 			}
-			else if (at == (int) MonsterParameter.eATTRIBUTES.YELLOW)
+			else if (at == (int) monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW)
 			{
 				yellowap += ap;
 				yellowmp += mp;
 			}
-			else if (at == (int) MonsterParameter.eATTRIBUTES.GREEN)
+			else if (at == (int) monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN)
 			{
 				greenap += ap;
 				greenmp += mp;
 			}
-			else if (at == (int) MonsterParameter.eATTRIBUTES.BLUE)
+			else if (at == (int) monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE)
 			{
 				blueap += ap;
 				bluemp += mp;
 			}
-			else if (at == (int) MonsterParameter.eATTRIBUTES.PURPLE)
+			else if (at == (int) monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE)
 			{
 				purpleap += ap;
 				purplemp += mp;

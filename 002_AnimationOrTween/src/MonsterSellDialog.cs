@@ -125,7 +125,7 @@ public class MonsterSellDialog : CommonDialog
 					setObj.SetActive(true);
 					j += MonsterManager.GetMonsterPrice(monster.monsterId, monster.level);
 					MonsterParameter monsterparam = MonsterManager.GetMonsterParamByMID(monster.monsterId);
-					if(monsterparam.race == (int)MonsterParameter.eRACE.TYPE12){
+					if(monsterparam.race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_EVOLUTION){
 						isEvoMaterial = true;
 					}
 					if(monsterparam.rarity >= 3){

@@ -232,7 +232,7 @@ public class UIMultiRoomDialog : UIDialog
 			new APISocket.APISocketCallbackComplete(onReceiveUpdateInfo),
 			new APISocket.APISocketCallbackError(onReceiveUpdateInfoError));
 
-		APISocket.Instance.Entry((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_CONFIRM_ENTER_ROOM_TO_HOST,
+		APISocket.Instance.Entry((int)APISocketId.MATHING_GET_ROOM_DETAIL,
 			new APISocket.APISocketCallbackComplete(onSuccessConfirmEnterRoom),
 			new APISocket.APISocketCallbackError(onErrorConfirmEnterRoom));
 
@@ -292,7 +292,7 @@ public class UIMultiRoomDialog : UIDialog
 		APISocket.Instance.Exit((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST);
 		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_TIMER);
 		APISocket.Instance.Exit((int)APISocketId.MATHING_UPDATE_ROOM_INFO);
-		APISocket.Instance.Exit((int)SceneCommand.JSON_HASH_INDEX.SOCKET_MATCHING_CONFIRM_ENTER_ROOM_TO_HOST);
+		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_ROOM_DETAIL);
 
 
 	}

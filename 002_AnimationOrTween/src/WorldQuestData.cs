@@ -270,7 +270,7 @@ public class WorldQuestData
 
 		// Relies on CLEAR_TYPE being ordered so that AREA and every value above it count as an
 		// area clear or larger.
-		if(dungeonResultData.ClearType < DungeonResultData.CLEAR_TYPE.AREA)
+		if(dungeonResultData.ClearType < DungeonResultData._QUEST_CLEAR_TYPE._QUEST_CLEAR_TYPE_AREA)
 		{
 			return false;
 		}

@@ -214,6 +214,7 @@ public class gb2PlayerUnit
 	public _SP_ATK_RECEIVED_STATE PoisnReceivedState = _SP_ATK_RECEIVED_STATE._NOT_RECIEVED;
 
 	// エンドレスダンジョン：ターンごとに決まった色の卵を作る
+	public int[] eggConstantSkills = new int[3];	// 卵の恒常スキル3つのコード（51〜55が色：青・赤・緑・黄・紫、0以下はなし）
 	public bool createEggConstant1;
 	public monsterMasterData.MONSTER_ATTRIBUTE createEggConstant1Color;
 	public bool createEggConstant2;

@@ -34,6 +34,9 @@ public class gb2PlayerUnitSkillData {
 
 	// オートスキル情報
 	public List<gb2PlayerUnitAutoSkillData> autoSkillDataList = new List<gb2PlayerUnitAutoSkillData>();
+	public int passiveSkill1Id;					// 恒常スキル(オートスキル)1つ目のID(なしは0)
+	public int passiveSkill2Id;					// 恒常スキル2つ目のID
+	public int passiveSkill3Id;					// 恒常スキル3つ目のID
 	
 	// 消しパネルスキル情報
 	public int               puzzleSkillId;
@@ -49,6 +52,7 @@ public class gb2PlayerUnitSkillData {
 	public int actionSkillLevelPoint;
 	public int actionSkillLevelEffectiveTime;
 	public actionSkillMasterData actionSkillData = null;
+	public GameObject activeObj;		// アクションスキルのアイコン（ActiveSkillIconController を持つ）
 
 	// アクションスキルバフ変化
 	public int actionSkillAtkUp;				// ユニットゲームパラメータの攻撃力変化値
@@ -229,6 +233,9 @@ public class gb2PlayerUnitSkillData {
 				autoSkillDataList.Add(tempAutoSkillData);
 			}
 		}
+		passiveSkill1Id = (_autoSkillIds != null && _autoSkillIds.Length > 0) ? _autoSkillIds[0] : 0;
+		passiveSkill2Id = (_autoSkillIds != null && _autoSkillIds.Length > 1) ? _autoSkillIds[1] : 0;
+		passiveSkill3Id = (_autoSkillIds != null && _autoSkillIds.Length > 2) ? _autoSkillIds[2] : 0;
 
 		actionSkillId   = _actionSKillId;
 		actionSkillLevel= _actionSkillLevel;

@@ -71,6 +71,15 @@ public class monsterMasterData
 		TYPE_FINAL_EVOLUTION				///< 最終進化
 	};
 
+	/// <summary>
+	/// レアリティ（星の数、1から）
+	/// </summary>
+	public enum MONSTER_RARITY
+	{
+		TYPE_RARE1 = 1,						///< ★1
+		TYPE_RARE2,							///< ★2
+	};
+
 
 	/// <summary>
 	/// モンスターのスケール

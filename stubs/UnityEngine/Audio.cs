@@ -3,16 +3,26 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		float[] samples = new float[0];
+		float[] data = new float[0];
 		public float length { get; set; }
+		public int samples { get; private set; }
+		public int channels { get; private set; } = 1;
+		public int frequency { get; private set; } = 44100;
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
 		{
-			return new AudioClip { name = name, samples = new float[lengthSamples * channels], length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
+			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels], length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
 		}
+		// the sample data, interleaved by channel, from offsetSamples on
 		public bool SetData(float[] data, int offsetSamples)
 		{
-			if (data == null || offsetSamples < 0) return false;
-			System.Array.Copy(data, 0, samples, offsetSamples, System.Math.Min(data.Length, samples.Length - offsetSamples));
+			if (data == null || offsetSamples < 0 || offsetSamples > this.data.Length) return false;
+			System.Array.Copy(data, 0, this.data, offsetSamples, System.Math.Min(data.Length, this.data.Length - offsetSamples));
+			return true;
+		}
+		public bool GetData(float[] data, int offsetSamples)
+		{
+			if (data == null || offsetSamples < 0 || offsetSamples > this.data.Length) return false;
+			System.Array.Copy(this.data, offsetSamples, data, 0, System.Math.Min(data.Length, this.data.Length - offsetSamples));
 			return true;
 		}
 	}

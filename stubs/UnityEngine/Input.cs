@@ -28,7 +28,7 @@ namespace UnityEngine
 			if (!pressed) held.Remove(key);
 			else if (held.Add(key)) down.Add(key);
 		}
-		internal static void ResetState() { touchList = new Touch[0]; held.Clear(); down.Clear(); mousePosition = Vector3.zero; }
+		internal static void ResetState() { touchList = new Touch[0]; held.Clear(); down.Clear(); mousePosition = acceleration = Vector3.zero; location.Stop(); }
 		// a key pressed counts as down for one frame
 		internal static void EndFrame() { down.Clear(); }
 
@@ -36,6 +36,8 @@ namespace UnityEngine
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static Vector3 mousePosition { get; set; }
+		public static Vector3 acceleration { get; set; }
+		public static LocationService location { get; } = new LocationService();
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButton(int button) { return false; }
@@ -45,7 +47,21 @@ namespace UnityEngine
 	}
 
 	public enum LocationServiceStatus { Stopped = 0, Initializing = 1, Running = 2, Failed = 3 }
-	public struct LocationInfo { }
+	public struct LocationInfo
+	{
+		public float latitude { get; set; }
+		public float longitude { get; set; }
+	}
+
+	// the device's location: off unless the Player or a test turns isEnabledByUser on and sets lastData
+	public class LocationService
+	{
+		public bool isEnabledByUser { get; set; }
+		public LocationServiceStatus status { get; private set; }
+		public LocationInfo lastData { get; set; }
+		public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { status = isEnabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
+		public void Stop() { status = LocationServiceStatus.Stopped; }
+	}
 
 	public static class Screen
 	{
