@@ -1148,7 +1148,7 @@ public class GUIGachaMain : GUIScreen
 					                         masterDataManager.Instance.gachaData.gachaResults[idx].GachaResultItems[num].MonsterOfsY);
 					offset.Add(v2);
 					int race = MonsterManager.GetMonsterParamByMID(monsterMasterId).race;
-					if (race == (int)MstRace.Race.Angel) {
+					if (race == (int)monsterMasterData.MONSTER_TRIBE.TRIBE_GOD) {
 						ext = true;
 					}
 				}

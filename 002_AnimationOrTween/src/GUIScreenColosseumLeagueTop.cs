@@ -396,7 +396,7 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
 
     public void ButtonHistory()
     {
-        APIAgent.Instance.Access(APIAgent.serverType._COLOSSEUM_LEAGUE_HISTORY, this, "CB_HistorySuccess", "CB_HistoryError");
+        APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_GET_HISTORY, this, "CB_HistorySuccess", "CB_HistoryError");
     }
 
     public void ButtonHelp()
@@ -413,7 +413,7 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
         {
             APIAccessParameter pAccessParameter = new APIAccessParameter();
             pAccessParameter.m_nColosseumRankingType = ColosseumQuestData.RANKING_TYPE.CURRENT;
-            APIAgent.Instance.Access(APIAgent.serverType._COLOSSEUM_LEAGUE_RANKING, this, "CallBackRankingSuccess", "CallBackFaild", pAccessParameter);
+            APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_GET_RANKING_LIST, this, "CallBackRankingSuccess", "CallBackFaild", pAccessParameter);
         }
     }
 

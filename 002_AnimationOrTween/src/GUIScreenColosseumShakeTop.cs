@@ -72,7 +72,7 @@ public class GUIScreenColosseumShakeTop : GUIScreenStageCommon
 	{
 		if (isOpening)
 		{
-			GUIScreenStageCommon.PMaskEnable(true, common.mFingerAlign - 140.0f);
+			GUIScreenStageCommon.PMaskEnable(true, commonInst.mFingerAlign - 140.0f);
 			// Keep isDialogOpen paired with the mask so both open and close together.
 			GUIScreenStageCommon.isDialogOpen = true;
 			if (GUIScreenStageCommon.commonInst.viewDic.ContainsKey("Dungeon"))
@@ -83,7 +83,7 @@ public class GUIScreenColosseumShakeTop : GUIScreenStageCommon
 		}
 		else
 		{
-			GUIScreenStageCommon.PMaskEnable(false, common.mFingerAlign - 200.0f);
+			GUIScreenStageCommon.PMaskEnable(false, commonInst.mFingerAlign - 200.0f);
 			GUIScreenStageCommon.isDialogOpen = false;
 			// Turn the star effect back on only while the dungeon list is the active state.
 			if (GUIScreenStageCommon.commonInst.state == StageSelectState.DUNGEON_LIST && GUIScreenStageCommon.commonInst.viewDic.ContainsKey("Dungeon"))

@@ -44,7 +44,7 @@ public class GUIScreenMonsterShakeWait : GUIScreen
 		case _SEQ_MONSTER_SHAKE_WAIT._SEQ_MONSTER_SHAKE_WAIT_POLLING:
 			pollingInterval += Time.deltaTime;
 			if( pollingInterval >= _POLLING_INTERVAL_TIME ){
-				APIAgent.Instance.Access( APIAgent.API_REQUEST_NO.GET_MONSTER_SHAKE_STATUS, this, "connectSuccess", "connectError" );
+				APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_WAIT_RESULT, this, "connectSuccess", "connectError" );
 				// This state waits for a callback, so at most one status request is in flight.
 				m_seq = _SEQ_MONSTER_SHAKE_WAIT._SEQ_MONSTER_SHAKE_WAIT_POLLING_CONNECT;
 			}

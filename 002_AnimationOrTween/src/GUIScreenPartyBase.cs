@@ -243,7 +243,7 @@ public class GUIScreenPartyBase : GUIScreen
 				}
 				
 			}
-            APIAgent.Instance.ReserveAccess(global::APIAgent.FLAG_UPDATE_PARTY, accessParam);
+            APIAgent.Instance.ReserveAccess(APIAccessId.MONSTER_SET_PARTY_ALL, accessParam);
 				
 		}
 	}
@@ -286,7 +286,7 @@ public class GUIScreenPartyBase : GUIScreen
                 }
 
             }
-            APIAgent.Instance.Access(global::APIAgent.FLAG_UPDATE_PARTY, cp, okFunc, errFunc, accessParam, false, false);
+            APIAgent.Instance.Access(APIAccessId.MONSTER_SET_PARTY_ALL, cp, okFunc, errFunc, accessParam, false, false);
 
         }
     }

@@ -174,6 +174,7 @@ public class GUIScreenStageCommon : GUIScreen {
 	protected float NAV_R_W = 300;
 	protected float NAV_R_H = 200;
 	public float CrossDelay = 0.4f;
+	public float mFingerAlign = 0f;	// マスクのZ位置の補正
 	protected int NavAnimIndex = -1;
 	
 	protected float maskAlpha = 0;

@@ -241,7 +241,7 @@ public partial class GameBattle2 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 攻撃の種類ごとのダメージを、属性相性・クリティカル・敵の防御とバリアで補正して与える
+	/// 攻撃の種類ごとのダメージを、属性相性・敵の防御とバリアで補正して与える（クリティカルは setEnemyDamage が揺らす）
 	/// </summary>
 	private void setUnitAttackDamage(int _unit, int _enemy, _UNIT_ATTACK_TYPE _type, monsterMasterData.MONSTER_ATTRIBUTE _attribute)
 	{
@@ -267,9 +267,6 @@ public partial class GameBattle2 : MonoBehaviour
 		unit.unitAttackCoefficient = (coefficient > 1.0f) ? gb2PlayerUnit._UNIT_ATTACK_COEFFICIENT._UNIT_ATTACK_COEFFICIENT_STRONG
 			: gb2PlayerUnit._UNIT_ATTACK_COEFFICIENT._UNIT_ATTACK_COEFFICIENT_NORMAL;
 		damage = (int)(damage * coefficient);
-		if (unit.critical) {
-			damage = (int)(damage * 1.5f);
-		}
 		// 防御補正（貫通なら無視）
 		if (!unit.skillData.autoPenetration) {
 			enemyList[_enemy].calcTernDefense();
@@ -427,7 +424,7 @@ public partial class GameBattle2 : MonoBehaviour
 			enemy.setEnemyAttackDefIcon();
 			enemy.setEnemySkillDefIcon();
 		}
-		updatePlayerHp(false);
+		// 最大HPは次のターンの開始（turnStart）でオートスキルをかけ直してから計算し直す
 		mSeq = _SEQ_PUZZLE._SEQ_PUZZLE_TURN_START;
 	}
 

@@ -65,7 +65,7 @@ public class StarCollectDialog : CommonDialog
 		
 		// The server calls back RewardOK or RewardFAIL by name on this object, so renaming either
 		// method breaks the callback.
-		APIAgent.Instance.Access(APIAgent.ProcessCode.PRC_REWARD_WORLD_MAP, this,"RewardOK", "RewardFAIL", kParam, false, false);
+		APIAgent.Instance.Access(APIAccessId.WORLD_RECIEVE_STAR_REWARD, this,"RewardOK", "RewardFAIL", kParam, false, false);
 	}
 	
 	public void RewardOK(){

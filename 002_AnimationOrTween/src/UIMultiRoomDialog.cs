@@ -837,7 +837,7 @@ public class UIMultiRoomDialog : UIDialog
 		APISocketMatching.Instance.RemoveInRoomCallback();
 
 		// マルチで攻略を開始してはいけない状態での開始コール対策
-		APIAgent.Instance.Access((int)APIAgent.ACCESS_ID.CHECK_MULTIPLAY, this, "successStartMultiCB", "errorStartMultiCB");
+		APIAgent.Instance.Access(APIAccessId.WORLD_START_MULTI_DUNGEON, this, "successStartMultiCB", "errorStartMultiCB");
 		this.UpdateStatus(STATUS.START);
 	}
 	void successStartMultiCB()
@@ -847,7 +847,7 @@ public class UIMultiRoomDialog : UIDialog
 	void errorStartMultiCB()
 	{
 		// infoＡＰＩを送らないと正常にサーバーの集計が行えないので、再呼び出し
-		APIAgent.Instance.Access((int)APIAgent.ACCESS_ID.CHECK_MULTIPLAY, this, "successStartMultiCB", "errorStartMultiCB");
+		APIAgent.Instance.Access(APIAccessId.WORLD_START_MULTI_DUNGEON, this, "successStartMultiCB", "errorStartMultiCB");
 	}
 
 	/// <summary>
