@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class NpTests
@@ -21,5 +23,35 @@ public class NpTests
 		Assert.Equal(uuid, Call("DecryptRJ256", saved));
 		// No saved value decrypts to empty: the launch process then makes a new player.
 		Assert.Equal(string.Empty, Call("DecryptRJ256", string.Empty));
+	}
+
+	public class PurchaseClient : MonoBehaviour
+	{
+		public string answer;
+		void OnBought(APIAccessCallbackArgument arg) { answer = "bought"; }
+		void OnNotBought(APIAccessCallbackArgument arg) { answer = "not bought"; }
+	}
+
+	[Fact]
+	public void StoreRefusesUnpaidPurchase()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "np-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+		new GameObject("APIAgent").AddComponent<APIAgent>();
+		PurchaseClient client = new GameObject("Shop").AddComponent<PurchaseClient>();
+		StoreBilling.Products["starpiece_6"] = "￥500";
+		APIAccessPurchase purchase = new APIAccessPurchase();
+
+		purchase.SetAccess("starpiece_6", client, "OnBought", "OnNotBought");
+		for (int frame = 0; frame < 20 && purchase.IsValid(); frame++) {
+			purchase.Update();
+			EngineHost.Step();
+		}
+
+		Assert.False(purchase.IsValid());
+		Assert.Equal("not bought", client.answer);
+		StoreBilling.Products.Clear();
+		EngineHost.Reset();
 	}
 }
