@@ -187,6 +187,7 @@ namespace GameServer
 			JObject d = Master(WorldDungeonM, "worldDungeonId", c.P.StartDungeonId);
 			var bonus = new JArray();
 			var bonusList = new JArray();
+			bool firstClear = false;
 			if (clear == 1)
 			{
 				c.P.Exp += (int)d["maxExp"];
@@ -201,7 +202,8 @@ namespace GameServer
 				int[] last = DungeonFloorEnemies[DungeonFloorEnemies.Length - 1];
 				bonus.Add(MonsterData(c.S.AddMonster(c.P, last[0])));
 				bonusList.Add(Asset(ASSET_MONEY, 0, (int)d["maxMoney"]));
-				if (c.P.ClearedDungeons.Add(c.P.StartDungeonId))
+				firstClear = c.P.ClearedDungeons.Add(c.P.StartDungeonId);
+				if (firstClear)
 				{
 					c.S.Give(c.P, ASSET_STAR_PIECE, 0, 1);
 					bonusList.Add(Asset(ASSET_STAR_PIECE, 0, 1));
@@ -212,7 +214,7 @@ namespace GameServer
 			JObject ranking = Ranking(c);
 			return J("worldRankingList", ranking["all"], "friendRankingList", ranking["friend"], "clearType", clear, "clearBonus", bonus, "clearBonusList", bonusList,
 				"puzzleTechnique", J("beforePuzzleTechnique", 0, "afterPuzzleTechnique", 0),
-				"starCollection", J("beforeNeedStarNum", 1, "afterNeedStarNum", 1, "beforeStarNumDetail", new JArray(stars - (clear == 1 ? 1 : 0)), "afterStarNumDetail", new JArray(stars), "reward", new JArray()),
+				"starCollection", J("beforeNeedStarNum", 1, "afterNeedStarNum", 1, "beforeStarNumDetail", new JArray(stars - (firstClear ? 1 : 0)), "afterStarNumDetail", new JArray(stars), "reward", new JArray()),
 				"score", score, "scoreDetail", new JArray(), "addGachaMonsterId", 0);
 		}
 	}

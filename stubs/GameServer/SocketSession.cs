@@ -87,11 +87,11 @@ namespace GameServer
 				}
 			}
 			catch (Exception e) { server.Log("[socket] " + Player.UserId + " closed: " + e.GetBaseException().Message); }
-			lock (server.Rooms.All) Leave(APISocketExitInfo);
+			lock (server.Rooms.All) Leave(EXIT_ROOM_INFO);
 			ws.Close();
 		}
 
-		const int APISocketExitInfo = 120106;
+		const int EXIT_ROOM_INFO = 120106;
 
 		public void Send(int activity, JObject body)
 		{
@@ -148,7 +148,7 @@ namespace GameServer
 					Send(id, J("roomList", rooms.ListJson()));
 					return;
 				case 120102:		// MATHING_CREATE_ROOM
-					Leave(APISocketExitInfo);
+					Leave(EXIT_ROOM_INFO);
 					room = new Room { Id = rooms.NextId++, DungeonId = Int(p, "dungeonId"), Message = (string)p["roomMessage"] ?? "",
 						RoomPolicy = Int(p, "roomPolicy"), RecruitmentPolicy = Int(p, "recruitmentPolicy"), Timestamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds };
 					room.Members.Add(this);
@@ -157,7 +157,7 @@ namespace GameServer
 					return;
 				case 120103:		// MATHING_ENTER_ROOM
 					if (!rooms.All.TryGetValue(Int(p, "roomId"), out r) || r.Status != 1) { Send(id, J("isSuccess", 0, "roomId", Int(p, "roomId"), "roomStatus", 9)); return; }
-					Leave(APISocketExitInfo);
+					Leave(EXIT_ROOM_INFO);
 					room = r;
 					r.Members.Add(this);
 					if (r.Members.Count >= ROOM_MAX) r.Status = 2;
@@ -168,7 +168,7 @@ namespace GameServer
 				case 120105:		// MATHING_EXIT_ROOM
 					int roomId = room != null ? room.Id : Int(p, "roomId");
 					Send(id, J("isSuccess", 1, "roomId", roomId, "userId", Player.UserId, "roomStatus", room != null ? room.Status : 9));
-					Leave(APISocketExitInfo);
+					Leave(EXIT_ROOM_INFO);
 					return;
 				case 120107:		// MATHING_DESTROY_ROOM
 					if (room == null) { Error(id, "E-330", "ルームがありません"); return; }

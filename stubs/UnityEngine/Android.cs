@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Android's Java bridge (AndroidJavaClass/Object, AndroidJNI); there is no Java here, so calls return default values (a plain AndroidJavaObject where one is asked for).
+// Stand-in of the Unity engine: Android's Java bridge (AndroidJavaClass/Object, AndroidJNI); there is no Java here, so calls answer default values (a plain AndroidJavaObject or an empty string where one is asked for).
 using System;
 
 namespace UnityEngine
@@ -16,7 +16,13 @@ namespace UnityEngine
 		public T Get<T>(string fieldName) { return Answer<T>(); }
 		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
-		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
+		// no Java answers here: a plain object where one is asked for, an empty text for a string, else the default value
+		static T Answer<T>()
+		{
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
+			if (typeof(T) == typeof(string)) return (T)(object)"";
+			return default(T);
+		}
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }

@@ -19,8 +19,13 @@ namespace UnityEngine
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		internal static void LogException(Exception exception) { Write(LogType.Exception, exception, exception?.StackTrace); }
-		internal static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception, exception?.StackTrace); }
+		// the exception and the script's frames, without those of the engine's reflection calls
+		internal static void LogException(Exception exception, Object context)
+		{
+			var lines = exception.ToString().Split('\n');
+			var text = string.Join("\n", Array.FindAll(lines, l => !l.Contains("(wrapper managed-to-native)") && !l.Contains(" System.Reflection.")));
+			Write(LogType.Exception, text, exception.StackTrace);
+		}
 		public static void Break() { }
 	}
 }

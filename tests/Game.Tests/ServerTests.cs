@@ -1,41 +1,53 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
 public class ServerTests
 {
-	// The game's own sign-in (NpOAuthController.oauthInitialize) registers with the game server
-	// stand-in and keeps the user id it answers; a request signed with the token it got is accepted
-	// and answers that player's status.
+	// The game's own sign-in (NpOAuthController) and request code (APIRequest, APIRequestResult,
+	// APIAccessOnline) against the game server stand-in: the player's status after login lands in
+	// masterDataManager.Instance.userDataInfo with the server's values.
 	[Fact]
-	public void SignInThenASignedRequestIsAnswered()
+	public void PlayerStatusAfterLoginIsReadIntoTheGamesData()
 	{
 		var server = new GameServer.Server { Log = s => { } };
 		server.Start(0);
+		string dir = Path.Combine(Path.GetTempPath(), "server-tests-" + Guid.NewGuid().ToString("N"));
 		try
 		{
+			EngineHost.Reset();
+			EngineHost.Configure(dir, dir);
 			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
-			NpOAuthController.clearInitialized();
+			new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
+			new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
 
 			Assert.True(NpOAuthController.oauthInitialize("server-tests-uuid"));
-			GameServer.Account account = server.State.AccountsByUuid["server-tests-uuid"];
-			Assert.Equal(account.UserId, NpOAuthController.getUserId());
+			int userId = NpOAuthController.getUserId();
 
-			var post = new Dictionary<string, object> { { "json", "1" }, { "activityList", "{\"020001\":{}}" }, { "disabledVC", "1" } };
-			WWW www = NpOAuthController.WWWthroughOAuth(NpAddrController.PURCHASE_API_URL, post);
+			var request = new APIRequest();
+			APIAccessOnline.SetAccessRequest(request, APIAccessId.SYSTEM_GET_PLAYER_INFO, null);
+			WWW www = request.CheckThenStartRequest(true);
 			while (!www.isDone) Thread.Sleep(10);
-			var reply = new JSONObject(www.text);
-			Assert.Equal(1, reply.GetInt("venus_status"));
-			JSONObject user = reply.GetField("resData").GetField("020001").GetField("userData");
-			Assert.Equal(account.UserId, user.GetInt("userId"));
-			Assert.Equal(server.State.Players[account.UserId].StarPiece, user.GetInt("starPiece"));
+			request.FinishRequest();
+			var result = new APIRequestResult();
+			result.SetData(request.GetResponseText());
+			Assert.True(result.IsSuccess());
+			APIAccessOnline.UpdateResult(APIAccessId.SYSTEM_GET_PLAYER_INFO, result);
+
+			userData user = masterDataManager.Instance.userDataInfo;
+			GameServer.Player player = server.State.Players[userId];
+			Assert.Equal(userId, user.UserId);
+			Assert.Equal(player.Stamina, user.Stamina);
+			Assert.Equal(player.StarPiece, user.StarPiece);
+			Assert.Equal(player.Gamemoney, user.Gamemoney);
 		}
 		finally
 		{
 			server.Stop();
-			EngineHost.ServerRedirect = null;
-			NpOAuthController.clearInitialized();
+			EngineHost.Reset();
+			if (Directory.Exists(dir)) Directory.Delete(dir, true);
 		}
 	}
 }
