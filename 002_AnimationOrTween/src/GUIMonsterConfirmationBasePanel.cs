@@ -28,7 +28,6 @@ public class GUIMonsterConfirmationBasePanel : GUICollider
 	/// </summary>
 	public static int[] EX_listSkillRank = new int[0];
 
-	public const int ROW_NUM = 5;
 	public float iconPitch = 100f;
 
 	protected override void Awake()
@@ -58,16 +57,7 @@ public class GUIMonsterConfirmationBasePanel : GUICollider
 	{
 		EX_listMonsterData = new List<MonsterData>(parts);
 		EX_listMonsterData_ORIGINAL = new List<MonsterData>(parts);
-		float left = -(ROW_NUM - 1) * iconPitch / 2f;
-		for (int i = 0; i < parts.Count; i++) {
-			GameObject icon = parts[i] != null ? parts[i].MonsterPrefab : null;
-			if (icon == null) {
-				continue;
-			}
-			icon.transform.parent = transform;
-			icon.transform.localPosition = new Vector3(left + (i % ROW_NUM) * iconPitch, -(i / ROW_NUM) * iconPitch, -5f);
-			icon.SetActive(true);
-		}
+		GUIMonsterSellBasePanel.PlaceIcons(transform, parts, iconPitch);
 	}
 
 	/// <summary>

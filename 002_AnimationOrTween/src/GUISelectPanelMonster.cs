@@ -11,7 +11,7 @@ public class GUISelectPanelMonster : GUISelectPanelParts
 	[SerializeField]
 	private bool haveRemovePanel_;
 
-	private readonly int rowNum = 5;
+	private const int rowNum = 5;
 
 	public bool haveRemovePanel {
 		set {
@@ -35,47 +35,10 @@ public class GUISelectPanelMonster : GUISelectPanelParts
 			partsCount++;
 		}
 
-		int row = (partsCount - 1) / rowNum + 1;
-		float framHeight = selectCollider.height + verticalMargin;
-		float framWidth = selectCollider.width + horizontalMargin;
-		float totalHeight = framHeight * row + verticalBorder * 2;
-		float y = totalHeight / 2.0f - verticalBorder - framHeight / 2.0f;
-		float left = -(framWidth * rowNum - horizontalMargin) / 2.0f + selectCollider.width / 2.0f;
-		float x = left;
-		int index = 0;
-
 		partObjs2 = new List<GUIListPart>();
-		if (haveRemovePanel_) {
-			GameObject remove = AddBuidPart();
-			remove.transform.localPosition = new Vector3(x, y, -5f);
-			GUICollider col = remove.GetComponent<GUICollider>();
-			if (col != null && selectRemove != null) {
-				col.onTouchEnded += selectRemove;
-			}
-			index++;
-			x += framWidth;
-		}
-		foreach (MonsterData item in items) {
-			GameObject obj = item.MonsterPrefab;
-			if (obj != null) {
-				obj.transform.parent = this.transform;
-				obj.transform.localPosition = new Vector3(x, y, -5f);
-				GUIListPartMonster part = obj.GetComponent<GUIListPartMonster>();
-				if (part != null) {
-					partObjs2.Add(part);
-					part.ForceActive(!UseOnOff);
-					part.ShowGUI();
-				}
-			}
-			index++;
-			x += framWidth;
-			if (index % rowNum == 0) {
-				y -= framHeight;
-				x = left;
-			}
-		}
+		height = LayOut(transform, selectCollider, verticalMargin, horizontalMargin, verticalBorder, items,
+			haveRemovePanel_ ? () => AddBuidPart() : (Func<GameObject>)null, selectRemove, partObjs2, UseOnOff);
 
-		height = totalHeight;
 		listViewRect = boundingRect;
 		Rect view = parent != null ? parent.listViewRect : (parent2 != null ? parent2.listViewRect : listViewRect);
 		minLocate = -height / 2 - view.yMin;
@@ -90,5 +53,53 @@ public class GUISelectPanelMonster : GUISelectPanelParts
 		if (maxLocate < selectLoc) {
 			selectLoc = maxLocate;
 		}
+	}
+
+	/// <summary>
+	/// items のアイコンを panel の下に 5 列で並べ (addRemovePart があれば、それで作った「外す」パネルを
+	/// 先頭に置く)、並べたアイコンを parts に加えて、全体の高さを返す。GUISelectPanelMonsterDLG も使う。
+	/// </summary>
+	internal static float LayOut(Transform panel, GUICollider cell, float verticalMargin, float horizontalMargin, float verticalBorder,
+		List<MonsterData> items, Func<GameObject> addRemovePart, Action<Touch, Vector2, bool> selectRemove, List<GUIListPart> parts, bool useOnOff)
+	{
+		int row = (items.Count + (addRemovePart != null ? 1 : 0) - 1) / rowNum + 1;
+		float framHeight = cell.height + verticalMargin;
+		float framWidth = cell.width + horizontalMargin;
+		float totalHeight = framHeight * row + verticalBorder * 2;
+		float y = totalHeight / 2.0f - verticalBorder - framHeight / 2.0f;
+		float left = -(framWidth * rowNum - horizontalMargin) / 2.0f + cell.width / 2.0f;
+		float x = left;
+		int index = 0;
+
+		if (addRemovePart != null) {
+			GameObject remove = addRemovePart();
+			remove.transform.localPosition = new Vector3(x, y, -5f);
+			GUICollider col = remove.GetComponent<GUICollider>();
+			if (col != null && selectRemove != null) {
+				col.onTouchEnded += selectRemove;
+			}
+			index++;
+			x += framWidth;
+		}
+		foreach (MonsterData item in items) {
+			GameObject obj = item.MonsterPrefab;
+			if (obj != null) {
+				obj.transform.parent = panel;
+				obj.transform.localPosition = new Vector3(x, y, -5f);
+				GUIListPartMonster part = obj.GetComponent<GUIListPartMonster>();
+				if (part != null) {
+					parts.Add(part);
+					part.ForceActive(!useOnOff);
+					part.ShowGUI();
+				}
+			}
+			index++;
+			x += framWidth;
+			if (index % rowNum == 0) {
+				y -= framHeight;
+				x = left;
+			}
+		}
+		return totalHeight;
 	}
 }

@@ -81,7 +81,8 @@ namespace GameServer
 			// ランキング (このサーバーの登録プレイヤーだけ)
 			On("090005", (c, q) => Ranking(c));									// WORLD_GET_RANKING_LIST
 			On("090206", (c, q) => Ranking(c));									// WORLD_GET_ENDLESS_RANKING_LIST
-			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(), "worldEndlessDungeonBestScore", new JArray()));	// WORLD_GET_ENDLESS_HISTORY_LIST
+			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(),	// WORLD_GET_ENDLESS_HISTORY_LIST: まだ遊んでいない
+				"worldEndlessDungeonBestScore", J("worldDungeonId", 0, "arrivalFloor", 0, "clearTime", "", "deck", new JArray())));
 			On("090006", (c, q) => J("ranking", new JObject { ["0"] = new JArray(MonsterM.Select((m, i) => J("monsterId", m["monsterId"], "rank", i + 1, "score", 0, "useRate", 0))) }));	// WORLD_GET_MONSTER_RANKING_LIST
 
 			// マルチ: WebSocket の接続先はこのサーバー (クライアントの宛先の書き換えでここに来る)
