@@ -13,93 +13,55 @@ public partial class GameBattle2 : MonoBehaviour
 	// 横一列に同じ種類の卵が並んでいるか（(_x,_y)から左右へたどり、checkPzlHorに印を付けてpzlDelCountHorを数える）
 	private void deletePzlCheckHor(int _x, int _y)
 	{
-		if (pzlMas[_x][_y].pzl == -1 || checkPzlHor[_x][_y])
-		{
-			return;
-		}
-		checkPzlHor[_x][_y] = true;
-		pzlDelCountHor++;
-
-		gb2Puzzle._PZL_TYPE type = pzl[pzlMas[_x][_y].pzl].type;
-		if (_x + 1 < _PUZZLE_WIDTH && pzlMas[_x + 1][_y].pzl != -1 &&
-			checkDeleteType(type, pzl[pzlMas[_x + 1][_y].pzl].type))
-		{
-			deletePzlCheckHor(_x + 1, _y);
-		}
-		if (_x - 1 >= 0 && pzlMas[_x - 1][_y].pzl != -1 &&
-			checkDeleteType(type, pzl[pzlMas[_x - 1][_y].pzl].type))
-		{
-			deletePzlCheckHor(_x - 1, _y);
-		}
+		pzlDelCountHor += countPzlLine(checkPzlHor, false, _x, _y, 1, 0);
 	}
 
 	// 縦一列に同じ種類の卵が並んでいるか（上下へたどり、checkPzlVarに印を付けてpzlDelCountVarを数える）
 	private void deletePzlCheckVar(int _x, int _y)
 	{
-		if (pzlMas[_x][_y].pzl == -1 || checkPzlVar[_x][_y])
-		{
-			return;
-		}
-		checkPzlVar[_x][_y] = true;
-		pzlDelCountVar++;
-
-		gb2Puzzle._PZL_TYPE type = pzl[pzlMas[_x][_y].pzl].type;
-		if (_y + 1 < _PUZZLE_HEIGHT && pzlMas[_x][_y + 1].pzl != -1 &&
-			checkDeleteType(type, pzl[pzlMas[_x][_y + 1].pzl].type))
-		{
-			deletePzlCheckVar(_x, _y + 1);
-		}
-		if (_y - 1 >= 0 && pzlMas[_x][_y - 1].pzl != -1 &&
-			checkDeleteType(type, pzl[pzlMas[_x][_y - 1].pzl].type))
-		{
-			deletePzlCheckVar(_x, _y - 1);
-		}
+		pzlDelCountVar += countPzlLine(checkPzlVar, false, _x, _y, 0, 1);
 	}
 
 	// シャッフル判定用：shuffleCheck（入れ替えを試した盤面）の上で横一列を数える
 	private void shuffleCheckHor(int _x, int _y)
 	{
-		if (shuffleCheck[_x][_y] == -1 || checkPzlHor[_x][_y])
-		{
-			return;
-		}
-		checkPzlHor[_x][_y] = true;
-		pzlDelCountHor++;
-
-		gb2Puzzle._PZL_TYPE type = pzl[shuffleCheck[_x][_y]].type;
-		if (_x + 1 < _PUZZLE_WIDTH && shuffleCheck[_x + 1][_y] != -1 &&
-			checkDeleteType(type, pzl[shuffleCheck[_x + 1][_y]].type))
-		{
-			shuffleCheckHor(_x + 1, _y);
-		}
-		if (_x - 1 >= 0 && shuffleCheck[_x - 1][_y] != -1 &&
-			checkDeleteType(type, pzl[shuffleCheck[_x - 1][_y]].type))
-		{
-			shuffleCheckHor(_x - 1, _y);
-		}
+		pzlDelCountHor += countPzlLine(checkPzlHor, true, _x, _y, 1, 0);
 	}
 
 	// シャッフル判定用：shuffleCheck の上で縦一列を数える
 	private void shuffleCheckVar(int _x, int _y)
 	{
-		if (shuffleCheck[_x][_y] == -1 || checkPzlVar[_x][_y])
-		{
-			return;
-		}
-		checkPzlVar[_x][_y] = true;
-		pzlDelCountVar++;
+		pzlDelCountVar += countPzlLine(checkPzlVar, true, _x, _y, 0, 1);
+	}
 
-		gb2Puzzle._PZL_TYPE type = pzl[shuffleCheck[_x][_y]].type;
-		if (_y + 1 < _PUZZLE_HEIGHT && shuffleCheck[_x][_y + 1] != -1 &&
-			checkDeleteType(type, pzl[shuffleCheck[_x][_y + 1]].type))
+	// (_x,_y)から(_dx,_dy)の向き、次にその逆へ同じ種類の卵をたどり、_checkに印を付けたマスの数を返す
+	// （_onShuffle なら pzlMas ではなく shuffleCheck の盤面の上で）
+	private int countPzlLine(bool[][] _check, bool _onShuffle, int _x, int _y, int _dx, int _dy)
+	{
+		int index = _onShuffle ? shuffleCheck[_x][_y] : pzlMas[_x][_y].pzl;
+		if (index == -1 || _check[_x][_y])
 		{
-			shuffleCheckVar(_x, _y + 1);
+			return 0;
 		}
-		if (_y - 1 >= 0 && shuffleCheck[_x][_y - 1] != -1 &&
-			checkDeleteType(type, pzl[shuffleCheck[_x][_y - 1]].type))
+		_check[_x][_y] = true;
+		int count = 1;
+
+		gb2Puzzle._PZL_TYPE type = pzl[index].type;
+		for (int dir = 1; dir >= -1; dir -= 2)
 		{
-			shuffleCheckVar(_x, _y - 1);
+			int x = _x + _dx * dir;
+			int y = _y + _dy * dir;
+			if (x < 0 || x >= _PUZZLE_WIDTH || y < 0 || y >= _PUZZLE_HEIGHT)
+			{
+				continue;
+			}
+			int next = _onShuffle ? shuffleCheck[x][y] : pzlMas[x][y].pzl;
+			if (next != -1 && checkDeleteType(type, pzl[next].type))
+			{
+				count += countPzlLine(_check, _onShuffle, x, y, _dx, _dy);
+			}
 		}
+		return count;
 	}
 
 	//====================================================================================================

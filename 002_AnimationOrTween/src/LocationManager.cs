@@ -6,33 +6,14 @@ using UnityEngine;
 /// Latitude / Longitude, _GPS_OFF when the user has location off or the service fails, or
 /// _TIME_OUT_ERR when no fix comes in time. The shake screens poll that state every frame.
 /// </summary>
-public class LocationManager : MonoBehaviour
+public class LocationManager : DeviceSingleton<LocationManager>
 {
 	public const float TIME_OUT_SEC = 20.0f;				// 取得待ちの上限
 	public const float DESIRED_ACCURACY_METERS = 100.0f;
 	public const float UPDATE_DISTANCE_METERS = 100.0f;
 
-	private static LocationManager instance;
 	private bool isWaiting;
 	private float waitTime;
-
-	/// <summary>
-	/// The scene's LocationManager, or a new one on its own object kept across scenes.
-	/// </summary>
-	public static LocationManager Instance
-	{
-		get {
-			if (instance == null) {
-				instance = (LocationManager)FindObjectOfType(typeof(LocationManager));
-				if (instance == null) {
-					GameObject go = new GameObject("LocationManager");
-					DontDestroyOnLoad(go);
-					instance = go.AddComponent<LocationManager>();
-				}
-			}
-			return instance;
-		}
-	}
 
 	public void getLocationData()
 	{

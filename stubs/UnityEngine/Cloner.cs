@@ -68,6 +68,49 @@ namespace UnityEngine
 			return f.DeclaringType.Assembly.GetName().Name != "Assembly-CSharp";
 		}
 
+		// as the engine's serializer leaves them before Awake: a serialized field of the game's classes
+		// that is null and holds a string, an array or List<T> of serialized values, or a [Serializable]
+		// class, gets "", an empty one or a new instance (filled the same way, 7 levels deep)
+		internal static void FillSerialized(object obj)
+		{
+			FillSerialized(obj, obj.GetType(), 0);
+		}
+
+		static void FillSerialized(object obj, Type type, int depth)
+		{
+			for (var t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+			{
+				if (t.Assembly.GetName().Name != "Assembly-CSharp") continue;
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!Serialized(f) || f.GetValue(obj) != null) continue;
+					var ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(obj, "");
+					else if (ft.IsArray && ft.GetArrayRank() == 1 && SerializedElement(ft.GetElementType())) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && SerializedElement(ft.GetGenericArguments()[0])) f.SetValue(obj, Activator.CreateInstance(ft));
+					else if (depth < 7 && SerializableClass(ft))
+					{
+						var inst = Activator.CreateInstance(ft, true);
+						FillSerialized(inst, ft, depth + 1);
+						f.SetValue(obj, inst);
+					}
+				}
+			}
+		}
+
+		static bool SerializedElement(Type t)
+		{
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+				|| (t.IsSerializable && !t.IsGenericType && !t.IsArray && (t.IsValueType || SerializableClass(t)));
+		}
+
+		static bool SerializableClass(Type t)
+		{
+			return t.IsClass && t.IsSerializable && !t.IsAbstract && !t.IsGenericType && !typeof(Object).IsAssignableFrom(t)
+				&& t.Assembly.GetName().Name == "Assembly-CSharp"
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
 		static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map, int depth)
 		{
 			for (var t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)

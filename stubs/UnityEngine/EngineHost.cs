@@ -173,6 +173,7 @@ namespace UnityEngine
 		internal static Component CreateComponent(GameObject go, Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
+			Cloner.FillSerialized(c);
 			c.owner = go;
 			go.components.Add(c);
 			if (c is Behaviour b) behaviours.Add(b);

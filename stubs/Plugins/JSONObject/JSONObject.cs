@@ -310,17 +310,7 @@ public class JSONObject
 	// An absent field or one that is not an array gives an empty array.
 	public int[] GetIntArray(string name)
 	{
-		JArray array = Field(name) as JArray;
-		if (array == null)
-		{
-			return new int[0];
-		}
-		int[] result = new int[array.Count];
-		for (int i = 0; i < result.Length; i++)
-		{
-			result[i] = ToInt(array[i], 0);
-		}
-		return result;
+		return ToIntArray(Field(name));
 	}
 
 	public int[][] GetIntArray2D(string name)
@@ -333,14 +323,14 @@ public class JSONObject
 		int[][] result = new int[array.Count][];
 		for (int i = 0; i < result.Length; i++)
 		{
-			result[i] = new JSONObject(array[i]).ToIntArray();
+			result[i] = ToIntArray(array[i]);
 		}
 		return result;
 	}
 
-	int[] ToIntArray()
+	static int[] ToIntArray(JToken value)
 	{
-		JArray array = token as JArray;
+		JArray array = value as JArray;
 		if (array == null)
 		{
 			return new int[0];

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LocalDbTests
+{
+	[Fact]
+	public void StoredRowReadsBackFromTheDatabaseFile()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+		NpLocalDbController.closeConnection();
+
+		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS battle_t( id text primary key, type int, game blob )");
+		Assert.True(NpLocalDbController.tableExists("battle_t"));
+		NpLocalDbController.insertOrReplace("battle_t", new Dictionary<string, object> { { "id", "a'1" }, { "type", 1 }, { "game", new byte[] { 1, 2 } } });
+		Assert.True(NpLocalDbController.insertOrReplace("battle_t", new Dictionary<string, object> { { "id", "a'1" }, { "type", 2 }, { "game", new byte[] { 3 } } }) > 0);
+
+		Dictionary<string, object> row = NpLocalDbController.selectRow("battle_t", new List<string> { "*" }, new Dictionary<string, object> { { "id", "a'1" } });
+		Assert.Equal(2, (int)row["type"]);
+		Assert.Equal(new byte[] { 3 }, (byte[])row["game"]);
+		Assert.Single(NpLocalDbController.selectRows("battle_t", new List<string> { "id", "type" }));
+		Assert.Equal("id", NpLocalDbController.getPrimaryKeyName("battle_t"));
+		NpLocalDbController.closeConnection();
+		Assert.True(File.Exists(Path.Combine(dir, "neptune.db")));
+	}
+}
