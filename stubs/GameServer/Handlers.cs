@@ -36,7 +36,7 @@ namespace GameServer
 		{
 			return J("userId", p.UserId, "userCode", p.UserCode, "level", p.Level, "nickname", p.Nickname, "description", p.Description,
 				"lastLoginTime", Time(p.LastLogin), "loginTime", Time(p.Login), "loginTimeSort", (int)(DateTime.Now - p.Login).TotalSeconds,
-				"starPiece", p.StarPiece, "stamina", p.Stamina, "staminaMax", p.StaminaMax, "recovery", 300, "exp", p.Exp,
+				"starPiece", p.StarPiece, "stamina", p.Stamina, "staminaMax", p.StaminaMax, "recovery", Math.Max(0, p.StaminaMax - p.Stamina) * 300, "exp", p.Exp,	// recovery: seconds until stamina is full
 				"gamemoney", p.Gamemoney, "friendPoint", p.FriendPoint, "unitLimitMax", p.UnitLimitMax, "friendLimitMax", p.FriendLimitMax,
 				"deckMaxCost", p.DeckMaxCost, "gemePlayTime", 0, "loginCount", p.LoginCount);
 		}

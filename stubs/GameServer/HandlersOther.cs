@@ -102,7 +102,7 @@ namespace GameServer
 					c.P.GachaHistory.Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + 1, "gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1,
 						"assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
 				}
-				return J("hitMonster", hits, "gachaPlayId", playId);
+				return J("hitMonster", new JArray { hits }, "gachaPlayId", playId);	// one list of monsters per draw
 			});
 			On("050003", (c, q) => J("gachaHistoryRare", new JArray(c.P.GachaHistory), "gachaHistoryNomal", new JArray()));	// GACHA_GET_HISTORY_LIST
 
