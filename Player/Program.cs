@@ -62,6 +62,19 @@ static class Program
 		GameObject gui = Camera("GUI");
 		Add(gui, "GUIMain");
 		Add(gui, "GUIManager");
+		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
+		// the GUIFaceIndicator with its GUITitle
+		GameObject face = Child(gui, "FaceUI");
+		face.SetActive(false);
+		Component guiFace = Add(face, "GUIFace");
+		SetField(guiFace, "baseBG", Child(face, "BaseBG"));
+		SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
+		face.SetActive(true);
+		GameObject indicator = Child(gui, "FaceIndicatorUI");
+		indicator.SetActive(false);
+		Component guiFaceIndicator = Add(indicator, "GUIFaceIndicator");
+		SetField(guiFaceIndicator, "guiTitle", Add(Child(indicator, "Title"), "GUITitle"));
+		indicator.SetActive(true);
 
 		Add(new GameObject("APIAgent") { tag = "APIAgent" }, "APIAgent");
 		GameObject socket = new GameObject("APISocket");
@@ -70,7 +83,13 @@ static class Program
 		Add(socket, "APISocketMultiBattle");
 		Add(new GameObject("masterDataManager") { tag = "MasterDataManager" }, "masterDataManager");
 		Add(new GameObject("GameSoundManager") { tag = "SoundManager" }, "GameSoundManager");
-		Add(new GameObject("MonsterManager"), "MonsterManager");
+		// its prefab fields are set before its Awake, as the scene's values are
+		GameObject monsterManager = new GameObject("MonsterManager");
+		monsterManager.SetActive(false);
+		Component monsters = Add(monsterManager, "MonsterManager");
+		SetField(monsters, "monsterIcon", Placeholder("MonsterIconParts"));
+		SetField(monsters, "removeIcon_", Placeholder("RemoveIcon"));
+		monsterManager.SetActive(true);
 		Add(new GameObject("MEMain"), "MEMain");
 	}
 
@@ -82,9 +101,28 @@ static class Program
 	}
 
 	// By type name, so that the Player builds whatever classes the game's build holds yet.
-	static void Add(GameObject go, string className)
+	static Component Add(GameObject go, string className)
 	{
-		go.AddComponent(className);
+		return go.AddComponent(className);
+	}
+
+	// A value the scene sets on a component's field (public or [SerializeField]).
+	static void SetField(Component component, string field, object value)
+	{
+		component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
+	}
+
+	// A blank object where the scene holds art (a prefab, a background): the art is not here.
+	static GameObject Placeholder(string name)
+	{
+		return new GameObject(name);
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 
 	// The checkout holding Game.sln: above the working directory, else above the program.

@@ -255,8 +255,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			if (type == null) {
 				return null;
 			}
-			go = new GameObject (name);
-			go.AddComponent (type);
+			go = BlankPrefab.Create (name, type);
 		}
 		go.name = name;
 		if (parent != null) {

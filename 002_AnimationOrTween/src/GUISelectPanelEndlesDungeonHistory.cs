@@ -88,10 +88,9 @@ public class GUISelectPanelEndlesDungeonHistory : GUISelectPanelParts
 	{
 		InitBuid();
 		partsCount = items.Length;
-		// Lists longer than 100 set partsCount to 101, and the loop below reads items up to that
-		// count.
+		// Only the first 100 entries get rows, as in the ranking lists.
 		if(partsCount > 100)
-			partsCount = 101;
+			partsCount = 100;
 
 		if (selectCollider != null) {
 			float hmergin = selectCollider.height + verticalMargin;

@@ -5,9 +5,9 @@ using System.Linq;
 public partial class GameBattle2 : MonoBehaviour {
 
 	/// <summary>
-	/// Adds recovery bonuses per attribute slot. Effect 5 indexes autoRecoverEgg by Attribute
-	/// directly, while effect 7 shifts by one into autoRecoverBom, so attribute 0 has no bomb slot
-	/// and is skipped. Neither branch checks _use.
+	/// Adds recovery bonuses per attribute slot. Effects 5 and 7 index autoRecoverEgg and
+	/// autoRecoverBom by Attribute; attribute 0 has no bomb slot and is skipped. Neither branch
+	/// checks _use.
 	/// </summary>
 	private void _setAutoSkillParamRecover(int _unitIndex, autoSkillMasterData _data, bool _use)
 	{
@@ -23,7 +23,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		if(_data.Effect == 7){
 			int attrIndex = _data.Attribute;
 			if(attrIndex != 0)
-				unitData[_unitIndex].skillData.autoRecoverBom[attrIndex-1] += getSkillParam(unitData[_unitIndex].getMagic(), _data.Point);
+				unitData[_unitIndex].skillData.autoRecoverBom[attrIndex] += getSkillParam(unitData[_unitIndex].getMagic(), _data.Point);
 		}
 	}
 
@@ -183,7 +183,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		if(_data.Effect == 36 && _use){
 			// Later passing skills overwrite the hit count and damage set by earlier ones.
 			unitData[_unitIndex].skillData.continuityMaxAttackNum = (int)_data.Second;
-			unitData[_unitIndex].skillData.continuityAttackDamage = unitData[_unitIndex].getAttackPower() * (_data.Point / 100);
+			unitData[_unitIndex].skillData.continuityAttackDamage = unitData[_unitIndex].getAttackPower() * _data.Point / 100;
 		}
 	}
 
@@ -1030,7 +1030,7 @@ public partial class GameBattle2 : MonoBehaviour {
 				// Second is the threshold compared against the HP ratio scaled by
 				// _ENEMY_MIDDLE_SIZE. An Attribute or Tribe of 0 matches any unit. Only the first
 				// qualifying unit is reported.
-				if(autoSkillData.data.Second <= playerData.hp / playerData.maxHp * _ENEMY_MIDDLE_SIZE){
+				if(autoSkillData.data.Second <= (float)playerData.hp / playerData.maxHp * _ENEMY_MIDDLE_SIZE){
 					if(autoSkillData.data.Attribute == 0 || autoSkillData.data.Attribute == (int)unitData[unitIndex].attribute){
 						if(autoSkillData.data.Tribe == 0 || autoSkillData.data.Tribe == (int)unitData[unitIndex].tribe){
 							beforeHp = playerData.hp;
@@ -1067,7 +1067,7 @@ public partial class GameBattle2 : MonoBehaviour {
 			if(autoSkillData != null){
 				// This mirrors the upper check with the comparison reversed, so a ratio exactly
 				// equal to Second satisfies both.
-				if(autoSkillData.data.Second >= playerData.hp / playerData.maxHp * _ENEMY_MIDDLE_SIZE){
+				if(autoSkillData.data.Second >= (float)playerData.hp / playerData.maxHp * _ENEMY_MIDDLE_SIZE){
 					if(autoSkillData.data.Attribute == 0 || autoSkillData.data.Attribute == (int)unitData[unitIndex].attribute){
 						if(autoSkillData.data.Tribe == 0 || autoSkillData.data.Tribe == (int)unitData[unitIndex].tribe){
 							beforeHp = playerData.hp;

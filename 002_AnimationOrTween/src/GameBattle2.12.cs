@@ -476,41 +476,41 @@ public partial class GameBattle2 : MonoBehaviour
 				// 赤
 				case gb2Puzzle._PZL_TYPE._PZL_TYPE_RED:
 					if(_bomType == gb2Puzzle._BOM_TYPE._BOM_TYPE_NORMAL){
-						unitData[i].skillData.autoDeleteEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_RED] += _num;
+						unitData[i].skillData.autoDeleteEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED] += _num;
 					}else{
-						unitData[i].skillData.autoDeleteBom[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_RED] += _num;
+						unitData[i].skillData.autoDeleteBom[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_RED] += _num;
 					}
 					break;
 				// 青
 				case gb2Puzzle._PZL_TYPE._PZL_TYPE_BLUE:
 					if(_bomType == gb2Puzzle._BOM_TYPE._BOM_TYPE_NORMAL){
-						unitData[i].skillData.autoDeleteEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_BLUE] += _num;
+						unitData[i].skillData.autoDeleteEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE] += _num;
 					}else{
-						unitData[i].skillData.autoDeleteBom[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_BLUE] += _num;
+						unitData[i].skillData.autoDeleteBom[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_BLUE] += _num;
 					}
 					break;
 				// 黄色
 				case gb2Puzzle._PZL_TYPE._PZL_TYPE_YELLOW:
 					if(_bomType == gb2Puzzle._BOM_TYPE._BOM_TYPE_NORMAL){
-						unitData[i].skillData.autoDeleteEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_YELLOW] += _num;
+						unitData[i].skillData.autoDeleteEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW] += _num;
 					}else{
-						unitData[i].skillData.autoDeleteBom[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_YELLOW] += _num;
+						unitData[i].skillData.autoDeleteBom[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_YELLOW] += _num;
 					}
 					break;
 				// 緑
 				case gb2Puzzle._PZL_TYPE._PZL_TYPE_GREEN:
 					if(_bomType == gb2Puzzle._BOM_TYPE._BOM_TYPE_NORMAL){
-						unitData[i].skillData.autoDeleteEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_GREEN] += _num;
+						unitData[i].skillData.autoDeleteEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN] += _num;
 					}else{
-						unitData[i].skillData.autoDeleteBom[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_GREEN] += _num;
+						unitData[i].skillData.autoDeleteBom[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_GREEN] += _num;
 					}
 					break;
 				// 紫
 				case gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE:
 					if(_bomType == gb2Puzzle._BOM_TYPE._BOM_TYPE_NORMAL){
-						unitData[i].skillData.autoDeleteEgg[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE] += _num;
+						unitData[i].skillData.autoDeleteEgg[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE] += _num;
 					}else{
-						unitData[i].skillData.autoDeleteBom[(int)gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE] += _num;
+						unitData[i].skillData.autoDeleteBom[(int)monsterMasterData.MONSTER_ATTRIBUTE.ATTRIBUTE_PURPLE] += _num;
 					}
 					break;
 			}

@@ -577,7 +577,7 @@ public partial class GameBattle2 : MonoBehaviour {
 						var skillDamage = 0;
 						var damage = 0;
 						var attr = 1f;
-						var skillLevel = skillData.actionSkillLevelPoint + (int)(actionSkill.Second * (playerData.hp / playerData.maxHp));
+						var skillLevel = skillData.actionSkillLevelPoint + (int)(actionSkill.Second * ((float)playerData.hp / playerData.maxHp));
 						// The level is capped at 1000 before any SkillType uses it. The fixed type
 						// 8 is capped too.
 						if (skillLevel >= 1000) {//上限があれば増やしても無意味
@@ -633,7 +633,7 @@ public partial class GameBattle2 : MonoBehaviour {
 						var attr = 1f;
 						// The cap depends on the type: 4000 for types scaled by getSkillParam, and
 						// 99999 for the fixed type 8, which uses the level directly as damage.
-						var skillLevel = skillData.actionSkillLevelPoint + (int)(actionSkill.Second * (1.0f - playerData.hp / playerData.maxHp));
+						var skillLevel = skillData.actionSkillLevelPoint + (int)(actionSkill.Second * (1.0f - (float)playerData.hp / playerData.maxHp));
 						if (actionSkill.SkillType == 2) {//物理
 							if (skillLevel > 4000) {
 								skillLevel = 4000;

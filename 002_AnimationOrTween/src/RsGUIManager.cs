@@ -41,8 +41,7 @@ public static class RsGUIManager
 				Debug.LogError("RsGUIManager: not found " + path);
 				return null;
 			}
-			go = new GameObject(name);
-			go.AddComponent(type);
+			go = BlankPrefab.Create(name, type);
 		}
 		go.name = name;
 		if (parent != null) {
