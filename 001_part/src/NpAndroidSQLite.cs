@@ -195,8 +195,8 @@ public class NpAndroidSQLite {
     }
 
     /// <summary>
-    /// Returns the first row of the query as a dictionary. It returns null when there is no row,
-    /// when the cursor is null, or when that row has a NULL column.
+    /// Returns the first row of the query as a dictionary, a NULL column as a null entry. It
+    /// returns null when there is no row or when the cursor is null.
     /// </summary>
     public Dictionary<string, System.Object> selectRow(string query, List<System.Object> bindParams = null)
     {
@@ -294,9 +294,6 @@ public class NpAndroidSQLite {
                     else if (type == SQLITE_ANDROID_NULL)
                     {
                         data[record.Call<string>("getColumnName", column)] = null;
-                        // One NULL column makes the whole row come back as null, not as a
-                        // dictionary with a null entry.
-                        return null;
                     }
 
                 }

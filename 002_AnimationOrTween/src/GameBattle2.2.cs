@@ -107,7 +107,7 @@ public partial class GameBattle2 : MonoBehaviour
 
 	private int[] scoreEggDeleteTypeNum = new int[3];
 
-	private int[] turnDeleteEggNum = new int[5];
+	private int[] turnDeleteEggNum = new int[6];
 
 	[SerializeField]
 	private Material[] eventBossMatArray = new Material[2];

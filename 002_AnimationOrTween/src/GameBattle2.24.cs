@@ -837,7 +837,7 @@ public partial class GameBattle2 : MonoBehaviour
                 continue;
             }
 
-			_sp1.shakeCount = array[UnityEngine.Random.Range(0, 3)];
+			_sp1.shakeCount = array[UnityEngine.Random.Range(0, 4)];
 			_sp1.unitDamageScreen.GetComponent<UISprite>().color = Util.convertColor(255f, 0f, 0f, 80f);
 			_sp1.unitDamageScreen.SetActive(true);
 		}
@@ -862,7 +862,7 @@ public partial class GameBattle2 : MonoBehaviour
             "easetype", iTween.EaseType.linear));
 
 		/*溜め攻撃初期化*/
-		if (_enemy > 0) {
+		if (_enemy >= 0) {
 			// The charge is cleared on the acting enemy after a hit.
 			enemyList[actEnemy].aiChargePoint = 0;
 

@@ -180,8 +180,7 @@ public partial class GameBattle2 : MonoBehaviour
 				}
 			}
 			
-			// Index 0 is not cleared here, since the test is greater than zero.
-			if(0 < this.maintainedActiveSkillIndex) {
+			if(0 <= this.maintainedActiveSkillIndex) {
 				this.maintainedActiveSkillIndex = -1;
 				
 				yield return StartCoroutine(childSkillRestoration());

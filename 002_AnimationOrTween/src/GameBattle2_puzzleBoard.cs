@@ -128,11 +128,11 @@ public partial class GameBattle2 : MonoBehaviour
 		{
 			if (lot < eggAppearLot[i])
 			{
-				return (gb2Puzzle._PZL_TYPE)i;
+				return getMonsterAttributeEggType((monsterMasterData.MONSTER_ATTRIBUTE)(i + 1));	// slot i holds attribute i + 1
 			}
 			lot -= eggAppearLot[i];
 		}
-		return (gb2Puzzle._PZL_TYPE)(eggAppearLot.Length - 1);
+		return getMonsterAttributeEggType((monsterMasterData.MONSTER_ATTRIBUTE)eggAppearLot.Length);
 	}
 
 	// 盤面全部に卵を置く（置いた時点で3つ並ばないように色を選ぶ）

@@ -5346,12 +5346,12 @@ public class MonsterManager : Singleton<MonsterManager>
 	}
 
 	/// <summary>
-	/// The argument order differs from GetEnhanceExp. selfId is passed as baseAttr and mid as the
-	/// monster.
+	/// The argument order differs from GetEnhanceExp: selfId is the base monster, whose attribute
+	/// is the baseAttr, and mid is the material.
 	/// </summary>
 	public static int GetEnhanceExp_EX(int selfId, int lev, int mid)
 	{
-		int exp = MonsterManager.GetEnhanceExp(mid, lev, selfId);
+		int exp = MonsterManager.GetEnhanceExp(mid, lev, GetMonsterParamByMID(selfId).attr);
 		return (exp);
 	}
 

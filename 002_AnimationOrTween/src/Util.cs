@@ -78,9 +78,9 @@ public static class Util
 	{
 		System.Random rnd = new System.Random();
 		List<int> valueList = new List<int>();
-		for (int i = 0; i < n; i++) {
-			// Next(i) returns 0..i-1, and 0 when i is 0, so the list holds 0..n-1. An n of 0 or
-			// less gives an empty list.
+		for (int i = 1; i <= n; i++) {
+			// Next(i) returns 0..i-1, any slot of the i-1 values already placed, so the list holds
+			// 1..n in random order. An n of 0 or less gives an empty list.
 			int j = rnd.Next(i);
 			valueList.Insert(j, i);
 		}
