@@ -1723,8 +1723,7 @@ public class BattleColosseumMain : MonoBehaviour
 		
 		//キャラ揺らす
 		int[] countArray = new int[3]{10, 12, 14};
-		// Random.Range with int bounds excludes the upper bound, so only 10 or 12 is chosen.
-		defBcUnit.ShakeCount = countArray[Random.Range(0, 2)];
+		defBcUnit.ShakeCount = countArray[Random.Range(0, 3)];
 		
 		//キャラ赤く光らせる
 		defBcUnit.UnitDamageScreen.GetComponent<UISprite>().color = Util.convertColor(255, 0, 0, 80);

@@ -253,8 +253,7 @@ public class BattleColosseumOpening : MonoBehaviour
 					buttonFadeinAnim(battleColosseumMain.PlayerInfoParent);
 					buttonFadeinAnim(battleColosseumMain.EnemyInfoParent);
 
-					// Continues straight to the start effect from here.
-					seqBattleColosseumOp = _SEQ_BATTLE_COLOSSEUM_OP._BATTLE_START_ANIM;
+					seqBattleColosseumOp = _SEQ_BATTLE_COLOSSEUM_OP._AUTO_SKILL_CHECK;
 				}
 				break;
 

@@ -143,9 +143,7 @@ public class GUIMonsterBottomCompositionConfirmation : Singleton<GUIMonsterBotto
 			}
 
 			Debug.Log("BOTTOM - NEED : " + requireMoney.ToString() + ", HAS : " + playerData.Gamemoney.ToString());
-			// The comparison is strict, so money exactly equal to the price counts as not enough
-			// and shows the button to pick materials again.
-			if(foodMonsters.Count > 0 && playerData.Gamemoney > requireMoney)
+			if(foodMonsters.Count > 0 && playerData.Gamemoney >= requireMoney)
 			{
 				if(compositionButton != null)
 				{

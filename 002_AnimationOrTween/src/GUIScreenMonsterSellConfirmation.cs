@@ -52,7 +52,7 @@ public class GUIScreenMonsterSellConfirmation : GUIScreen
 		request.m_naMonsterIdsForConsume = new int[sellMonsters.Count];
 		for(int i = 0; i < sellMonsters.Count; i++)
 		{
-			request.m_naMonsterIdsForConsume[i] = sellMonsters[i].monsterId;
+			request.m_naMonsterIdsForConsume[i] = sellMonsters[i].uniqueID;
 		}
 		
 		// The named callbacks must match the method names below.

@@ -284,8 +284,8 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 
 	private void		resultItemTradeError()
 	{
-		// Retries the trade request, without the exchange id parameter this time.
-		APIAgent.Instance.Access((int)APIAccessId.MULTI_EXCHANGE_ITEM, this, "resultItemTradeSuccess", "resultItemTradeError");
+		// Retries the same trade request, exchange id included.
+		TradeMonsterOk();
 	}
 
 	private void		resultGetItemInfoSuccess()
