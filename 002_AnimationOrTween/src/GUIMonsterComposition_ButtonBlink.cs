@@ -49,11 +49,6 @@ public class GUIMonsterComposition_ButtonBlink : MonoBehaviour
 				
 				if(buttonColor.r >= 1.0f && buttonColor.g >= 1.0f && buttonColor.b >= 1.0f)
 				{
-					// Reaching white snaps straight back to animColor. The return phase's Max
-					// clamps then hold it there, so the button rests at animColor for as many
-					// frames as the fade took. With red and speed 0.1 that is about 10 frames each
-					// way.
-					buttonColor = animColor;
 					m_eFlow = eFLOW.FROM_WHITE;
 				}
 					

@@ -312,9 +312,7 @@ public class GUIScreenAnimation : GUIScreen
 	{
 		if (updateCt >= 1) {
 			updateCt++;
-			// updateCt is already at least 2 after the increment, so this return never triggers
-			// and the next dialog opens on the following frame.
-			if (updateCt < 2) {
+			if (updateCt < 3) {
 				//キーインプットがダイアログ側に届くように1F遅らせて実行
 				return;
 			}

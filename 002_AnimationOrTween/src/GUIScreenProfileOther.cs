@@ -785,9 +785,7 @@ public class GUIScreenProfileOther : GUIScreen
 		}
 		if(Idiot_V_RAID!=null)
 		{
-			// This label shows EndlessMaxFloor, the same value as the floor label, with a
-			// different suffix.
-			Idiot_V_RAID.text = pDD.EndlessMaxFloor+"種";
+			Idiot_V_RAID.text = pDD.AdventDefeatNum+"種";
 		}
 		for(int i=0;i<5;i+=1)
 		{

@@ -25,9 +25,7 @@ public class GUISelectPanelProfile : GUISelectPanelParts
             int cnt = 0;
         ProfileCommentListItem[] commentList = data.commentListItems;
             foreach(ProfileCommentListItem dt in commentList){
-                // Looks up the part by UserId, so two comments from the same user resolve to the
-                // same part.
-                GameObject clone = GetOnePart(dt.UserId);
+                GameObject clone = GetOnePart(cnt);
                 clone.transform.localPosition = new Vector3(0.0f, nowLocation, -1.0f);
                 clone.transform.localScale = Vector3.one;
                 
