@@ -77,10 +77,10 @@ public class GUITutorialScriptBase : GameBehaviour {
 		// recursion. It returns false when a tween, tap or screen will call ActionEndCallBack or
 		// WaitTouch later to resume. Each run of immediate lines deepens the stack by one call per
 		// line.
-		bool finished = ProcScript( scriptList[scriptCounter] );
 		// The counter moves past the line before the next step can start, so a callback fired
 		// during ProcScript resumes at the following line, not the same one.
 		scriptCounter++;
+		bool finished = ProcScript( scriptList[scriptCounter - 1] );
 		if(finished) { //スクリプトが返ってきたら続ける
 			NextScript();
 		}

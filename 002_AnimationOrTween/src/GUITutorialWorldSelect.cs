@@ -26,10 +26,6 @@ public class GUITutorialWorldSelect : GUITutorialScriptBase
 	{
 		instance = this;
 		base.Awake();
-		
-		// Awake sets this to zero, so the resume in Start only happens when a caller sets it again
-		// after Awake and before Start.
-		scriptCounterWorld = 0;
 	}
 
 	protected override void Start()

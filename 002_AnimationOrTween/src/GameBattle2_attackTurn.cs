@@ -436,6 +436,7 @@ public partial class GameBattle2 : MonoBehaviour
 		gb2PlayerUnitSkillData sd = _unit.skillData;
 		if (sd.actionSkillAtkUpTurn > 0 && --sd.actionSkillAtkUpTurn == 0) {
 			sd.actionSkillAtkUp = 0;
+			sd.actionSkillMagUp = 0;	// 攻撃力アップ（効果4）は魔力アップも同じターン数で持つ
 		}
 		if (sd.actionSkillDefUpTurn > 0 && --sd.actionSkillDefUpTurn == 0) {
 			sd.actionSkillDefUp = 0;
