@@ -299,7 +299,7 @@ public class CMDEventBossKnockDown : CommonDialog
 		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_LOGIN_SPECIAL_GET_ITEM, false, false, 3);
 
 		//終了待ち
-		seq = SEQ.BUTTON_WAIT;
+		seq = SEQ.END;
 	}
 
 
