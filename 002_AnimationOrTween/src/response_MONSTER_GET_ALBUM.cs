@@ -24,9 +24,9 @@ public class response_MONSTER_GET_ALBUM : responseBase
 	{
 		List< monsterAlbumData > tmp = new List<monsterAlbumData> ();
 		for (int i = 0; i < userCollectionList.Length; i++) {
-			// Only status 2 entries are kept, and only when the monster id exists in the master
-			// data.
-			if (userCollectionList [i].collection_status == 2) {
+			// Discovered (1) and got (2) entries are kept, only when the monster id exists in the
+			// master data.
+			if (userCollectionList [i].collection_status != 0) {
 				bool isHit = false;
 				// This is a linear scan of the master list for each entry, so cost grows with
 				// albums times masters.

@@ -154,16 +154,16 @@ namespace GameServer
 					"productList", new JArray(J("shopPurchaseId", 1, "productTitle", "スターピース1個", "productId", "starpiece_001",
 						"acquireList", new JArray(Asset(ASSET_STAR_PIECE, 0, 1)))))),
 				"exchange", new JArray(J("shopId", 2, "shopTitle", "スターピース交換", "productList", new JArray(
-					J("shopExchangeId", SHOP_EXCHANGE_STAMINA, "productTitle", "スタミナ回復", "description", "スタミナを全回復",
-						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_STAMINA, 0, 0))),
+					J("shopExchangeId", SHOP_EXCHANGE_MONEY, "productTitle", "コイン", "description", "コイン10000枚",
+						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_MONEY, 0, SHOP_EXCHANGE_MONEY_NUM))),
 					J("shopExchangeId", SHOP_EXCHANGE_UNIT_MAX, "productTitle", "モンスターBOX拡張", "description", "BOXを5増やす",
 						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_UNIT_MAX, 0, 5))))))));
 			On("060201", (c, q) => {												// SHOP_EXCHANGE
 				int id = Int(q, "shopExchangeId");
-				if (id != SHOP_EXCHANGE_STAMINA && id != SHOP_EXCHANGE_UNIT_MAX) throw new ApiError("E-SH01", "交換できません");
+				if (id != SHOP_EXCHANGE_MONEY && id != SHOP_EXCHANGE_UNIT_MAX) throw new ApiError("E-SH01", "交換できません");
 				if (c.P.StarPiece < SHOP_EXCHANGE_COST) throw new ApiError("E-SP01", "スターピースが足りません");
 				c.P.StarPiece -= SHOP_EXCHANGE_COST;
-				if (id == SHOP_EXCHANGE_STAMINA) c.P.Stamina = Math.Max(c.P.Stamina, c.P.StaminaMax);
+				if (id == SHOP_EXCHANGE_MONEY) c.P.Gamemoney += SHOP_EXCHANGE_MONEY_NUM;
 				else c.P.UnitLimitMax += 5;
 				return new JObject();
 			});

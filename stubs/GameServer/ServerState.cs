@@ -114,12 +114,12 @@ namespace GameServer
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };
 
-		// 資産カテゴリ (報酬・プレゼント・ショップの "assetCategoryId")
-		public const int ASSET_MONEY = 1, ASSET_STAR_PIECE = 2, ASSET_FRIEND_POINT = 3, ASSET_MONSTER = 4, ASSET_STAMINA = 5, ASSET_STAMINA_MAX = 6, ASSET_UNIT_MAX = 7;
+		// 資産カテゴリ (報酬・プレゼント・ショップの "assetCategoryId"; クライアントの AssetData.CATEGORY の番号)
+		public const int ASSET_MONSTER = 1, ASSET_STAR_PIECE = 2, ASSET_FRIEND_POINT = 3, ASSET_MONEY = 4, ASSET_UNIT_MAX = 7, ASSET_STAMINA_MAX = 10;
 		public static readonly JObject[] AssetCategoryM = {
 			J("assetCategoryId", ASSET_MONEY, "assetTitle", "コイン"), J("assetCategoryId", ASSET_STAR_PIECE, "assetTitle", "スターピース"),
 			J("assetCategoryId", ASSET_FRIEND_POINT, "assetTitle", "ともだちポイント"), J("assetCategoryId", ASSET_MONSTER, "assetTitle", "モンスター"),
-			J("assetCategoryId", ASSET_STAMINA, "assetTitle", "スタミナ"), J("assetCategoryId", ASSET_STAMINA_MAX, "assetTitle", "最大スタミナ"),
+			J("assetCategoryId", ASSET_STAMINA_MAX, "assetTitle", "最大スタミナ"),
 			J("assetCategoryId", ASSET_UNIT_MAX, "assetTitle", "モンスターBOX"),
 		};
 		public static readonly JObject[] LoginBonusM = { J("loginBonusId", 1, "name", "ログインボーナス", "type", 1, "openTime", "", "closeTime", "") };
@@ -130,7 +130,7 @@ namespace GameServer
 		// ガチャ・ショップ・フレンド
 		public const int GACHA_THEME_ID = 1, GACHA_PRICE = 5;
 		public static readonly int[] GachaMonsters = { 1, 2, 3 };
-		public const int SHOP_EXCHANGE_STAMINA = 1, SHOP_EXCHANGE_UNIT_MAX = 7, SHOP_EXCHANGE_COST = 1;
+		public const int SHOP_EXCHANGE_MONEY = 1, SHOP_EXCHANGE_UNIT_MAX = 7, SHOP_EXCHANGE_COST = 1, SHOP_EXCHANGE_MONEY_NUM = 10000;
 		public const int FRIEND_USER_ID = 20001;
 		public static readonly Player Friend = new Player {
 			UserId = FRIEND_USER_ID, UserCode = "200010001", Nickname = "トモダチ", Description = "よろしく！", Level = 12,
@@ -186,7 +186,6 @@ namespace GameServer
 				case ASSET_STAR_PIECE: p.StarPiece += num; break;
 				case ASSET_FRIEND_POINT: p.FriendPoint += num; break;
 				case ASSET_MONSTER: for (int i = 0; i < Math.Max(1, num); i++) AddMonster(p, value); break;
-				case ASSET_STAMINA: p.Stamina = Math.Min(p.Stamina + num, p.StaminaMax * 2); break;
 				case ASSET_STAMINA_MAX: p.StaminaMax += num; break;
 				case ASSET_UNIT_MAX: p.UnitLimitMax += num; break;
 			}
