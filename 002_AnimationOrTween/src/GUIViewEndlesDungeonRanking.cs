@@ -46,8 +46,8 @@ public class GUIVIewEndlesDungeonRanking : GUICommonMultiView
 		DrawClip targetDrawClip = dwClip.GetComponent<DrawClip>();
 		if(targetDrawClip == null) return;
 
-		float dir = (state == DrawClip.STATE.CLIP_DW ? -1.0f : 1.0f);
-		// CLIP_DW takes the lower edge of the border's collider and every other state takes the
+		float dir = (state == DrawClip.STATE.CLIP_UP ? -1.0f : 1.0f);
+		// CLIP_UP takes the lower edge of the border's collider and every other state takes the
 		// upper edge, so the visible list lies between the two borders.
 		float setY = BorderObject.transform.position.y + (col.extents.y * dir);
 		targetDrawClip.SetUpUDRLParam(state,setY,zoffset,zsize);
