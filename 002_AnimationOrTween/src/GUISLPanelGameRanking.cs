@@ -353,13 +353,8 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			}
 			this.height = num2;
 			this.InitMinMaxLocation();
-			// With no matching row, selection falls back to the top row. From here on Update
-			// treats row 0 as the player's row.
-			if (this.iPlayerIndex < 0)
-			{
-				this.iPlayerIndex = 0;
-			}
-			this.SetSelectedIndex(this.iPlayerIndex);
+			// With no matching row, selection falls back to the top row.
+			this.SetSelectedIndex(Mathf.Max(this.iPlayerIndex, 0));
 		}
 	}
 
