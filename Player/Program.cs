@@ -54,43 +54,45 @@ static class Program
 
 	// The scene MEMain ("起動時に読み込まれるシーン"): MEMain and the objects the code finds with
 	// FindObjectOfType or Singleton<T>.Instance, with the tags their Awake looks for, and the cameras
-	// and GUI root that GUIMain.Awake finds by name.
+	// and GUI root that GUIMain.Awake finds by name. Components are added by type name, so that the
+	// Player builds whatever classes the game's build holds yet.
 	static void LoadStartupScene()
 	{
 		Camera("Main Camera").tag = "MainCamera";
 		Camera("GUI Camera");
 		GameObject gui = Camera("GUI");
-		Add(gui, "GUIMain");
-		Add(gui, "GUIManager");
+		gui.AddComponent("GUIMain");
+		gui.AddComponent("GUIManager");
 		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
 		// the GUIFaceIndicator with its GUITitle
 		GameObject face = Child(gui, "FaceUI");
 		face.SetActive(false);
-		Component guiFace = Add(face, "GUIFace");
+		Component guiFace = face.AddComponent("GUIFace");
 		SetField(guiFace, "baseBG", Child(face, "BaseBG"));
 		SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
 		face.SetActive(true);
 		GameObject indicator = Child(gui, "FaceIndicatorUI");
 		indicator.SetActive(false);
-		Component guiFaceIndicator = Add(indicator, "GUIFaceIndicator");
-		SetField(guiFaceIndicator, "guiTitle", Add(Child(indicator, "Title"), "GUITitle"));
+		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
+		SetField(guiFaceIndicator, "guiTitle", Child(indicator, "Title").AddComponent("GUITitle"));
 		indicator.SetActive(true);
 
-		Add(new GameObject("APIAgent") { tag = "APIAgent" }, "APIAgent");
+		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");
 		GameObject socket = new GameObject("APISocket");
-		Add(socket, "APISocket");
-		Add(socket, "APISocketMatching");
-		Add(socket, "APISocketMultiBattle");
-		Add(new GameObject("masterDataManager") { tag = "MasterDataManager" }, "masterDataManager");
-		Add(new GameObject("GameSoundManager") { tag = "SoundManager" }, "GameSoundManager");
+		socket.AddComponent("APISocket");
+		socket.AddComponent("APISocketMatching");
+		socket.AddComponent("APISocketMultiBattle");
+		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent("GameSoundManager");
 		// its prefab fields are set before its Awake, as the scene's values are
 		GameObject monsterManager = new GameObject("MonsterManager");
 		monsterManager.SetActive(false);
-		Component monsters = Add(monsterManager, "MonsterManager");
-		SetField(monsters, "monsterIcon", Placeholder("MonsterIconParts"));
-		SetField(monsters, "removeIcon_", Placeholder("RemoveIcon"));
+		Component monsters = monsterManager.AddComponent("MonsterManager");
+		// blank objects where the scene holds prefabs: the art is not here
+		SetField(monsters, "monsterIcon", new GameObject("MonsterIconParts"));
+		SetField(monsters, "removeIcon_", new GameObject("RemoveIcon"));
 		monsterManager.SetActive(true);
-		Add(new GameObject("MEMain"), "MEMain");
+		new GameObject("MEMain").AddComponent("MEMain");
 	}
 
 	static GameObject Camera(string name)
@@ -100,22 +102,10 @@ static class Program
 		return go;
 	}
 
-	// By type name, so that the Player builds whatever classes the game's build holds yet.
-	static Component Add(GameObject go, string className)
-	{
-		return go.AddComponent(className);
-	}
-
 	// A value the scene sets on a component's field (public or [SerializeField]).
 	static void SetField(Component component, string field, object value)
 	{
 		component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
-	}
-
-	// A blank object where the scene holds art (a prefab, a background): the art is not here.
-	static GameObject Placeholder(string name)
-	{
-		return new GameObject(name);
 	}
 
 	static GameObject Child(GameObject parent, string name)

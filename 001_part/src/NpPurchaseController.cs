@@ -15,10 +15,6 @@ public class NpPurchaseController
 	public delegate void retryTransSuccess(string responseSt);
 	public delegate void retryTransError(int purchaseState, string responseSt);
 
-	private static string publicKey;
-	private static string serverUrl;
-	private static string apiCode;
-
 	private static List<string> requestProductIds = new List<string>();
 
 	/// <summary>
@@ -35,9 +31,6 @@ public class NpPurchaseController
 	/// </param>
 	public static void PurchaseInit(string key, string url, string code)
 	{
-		publicKey = key;
-		serverUrl = url;
-		apiCode = code;
 		requestProductIds.Clear();
 	}
 

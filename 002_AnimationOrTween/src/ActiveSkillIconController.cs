@@ -10,6 +10,5 @@ public class ActiveSkillIconController : MonoBehaviour
 	public actionSkillMasterData ActionSkillData
 	{
 		get { return actionSkillData; }
-		set { actionSkillData = value; }
 	}
 }

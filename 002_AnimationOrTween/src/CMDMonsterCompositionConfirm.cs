@@ -8,7 +8,6 @@ public class CMDMonsterCompositionConfirm : CommonDialog
 	public enum EnumSelBtn
 	{
 		SelBtn_OK = 0,
-		SelBtn_Cancel,
 	}
 
 	/// <summary>

@@ -28,7 +28,6 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	{
 		YES = 0,
 		NO,
-		CANCEL,
 	}
 
 	public EFFECT_TYPE OpenEffect = EFFECT_TYPE.NONE;

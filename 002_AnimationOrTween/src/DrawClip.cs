@@ -21,17 +21,12 @@ public class DrawClip : MonoBehaviour
 	/// </summary>
 	public float border = 0f;
 
-	private bool activeCollider = true;
 
 	/// <summary>
 	/// 隠した所のタッチを止めるか。
 	/// </summary>
 	public bool ActiveCollider {
-		get {
-			return activeCollider;
-		}
 		set {
-			activeCollider = value;
 			BoxCollider box = GetComponent<BoxCollider> ();
 			if (box != null) {
 				box.enabled = value;

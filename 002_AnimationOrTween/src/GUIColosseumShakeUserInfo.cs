@@ -19,11 +19,6 @@ public class GUIColosseumShakeUserInfo : GUIListPart
 	private string	comment		= string.Empty;		// 一言コメント
 	private int		monsterId	= 0;				// リーダーモンスターID
 
-	protected override void Update()
-	{
-		base.Update();
-	}
-
 	protected override void InitChild(Transform tran)
 	{
 		base.InitChild(tran);

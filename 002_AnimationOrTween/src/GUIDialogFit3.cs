@@ -8,7 +8,5 @@ public class GUIDialogFit3 : CommonDialog
 	public enum FIT3_SELECT_BTN
 	{
 		OK = 0,
-		NO,
-		CANCEL,
 	}
 }

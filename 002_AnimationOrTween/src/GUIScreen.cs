@@ -26,11 +26,6 @@ public class GUIScreen : GUIBase
 	public FaceType faceType = FaceType.Default;
 	public FaceIndicatorType faceindicatorType = FaceIndicatorType.Default;
 
-	protected override void Awake ()
-	{
-		base.Awake ();
-	}
-
 	public override void ShowGUI ()
 	{
 		base.ShowGUI ();
@@ -46,11 +41,6 @@ public class GUIScreen : GUIBase
 		if (GUIFace.instance != null && hideClipOnAwake) {
 			GUIFace.HideDrawClip ();
 		}
-	}
-
-	public override void HideGUI ()
-	{
-		base.HideGUI ();
 	}
 
 	/// <summary>

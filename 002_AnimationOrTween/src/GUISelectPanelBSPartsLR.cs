@@ -9,8 +9,6 @@ using System.Collections.Generic;
 /// </summary>
 public class GUISelectPanelBSPartsLR : GUICollider
 {
-	public float verticalBorder = 32.0f;
-	public float verticalMargin = 8.0f;
 	public float horizontalBorder = 32.0f;
 	public float horizontalMargin = 8.0f;
 

@@ -72,12 +72,7 @@ public class GUITutorialBase : MonoBehaviour
 	private GameObject goTouch;
 
 	private Color barrierColor = new Color(0f, 0f, 0f, 0f);
-	private FUKIDASHI_TYPE fukidashiType = FUKIDASHI_TYPE.MIDDLE;
-	private FUKIDASHI_NAME_ID fukidashiName = FUKIDASHI_NAME_ID.NONE;
 	private int xlcTextLines = 1;
-	private STARCY_EMOTION_TYPE starcyEmotion;
-	private SPICA_EMOTION_TYPE spicaEmotion;
-	private bool starcyAnimEnable = true;
 
 	private List<TalkData> talks = new List<TalkData>();
 	private int talkIndex = 0;
@@ -259,8 +254,6 @@ public class GUITutorialBase : MonoBehaviour
 	#region 吹き出しと会話
 	public void FukidashiType(FUKIDASHI_TYPE type, FUKIDASHI_NAME_ID nameId)
 	{
-		fukidashiType = type;
-		fukidashiName = nameId;
 		gsfFukidashiText.gameObject.SetActive(type != FUKIDASHI_TYPE.XLARGE && type != FUKIDASHI_TYPE.XLARGE_C);
 		gsfFukidashiText_XL.gameObject.SetActive(type == FUKIDASHI_TYPE.XLARGE);
 		gsfFukidashiText_XLC.gameObject.SetActive(type == FUKIDASHI_TYPE.XLARGE_C);
@@ -426,7 +419,6 @@ public class GUITutorialBase : MonoBehaviour
 	public STARCY_EMOTION_TYPE StarcyChangeEmotion
 	{
 		set {
-			starcyEmotion = value;
 			goStarcy.SendMessage("ChangeEmotion", value, SendMessageOptions.DontRequireReceiver);
 		}
 	}
@@ -434,7 +426,6 @@ public class GUITutorialBase : MonoBehaviour
 	public SPICA_EMOTION_TYPE SpicaChangeEmotion
 	{
 		set {
-			spicaEmotion = value;
 			goSpica.SendMessage("ChangeEmotion", value, SendMessageOptions.DontRequireReceiver);
 		}
 	}
@@ -445,7 +436,6 @@ public class GUITutorialBase : MonoBehaviour
 	public bool StarcyAnimEnable
 	{
 		set {
-			starcyAnimEnable = value;
 			SsSprite sprite = goStarcy.GetComponentInChildren<SsSprite>();
 			if (sprite != null) {
 				sprite.enabled = value;
@@ -542,13 +532,11 @@ public class GUITutorialBase : MonoBehaviour
 
 	public Vector2 ArrowPosL
 	{
-		get { return goArrowL.transform.localPosition; }
 		set { SetXY(goArrowL.transform, value); }
 	}
 
 	public Vector2 ArrowPosR
 	{
-		get { return goArrowR.transform.localPosition; }
 		set { SetXY(goArrowR.transform, value); }
 	}
 

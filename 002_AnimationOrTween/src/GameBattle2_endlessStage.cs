@@ -31,8 +31,6 @@ public partial class GameBattle2 : MonoBehaviour
 	private class PauseButtonControl
 	{
 		private GameBattle2 owner;
-		public bool showOutNG;			// メニューを開けない
-		public bool timeCounterStopped;	// 制限時間を止めた
 
 		public PauseButtonControl(GameBattle2 _owner)
 		{
@@ -44,7 +42,6 @@ public partial class GameBattle2 : MonoBehaviour
 		/// </summary>
 		public void setShowOutNG(bool _ng)
 		{
-			showOutNG = _ng;
 			if (owner.headerMenuButton != null) {
 				BoxCollider collider = owner.headerMenuButton.GetComponent<BoxCollider>();
 				if (collider != null) {
@@ -58,7 +55,6 @@ public partial class GameBattle2 : MonoBehaviour
 		/// </summary>
 		public void stopTimeCounter()
 		{
-			timeCounterStopped = true;
 			if (owner.m_CountTimerScript != null && owner.m_CountTimerScript.gameObject.activeSelf) {
 				owner.m_CountTimerScript.SetCountTimer(0, null);
 				owner.m_CountTimerScript.gameObject.SetActive(false);
@@ -94,7 +90,6 @@ public partial class GameBattle2 : MonoBehaviour
 	[SerializeField] GameObject[] comOrBossStageNames;	// ステージ名（StageManager._StageInfo ごと）
 	private bool bIsNpcBattle;
 	private bool isViewEnemyNameLabelActive;
-	private _SUB_SEQ_GAME_MAIN subSeqGameMain = _SUB_SEQ_GAME_MAIN._GAME_MAIN_NONE;
 
 	// パーティ変更
 	private bool bIsShowChangePartyState;				// パーティ変更の可否を表示する
@@ -386,9 +381,6 @@ public partial class GameBattle2 : MonoBehaviour
 		}
 		if (_destroy) {
 			Destroy(_obj);
-		}
-		if (_nextSeq != _SUB_SEQ_GAME_MAIN._GAME_MAIN_NONE) {
-			subSeqGameMain = _nextSeq;
 		}
 	}
 

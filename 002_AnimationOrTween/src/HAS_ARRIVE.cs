@@ -4,5 +4,4 @@
 public static class HAS_ARRIVE
 {
 	public const int NO = 0;		// 出現していない
-	public const int YES = 1;		// 出現中
 }

@@ -4,17 +4,12 @@
 /// </summary>
 public class MonsterExperienceMasterData
 {
-	private int monster_experience_id = 0;
 	private int experience_type = 0;
 	private int level = 0;
 	private int total_exp = 0;
 
 	private MonsterExperienceMasterData()
 	{
-	}
-
-	public int MonsterExperienceId {
-		get { return this.monster_experience_id; }
 	}
 
 	public int ExperienceType {
@@ -39,12 +34,10 @@ public class MonsterExperienceMasterData
 	{
 		MonsterExperienceMasterData instance = new MonsterExperienceMasterData();
 		if (isFromServer) {
-			instance.monster_experience_id = json.GetInt("monsterExperienceId");
 			instance.experience_type = json.GetInt("experienceType");
 			instance.level = json.GetInt("level");
 			instance.total_exp = json.GetInt("experienceNum");
 		} else {
-			instance.monster_experience_id = json.GetInt("monster_experience_id");
 			instance.experience_type = json.GetInt("experience_type");
 			instance.level = json.GetInt("level");
 			instance.total_exp = json.GetInt("experience_num");
@@ -59,9 +52,6 @@ public class MonsterExperienceMasterData
 	{
 		MonsterExperienceMasterData instance = new MonsterExperienceMasterData();
 		object obj_value = null;
-		if (json.TryGetValue(isFromServer ? "monsterExperienceId" : "monster_experience_id", out obj_value)) {
-			instance.monster_experience_id = System.Convert.ToInt32(obj_value);
-		}
 		if (json.TryGetValue(isFromServer ? "experienceType" : "experience_type", out obj_value)) {
 			instance.experience_type = System.Convert.ToInt32(obj_value);
 		}
@@ -72,9 +62,5 @@ public class MonsterExperienceMasterData
 			instance.total_exp = System.Convert.ToInt32(obj_value);
 		}
 		return instance;
-	}
-
-	public void DumpLog(int i)
-	{
 	}
 }

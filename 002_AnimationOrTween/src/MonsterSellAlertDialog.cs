@@ -8,6 +8,5 @@ public class MonsterSellAlertDialog : CommonDialog
 	public enum EnumSelBtn
 	{
 		SelBtn_OK = 0,
-		SelBtn_Cancel,
 	}
 }

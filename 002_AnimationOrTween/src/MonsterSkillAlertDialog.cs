@@ -8,6 +8,5 @@ public class MonsterSkillAlertDialog : CommonDialog
 	public enum EnumSelBtn
 	{
 		SelBtn_OK = 0,
-		SelBtn_Cancel,
 	}
 }

@@ -7,10 +7,7 @@ using UnityEngine;
 [AttributeUsage(AttributeTargets.Field)]
 public class RsBitMaskAttribute : PropertyAttribute
 {
-	public readonly Type propType;
-
 	public RsBitMaskAttribute (Type _propType)
 	{
-		propType = _propType;
 	}
 }

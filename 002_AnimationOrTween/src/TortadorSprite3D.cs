@@ -22,7 +22,6 @@ public class TortadorSprite3D : MonoBehaviour {
 
     public bool IsLoop
     {
-        get { return m_bIsLoop; }
         set { m_bIsLoop = value; }
     }
 

@@ -22,8 +22,6 @@ public class WorldMasterData {
 	private string description;
 	private int    type;			// 2:デイリー 3:イベント 4:エンドレス
 	private int    prerequisite_world_id;
-	private string open_time;
-	private string close_time;
 
 	public int WorldID {
 		get{ return world_id; }
@@ -43,12 +41,6 @@ public class WorldMasterData {
 	public int PrerequisiteWorldID {
 		get{ return prerequisite_world_id; }
 	}
-	public string OpenTime {
-		get{ return open_time; }
-	}
-	public string CloseTime {
-		get{ return close_time; }
-	}
 
 	private WorldMasterData() {}
 
@@ -65,8 +57,6 @@ public class WorldMasterData {
 			data.description  = json.GetString("description");
 			data.type         = json.GetInt("type");
 			data.prerequisite_world_id = json.GetInt("prerequisiteWorldId");
-			data.open_time    = json.GetString("openTime");
-			data.close_time   = json.GetString("closeTime");
 		} else {
 			data.world_id     = json.GetInt("world_id");
 			data.priority     = json.GetInt("priority");
@@ -74,11 +64,8 @@ public class WorldMasterData {
 			data.description  = json.GetString("description");
 			data.type         = json.GetInt("type");
 			data.prerequisite_world_id = json.GetInt("prerequisite_world_id");
-			data.open_time    = json.GetString("open_time");
-			data.close_time   = json.GetString("close_time");
 		}
 
 		return data;
 	}
-	public void DumpLog( int i ) {}
 }

@@ -4,6 +4,4 @@
 public enum eCOMMON_BUTTON
 {
 	YES = 0,
-	NO,
-	CANCEL,
 }

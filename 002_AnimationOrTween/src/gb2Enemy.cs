@@ -32,9 +32,6 @@ public class gb2Enemy
 	public enum _ENEMY_LIGHT_STATE
 	{
 		_INIT = 0,
-		_FADE_IN,
-		_FADE_OUT,
-		_END,
 	}
 
 	/// <summary>
@@ -161,7 +158,6 @@ public class gb2Enemy
 	public Dictionary<int, HateCalculate> targetUserHateCalcList = new Dictionary<int, HateCalculate>();
 	private Dictionary<int, int> damageViewTotalDamage = new Dictionary<int, int>();
 
-	private GameBattle2 gameBattle;
 	private float animeTime;
 	private Vector3 moveFrom;
 	private Vector3 moveTo;
@@ -173,7 +169,6 @@ public class gb2Enemy
 	public gb2Enemy(float _x, float _y, float _w, float _h, BattleEnemyList _data, GameObject _obj, GameObject _bossFrame,
 		Texture _texture, GameBattle2 _gameBattle, bool _front, List<int> _userIds)
 	{
-		gameBattle = _gameBattle;
 		battleEnemyList = _data;
 		aiData = _data.AiData;
 		enemyId = _data.MonsterId;

@@ -5,10 +5,4 @@ public class gb2EnemyAttackData
 {
 	public gb2Enemy enemyAttackData;	// 攻撃する敵
 	public int turn;					// 攻撃までのターン
-
-	public gb2EnemyAttackData(gb2Enemy _enemy, int _turn)
-	{
-		enemyAttackData = _enemy;
-		turn = _turn;
-	}
 }

@@ -103,11 +103,6 @@ public class gb2PlayerUnit
 
 		public int depth
 		{
-			get
-			{
-				UIWidget w = gameObject.GetComponentInChildren<UIWidget>();
-				return (w != null) ? w.depth : 0;
-			}
 			set
 			{
 				foreach (UIWidget w in gameObject.GetComponentsInChildren<UIWidget>())
@@ -222,11 +217,8 @@ public class gb2PlayerUnit
 	public bool createEggConstant3;
 	public monsterMasterData.MONSTER_ATTRIBUTE createEggConstant3Color;
 
-	private GameBattle2 gameBattle;
-
 	public gb2PlayerUnit(BattlePlayerMonsterList _data, GameObject _obj, GameObject _attackLabelObj, GameBattle2 _gameBattle)
 	{
-		gameBattle = _gameBattle;
 		battlePlayerMonsterItem = _data;
 		obj = _obj;
 		attackLabel = new AttackLabel(_attackLabelObj);

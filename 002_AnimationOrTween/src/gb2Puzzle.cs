@@ -111,7 +111,6 @@ public class gb2Puzzle
 	private const int _DEPTH_NORMAL = 19;
 	private const int _DEPTH_FRONT = 30;
 
-	private GameBattle2 manager_;
 
 	// 表示
 	public GameObject obj;								// 卵のルート
@@ -156,7 +155,6 @@ public class gb2Puzzle
 
 	public gb2Puzzle(GameBattle2 _manager)
 	{
-		manager_ = _manager;
 	}
 
 	/// <summary>

@@ -30,15 +30,13 @@ namespace GameServer
 		public Action<string> Log = s => Console.WriteLine(s);
 
 		TcpListener listener;
-		Thread thread;
 
 		public void Start(int port)
 		{
 			listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			thread = new Thread(Loop) { IsBackground = true, Name = "GameServer" };
-			thread.Start();
+			new Thread(Loop) { IsBackground = true, Name = "GameServer" }.Start();
 			Log("[server] listening on 127.0.0.1:" + Port);
 		}
 
@@ -150,7 +148,7 @@ namespace GameServer
 
 				JObject batch = JObject.Parse(string.IsNullOrEmpty(list) ? "{}" : list);
 				var resData = new JObject();
-				var call = new Call { S = State, P = p, Server = this, Fields = fields };
+				var call = new Call { S = State, P = p, Server = this };
 				// 一括のどれかが断られたら、その一括の変更はすべて取り消す
 				string before = JsonConvert.SerializeObject(p);
 				try

@@ -15,7 +15,6 @@ namespace GameServer
 		public ServerState S;
 		public Player P;
 		public Server Server;
-		public Dictionary<string, string> Fields;
 	}
 
 	public static partial class Handlers
@@ -27,7 +26,6 @@ namespace GameServer
 		static Handlers()
 		{
 			SystemHandlers();
-			WorldHandlers();
 			OtherHandlers();
 		}
 
@@ -67,7 +65,7 @@ namespace GameServer
 			throw new ApiError("E-FR10", "ユーザーが見つかりません");
 		}
 
-		static int Int(JObject o, string key) { JToken t = o[key]; return t == null || t.Type == JTokenType.Null || (string)t == "" ? 0 : (int)t; }
+		internal static int Int(JObject o, string key) { JToken t = o[key]; return t == null || t.Type == JTokenType.Null || (string)t == "" ? 0 : (int)t; }
 		static int[] Ints(JObject o, string key) { var a = o[key] as JArray; return a == null ? new int[0] : a.Select(x => (int)x).ToArray(); }
 
 		static OwnedMonster Own(Call c, int userMonsterId)
@@ -104,7 +102,7 @@ namespace GameServer
 			On("010401", (c, q) => J("selectDeckNum", c.P.SelectDeckNum, "deckList", Decks(c.P.Decks)));	// COMMON_GET_USER_PARTY
 			On("090204", (c, q) => J("deckList", Decks(c.P.EndlessDecks)));		// COMMON_GET_USER_ENDLESS_PARTY
 			On("080104", (c, q) => J("attack", J("userMonsterId", c.P.Decks[0]), "defense", J("userMonsterId", c.P.Decks[0])));	// COMMON_GET_USER_COLOSSEUM_LEAGUE_PARTY
-			On("040001", (c, q) => new JObject { ["userItemList"] = new JArray() });	// COMMON_GET_USER_ITEM
+			On("040001", (c, q) => new JObject());								// COMMON_GET_USER_ITEM
 
 			// SET_USER_PARTY: deckData (デッキごとの userMonsterId の並び), selectDeckNum
 			On("010402", (c, q) => {
@@ -131,7 +129,7 @@ namespace GameServer
 				int[] ids = Int(q, "receiveType") == 2 ? Ints(q, "receiveIds") : c.P.Presents.Select(x => x.PresentId).ToArray();
 				var got = c.P.Presents.Where(x => ids.Contains(x.PresentId)).ToList();
 				foreach (Present pr in got) { c.S.Give(c.P, pr.AssetCategoryId, pr.AssetValue, pr.AssetNum); c.P.Presents.Remove(pr); }
-				return J("receiveList", new JArray(got.Select(pr => Asset(pr.AssetCategoryId, pr.AssetValue, pr.AssetNum))));
+				return new JObject();
 			});
 			On("010102", (c, q) => J("completeRewardList", new JArray(J("rewardId", 1, "completeNum", 10, "status", c.P.SeenMonsters.Count >= 10 ? 1 : 0,
 				"detail", new JArray(Asset(ASSET_STAR_PIECE, 0, 1))))));			// GET_ALBUM_PRESENT_LIST

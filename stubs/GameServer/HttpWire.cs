@@ -4,9 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -14,7 +12,7 @@ namespace GameServer
 {
 	public class HttpRequest
 	{
-		public string Method, Path, Query = "";
+		public string Path, Query = "";
 		public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public byte[] Body = new byte[0];
 		public Stream Stream;
@@ -42,7 +40,7 @@ namespace GameServer
 			string line = ReadLine(s);
 			if (string.IsNullOrEmpty(line)) return null;
 			string[] parts = line.Split(' ');
-			var req = new HttpRequest { Method = parts[0], Stream = s };
+			var req = new HttpRequest { Stream = s };
 			string target = parts.Length > 1 ? parts[1] : "/";
 			if (target.StartsWith("http://") || target.StartsWith("https://")) target = new Uri(target).PathAndQuery;
 			int q = target.IndexOf('?');
@@ -58,24 +56,8 @@ namespace GameServer
 				byte[] cont = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
 				s.Write(cont, 0, cont.Length);
 			}
-			if ((req.Header("Transfer-Encoding") ?? "").Equals("chunked", StringComparison.OrdinalIgnoreCase))
-			{
-				var body = new MemoryStream();
-				int n;
-				while ((n = Convert.ToInt32(ReadLine(s).Split(';')[0].Trim(), 16)) > 0)
-				{
-					byte[] chunk = ReadExactly(s, n);
-					body.Write(chunk, 0, n);
-					ReadLine(s);
-				}
-				while (!string.IsNullOrEmpty(ReadLine(s))) { }
-				req.Body = body.ToArray();
-			}
-			else
-			{
-				int len;
-				if (int.TryParse(req.Header("Content-Length"), out len) && len > 0) req.Body = ReadExactly(s, len);
-			}
+			int len;
+			if (int.TryParse(req.Header("Content-Length"), out len) && len > 0) req.Body = ReadExactly(s, len);
 			return req;
 		}
 

@@ -13,7 +13,6 @@ namespace GameServer
 	public class Account
 	{
 		public int UserId;
-		public string Uuid;
 		public string TokenKey;
 		public string TokenSecret;
 	}
@@ -144,7 +143,7 @@ namespace GameServer
 			Account acc;
 			if (!AccountsByUuid.TryGetValue(uuid, out acc))
 			{
-				acc = new Account { UserId = nextUserId++, Uuid = uuid };
+				acc = new Account { UserId = nextUserId++ };
 				AccountsByUuid[uuid] = acc;
 				Players[acc.UserId] = NewPlayer(acc.UserId);
 			}
@@ -206,7 +205,5 @@ namespace GameServer
 				o[(string)kv[i]] = kv[i + 1] == null ? JValue.CreateNull() : JToken.FromObject(kv[i + 1]);
 			return o;
 		}
-
-		public static JArray A(IEnumerable<JToken> items) { return new JArray(items); }
 	}
 }

@@ -10,6 +10,7 @@ using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using static GameServer.ServerState;
+using static GameServer.Handlers;
 
 namespace GameServer
 {
@@ -87,11 +88,9 @@ namespace GameServer
 				}
 			}
 			catch (Exception e) { server.Log("[socket] " + Player.UserId + " closed: " + e.GetBaseException().Message); }
-			lock (server.Rooms.All) Leave(EXIT_ROOM_INFO);
+			lock (server.Rooms.All) Leave();
 			ws.Close();
 		}
-
-		const int EXIT_ROOM_INFO = 120106;
 
 		public void Send(int activity, JObject body)
 		{
@@ -148,7 +147,7 @@ namespace GameServer
 					Send(id, J("roomList", rooms.ListJson()));
 					return;
 				case 120102:		// MATHING_CREATE_ROOM
-					Leave(EXIT_ROOM_INFO);
+					Leave();
 					room = new Room { Id = rooms.NextId++, DungeonId = Int(p, "dungeonId"), Message = (string)p["roomMessage"] ?? "",
 						RoomPolicy = Int(p, "roomPolicy"), RecruitmentPolicy = Int(p, "recruitmentPolicy"), Timestamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds };
 					room.Members.Add(this);
@@ -157,7 +156,7 @@ namespace GameServer
 					return;
 				case 120103:		// MATHING_ENTER_ROOM
 					if (!rooms.All.TryGetValue(Int(p, "roomId"), out r) || r.Status != 1) { Send(id, J("isSuccess", 0, "roomId", Int(p, "roomId"), "roomStatus", 9)); return; }
-					Leave(EXIT_ROOM_INFO);
+					Leave();
 					room = r;
 					r.Members.Add(this);
 					if (r.Members.Count >= ROOM_MAX) r.Status = 2;
@@ -168,7 +167,7 @@ namespace GameServer
 				case 120105:		// MATHING_EXIT_ROOM
 					int roomId = room != null ? room.Id : Int(p, "roomId");
 					Send(id, J("isSuccess", 1, "roomId", roomId, "userId", Player.UserId, "roomStatus", room != null ? room.Status : 9));
-					Leave(EXIT_ROOM_INFO);
+					Leave();
 					return;
 				case 120107:		// MATHING_DESTROY_ROOM
 					if (room == null) { Error(id, "E-330", "ルームがありません"); return; }
@@ -213,13 +212,13 @@ namespace GameServer
 
 				// ---- multi-play: 部屋の全員へ中継 ----------------------------------------------------------
 				case 120201:		// MULTI_READY: 全員そろったら全員の体力
-					Gather(id, p, all => J("userList", new JArray(room.Members.Select(s => J("userId", s.Player.UserId, "hp", (int)s.UserInfo()["hp"])))));
+					Gather(id, p, all => J("syncStatus", 1, "userList", new JArray(room.Members.Select(s => J("userId", s.Player.UserId, "hp", (int)s.UserInfo()["hp"])))));
 					return;
 				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃
-					Gather(id, p, all => J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack"))))));
+					Gather(id, p, all => J("syncStatus", 1, "attackInfo", J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack")))))));
 					return;
 				case 120209:		// MULTI_START_TURN
-					Relay(id, J("activeUserIds", new JArray(room == null ? new int[0] : room.Members.Select(s => s.Player.UserId).ToArray()), "battleLife", 3, "requestParams", p));
+					Relay(id, J("syncStatus", 1, "activeUserIds", new JArray(room == null ? new int[0] : room.Members.Select(s => s.Player.UserId).ToArray()), "battleLife", 3, "requestParams", p));
 					return;
 				case 120204:		// MULTI_COMMAND
 				case 120210:		// MULTI_CONTINUE
@@ -268,7 +267,8 @@ namespace GameServer
 			}
 		}
 
-		void Leave(int infoId)
+		// 部屋を出て、残りの仲間に MATHING_EXIT_ROOM_INFO で知らせる
+		void Leave()
 		{
 			if (room == null) return;
 			Room r = room;
@@ -276,14 +276,7 @@ namespace GameServer
 			r.Members.Remove(this);
 			if (r.Members.Count == 0) { server.Rooms.All.Remove(r.Id); return; }
 			if (r.Status == 2) r.Status = 1;
-			foreach (SocketSession s in r.Members) s.Send(infoId, J("isSuccess", 1, "roomId", r.Id, "userId", Player.UserId, "roomStatus", r.Status));
-		}
-
-		static int Int(JObject o, string key)
-		{
-			JToken t = o[key];
-			int n;
-			return t != null && int.TryParse(t.ToString(), out n) ? n : 0;
+			foreach (SocketSession s in r.Members) s.Send(120106, J("isSuccess", 1, "roomId", r.Id, "userId", Player.UserId, "roomStatus", r.Status));
 		}
 	}
 }

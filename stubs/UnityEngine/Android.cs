@@ -42,7 +42,6 @@ namespace UnityEngine
 			return JavaStandIns.Result<T>(JavaStandIns.Invoke(standIn, null, methodName, args));
 		}
 		public T Get<T>(string fieldName) { return Answer<T>(); }
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
 		// no Java answers here: a plain object where one is asked for, an empty text for a string, else the default value
 		static T Answer<T>()
@@ -97,16 +96,13 @@ namespace UnityEngine
 			object[] values = args.Select(a => JavaStandIns.Target(a.l)).ToArray();
 			return JavaStandIns.NewRef(JavaStandIns.Invoke(target.GetType(), target, (string)JavaStandIns.Target(methodID), values), true);
 		}
-		public static byte[] ToByteArray(IntPtr array) { return JavaStandIns.Target(array) as byte[] ?? new byte[0]; }
 		public static IntPtr ToByteArray(byte[] array) { return JavaStandIns.NewRef(array, true); }
 	}
 
 	public static class AndroidJNIHelper
 	{
 		public static bool debug { get; set; }
-		public static IntPtr GetMethodID(IntPtr javaClass, string methodName) { return JavaStandIns.MethodID(methodName); }
 		public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature) { return JavaStandIns.MethodID(methodName); }
-		public static IntPtr GetMethodID(IntPtr javaClass, string methodName, string signature, bool isStatic) { return JavaStandIns.MethodID(methodName); }
 		// objects go as references in .l (an AndroidJavaObject as its own, any other object as a new local one)
 		public static jvalue[] CreateJNIArgArray(object[] args)
 		{

@@ -11,18 +11,14 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
-		internal readonly Dictionary<string, AnimationCurve> curves = new Dictionary<string, AnimationCurve>();
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
 		{
-			curves[relativePath + "/" + type.Name + "." + propertyName] = curve;
 			if (curve != null && curve.length > 0) length = Math.Max(length, curve[curve.length - 1].time);
 		}
 	}
 
 	public class AnimationState
 	{
-		public WrapMode wrapMode { get; set; }
 		public float time { get; set; }
 		public float normalizedTime { get; set; }
 		public float speed { get; set; } = 1f;
@@ -35,7 +31,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationClip clip { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public bool isPlaying { get { return false; } }
 		public AnimationState this[string name]
@@ -50,11 +45,9 @@ namespace UnityEngine
 		public bool Play() { return true; }
 		public bool Play(string animation) { return true; }
 		public void Stop() { }
-		public void Stop(string name) { }
 		public void Rewind() { }
 		public void Rewind(string name) { }
 		public void Sample() { }
-		public bool IsPlaying(string name) { return false; }
 		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
 		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 	}
@@ -76,7 +69,6 @@ namespace UnityEngine
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public int length { get { return keys.Length; } }
 		public Keyframe this[int index] { get { return keys[index]; } }
-		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
 		public int AddKey(Keyframe key)
 		{
 			var list = keys.ToList();
@@ -106,7 +98,6 @@ namespace UnityEngine
 	{
 		bool playing;
 		public bool isPlaying { get { return playing; } }
-		public bool loop { get; set; } = true;
 		public float duration { get; set; } = 5f;
 		public float time { get; set; }
 		public float startSpeed { get; set; } = 5f;
@@ -117,7 +108,6 @@ namespace UnityEngine
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
 		public void Stop(bool withChildren) { Stop(); }
-		public void Pause() { playing = false; }
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
 	}

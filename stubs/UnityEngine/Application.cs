@@ -18,8 +18,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
 		public static string dataPath { get { return Path.GetFullPath(Path.Combine(EngineHost.ResourcesPath, "..")); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
-		public static string version { get; set; } = "1.0.0";
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Japanese;
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName { get; internal set; } = "";
@@ -28,11 +26,7 @@ namespace UnityEngine
 
 		// the level loads at the end of the frame: objects not kept by DontDestroyOnLoad go, then EngineHost.LoadLevelHandler
 		public static void LoadLevel(string name) { EngineHost.RequestLevel(name); }
-		public static AsyncOperation LoadLevelAsync(string name)
-		{
-			EngineHost.RequestLevel(name);
-			return EngineHost.pendingLevelOperation = new AsyncOperation();
-		}
+		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 		public static void CaptureScreenshot(string filename) { }

@@ -40,6 +40,5 @@ namespace UnityEngine
 		public void Play() { playing = true; }
 		public void PlayDelayed(float delay) { playing = true; }
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
 	}
 }

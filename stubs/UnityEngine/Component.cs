@@ -18,31 +18,21 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public Animation animation { get { return owner.animation; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-		public AudioSource audio { get { return owner.audio; } }
 		public Camera camera { get { return owner.camera; } }
-		public Light light { get { return owner.light; } }
 		public Collider2D collider2D { get { return owner.collider2D; } }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -74,15 +64,9 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.Runs(routine)); }
-		public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return EngineHost.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

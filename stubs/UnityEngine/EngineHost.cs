@@ -20,7 +20,6 @@ namespace UnityEngine
 		static double lastStep = -1;
 		static string pendingLevel;
 		static bool quitSent;
-		internal static AsyncOperation pendingLevelOperation;
 
 		internal static string ResourcesPath { get; private set; } = "Resources";
 		internal static string PersistentDataPath { get; private set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-persistent");
@@ -84,7 +83,7 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(t) || t.due > Time.time) continue;
 				if (!Object.Alive(t.target)) { invokes.Remove(t); continue; }
-				if (t.repeat > 0) t.due += t.repeat; else invokes.Remove(t);
+				invokes.Remove(t);
 				Messages.Call(t.target, t.method, null);
 			}
 			foreach (var c in coroutines.ToList()) if (c.Ready(false)) c.Advance();
@@ -100,7 +99,6 @@ namespace UnityEngine
 				quitSent = true;
 				foreach (var b in behaviours.ToList()) if (Object.Alive(b)) Messages.CallMagic(b, "OnApplicationQuit");
 			}
-			Input.EndFrame();
 		}
 
 		static void CallAll(string method)
@@ -121,14 +119,12 @@ namespace UnityEngine
 			destroys.Clear();
 			kept.Clear();
 			pendingLevel = null;
-			pendingLevelOperation = null;
 			QuitRequested = false;
 			quitSent = false;
 			lastStep = -1;
 			Time.time = Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
-			Input.ResetState();
 		}
 
 		internal static void Register(GameObject go) { gameObjects.Add(go); }
@@ -299,7 +295,6 @@ namespace UnityEngine
 				if (go.transform.parent == null && !kept.Contains(go)) DestroyNow(go);
 			Application.loadedLevelName = name;
 			LoadLevelHandler?.Invoke(name);
-			if (pendingLevelOperation != null) { pendingLevelOperation.isDone = true; pendingLevelOperation.progress = 1f; pendingLevelOperation = null; }
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -323,17 +318,9 @@ namespace UnityEngine
 				if (c.owner == owner && which(c)) c.done = true;
 		}
 
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour target, string method, float time)
 		{
-			invokes.Add(new InvokeTimer { target = target, method = method, due = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour target, string method)
-		{
-			invokes.RemoveAll(t => t.target == target && (method == null || t.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Any(t => t.target == target && (method == null || t.method == method));
+			invokes.Add(new InvokeTimer { target = target, method = method, due = Time.time + time });
 		}
 
 		class PendingDestroy
@@ -346,7 +333,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour target;
 			public string method;
-			public float due, repeat;
+			public float due;
 		}
 	}
 

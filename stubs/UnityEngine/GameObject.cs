@@ -49,7 +49,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
@@ -74,19 +73,17 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentsInChildren(typeof(T), includeInactive).FirstOrDefault(); }
-		public Component GetComponentInParent(Type type)
+		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent)
 			{
-				var c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent(type) : null;
-				if (c != null) return c;
+				var c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent(typeof(T)) : null;
+				if (c != null) return (T)(object)c;
 			}
-			return null;
+			return default(T);
 		}
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return EngineHost.AddComponent(this, type); }
@@ -105,7 +102,6 @@ namespace UnityEngine
 			if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{

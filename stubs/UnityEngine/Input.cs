@@ -1,6 +1,4 @@
-// Stand-in of the Unity engine: input devices (touches, keys, mouse), Screen, Handheld, TouchScreenKeyboard, location types; no touch or key unless set.
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in of the Unity engine: input devices (touches, keys, mouse), Screen, Handheld, TouchScreenKeyboard, location types; no touch or key.
 
 namespace UnityEngine
 {
@@ -18,28 +16,14 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static Touch[] touchList = new Touch[0];
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-
-		// what a test or the Player sets: the touches of the coming frames, and keys pressed or released
-		public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
-		public static void SetKey(KeyCode key, bool pressed)
-		{
-			if (!pressed) held.Remove(key);
-			else if (held.Add(key)) down.Add(key);
-		}
-		internal static void ResetState() { touchList = new Touch[0]; held.Clear(); down.Clear(); mousePosition = acceleration = Vector3.zero; location.Stop(); }
-		// a key pressed counts as down for one frame
-		internal static void EndFrame() { down.Clear(); }
-
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static int touchCount { get { return touchList.Length; } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Vector3 mousePosition { get; set; }
-		public static Vector3 acceleration { get; set; }
+		public static Touch[] touches { get { return new Touch[0]; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
+		public static Vector3 mousePosition { get; }
+		public static Vector3 acceleration { get; }
 		public static LocationService location { get; } = new LocationService();
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }

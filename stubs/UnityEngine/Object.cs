@@ -43,7 +43,6 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		// active objects only, as in the engine; the array is of the type asked for
 		public static Object[] FindObjectsOfType(Type type)
 		{

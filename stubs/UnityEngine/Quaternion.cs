@@ -10,11 +10,6 @@ namespace UnityEngine
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-		public float this[int i]
-		{
-			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
-		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -50,16 +45,14 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(float deg) { deg %= 360f; if (deg < 0) deg += 360f; return deg >= 359.9999f ? 0f : deg; }
 
-		internal static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-		internal static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		internal static Quaternion LookRotation(Vector3 forward)
 		{
 			var f = forward.normalized;
 			if (f == Vector3.zero) return identity;
-			var r = Vector3.Cross(upwards, f);
+			var r = Vector3.Cross(Vector3.up, f);
 			if (r.sqrMagnitude < 1e-10f) return FromToRotation(Vector3.forward, f);
 			r = r.normalized;
 			var u = Vector3.Cross(f, r);
@@ -155,8 +148,6 @@ namespace UnityEngine
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w); }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }

@@ -38,7 +38,6 @@ namespace UnityEngine
 	public class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public int renderQueue { get; set; } = 2000;
 	}
 
 	public class Material : Object
@@ -53,7 +52,6 @@ namespace UnityEngine
 			name = source.name;
 		}
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = 2000;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
@@ -63,9 +61,6 @@ namespace UnityEngine
 		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
 		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-		public void SetInt(string propertyName, int value) { props[propertyName] = value; }
-		public int GetInt(string propertyName) { return Get(propertyName, 0); }
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
 		Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { props[propertyName + "_ST_offset"] = offset; }
@@ -145,11 +140,9 @@ namespace UnityEngine
 		const float nearClipPlane = 0.3f;
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float depth { get; set; }
 		public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } set { } }
 		public Color backgroundColor { get; set; } = Color.black;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 
@@ -196,12 +189,6 @@ namespace UnityEngine
 	{
 		public string text { get; set; } = "";
 		public Color color { get; set; } = Color.white;
-		public Font font { get; set; }
-	}
-
-	public class Font : Object
-	{
-		public Material material { get; set; }
 	}
 
 	public class GUIElement : Behaviour { }
@@ -210,6 +197,5 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 		public Color color { get; set; } = Color.white;
 		public Material material { get; set; }
-		public Font font { get; set; }
 	}
 }

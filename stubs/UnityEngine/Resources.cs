@@ -33,7 +33,6 @@ namespace UnityEngine
 		}
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		// text files give a TextAsset; a GameObject that is not there gives null; textures, sounds, materials... give blank ones
 		public static Object Load(string path, Type systemTypeInstance)
@@ -61,7 +60,6 @@ namespace UnityEngine
 				case ".wav": case ".mp3": case ".ogg": return typeof(AudioClip);
 				case ".mat": return typeof(Material);
 				case ".shader": return typeof(Shader);
-				case ".ttf": case ".otf": return typeof(Font);
 				default: return null;
 			}
 		}
@@ -75,7 +73,6 @@ namespace UnityEngine
 	{
 		public Object mainAsset { get { return null; } }
 		public Object Load(string name) { return null; }
-		public Object Load(string name, Type type) { return null; }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }

@@ -34,8 +34,8 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -55,39 +55,27 @@ namespace UnityEngine
 			return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 		}
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
+		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
+		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Rotate(float x, float y, float z, Space relativeTo)
 		{
-			var q = Quaternion.Euler(eulerAngles);
+			var q = Quaternion.Euler(x, y, z);
 			if (relativeTo == Space.Self) localRot = localRot * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void RotateAround(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Vector3 worldPosition)
 		{
 			var d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
 		}
 
 		// the hierarchy; setting parent keeps the world position, rotation and scale
-		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-		internal void SetParent(Transform newParent, bool worldPositionStays)
+		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+		internal void SetParent(Transform newParent)
 		{
 			if (newParent == parentTransform) return;
 			for (var p = newParent; p != null; p = p.parentTransform) if (p == this) return;
@@ -97,12 +85,9 @@ namespace UnityEngine
 			parentTransform?.children.Remove(this);
 			parentTransform = newParent;
 			newParent?.children.Add(this);
-			if (worldPositionStays)
-			{
-				position = pos;
-				rotation = rot;
-				localScl = newParent == null ? scale : Divide(scale, newParent.lossyScale);
-			}
+			position = pos;
+			rotation = rot;
+			localScl = newParent == null ? scale : Divide(scale, newParent.lossyScale);
 			EngineHost.ActiveChanged(owner, before);
 		}
 		public Transform root { get { var t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }

@@ -30,7 +30,7 @@ namespace UnityEngine
 		// the fields url-encoded: name=value&...
 		public byte[] data
 		{
-			get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)).ToArray())); }
+			get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)).ToArray())); }
 		}
 	}
 
@@ -39,7 +39,6 @@ namespace UnityEngine
 		volatile bool done;
 		byte[] result;
 		string failure;
-		Dictionary<string, string> replyHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		Thread worker;
 
 		public WWW(string url) : this(url, null, null) { }
@@ -92,16 +91,12 @@ namespace UnityEngine
 				}
 				using (reply)
 				{
-					var headersRead = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-					headersRead["STATUS"] = "HTTP/" + reply.ProtocolVersion + " " + (int)reply.StatusCode + " " + reply.StatusDescription;
-					foreach (string key in reply.Headers.AllKeys) headersRead[key.ToUpperInvariant()] = reply.Headers[key];
 					using (var s = reply.GetResponseStream())
 					using (var m = new MemoryStream())
 					{
 						s.CopyTo(m);
 						result = m.ToArray();
 					}
-					replyHeaders = headersRead;
 					if ((int)reply.StatusCode >= 400) failure = (int)reply.StatusCode + " " + reply.StatusDescription;
 				}
 			}
@@ -120,7 +115,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return done ? result ?? new byte[0] : new byte[0]; } }
 		public int size { get { return bytes.Length; } }
 		public string text { get { return done && result != null ? new UTF8Encoding(false).GetString(result).TrimStart('\uFEFF') : ""; } }
-		public Dictionary<string, string> responseHeaders { get { return done ? replyHeaders : new Dictionary<string, string>(); } }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
@@ -128,20 +122,5 @@ namespace UnityEngine
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-
-		// as in a form body: letters, digits and -_.* kept, space as +, other bytes of the UTF-8 text as %xx
-		public static string EscapeURL(string s)
-		{
-			if (s == null) return null;
-			var sb = new StringBuilder();
-			foreach (var b in Encoding.UTF8.GetBytes(s))
-			{
-				char c = (char)b;
-				if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '*') sb.Append(c);
-				else if (c == ' ') sb.Append('+');
-				else sb.Append('%').Append(((int)b).ToString("x2"));
-			}
-			return sb.ToString();
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the game maker's Android SQLite plug-in (Java class jp.fennedor.neptune.plugin.sqlite.NPSQLite, reached through the engine's Android bridge) over a real SQLite file (Mono.Data.Sqlite); the key it is opened with is kept, but this stand-in does not encrypt the file.
+// Stand-in of the game maker's Android SQLite plug-in (Java class jp.fennedor.neptune.plugin.sqlite.NPSQLite, reached through the engine's Android bridge) over a real SQLite file (Mono.Data.Sqlite); the key it is opened with is not used: this stand-in does not encrypt the file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,16 +27,14 @@ public class NPSQLite
 	static int transactionDepth;
 	static bool transactionSuccessful;
 	static bool pendingSuccess;
-	static string key;
 
-	/// <summary>Opens (creating it if needed) the database file at path; the key is only kept.</summary>
+	/// <summary>Opens (creating it if needed) the database file at path; the key is not used.</summary>
 	public static bool open(string path, string key, object context)
 	{
 		close();
 		try {
 			db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path }.ToString());
 			db.Open();
-			NPSQLite.key = key;
 			return true;
 		}
 		catch (Exception e) {

@@ -147,29 +147,12 @@ namespace HTTP
 			}
 		}
 
-		// Abnormal drops the connection without a close frame (the protocol does not let that code be
-		// sent); any other code is sent in a close frame after the pending messages.
+		// The only code is Abnormal: the connection drops without a close frame (the protocol does
+		// not let that code be sent).
 		public void Close(CloseEventCode code, string reason)
 		{
 			open = false;
-			if (code == CloseEventCode.Abnormal)
-			{
-				socket.Abort();
-				return;
-			}
-			lock (sendLock)
-			{
-				sendChain = sendChain.ContinueWith(previous =>
-				{
-					try
-					{
-						socket.CloseOutputAsync((WebSocketCloseStatus)(int)code, reason, CancellationToken.None).Wait();
-					}
-					catch (Exception)
-					{
-					}
-				});
-			}
+			socket.Abort();
 		}
 	}
 

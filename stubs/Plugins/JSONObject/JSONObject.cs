@@ -219,7 +219,8 @@ public class JSONObject
 		return GetField(name);
 	}
 
-	static bool ToLong(JToken value, out long result)
+	// Numbers, numeric strings and booleans give a number; anything else gives false.
+	static bool ToDouble(JToken value, out double result)
 	{
 		result = 0;
 		if (value == null)
@@ -230,27 +231,21 @@ public class JSONObject
 		{
 		case JTokenType.Integer:
 		case JTokenType.Float:
-			result = (long)(double)value;
+			result = (double)value;
 			return true;
 		case JTokenType.Boolean:
 			result = (bool)value ? 1 : 0;
 			return true;
 		case JTokenType.String:
-			double d;
-			if (double.TryParse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-			{
-				result = (long)d;
-				return true;
-			}
-			return false;
+			return double.TryParse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture, out result);
 		}
 		return false;
 	}
 
 	static int ToInt(JToken value, int defaultValue)
 	{
-		long result;
-		return ToLong(value, out result) ? (int)result : defaultValue;
+		double result;
+		return ToDouble(value, out result) ? (int)(long)result : defaultValue;
 	}
 
 	// Numbers, numeric strings and booleans are read; anything else gives defaultValue.
@@ -261,27 +256,8 @@ public class JSONObject
 
 	public float GetFloat(string name, float defaultValue = 0f)
 	{
-		JToken value = Field(name);
-		if (value == null)
-		{
-			return defaultValue;
-		}
-		switch (value.Type)
-		{
-		case JTokenType.Integer:
-		case JTokenType.Float:
-			return (float)(double)value;
-		case JTokenType.Boolean:
-			return (bool)value ? 1f : 0f;
-		case JTokenType.String:
-			float f;
-			if (float.TryParse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
-			{
-				return f;
-			}
-			break;
-		}
-		return defaultValue;
+		double result;
+		return ToDouble(Field(name), out result) ? (float)result : defaultValue;
 	}
 
 	static string Text(JToken value)

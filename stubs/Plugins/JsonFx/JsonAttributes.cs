@@ -3,20 +3,17 @@ using System;
 
 namespace JsonFx.Json
 {
-	// The name a class or member has in JSON text.
-	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Enum, AllowMultiple = false)]
+	// The name a class has in JSON text (nothing here reads it).
+	[AttributeUsage(AttributeTargets.Class)]
 	public class JsonNameAttribute : Attribute
 	{
 		public JsonNameAttribute(string jsonName)
 		{
-			Name = jsonName;
 		}
-
-		public string Name { get; private set; }
 	}
 
-	// Marks a class whose members are written only when they are marked for JSON.
-	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false)]
+	// Marks a class whose members are written only when they are marked for JSON (nothing here writes JSON).
+	[AttributeUsage(AttributeTargets.Class)]
 	public class JsonOptInAttribute : Attribute
 	{
 	}

@@ -17,7 +17,6 @@ public class InvGameItem
 {
 	public enum Quality { Normal, Fine, Rare, _LastDoNotUse }
 
-	int mBaseItemID;
 	public Quality quality = Quality.Normal;
 	public int itemLevel = 1;
 
@@ -25,7 +24,6 @@ public class InvGameItem
 
 	public InvGameItem(int id, InvBaseItem bi)
 	{
-		mBaseItemID = id;
 		mBaseItem = bi;
 	}
 

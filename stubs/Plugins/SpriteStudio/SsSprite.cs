@@ -1,18 +1,12 @@
 // Stand-in of the SpriteStudio player library: SsSprite, which plays an SsAnimation over the frames and reports its end; SsPart, one of its parts.
 using UnityEngine;
 
+// no SsSprite here has parts (nothing is drawn), so no SsPart is ever made
 public class SsPart
 {
-	Material material;
-
-	public SsPart(Material material)
-	{
-		this.material = material;
-	}
-
 	public Material GetMaterial()
 	{
-		return material;
+		return null;
 	}
 }
 

@@ -7,8 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The store as the purchase plug-in sees it. No answer comes during the call (as with the real store): each
 /// comes at the next Update of a StoreBillingAnswers object that the stand-in makes on its first call.
-/// No purchase is ever paid: Purchase answers UNPAID, unless a test's own call has set
-/// PaidPurchaseAnswer just before.
+/// No purchase is ever paid: Purchase answers UNPAID.
 /// </summary>
 public static class StoreBilling
 {
@@ -17,9 +16,6 @@ public static class StoreBilling
 
 	/// <summary>The products on sale in the store: product id -> price text (e.g. "￥120"). Empty unless a caller adds to it.</summary>
 	public static readonly Dictionary<string, string> Products = new Dictionary<string, string>();
-
-	/// <summary>Only a test sets this: the answer of the next purchase, as if the store had charged it. Used once.</summary>
-	public static string PaidPurchaseAnswer;
 
 	private static readonly Queue<Action> answers = new Queue<Action>();
 	private static StoreBillingAnswers answerer;
@@ -59,16 +55,10 @@ public static class StoreBilling
 		Answer(() => answer(true));
 	}
 
-	/// <summary>Buys the product: refused as UNPAID, unless PaidPurchaseAnswer was set.</summary>
+	/// <summary>Buys the product: always refused as UNPAID.</summary>
 	public static void Purchase(string productId, Action<string> success, Action<int, string> error)
 	{
-		string paid = PaidPurchaseAnswer;
-		PaidPurchaseAnswer = null;
-		if (paid != null && productId != null && Products.ContainsKey(productId)) {
-			Answer(() => success(paid));
-		} else {
-			Answer(() => error(UNPAID, string.Empty));
-		}
+		Answer(() => error(UNPAID, string.Empty));
 	}
 
 	/// <summary>Hands on the purchases still waiting to be confirmed: nothing was paid, so there are none and neither callback runs.</summary>

@@ -5,7 +5,6 @@ public class exSpriteBorder : exSpriteBase
 {
 	[SerializeField] protected exGUIBorder guiBorder_;
 	[SerializeField] protected exAtlas atlas_;
-	[SerializeField] protected int index_ = -1;
 	[SerializeField] protected Color color_ = Color.white;
 
 	public exGUIBorder guiBorder
@@ -18,11 +17,6 @@ public class exSpriteBorder : exSpriteBase
 		get { return atlas_; }
 	}
 
-	public int index
-	{
-		get { return index_; }
-	}
-
 	public Color color
 	{
 		get { return color_; }
@@ -33,7 +27,6 @@ public class exSpriteBorder : exSpriteBase
 	{
 		guiBorder_ = _guiBorder;
 		atlas_ = _atlas;
-		index_ = _index;
 		updateFlags |= UpdateFlags.ApplySize | UpdateFlags.ApplyVertices;
 	}
 }
