@@ -56,7 +56,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(float x, float y, float z, Space relativeTo)
