@@ -89,10 +89,17 @@ static class Program
 		monsterManager.SetActive(false);
 		Component monsters = monsterManager.AddComponent("MonsterManager");
 		// blank objects where the scene holds prefabs: the art is not here
-		SetField(monsters, "monsterIcon", new GameObject("MonsterIconParts"));
-		SetField(monsters, "removeIcon_", new GameObject("RemoveIcon"));
+		SetField(monsters, "monsterIcon", Blank("MonsterIconParts"));
+		SetField(monsters, "removeIcon_", Blank("RemoveIcon"));
 		monsterManager.SetActive(true);
 		new GameObject("MEMain").AddComponent("MEMain");
+	}
+
+	static GameObject Blank(string name)
+	{
+		var go = new GameObject(name);
+		Placeholder.Mark(go);
+		return go;
 	}
 
 	static GameObject Camera(string name)

@@ -41,6 +41,7 @@ namespace UnityEngine
 			dst.selfActive = false;
 			dst.layer = src.layer;
 			dst.tag = src.tag;
+			dst.placeholder = src.placeholder;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
 			if (parent != null)

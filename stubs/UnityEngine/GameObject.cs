@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool selfActive = true;
+		[NonSerialized] internal bool placeholder;	// a blank stand-in of a prefab that is not here (Placeholder.cs)
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
@@ -60,8 +61,13 @@ namespace UnityEngine
 			foreach (var c in components) if (Alive(c) && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { return Live().FirstOrDefault(c => c.GetType().Name == type); }
-		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(string type)
+		{
+			var found = Live().FirstOrDefault(c => c.GetType().Name == type);
+			return found == null && placeholder && EngineHost.FindType(type) != null ? Placeholder.Blank(this, EngineHost.FindType(type)) : found;
+		}
+		// the game's typed look-ups: a placeholder answers them with a blank part (Placeholder.cs)
+		public T GetComponent<T>() { return (T)(object)(GetComponent(typeof(T)) ?? (placeholder ? Placeholder.Blank(this, typeof(T)) : null)); }
 		public Component[] GetComponents(Type type) { return Live().Where(type.IsInstanceOfType).ToArray(); }
 		public T[] GetComponents<T>() { return Live().OfType<T>().ToArray(); }
 
@@ -74,7 +80,11 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentsInChildren(typeof(T), includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T>(bool includeInactive)
+		{
+			var found = GetComponentsInChildren(typeof(T), includeInactive).FirstOrDefault();
+			return (T)(object)(found == null && placeholder ? Placeholder.Blank(this, typeof(T)) : found);
+		}
 		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent)

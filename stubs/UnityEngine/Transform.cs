@@ -108,8 +108,9 @@ namespace UnityEngine
 			foreach (var part in name.Split('/'))
 			{
 				if (part.Length == 0) continue;
-				t = t.children.FirstOrDefault(c => Alive(c) && c.name == part);
-				if (t == null) return null;
+				var found = t.children.FirstOrDefault(c => Alive(c) && c.name == part);
+				if (found == null && !t.owner.placeholder) return null;
+				t = found ?? Placeholder.BlankChild(t, part);
 			}
 			return t;
 		}

@@ -1,0 +1,147 @@
+// Stand-in of Unity's authored prefabs (see shared/PLAN.md, "Placeholders"): a prefab that is not
+// here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
+// concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
+// and Instantiate gives a placeholder. The children that the class's InitChild looks for by name
+// (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
+// Transform or component fields left empty) get blank children, filled the same way a few levels
+// deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
+// engine's answers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+
+namespace UnityEngine
+{
+	public static class Placeholder
+	{
+		const int DEPTH = 3;
+
+		public static void Mark(GameObject go) { go.placeholder = true; }
+
+		// a blank object of the class, its parts filled, then awoken
+		public static GameObject Create(string name, Type type)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			go.placeholder = true;
+			Fill(go.AddComponent(type));
+			NamedChildren(go.transform, type);
+			go.SetActive(true);
+			return go;
+		}
+
+		// the blank component that a placeholder answers a look-up with (null where none may stand)
+		internal static Component Blank(GameObject go, Type type)
+		{
+			if (!IsPart(type)) return null;
+			var c = EngineHost.CreateComponent(go, type);
+			Fill(c);
+			NamedChildren(go.transform, type);
+			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
+			return c;
+		}
+
+		internal static Transform BlankChild(Transform parent, string name)
+		{
+			var child = new GameObject(name) { placeholder = true };
+			child.transform.parent = parent;
+			child.transform.localPosition = Vector3.zero;
+			return child.transform;
+		}
+
+		// how many placeholders stand above this one; parts are filled and children named only a few levels deep
+		static int Depth(Transform t)
+		{
+			int d = 0;
+			for (var p = t.parentTransform; p != null && p.owner.placeholder; p = p.parentTransform) d++;
+			return d;
+		}
+
+		static void Fill(Component c)
+		{
+			if (Depth(c.transform) >= DEPTH) return;
+			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+					var ft = f.FieldType;
+					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
+					var child = BlankChild(c.transform, f.Name);
+					child.gameObject.SetActive(false);
+					if (ft == typeof(GameObject)) f.SetValue(c, child.gameObject);
+					else if (ft == typeof(Transform)) f.SetValue(c, child);
+					else
+					{
+						var part = child.gameObject.AddComponent(ft);
+						Fill(part);
+						f.SetValue(c, part);
+					}
+					child.gameObject.SetActive(true);
+				}
+		}
+
+		// blank children named as the strings that the class's InitChild methods hold (names, without spaces)
+		static void NamedChildren(Transform parent, Type type)
+		{
+			if (Depth(parent) >= DEPTH) return;
+			foreach (var name in ChildNames(type))
+				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+		}
+
+		static readonly Dictionary<Type, List<string>> childNames = new Dictionary<Type, List<string>>();
+		static Dictionary<short, OpCode> opCodes;
+
+		static List<string> ChildNames(Type type)
+		{
+			List<string> names;
+			if (childNames.TryGetValue(type, out names)) return names;
+			names = new List<string>();
+			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == "InitChild")
+						foreach (var s in Strings(m))
+							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':' }) < 0 && !names.Contains(s)) names.Add(s);
+			return childNames[type] = names;
+		}
+
+		// the string literals (ldstr) of a method's IL
+		static IEnumerable<string> Strings(MethodInfo m)
+		{
+			if (opCodes == null)
+				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+			for (int i = 0; i < il.Length;)
+			{
+				short v = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[++i]) : il[i];
+				i++;
+				OpCode op;
+				if (!opCodes.TryGetValue(v, out op)) yield break;
+				if (op == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
+				switch (op.OperandType)
+				{
+					case OperandType.InlineNone: break;
+					case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+					case OperandType.InlineVar: i += 2; break;
+					case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+					case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+					default: i += 4; break;
+				}
+			}
+		}
+
+		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
+		static bool IsPart(Type t)
+		{
+			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
+				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
+				return false;
+			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+				if (s.FieldType == t) return false;
+			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+				if (p.PropertyType == t) return false;
+			return true;
+		}
+	}
+}
