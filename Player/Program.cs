@@ -2,7 +2,8 @@
 // stand-in where Resources/ and the save data are, points the game's server addresses at the
 // setting (Player/player.settings or GAME_SERVER, default 127.0.0.1:18080), loads the startup scene
 // MEMain — its objects with their real classes, created by type name — and runs the frames until
-// Application.Quit or `--frames N`. Debug.Log goes to standard output.
+// Application.Quit, `--frames N` or the end of the typed input (TypedInput.cs), whose commands
+// stand in for the touch screen. Debug.Log goes to standard output.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -37,18 +38,20 @@ static class Program
 		Console.WriteLine("[player] server " + server + ", save data in " + save);
 
 		LoadStartupScene();
+		var input = new TypedInput();
 		var clock = Stopwatch.StartNew();
 		int frame = 0;
-		while (!EngineHost.QuitRequested && (frames < 0 || frame < frames))
+		while (!EngineHost.QuitRequested && (frames < 0 || frame < frames) && !input.Done)
 		{
 			double start = clock.Elapsed.TotalSeconds;
+			input.BeforeFrame();
 			EngineHost.Step();
 			frame++;
 			int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
 			double wait = 1.0 / rate - (clock.Elapsed.TotalSeconds - start);
 			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
 		}
-		Console.WriteLine("[player] stopped after " + frame + " frames" + (EngineHost.QuitRequested ? " (Application.Quit)" : ""));
+		Console.WriteLine("[player] stopped after " + frame + " frames" + (EngineHost.QuitRequested ? " (Application.Quit)" : input.Done ? " (end of input)" : ""));
 		return 0;
 	}
 
@@ -60,7 +63,10 @@ static class Program
 	{
 		Camera("Main Camera").tag = "MainCamera";
 		Camera("GUI Camera");
+		// the GUI's orthographic camera shows the 640 x 960 design, one unit a point
 		GameObject gui = Camera("GUI");
+		gui.camera.orthographic = true;
+		gui.camera.orthographicSize = 480f;
 		gui.AddComponent("GUIMain");
 		gui.AddComponent("GUIManager");
 		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and

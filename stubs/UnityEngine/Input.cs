@@ -1,4 +1,5 @@
-// Stand-in of the Unity engine: input devices (touches, keys, mouse), Screen, Handheld, TouchScreenKeyboard, location types; no touch or key.
+// Stand-in of the Unity engine: input devices (touches, keys, mouse), Screen, Handheld, TouchScreenKeyboard, location types;
+// the touches are those the Player's typed input sets for each frame (SetTouches); no key or mouse.
 
 namespace UnityEngine
 {
@@ -16,8 +17,11 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
+		static Touch[] current = new Touch[0];
+		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
+		public static int touchCount { get { return current.Length; } }
+		// the touches that the coming frames read, until set again
+		public static void SetTouches(params Touch[] frameTouches) { current = frameTouches; }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get; }
 		public static Vector3 acceleration { get; }

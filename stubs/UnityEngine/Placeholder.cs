@@ -43,11 +43,13 @@ namespace UnityEngine
 			return c;
 		}
 
+		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
+		static int blankChildren;
 		internal static Transform BlankChild(Transform parent, string name)
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
-			child.transform.localPosition = Vector3.zero;
+			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
 			return child.transform;
 		}
 

@@ -1,0 +1,176 @@
+// The touch screen's stand-in (shared/PLAN.md, "Typed input"): commands read from standard input,
+// one a line, each run over the frames it needs, doing the device's part and the part of a button's
+// wiring in a prefab that is not here:
+//   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
+//                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
+//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends
+//   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
+//   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
+//   list                      the current screen's name and the active objects that take a tap
+// Lines starting with # are comments. The end of input ends the Player.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+class TypedInput
+{
+	readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+	volatile bool inputEnded;
+	IEnumerator<bool> running;
+
+	public TypedInput()
+	{
+		new Thread(() => {
+			string line;
+			while ((line = Console.In.ReadLine()) != null) lines.Enqueue(line);
+			inputEnded = true;
+		}) { IsBackground = true }.Start();
+	}
+
+	// every command has run and no more input comes
+	public bool Done { get { return inputEnded && lines.IsEmpty && running == null; } }
+
+	// before each frame: the running command sets the frame's touches, or the next line starts
+	public void BeforeFrame()
+	{
+		string line;
+		while (running == null && lines.TryDequeue(out line))
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("[input] " + line);
+			running = Run(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+		if (running != null && !running.MoveNext()) running = null;
+	}
+
+	IEnumerator<bool> Run(string[] w)
+	{
+		switch (w[0])
+		{
+			case "tap": return w.Length > 1 ? Tap(w[1]) : Usage("tap NAME");
+			case "send": return w.Length > 2 ? Send(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null) : Usage("send NAME METHOD [ARG]");
+			case "drag":
+				float[] v = w.Skip(1).Select(x => { float f; return float.TryParse(x, out f) ? f : float.NaN; }).ToArray();
+				return v.Length >= 4 && !v.Any(float.IsNaN) ? Drag(new Vector2(v[0], v[1]), new Vector2(v[2], v[3]), v.Length > 4 ? v[4] : 0.3f) : Usage("drag X1 Y1 X2 Y2 [SECS]");
+			case "wait":
+				float secs;
+				return w.Length > 1 && float.TryParse(w[1], out secs) ? Wait(secs, w.Length > 2 ? w[2] : null) : Usage("wait SECS [SCREEN]");
+			case "list": List(); return null;
+			default: return Usage("tap, send, drag, wait or list");
+		}
+	}
+
+	static IEnumerator<bool> Usage(string usage)
+	{
+		Console.WriteLine("[input] usage: " + usage);
+		return null;
+	}
+
+	static GameObject Target(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) Console.WriteLine("[input] no active object " + name);
+		return go;
+	}
+
+	IEnumerator<bool> Tap(string name)
+	{
+		GameObject go = Target(name);
+		if (go == null) yield break;
+		Vector2 at = ScreenPosition(go);
+		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
+		yield return true;
+		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended, deltaTime = Time.deltaTime });
+		yield return true;
+		Input.SetTouches();
+	}
+
+	IEnumerator<bool> Drag(Vector2 from, Vector2 to, float seconds)
+	{
+		Input.SetTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
+		yield return true;
+		Vector2 last = from;
+		float start = Time.realtimeSinceStartup;
+		for (float k = 0f; k < 1f; )
+		{
+			k = seconds <= 0f ? 1f : Mathf.Clamp01((Time.realtimeSinceStartup - start) / seconds);
+			Vector2 at = Vector2.Lerp(from, to, k);
+			Input.SetTouches(new Touch { fingerId = 0, position = at, deltaPosition = at - last, deltaTime = Time.deltaTime, phase = TouchPhase.Moved });
+			last = at;
+			yield return true;
+		}
+		Input.SetTouches(new Touch { fingerId = 0, position = to, phase = TouchPhase.Ended, deltaTime = Time.deltaTime });
+		yield return true;
+		Input.SetTouches();
+	}
+
+	static IEnumerator<bool> Send(string name, string method, string arg)
+	{
+		GameObject go = Target(name);
+		if (go == null) yield break;
+		int number;
+		if (arg == null) go.SendMessage(method);
+		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
+		else go.SendMessage(method, arg);
+		yield return true;
+	}
+
+	static IEnumerator<bool> Wait(float seconds, string screen)
+	{
+		float until = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < until)
+		{
+			if (screen != null && CurrentScreen() == screen) yield break;
+			yield return true;
+		}
+		if (screen != null) Console.WriteLine("[input] still on " + CurrentScreen() + ", not " + screen);
+	}
+
+	// where the object is seen: through the camera of its root (the GUI's), else the main camera
+	static Vector2 ScreenPosition(GameObject go)
+	{
+		Camera cam = go.transform.root.GetComponent<Camera>() ?? Camera.main;
+		BoxCollider box = go.GetComponent(typeof(BoxCollider)) as BoxCollider;
+		Vector3 world = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
+		return cam != null ? (Vector2)cam.WorldToScreenPoint(world) : (Vector2)world;
+	}
+
+	static string CurrentScreen()
+	{
+		Type guiMain = Type.GetType("GUIMain, Assembly-CSharp");
+		return guiMain == null ? "" : guiMain.GetMethod("GetGUIScreenName").Invoke(null, null) as string;
+	}
+
+	// the objects that take a tap: the game's GUICollider parts and the colliders that ray casts hit, with a text they show
+	static void List()
+	{
+		Console.WriteLine("[screen] " + CurrentScreen());
+		Type guiCollider = Type.GetType("GUICollider, Assembly-CSharp");
+		var targets = UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Component>()
+			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))
+			.Select(c => c.gameObject).Distinct();
+		foreach (GameObject go in targets)
+			Console.WriteLine("[tap] " + Path(go.transform) + Text(go));
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+	}
+
+	static string Text(GameObject go)
+	{
+		foreach (Component c in go.GetComponentsInChildren<Component>())
+		{
+			PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
+			string s = p == null || c is Transform ? null : p.GetValue(c, null) as string;
+			if (!string.IsNullOrEmpty(s)) return "  \"" + s.Replace("\n", " ") + "\"";
+		}
+		return "";
+	}
+}
