@@ -28,7 +28,7 @@ namespace GameServer
 		public string Message;
 	}
 
-	public class Player
+	public partial class Player
 	{
 		public int UserId;
 		public string UserCode, Nickname = "プレイヤー", Description = "";
@@ -53,7 +53,7 @@ namespace GameServer
 		public string LastRequest, LastReply;
 	}
 
-	public class ServerState
+	public partial class ServerState
 	{
 		public const int ENDLESS_DECK_MAX = 3;
 		public const int OS_TYPE = 2;
@@ -61,6 +61,7 @@ namespace GameServer
 		public int MasterVersion = 1, AssetVersion = 1;
 		public bool Maintenance;							// メンテナンス中なら全リクエストにメンテナンスを返す
 		public string AssetDirectory;						// /res/ 以下で配る資産のフォルダ (無ければ空のリスト)
+		public bool PastTutorial;							// 新しいプレイヤーをチュートリアル終了済みで作る
 
 		public Dictionary<string, Account> AccountsByUuid = new Dictionary<string, Account>();
 		public Dictionary<string, Account> AccountsByToken = new Dictionary<string, Account>();
@@ -156,6 +157,7 @@ namespace GameServer
 		Player NewPlayer(int userId)
 		{
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
+			if (PastTutorial) p.TutorialStatus = 1;
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
