@@ -5,8 +5,10 @@ using Xunit;
 
 public class GuiTests
 {
-	[Fact]
-	public void ReqScreenShowsScreenStacksPreviousAndBackScreenReturns()
+	// The scene's GUI: the GUI camera object with GUIManager, the face bars that GUIMain shows
+	// with each screen, the master data (tutorial state) and GUIMain itself. There are no
+	// prefabs: the screens are made from their classes (UIHelpTop -> GUIScreenHelpTop).
+	static GameObject Scene()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset();
@@ -14,12 +16,10 @@ public class GuiTests
 		GUIFace.instance = null;
 		GUIFaceIndicator.instance = null;
 		GUIMain.self = null;
-
-		// The scene's GUI: the GUI camera object with GUIManager, the face bars that GUIMain shows
-		// with each screen, the master data (tutorial state) and GUIMain itself. There are no
-		// prefabs: the screens are made from their classes (UIHelpTop -> GUIScreenHelpTop).
 		GameObject gui = new GameObject("GUI");
-		gui.AddComponent<Camera>();
+		Camera camera = gui.AddComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = 480f;
 		gui.AddComponent<GUIManager>();
 		GUIFace face = new GameObject("FaceUI").AddComponent<GUIFace>();
 		face.baseBG = new GameObject("BaseBG");
@@ -29,7 +29,13 @@ public class GuiTests
 		new GameObject("masterDataManager").AddComponent<masterDataManager>();
 		new GameObject("GUIMain").AddComponent<GUIMain>();
 		EngineHost.Step();
+		return gui;
+	}
 
+	[Fact]
+	public void ReqScreenShowsScreenStacksPreviousAndBackScreenReturns()
+	{
+		Scene();
 		GUIMain.ReqScreen("UIHelpTop", false);
 		EngineHost.Step();
 		GUIBase helpTop = GUIManager.GetGUI("UIHelpTop");
@@ -51,5 +57,42 @@ public class GuiTests
 		Assert.False(regulation.gameObject.activeSelf);
 		// Going back does not push the screen it leaves.
 		Assert.Throws<InvalidOperationException>(() => GUIMain.GetBeforeUIName());
+	}
+
+	// A screen whose prefab is not here opens from its class: its InitChild binds the children it
+	// looks for by name, and its ShowGUI runs on them (the title hides its buttons until they come in).
+	[Fact]
+	public void ScreenWithoutPrefabOpensOnTheChildrenItsCodeLooksFor()
+	{
+		Scene();
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		GUIManager.ShowGUI("UITopTitle");
+		EngineHost.Step();
+		GUIBase title = GUIManager.GetGUI("UITopTitle");
+		Assert.IsType<GUIScreenTopTitle>(title);
+		Assert.True(title.showFlag);
+		Assert.Equal(Vector3.zero.x, title.transform.Find("BTN_START").localScale.x);
+		Assert.NotNull(title.transform.Find("BTN_TRANSFER").GetComponent<BoxCollider>());
+	}
+
+	// A touch that begins and ends on a collider, through the engine's Input, reaches it by
+	// GUIManager's hit test, as the Player's typed tap does.
+	[Fact]
+	public void TouchThroughInputEndsOnTheColliderUnderIt()
+	{
+		GameObject gui = Scene();
+		GUICollider button = new GameObject("Button").AddComponent<GUICollider>();
+		button.transform.parent = gui.transform;
+		button.transform.localPosition = new Vector3(100f, -200f, 0f);
+		button.gameObject.AddComponent<BoxCollider>().size = new Vector3(80f, 40f, 1f);
+		bool tapped = false;
+		button.onTouchEnded += (touch, pos, inside) => tapped = inside;
+		Vector3 at = gui.GetComponent<Camera>().WorldToScreenPoint(button.transform.position);
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+		EngineHost.Step();
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
+		EngineHost.Step();
+		Input.SetTouches();
+		Assert.True(tapped);
 	}
 }
