@@ -129,6 +129,11 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			return gui;
 		}
 		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root);
+		// 自分のクラスを持たず prefab だけで出来た画面 (UIWorldSelect, UIMenu など) は空の GUIScreen で立てる。
+		if (go == null && report) {
+			go = CreateObject (SCREEN_PATH + key, "GUIScreen", typeof(GUIBase), Root);
+			go.name = key;
+		}
 		if (go == null) {
 			if (report) {
 				Debug.LogError ("LoadGUI: no GUI " + key);
