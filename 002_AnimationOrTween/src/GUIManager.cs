@@ -257,10 +257,15 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
 			Type type = FindClass (name, baseType);
-			if (type == null) {
+			if (type == null && baseType == typeof(Component)) {
+				// 名前のクラスが無い共通部品 (部品の入れ物だけの prefab) は、何も付けない空の prefab で立てる。
+				go = new GameObject (name);
+				Placeholder.Mark (go);
+			} else if (type == null) {
 				return null;
+			} else {
+				go = BlankPrefab.Create (name, type);
 			}
-			go = BlankPrefab.Create (name, type);
 		}
 		go.name = name;
 		if (parent != null) {
