@@ -252,10 +252,19 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
 			Type type = FindClass (name, baseType);
-			if (type == null) {
+			if (type == null && baseType == typeof(GUIBase) && name.StartsWith ("UI")) {
+				// 画面のクラスが無い (prefab の上では GUIScreen とその部品だけの画面: UIMenu, UIWorldSelect)。
+				// 空の GUIScreen で立て、画面名の「…Main」の部品 (UIWorldSelect なら WorldSelectMain) があれば子に置く
+				go = BlankPrefab.Create (name, typeof(GUIScreen));
+				Type main = typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main");
+				if (main != null && typeof(Component).IsAssignableFrom (main)) {
+					BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
+				}
+			} else if (type == null) {
 				return null;
+			} else {
+				go = BlankPrefab.Create (name, type);
 			}
-			go = BlankPrefab.Create (name, type);
 		}
 		go.name = name;
 		if (parent != null) {

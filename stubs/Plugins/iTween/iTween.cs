@@ -338,10 +338,16 @@ public class iTween : MonoBehaviour
 		}
 		string function = args[name] as string;
 		GameObject target = args.Contains(name + "target") ? args[name + "target"] as GameObject : gameObject;
+		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		// the game also passes the callback itself (an Action<object>) in place of its name
+		Action<object> action = args[name] as Action<object>;
+		if (action != null) {
+			action(param);
+			return;
+		}
 		if (string.IsNullOrEmpty(function) || target == null) {
 			return;
 		}
-		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
 		target.SendMessage(function, param, SendMessageOptions.DontRequireReceiver);
 	}
 
