@@ -163,6 +163,7 @@ namespace GameServer
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });
 			p.Friends.Add(FRIEND_USER_ID);
+			FriendsOfNewPlayer(p);
 			return p;
 		}
 
