@@ -294,6 +294,10 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			names.Add ("GUI" + name.Substring (2));
 		}
 		names.Add (name.TrimEnd ("0123456789_".ToCharArray ()));
+		// "UIGachaWeb_New" なら GUIGachaWeb (版の名の付いた prefab)
+		if (name.StartsWith ("UI") && name.IndexOf ('_') > 2) {
+			names.Add ("GUI" + name.Substring (2, name.IndexOf ('_') - 2));
+		}
 		foreach (string n in names) {
 			Type type = typeof(GUIManager).Assembly.GetType (n);
 			if (type != null && baseType.IsAssignableFrom (type) && !type.IsAbstract && !type.ContainsGenericParameters) {
