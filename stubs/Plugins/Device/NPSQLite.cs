@@ -33,6 +33,8 @@ public class NPSQLite
 	{
 		close();
 		try {
+			// the app's own files folder is always there on the device, even after the game has emptied it
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
 			db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path }.ToString());
 			db.Open();
 			return true;
