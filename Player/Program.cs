@@ -81,6 +81,11 @@ static class Program
 		indicator.SetActive(false);
 		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
 		SetField(guiFaceIndicator, "guiTitle", Child(indicator, "Title").AddComponent("GUITitle"));
+		// the top bar and the exp window are the scene's art: blank
+		SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
+		GameObject expWindow = Blank("ExpWindow");
+		expWindow.transform.parent = indicator.transform;
+		SetField(guiFaceIndicator, "expWindow", expWindow.GetComponent("GUIExpWindow"));
 		indicator.SetActive(true);
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");

@@ -3,7 +3,7 @@
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild looks for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
-// Transform or component fields left empty) get blank children, filled the same way a few levels
+// Transform or component fields left empty, and the empty slots of GameObject or Transform arrays made with their length) get blank children, filled the same way a few levels
 // deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
 // engine's answers.
 using System;
@@ -67,7 +67,17 @@ namespace UnityEngine
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly) continue;
+					// an array of parts the class makes with its length (new GameObject[8]): each empty slot a blank child
+					var arr = f.GetValue(c) as Array;
+					if (arr != null && (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Transform[])))
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null)
+							{
+								var slot = BlankChild(c.transform, f.Name + i);
+								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
+							}
+					if (f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
