@@ -108,7 +108,8 @@ public class GUIScreenFriendSearchId : GUIScreen
 							APIAccessParameter param = new APIAccessParameter();
 							param.m_naFriendTargetUserIds = new int[1];
 							param.m_naFriendTargetUserIds[0] = masterDataManager.Instance.userFriend.searchResultList[0].UserId;
-							APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST, this, "RequestConnectSuccess", "RequestConnectError", param, false, false);
+							// 配列 (m_naFriendTargetUserIds) を送るのは一括申請 (FRIEND_REQUEST は m_nFriendTargetUserId を送る)
+							APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST_AT_ONCE, this, "RequestConnectSuccess", "RequestConnectError", param, false, false);
 						}
 					},
 			"FriendFoundDialog", true);
