@@ -110,7 +110,7 @@ namespace GameServer
 				c.P.LoginCount++;
 				return J("tutorialStatus", c.P.TutorialStatus, "tutorialStep", c.P.TutorialStep, "tutorialGachaThemeId", c.P.TutorialStatus == 0 ? GACHA_THEME_ID : 0,
 					"worldFellowHistory", new JArray(), "appBranchName", null,
-					"pushFlag1", 1, "pushFlag2", 1, "pushFlag3", 1, "pushFlag4", 1, "collectionViewFlag", 1);
+					"pushFlag1", c.P.PushFlags[0], "pushFlag2", c.P.PushFlags[1], "pushFlag3", c.P.PushFlags[2], "pushFlag4", c.P.PushFlags[3], "collectionViewFlag", c.P.CollectionView);
 			});
 
 			On("020001", (c, q) => new JObject { ["userData"] = UserData(c.P) });	// COMMON_GET_USER_INFO
@@ -158,7 +158,14 @@ namespace GameServer
 			On("000004", (c, q) => J("versionManagerMaster", Version(2, c.S.MasterVersion),
 				"dataVersionList", new JArray(MasterTables.Select(t => J("tableName", t, "version", c.S.MasterVersion)))));
 
-			On("020301", (c, q) => new JObject());								// SET_OPTION
+			// SET_OPTION: optionList {"1".."4": プッシュ通知, "5": ドロップ表示}; 次の LOGIN で返す
+			On("020301", (c, q) => {
+				JToken list = q["optionList"];
+				if (list != null && list.Type == JTokenType.String) list = JToken.Parse((string)list);
+				for (int i = 0; i < c.P.PushFlags.Length; i++) c.P.PushFlags[i] = Int((JObject)list, (i + 1).ToString());
+				c.P.CollectionView = Int((JObject)list, "5");
+				return new JObject();
+			});
 			On("020012", (c, q) => {												// RECOVER_STAMINA_ALL: スターピース1つ
 				if (c.P.StarPiece < 1) throw new ApiError("E-SP01", "スターピースが足りません");
 				c.P.StarPiece -= 1;
@@ -168,9 +175,13 @@ namespace GameServer
 			On("000102", (c, q) => J("transferCode", "T" + c.P.UserCode, "limitTime", Time(DateTime.Now.AddDays(7))));	// GET_TRANSFER_CODE
 			On("000103", (c, q) => throw new ApiError("E-TR01", "引き継ぎコードが正しくありません"));	// SEND_TRANSFER_CODE: 他の端末のデータは無い
 			On("020302", (c, q) => throw new ApiError("E-PR01", "事前登録コードが正しくありません"));	// SEND_PRE_REGISTER_CODE
-			On("130001", (c, q) => J(												// GET_HELP_LIST
-				"helpCategory", new JArray(J("helpCategoryId", 1, "helpCategoryName", "あそびかた", "helpCategoryPriority", 1)),
-				"helpList", new JArray(J("helpId", 1, "helpCategoryId", 1, "helpTitle", "はじめに", "afterPath", "help/HelpView?helpId=1", "helpPriority", 1))));
+			// GET_HELP_LIST: 二つのカテゴリと、その項目
+			On("130001", (c, q) => J(
+				"helpCategory", new JArray(J("helpCategoryId", 1, "helpCategoryName", "あそびかた", "helpCategoryPriority", 1),
+					J("helpCategoryId", 2, "helpCategoryName", "フレンド", "helpCategoryPriority", 2)),
+				"helpList", new JArray(J("helpId", 1, "helpCategoryId", 1, "helpTitle", "はじめに", "afterPath", "help/HelpView?helpId=1", "helpPriority", 1),
+					J("helpId", 2, "helpCategoryId", 1, "helpTitle", "パズルのルール", "afterPath", "help/HelpView?helpId=2", "helpPriority", 2),
+					J("helpId", 3, "helpCategoryId", 2, "helpTitle", "フレンド申請", "afterPath", "help/HelpView?helpId=3", "helpPriority", 1))));
 			On("000301", (c, q) => J("commpassUrl", "http://api.game.example/support/"));	// GET_COMPASS_SUPPORT_URL
 			On("130002", (c, q) => J("starPieceInfo", new JArray()));				// GET_STAR_PIECE_INFO
 			On("000006", (c, q) => J("marqueeMessage", (string)MarqueeM[0]["message"], "isForce", 0));	// GET_MARQUEE
@@ -244,6 +255,8 @@ namespace GameServer
 		{
 			yield return J("userInfoId", 1, "title", "サービス開始のお知らせ", "categoryType", 1, "linkCategoryType", 0, "confirmationFlg", 0,
 				"infoViewPath", "information/InformationView?userInfoIds=1", "openTime", "2026-12-01 12:00:00", "groupType", 1);
+			yield return J("userInfoId", 2, "title", "フレンド機能のご案内", "categoryType", 1, "linkCategoryType", 0, "confirmationFlg", 0,
+				"infoViewPath", "information/InformationView?userInfoIds=2", "openTime", "2026-12-10 12:00:00", "groupType", 1);
 		}
 
 		static JObject PresentList(Player p)

@@ -3,8 +3,8 @@
 // resume, rankings, the event/endless/advent/guerrilla variants (played on the one dungeon) and the
 // multi-play information that points APISocket at this server's WebSocket; and monsters (sell,
 // power-up, evolution, fusion, album, favourite), gacha, friends, shop, profile, tutorial, colosseum
-// league (closed season, no opponents), panel missions, multi-play items and rooms, and shake-monster
-// (nobody near by).
+// league (closed season, no opponents), panel missions, multi-play items and rooms (shake-monster:
+// Handlers.Friend.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -269,12 +269,24 @@ namespace GameServer
 				int target = Int(q, "targetUserId");
 				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
 				return J("userData", UserData(who), "leaderMonster", Leader(who), "isFriend", c.P.Friends.Contains(who.UserId) ? 1 : 0,
-					"commentList", new JArray());
+					"commentList", new JArray(), "commentNum", who.Comments.Count);
 			});
 			On("020004", (c, q) => { c.P.Description = (string)q["description"] ?? ""; return new JObject(); });	// PROFILE_SET_MESSAGE
-			On("020005", (c, q) => { Other(c, Int(q, "targetUserId")); return new JObject(); });	// PROFILE_SEND_COMMENT
+			// PROFILE_SEND_COMMENT: 相手のプロフィールにコメントを書く
+			On("020005", (c, q) => {
+				Player to = Other(c, Int(q, "targetUserId"));
+				string text = (string)q["comment"];
+				if (string.IsNullOrEmpty(text)) throw new ApiError("E-PR02", "コメントを入力してください");
+				to.Comments.Add(new Comment { CommentId = c.S.NextCommentId++, FromUserId = c.P.UserId, Message = text, Time = DateTime.Now });
+				return new JObject();
+			});
 			On("020006", (c, q) => new JObject());								// PROFILE_SET_FAVORITE_FRIEND / PROFILE_SET_FAVORITE_MONSTER_LIST
-			On("020011", (c, q) => new JObject());								// PROFILE_REMOVE_COMMENT
+			// PROFILE_REMOVE_COMMENT: 自分のプロフィールのコメントを消す
+			On("020011", (c, q) => {
+				int id = Int(q, "comment_id");
+				if (c.P.Comments.RemoveAll(m => m.CommentId == id) == 0) throw new ApiError("E-PR03", "コメントが見つかりません");
+				return new JObject();
+			});
 			On("020007", (c, q) => {												// PROFILE_SET_LEADER_MONSTER: 選択中のデッキの先頭
 				OwnedMonster m = Own(c, Int(q, "userMonsterId"));
 				int[] deck = c.P.Decks[c.P.SelectDeckNum];
@@ -285,7 +297,16 @@ namespace GameServer
 			});
 			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
 			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
-			On("020013", (c, q) => J("commentList", new JArray()));				// PROFILE_GET_COMMENT_LIST
+			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
+			On("020013", (c, q) => {
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				return J("commentList", new JArray(who.Comments.Select(m => {
+					Player from = m.FromUserId == c.P.UserId ? c.P : Other(c, m.FromUserId);
+					return J("commentId", m.CommentId, "userId", from.UserId, "nickname", from.Nickname, "comment", m.Message,
+						"leaderMonsterId", (int)Leader(from)["monsterId"], "newFlg", 0, "recieveTime", Time(m.Time));
+				})));
+			});
 
 			// ---- tutorial -------------------------------------------------------------------------
 			On("910001", (c, q) => { c.P.TutorialStep = Int(q, "statusId"); return new JObject(); });	// TUTORIAL_SET_STEP
@@ -325,18 +346,7 @@ namespace GameServer
 			On("120399", (c, q) => new JObject());								// MULTI_DEBUG_ADD_ITEM
 			On("120401", (c, q) => J("roomList", c.Server.Rooms.ListJson()));		// MULTI_GET_ROOM_LIST
 
-			// ---- shake monster: 近くにだれもいない -------------------------------------------------------
-			On("010501", (c, q) => J("resultStatus", 1));							// SHAKE_MONSTER_UPDATE_GPS
-			On("010502", (c, q) => J("rangeUserList", new JArray()));			// SHAKE_MONSTER_GET_LIST
-			On("010503", (c, q) => J("resultStatus", 0, "shakeId", 0));			// SHAKE_MONSTER_REQUEST
-			On("010504", (c, q) => throw new ApiError("E-SM01", "相手がいません"));	// SHAKE_MONSTER_EXE
-			On("010505", (c, q) => new JArray());									// SHAKE_MONSTER_GET_MONSTER_HISTORY
-			On("010506", (c, q) => new JObject());								// SHAKE_MONSTER_GET_MONSTER_HISTORY_DETAIL (no "shakeMonster": nothing shaken)
-			On("010508", (c, q) => new JArray());									// SHAKE_MONSTER_GET_USER_HISTORY
-			On("010509", (c, q) => J("shakeCount", 0, "shakePartnerCount", 0));	// SHAKE_MONSTER_GET_TOP_INFO
-			On("010510", (c, q) => J("shakeCollectionList", new JArray()));		// SHAKE_MONSTER_GET_ALBUM
-			On("010511", (c, q) => J("shakeQuestList", new JArray()));			// SHAKE_MONSTER_GET_REWARD_LIST
-			On("010512", (c, q) => new JObject());								// SHAKE_MONSTER_CANCEL
+			// ---- shake monster: Handlers.Friend.cs ----------------------------------------------------
 			Func<Call, JObject, JToken> noPvp = (c, q) => { throw new ApiError("E-PV01", "対戦相手がいません"); };
 			foreach (string l in new[] { "080202", "080203", "080301", "080302", "080401", "080402" }) On(l, noPvp);	// PVP_*
 			On("080501", (c, q) => J("battleHistoryInfo", J("attackList", new JArray(), "defenseList", new JArray())));	// PVP_GET_HISTORY

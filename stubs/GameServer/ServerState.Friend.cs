@@ -1,6 +1,6 @@
 // Stand-in of the game's server: the friends' part of its state — other players who are not signed
 // in here (a second friend, two who have sent each new player a friend request, two that each new
-// player has asked, one to be found by id), the players' profile comments and option settings.
+// player has asked, one to be found by id), the players' profile comments, option settings and monster shakes.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +10,8 @@ namespace GameServer
 	{
 		public List<Comment> Comments = new List<Comment>();			// コメント (プロフィールに書かれたもの)
 		public int[] PushFlags = { 1, 1, 1, 1 };						// プッシュ通知の設定 (SET_OPTION)
-		public int ShakeCount;										// モンスターシェイクの回数
+		public int CollectionView = 1;								// ドロップアイテム表示 (SET_OPTION)
+		public List<Shake> Shakes = new List<Shake>();				// モンスターシェイク (相手と、来たモンスター)
 	}
 
 	public class Comment
@@ -20,8 +21,16 @@ namespace GameServer
 		public System.DateTime Time;
 	}
 
+	public class Shake
+	{
+		public int ShakeId, PartnerUserId, MonsterId;
+		public bool Got;
+		public System.DateTime Time;
+	}
+
 	public partial class ServerState
 	{
+		public int NextShakeId = 1;
 		public const int FRIEND2_USER_ID = 20002, APPLICANT_USER_ID = 20003, APPLICANT2_USER_ID = 20004, ASKED_USER_ID = 20005, ASKED2_USER_ID = 20006, STRANGER_USER_ID = 20007;
 		public int NextCommentId = 1;
 
