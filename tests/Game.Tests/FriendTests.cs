@@ -56,3 +56,50 @@ public partial class ApiJobTests
 		Assert.Equal("ok", Access(id, new APIAccessParameter { m_nFriendTargetUserId = target, m_nFriendResponseType = type }));
 	}
 }
+
+public partial class ApiJobTests
+{
+	// プッシュ設定 (GUIScreenPushSettings / UISettingNewDialog): 送った設定はサーバーが覚え、次の LOGIN で返る
+	[Fact]
+	public void PushSettingsSavedAtTheServerComeBackAtTheNextLogin()
+	{
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.PUSH_EVENT, false);
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_SET_OPTION));
+		Assert.Equal(0, player.PushFlags[1]);
+
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.PUSH_EVENT, true);
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_LOGIN));
+		Assert.False(ClientDataMgr.CheckClientFlag(ClientDataMgr.DATA_ID.PUSH_EVENT));
+	}
+
+	// モンスターシェイク (UIMShakeTop から): 近くの人、相手を選んでモンスターが来る、履歴と報酬。近くにいない相手は選べない
+	[Fact]
+	public void MonsterShakeWithAPartnerNearByGivesAMonsterAndFillsTheHistories()
+	{
+		ShakeData shake = masterDataManager.Instance.shakeData;
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_SEND_REQUEST));
+		Assert.True(shake.shakeMonsterUserListItems.Length > 1);
+
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_SELECT_USER, new APIAccessParameter { m_nShakeMonsterTargetUserId = 99999 }));
+		Assert.Equal(ShakeData.SHAKE_STATUS.INVALID, shake.ShakeMonsterStatus);
+
+		int monsters = player.Monsters.Count;
+		foreach (int partner in new[] { GameServer.ServerState.FRIEND2_USER_ID, GameServer.ServerState.APPLICANT_USER_ID })
+		{
+			Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_SELECT_USER, new APIAccessParameter { m_nShakeMonsterTargetUserId = partner }));
+			Assert.Equal(ShakeData.SHAKE_STATUS.WAIT, shake.ShakeMonsterStatus);
+			Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_WAIT_RESULT));
+			Assert.Equal(ShakeData.SHAKE_STATUS.SUCCESS, shake.ShakeMonsterStatus);
+		}
+		Assert.Equal(monsters + 2, player.Monsters.Count);
+
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_TOP_INFO));
+		Assert.Equal(2, shake.shakeMonsterTopInfo.ShakePartnerCount);
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_MONSTER_HISTORY_LIST));
+		Assert.Equal(2, shake.shakeMonsterHistoryListItems.Length);
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_USER_HISTORY_LIST));
+		Assert.Equal(2, shake.shakeMonsterUserHistoryListItems.Length);
+		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_REWARD_LIST));
+		Assert.Equal(2, shake.shakeMonsterRewardListItems.Length);
+	}
+}
