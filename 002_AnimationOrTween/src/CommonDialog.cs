@@ -78,14 +78,12 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	}
 
 	/// <summary>
-	/// 子の GUICollider をボタンとして登録し、さらに孫以下へ進む。
+	/// 子の GUICollider をボタンとして登録する。孫以下へは GUIBase.InitChild が進む
+	/// (ここでも進むと孫以下のボタンが二重に登録され、押した番号が後の登録の番号に書き換わる)。
 	/// </summary>
 	protected override void InitChild (Transform tran)
 	{
 		base.InitChild (tran);
-		foreach (Transform child in Children (tran)) {
-			InitChild (child);
-		}
 	}
 
 	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT)

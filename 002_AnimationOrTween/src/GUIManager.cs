@@ -252,10 +252,23 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
 			Type type = FindClass (name, baseType);
-			if (type == null) {
+			if (type == null && baseType == typeof(GUIBase) && name.StartsWith ("UI")) {
+				// 画面のクラスが無い (prefab の上では GUIScreen とその部品だけの画面: UIMenu, UIWorldSelect)。
+				// 空の GUIScreen で立て、画面名の「…Main」の部品 (UIWorldSelect なら WorldSelectMain) があれば子に置く
+				go = BlankPrefab.Create (name, typeof(GUIScreen));
+				Type main = typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main");
+				if (main != null && typeof(Component).IsAssignableFrom (main)) {
+					BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
+				}
+			} else if (type == null && baseType == typeof(Component)) {
+				// クラスの無い共通部品 (ClipParts/DrawColliderClip など): 探された部品を空で答える空の部品
+				go = new GameObject (name);
+				Placeholder.Mark (go);
+			} else if (type == null) {
 				return null;
+			} else {
+				go = BlankPrefab.Create (name, type);
 			}
-			go = BlankPrefab.Create (name, type);
 		}
 		go.name = name;
 		if (parent != null) {
@@ -282,6 +295,12 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (name.StartsWith ("UI")) {
 			names.Add ("GUIScreen" + name.Substring (2));
 			names.Add ("GUI" + name.Substring (2));
+			// 一覧・他人用の画面が同じクラスの時 (UIFriendList: GUIScreenFriend, UICommentOther: GUIScreenComment)
+			foreach (string tail in new [] { "List", "Other" }) {
+				if (name.EndsWith (tail)) {
+					names.Add ("GUIScreen" + name.Substring (2, name.Length - 2 - tail.Length));
+				}
+			}
 		}
 		names.Add (name.TrimEnd ("0123456789_".ToCharArray ()));
 		foreach (string n in names) {

@@ -20,14 +20,15 @@ namespace UnityEngine
 
 		public static void Mark(GameObject go) { go.placeholder = true; }
 
-		// a blank object of the class, its parts filled, then awoken
-		public static GameObject Create(string name, Type type)
+		// a blank object of the class, its parts filled, then awoken (children: more blank children it stands with)
+		public static GameObject Create(string name, Type type, params string[] children)
 		{
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
 			Fill(go.AddComponent(type));
 			NamedChildren(go.transform, type);
+			foreach (var child in children) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
 		}
@@ -69,6 +70,8 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
+					// a serialized array is never null after a prefab is read: an empty one
+					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);

@@ -336,12 +336,18 @@ public class iTween : MonoBehaviour
 		if (!args.Contains(name)) {
 			return;
 		}
+		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		// the game also passes delegates (Action<object>) where a method name would stand
+		Action<object> action = args[name] as Action<object>;
+		if (action != null) {
+			action(param);
+			return;
+		}
 		string function = args[name] as string;
 		GameObject target = args.Contains(name + "target") ? args[name + "target"] as GameObject : gameObject;
 		if (string.IsNullOrEmpty(function) || target == null) {
 			return;
 		}
-		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
 		target.SendMessage(function, param, SendMessageOptions.DontRequireReceiver);
 	}
 
