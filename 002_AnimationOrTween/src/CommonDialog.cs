@@ -82,10 +82,8 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	/// </summary>
 	protected override void InitChild (Transform tran)
 	{
+		// base (GUIBase) already goes on to the grandchildren; going again registered them twice
 		base.InitChild (tran);
-		foreach (Transform child in Children (tran)) {
-			InitChild (child);
-		}
 	}
 
 	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT)

@@ -251,7 +251,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (prefab != null) {
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
-			Type type = FindClass (name, baseType);
+			// a screen whose prefab holds no class of its own (UIWorldSelect) stands as a plain GUIScreen
+			Type type = FindClass (name, baseType) ?? (baseType == typeof(GUIBase) && name.StartsWith ("UI") ? typeof(GUIScreen) : null);
 			if (type == null) {
 				return null;
 			}

@@ -336,6 +336,11 @@ public class iTween : MonoBehaviour
 		if (!args.Contains(name)) {
 			return;
 		}
+		object param0 = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		if (args[name] is Action<object>) {	// the game also hands a delegate (GUIScreenTopTitle.ToNext)
+			((Action<object>)args[name])(param0);
+			return;
+		}
 		string function = args[name] as string;
 		GameObject target = args.Contains(name + "target") ? args[name + "target"] as GameObject : gameObject;
 		if (string.IsNullOrEmpty(function) || target == null) {
