@@ -7,7 +7,7 @@
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap
-// Lines starting with # are comments. The end of input ends the Player.
+// A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,7 +43,9 @@ class TypedInput
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("[input] " + line);
-			running = Run(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+			// words split at spaces; a name holding spaces stands in double quotes ("GUI/List/ (0)")
+			running = Run(System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<System.Text.RegularExpressions.Match>()
+				.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray());
 		}
 		if (running != null && !running.MoveNext()) running = null;
 	}

@@ -251,9 +251,12 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (prefab != null) {
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
-			// a screen whose prefab holds no class of its own (UIWorldSelect) stands as a plain GUIScreen
-			Type type = FindClass (name, baseType) ?? (baseType == typeof(GUIBase) && name.StartsWith ("UI") ? typeof(GUIScreen) : null);
-			if (type == null) {
+			// a prefab that holds no class of its own stands as its kind's plain class: a screen (UIWorldSelect)
+			// as a GUIScreen, a dialog (PresentBoxListAllDialog) as a CommonDialog, a common part
+			// (PresentBoxDialogSelectListPanel) as a blank object
+			Type type = FindClass (name, baseType) ?? (baseType == typeof(GUIBase) && name.StartsWith ("UI") ? typeof(GUIScreen)
+				: baseType == typeof(CommonDialog) ? typeof(CommonDialog) : null);
+			if (type == null && baseType != typeof(Component)) {
 				return null;
 			}
 			go = BlankPrefab.Create (name, type);

@@ -108,6 +108,7 @@ namespace GameServer
 				c.P.LastLogin = c.P.Login;
 				c.P.Login = DateTime.Now;
 				c.P.LoginCount++;
+				c.P.LoginBonusPending |= c.S.GiveLoginBonus(c.P);
 				return J("tutorialStatus", c.P.TutorialStatus, "tutorialStep", c.P.TutorialStep, "tutorialGachaThemeId", c.P.TutorialStatus == 0 ? GACHA_THEME_ID : 0,
 					"worldFellowHistory", new JArray(), "appBranchName", null,
 					"pushFlag1", 1, "pushFlag2", 1, "pushFlag3", 1, "pushFlag4", 1, "collectionViewFlag", 1);
@@ -180,7 +181,7 @@ namespace GameServer
 				"comebackTarget", 0,
 				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
 					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", 0),
-				"loginBonus", J("normal", new JArray(J("loginBonusId", 1, "loginCount", (c.P.LoginCount - 1) % 7 + 1)), "special", new JArray(), "campaign", new JArray()),
+				"loginBonus", J("normal", LoginBonusNormal(c.P), "special", new JArray(), "campaign", new JArray()),
 				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
 				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),
 				"panelMissionStatus", 0, "resumeDisabled", c.P.StartId == 0 ? 1 : 0,
@@ -248,7 +249,7 @@ namespace GameServer
 
 		static JObject PresentList(Player p)
 		{
-			return J("presentList", new JArray(p.Presents.Select(pr => J("presentId", pr.PresentId, "message", pr.Message,
+			return J("presentList", new JArray(p.Presents.Select(pr => J("presentId", pr.PresentId, "title", pr.Message, "message", pr.Message, "senderType", 1, "status", 1, "updateTime", Time(DateTime.Now),
 				"assetCategoryId", pr.AssetCategoryId, "assetValue", pr.AssetValue, "assetNum", pr.AssetNum, "limitTime", Time(DateTime.Now.AddDays(30))))));
 		}
 

@@ -26,8 +26,11 @@ namespace UnityEngine
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
-			Fill(go.AddComponent(type));
-			NamedChildren(go.transform, type);
+			if (type != null)	// null: a prefab of parts only, no class of its own
+			{
+				Fill(go.AddComponent(type));
+				NamedChildren(go.transform, type);
+			}
 			go.SetActive(true);
 			return go;
 		}
@@ -67,7 +70,15 @@ namespace UnityEngine
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly) continue;
+					// a list of objects set in the prefab holds one blank child (GUICommonMultiView.multilistViewObject)
+					if (f.FieldType == typeof(List<GameObject>) && ((f.GetValue(c) as List<GameObject>)?.Count ?? 0) == 0)
+					{
+						var item = BlankChild(c.transform, f.Name);
+						f.SetValue(c, new List<GameObject> { item.gameObject });
+						continue;
+					}
+					if (f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
