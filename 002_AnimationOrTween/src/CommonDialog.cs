@@ -83,6 +83,7 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	/// </summary>
 	protected override void InitChild (Transform tran)
 	{
+		// base (GUIBase) already goes on to the grandchildren; going again registered them twice
 		base.InitChild (tran);
 	}
 

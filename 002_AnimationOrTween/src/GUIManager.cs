@@ -264,6 +264,9 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 				// クラスの無い共通部品 (ClipParts/DrawColliderClip など): 探された部品を空で答える空の部品
 				go = new GameObject (name);
 				Placeholder.Mark (go);
+			} else if (type == null && baseType == typeof(CommonDialog)) {
+				// クラスの無いダイアログ (PresentBoxListAllDialog) は空の CommonDialog で立てる
+				go = BlankPrefab.Create (name, typeof(CommonDialog));
 			} else if (type == null) {
 				return null;
 			} else {

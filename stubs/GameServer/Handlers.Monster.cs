@@ -1,5 +1,5 @@
 // Stand-in of the game's server: the monster and gacha jobs' additions to the handlers in
-// HandlersOther.cs (and the my-page status's login bonus, handed out once a day).
+// HandlersOther.cs.
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -11,13 +11,6 @@ namespace GameServer
 	{
 		static partial void MonsterHandlers()
 		{
-		}
-
-		// the day's normal login bonus has now been handed out
-		static JObject LoginBonusSeen(Player p, JObject reply)
-		{
-			p.LoginBonusDay = DateTime.Today;
-			return reply;
 		}
 	}
 }

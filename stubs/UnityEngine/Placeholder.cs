@@ -26,8 +26,11 @@ namespace UnityEngine
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
-			Fill(go.AddComponent(type));
-			NamedChildren(go.transform, type);
+			if (type != null)	// null: a prefab of parts only, no class of its own
+			{
+				Fill(go.AddComponent(type));
+				NamedChildren(go.transform, type);
+			}
 			foreach (var child in children) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
@@ -78,6 +81,13 @@ namespace UnityEngine
 								var slot = BlankChild(c.transform, f.Name + i);
 								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
 							}
+					// a list of objects set in the prefab holds one blank child (GUICommonMultiView.multilistViewObject)
+					if (f.FieldType == typeof(List<GameObject>) && ((f.GetValue(c) as List<GameObject>)?.Count ?? 0) == 0)
+					{
+						var item = BlankChild(c.transform, f.Name);
+						f.SetValue(c, new List<GameObject> { item.gameObject });
+						continue;
+					}
 					if (f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
 					// a serialized array is never null after a prefab is read: an empty one
