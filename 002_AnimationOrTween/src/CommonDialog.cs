@@ -82,10 +82,9 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	/// </summary>
 	protected override void InitChild (Transform tran)
 	{
+		// base.InitChild already hands every descendant on (GUIBase): a second loop here gave each
+		// button below the first level its index twice, the later one winning.
 		base.InitChild (tran);
-		foreach (Transform child in Children (tran)) {
-			InitChild (child);
-		}
 	}
 
 	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT)

@@ -117,7 +117,6 @@ namespace GameServer
 			On("020101", (c, q) => new JObject { ["userMonsterList"] = new JArray(c.P.Monsters.Select(MonsterData)) });	// COMMON_GET_USER_MONSTER
 			On("010401", (c, q) => J("selectDeckNum", c.P.SelectDeckNum, "deckList", Decks(c.P.Decks)));	// COMMON_GET_USER_PARTY
 			On("090204", (c, q) => J("deckList", Decks(c.P.EndlessDecks)));		// COMMON_GET_USER_ENDLESS_PARTY
-			On("080104", (c, q) => J("attack", J("userMonsterId", c.P.Decks[0]), "defense", J("userMonsterId", c.P.Decks[0])));	// COMMON_GET_USER_COLOSSEUM_LEAGUE_PARTY
 			On("040001", (c, q) => new JObject());								// COMMON_GET_USER_ITEM
 
 			// SET_USER_PARTY: deckData (デッキごとの userMonsterId の並び), selectDeckNum

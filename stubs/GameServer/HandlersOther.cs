@@ -2,8 +2,8 @@
 // starting a dungeon (stamina, deck, floors and enemies), its result (exp, coins, drops), continue,
 // resume, rankings, the event/endless/advent/guerrilla variants (played on the one dungeon) and the
 // multi-play information that points APISocket at this server's WebSocket; and monsters (sell,
-// power-up, evolution, fusion, album, favourite), gacha, friends, shop, profile, tutorial, colosseum
-// league (closed season, no opponents), panel missions, multi-play items and rooms, and shake-monster
+// power-up, evolution, fusion, album, favourite), gacha, friends, shop, profile, tutorial, PvP,
+// panel missions, multi-play items and rooms, and shake-monster
 // (nobody near by).
 using System;
 using System.Collections.Generic;
@@ -291,26 +291,7 @@ namespace GameServer
 			On("910001", (c, q) => { c.P.TutorialStep = Int(q, "statusId"); return new JObject(); });	// TUTORIAL_SET_STEP
 			On("910002", (c, q) => { c.P.TutorialStatus = 1; return new JObject(); });	// TUTORIAL_END
 
-			// ---- colosseum league: シーズン外 ----------------------------------------------------------
-			On("080101", (c, q) => J("openInfo", J("status", 0, "message", "次のシーズンをお待ちください", "remainSecond", 0),	// COLOSSEUM_LEAGUE_GET_INFO
-				"rank", 1, "leaguePoint", 0, "sumWinLeaguePoint", 0, "attackWinCount", 0, "attackLoseCount", 0,
-				"battlePointInfo", J("max", 5, "current", 5, "recoveryTime", 3600, "remainingRecoveryTime", 0),
-				"nextRewardInfo", J("needWinLeaguePoint", 100), "rankInfo", new JObject(), "newDefenseHistoryCount", 0));
-			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(), "invalidAutoSkillIds", new JArray(), "nextNeedLeaguePoints", new JArray(100),	// COLOSSEUM_GET_INFO
-				"notificationInfo", J("winCount", 0, "loseCount", 0, "defenseHistoryList", new JArray())));
-			On("080102", (c, q) => J("attackWinCount", 0, "attackLoseCount", 0, "defenseWinCount", 0, "defenseLoseCount", 0,	// COLOSSEUM_LEAGUE_GET_HISTORY
-				"attack", new JArray(), "defense", new JArray(), "listNewLimit", 0, "listDayLimit", 0));
-			On("080105", (c, q) => new JObject());								// COLOSSEUM_LEAGUE_SET_PARTY
-			On("080106", (c, q) => J("matchingUserList", new JArray(), "matchingId", 0));	// COLOSSEUM_LEAGUE_SEARCH_BY_AUTO: 相手はいない
-			On("080111", (c, q) => J("matchingUserList", new JArray(), "matchingId", 0));	// COLOSSEUM_LEAGUE_REVENGE_MATCHING
-			On("080112", (c, q) => J("ranking", new JArray(), "eventName", "", "previousEventName", ""));	// COLOSSEUM_LEAGUE_GET_RANKING_LIST
-			On("080113", (c, q) => J("deckMonsterList", new JArray()));			// COLOSSEUM_LEAGUE_GET_RANKING_DECK
-			Func<Call, JObject, JToken> closed = (c, q) => { throw new ApiError("E-CO01", "シーズン外です"); };
-			On("080103", closed);													// COLOSSEUM_LEAGUE_REPLAY
-			On("080107", closed);													// COLOSSEUM_LEAGUE_SELECT_USER
-			On("080108", closed);													// COLOSSEUM_LEAGUE_RECOVER_BP_ALL
-			On("080109", closed);													// COLOSSEUM_LEAGUE_START
-			On("080110", closed);													// COLOSSEUM_LEAGUE_REVENGE
+			// ---- colosseum league: Handlers.League.cs ---------------------------------------------------
 			On("080002", (c, q) => new JObject());								// COMMON_PVP_GET_STATUS
 			On("080003", (c, q) => new JObject());								// COMMON_PVP_GET_FLOOR
 

@@ -336,6 +336,13 @@ public class iTween : MonoBehaviour
 		if (!args.Contains(name)) {
 			return;
 		}
+		object param0 = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		// the game also hands a delegate (Action<object>) as the callback: it is called with the value
+		Action<object> action = args[name] as Action<object>;
+		if (action != null) {
+			action(param0);
+			return;
+		}
 		string function = args[name] as string;
 		GameObject target = args.Contains(name + "target") ? args[name + "target"] as GameObject : gameObject;
 		if (string.IsNullOrEmpty(function) || target == null) {
