@@ -77,7 +77,7 @@ namespace GameServer
 
 			// ランキング: type 1 今のシーズン, 2 前のシーズン (このサーバーのプレイヤーと相手たち)
 			On("080112", (c, q) => {												// COLOSSEUM_LEAGUE_GET_RANKING_LIST
-				var all = c.S.Players.Values.Where(p => p.TutorialStatus == 1).Concat(LeagueNpcs).OrderByDescending(p => p.LeaguePoint).ThenBy(p => p.UserId).ToList();
+				var all = c.S.Players.Values.Concat(LeagueNpcs).OrderByDescending(p => p.LeaguePoint).ThenBy(p => p.UserId).ToList();
 				Func<Player, JObject> item = p => J("userId", p.UserId, "nickname", p.Nickname, "level", p.Level, "rank", all.IndexOf(p) + 1,
 					"score", p.LeaguePoint, "leaderMonsterId", LeagueMonsters(p, false).Select(m => m.MonsterId).DefaultIfEmpty(1).First());
 				return J("ranking", new JArray(all.Select(item)), "userData", item(c.P), "eventName", LEAGUE_EVENT_NAME, "previousEventName", LEAGUE_PREVIOUS_EVENT_NAME);
@@ -92,7 +92,7 @@ namespace GameServer
 		static JObject LeagueHeader(Call c)
 		{
 			var s = c.S;
-			return J("openInfo", J("status", 2, "message", "", "remainSecond", (int)(s.LeagueEnd - DateTime.Now).TotalSeconds,
+			return J("openInfo", J("status", 1, "message", "", "remainSecond", (int)(s.LeagueEnd - DateTime.Now).TotalSeconds,
 					"startTime", s.LeagueStart.ToString("M/d H:mm"), "endTime", s.LeagueEnd.ToString("M/d H:mm")),
 				"rank", c.P.LeagueRank, "leaguePoint", c.P.LeaguePoint, "sumWinLeaguePoint", c.P.SumWinLeaguePoint,
 				"attackWinCount", c.P.AttackWin, "attackLoseCount", c.P.AttackLose,
@@ -166,7 +166,9 @@ namespace GameServer
 			{
 				turn++;
 				turns.Add(J("first", Attacks(sides[0], sides[1]), "post", Attacks(sides[1], sides[0]),
-					"end", J("user", new JArray(sides[0].Select(f => f.End())), "targetUser", new JArray(sides[1].Select(f => f.End())))));
+					"end", J("user", new JArray(sides[0].Select(f => f.End())), "targetUser", new JArray(sides[1].Select(f => f.End())),
+						"userAutoSkill", J("userId", c.P.UserId, "autoSkillId", 0, "autoSkillId2", 0, "position", 0),
+						"targetUserAutoSkill", J("userId", o.UserId, "autoSkillId", 0, "autoSkillId2", 0, "position", 0))));
 			}
 			Func<Fighter[], double> left = s => s.Sum(f => f.Hp) / (double)Math.Max(1, s.Sum(f => f.MaxHp));
 			int status = left(sides[0]) > left(sides[1]) ? 1 : left(sides[0]) < left(sides[1]) ? 2 : 0;
