@@ -1,6 +1,12 @@
 // The colosseum league as its screens run it (APIAccessForColosseum), on the fixture of ApiJobTests.cs:
-// matching, the battle and its result on the league header, the history and the ranking.
+// matching, the battle and its result on the league header, the history and the ranking; and a
+// multi-play room shared by two players over the WebSocket.
+using System;
 using System.Linq;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
 using Xunit;
 
 public partial class ApiJobTests
@@ -38,5 +44,63 @@ public partial class ApiJobTests
 		}));
 		Assert.Equal("E-CL02", client.errorCode);
 		Assert.Equal(bp - 1, player.Bp);
+	}
+}
+
+public partial class ApiJobTests
+{
+	// マルチ: 一人目 (このゲーム) が部屋を作り、二人目 (同じサーバーの別のプレイヤーの WebSocket) が入る。
+	// 一人目のゲームは入室の知らせで二人の一覧を受け、開始で二人に同じ開始IDが配られる。
+	[Fact]
+	public void SecondPlayerJoinsTheRoomOverTheSocketAndBothGetTheStart()
+	{
+		new GameObject("APISocket").AddComponent<APISocket>();
+		APISocketMatching matching = new GameObject("APISocketMatching").AddComponent<APISocketMatching>();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_MULTI_INFO, new APIAccessParameter()));
+		APISocketCallbackMatchingCreateRoom created = null;
+		matching.CreateRoom(GameServer.ServerState.DUNGEON_ID, 0, "ふたりで", MatchingRoomPolicyBit.ANYONE, MatchingRecruitmentPolicyBit.AUTO,
+			o => created = (APISocketCallbackMatchingCreateRoom)o, e => { });
+		Step(() => created != null);
+		APISocketCallbackMatchingEnterRoom entered = null;
+		matching.SetInRoomCallback(e => entered = e, e => { }, e => { }, e => { }, e => { }, e => { }, e => { }, () => { });
+
+		GameServer.Player second;
+		lock (server.State.Lock) second = server.State.Players[server.State.SignIn("league-tests-second").UserId];
+		var ws = new System.Net.WebSockets.ClientWebSocket();
+		ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket?me=" + second.UserId), CancellationToken.None).Wait();
+		Func<int, string, JObject> send = (activity, args) => {
+			byte[] msg = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":" + activity + ",\"sequenceId\":1,\"params\":" + args + "}}");
+			ws.SendAsync(new ArraySegment<byte>(msg), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+			var buf = new byte[65536];
+			var got = ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
+			Step(() => got.IsCompleted);
+			return JObject.Parse(Encoding.UTF8.GetString(buf, 0, got.Result.Count));
+		};
+		JObject enter = send(120103, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
+		Assert.Equal(1, (int)enter["isSuccess"]);
+		Step(() => entered != null);
+		Assert.Equal(2, entered.userList.Count);
+		Assert.Contains(entered.userList, u => u.userId == second.UserId);
+
+		object started = null;
+		matching.StartMulti(created.roomId, o => started = o, e => { });
+		var buf2 = new byte[65536];
+		var pushed = ws.ReceiveAsync(new ArraySegment<byte>(buf2), CancellationToken.None);
+		Step(() => started != null && pushed.IsCompleted);
+		JObject start = JObject.Parse(Encoding.UTF8.GetString(buf2, 0, pushed.Result.Count));
+		Assert.Equal(120109, (int)start["activityId"]);
+		Assert.Equal(APISocketMultiCommon.startId, (int)start["startId"]);
+		Assert.Equal(player.StartId, second.StartId);
+		matching.Close();
+	}
+
+	void Step(Func<bool> until)
+	{
+		for (int frame = 0; frame < 500 && !until(); frame++)
+		{
+			EngineHost.Step();
+			Thread.Sleep(2);
+		}
+		Assert.True(until());
 	}
 }
