@@ -70,7 +70,7 @@ static class Program
 		gui.AddComponent("GUIMain");
 		gui.AddComponent("GUIManager");
 		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
-		// the GUIFaceIndicator with its GUITitle
+		// the GUIFaceIndicator with its GUITitle, its top parts and its exp window
 		GameObject face = Child(gui, "FaceUI");
 		face.SetActive(false);
 		Component guiFace = face.AddComponent("GUIFace");
@@ -81,6 +81,8 @@ static class Program
 		indicator.SetActive(false);
 		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
 		SetField(guiFaceIndicator, "guiTitle", Child(indicator, "Title").AddComponent("GUITitle"));
+		SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
+		SetField(guiFaceIndicator, "expWindow", Child(indicator, "ExpWindow").AddComponent("GUIExpWindow"));
 		indicator.SetActive(true);
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");

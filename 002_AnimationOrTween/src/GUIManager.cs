@@ -282,6 +282,10 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (name.StartsWith ("UI")) {
 			names.Add ("GUIScreen" + name.Substring (2));
 			names.Add ("GUI" + name.Substring (2));
+			// "UIColosseumLeagueSelectView" なら GUIViewColosseumLeagueSelect
+			if (name.EndsWith ("View")) {
+				names.Add ("GUIView" + name.Substring (2, name.Length - 6));
+			}
 		}
 		names.Add (name.TrimEnd ("0123456789_".ToCharArray ()));
 		foreach (string n in names) {
