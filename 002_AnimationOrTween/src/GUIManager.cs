@@ -304,6 +304,10 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 					names.Add ("GUIScreen" + name.Substring (2, name.Length - 2 - tail.Length));
 				}
 			}
+			// "UIColosseumLeagueSelectView" なら GUIViewColosseumLeagueSelect
+			if (name.EndsWith ("View")) {
+				names.Add ("GUIView" + name.Substring (2, name.Length - 6));
+			}
 		}
 		names.Add (name.TrimEnd ("0123456789_".ToCharArray ()));
 		// "UIGachaWeb_New" なら GUIGachaWeb (版の名の付いた prefab)
