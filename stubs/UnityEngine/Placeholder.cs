@@ -4,8 +4,10 @@
 // and Instantiate gives a placeholder. The children that the class's InitChild looks for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty) get blank children, filled the same way a few levels
-// deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
-// engine's answers.
+// deep, before Awake, as a prefab's values are set before its Awake (a serialized array as an empty
+// one). A message sent to a placeholder that none of its parts takes finds the blank part that takes
+// it (Receiver), and a sound that is not here is a blank clip (IsSound, Sound). Every other object
+// keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +22,15 @@ namespace UnityEngine
 
 		public static void Mark(GameObject go) { go.placeholder = true; }
 
+		// the game keeps its sounds in folders named Sound (Resources' LocalRes/Sound, the downloaded
+		// bundles' Sound/): a sound that is not here is a blank clip of its name
+		internal static bool IsSound(string path)
+		{
+			string dir = System.IO.Path.GetDirectoryName(path.Replace('\\', '/')) ?? "";
+			return System.IO.Path.GetFileName(dir) == "Sound";
+		}
+		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
+
 		// a blank object of the class, its parts filled, then awoken
 		public static GameObject Create(string name, Type type)
 		{
@@ -30,6 +41,30 @@ namespace UnityEngine
 			NamedChildren(go.transform, type);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a message sent to a placeholder that none of its parts takes: the prefab's part that took it is
+		// the one game class whose method of that name is private (reached only by name) and takes no value
+		// or the one sent; it is added blank
+		static readonly Dictionary<string, Type> receivers = new Dictionary<string, Type>();
+		internal static bool Receiver(GameObject go, string method, object value)
+		{
+			Type type;
+			string key = method + "(" + (value == null ? "" : value.GetType().Name);
+			if (!receivers.TryGetValue(key, out type))
+			{
+				var found = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+					.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && IsPart(t)
+						&& t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(m => m.Name == method && m.IsPrivate && Takes(m.GetParameters(), value)))
+					.ToList();
+				receivers[key] = type = found.Count == 1 ? found[0] : null;
+			}
+			return type != null && Blank(go, type) != null;
+		}
+		static bool Takes(ParameterInfo[] ps, object value)
+		{
+			return ps.Length == 0 || (ps.Length == 1 && value != null && ps[0].ParameterType.IsInstanceOfType(value));
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
@@ -69,6 +104,8 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
+					// a serialized array is never null in a prefab: an empty one
+					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);

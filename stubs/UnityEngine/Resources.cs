@@ -44,6 +44,8 @@ namespace UnityEngine
 				return new TextAsset(name, File.ReadAllBytes(file));
 			if (file != null && systemTypeInstance == typeof(Object))
 				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
+			if (file == null && systemTypeInstance == typeof(Object) && Placeholder.IsSound(path))
+				return Placeholder.Sound(path);
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
@@ -68,11 +70,13 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
 	}
 
-	// asset bundles: nothing is packed here, so a bundle holds no assets
+	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
+	// (Placeholder.IsSound) answers its sound as a blank clip
 	public class AssetBundle : Object
 	{
+		internal bool sound;
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return null; }
+		public Object Load(string name) { return sound ? Placeholder.Sound(name) : null; }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }

@@ -58,7 +58,10 @@ namespace UnityEngine
 			{
 				if (url.StartsWith("file://"))
 				{
-					result = File.ReadAllBytes(new Uri(url).LocalPath);
+					string local = new Uri(url).LocalPath;
+					// a sound bundle that is not here reads as a blank one (Placeholder.IsSound)
+					if (!File.Exists(local) && Placeholder.IsSound(local)) { result = new byte[0]; return; }
+					result = File.ReadAllBytes(local);
 					return;
 				}
 				var web = (HttpWebRequest)WebRequest.Create(EngineHost.MapUrl(url));
@@ -118,7 +121,7 @@ namespace UnityEngine
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
-		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url) } : null; } }
+		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath) } : null; } }
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }

@@ -336,12 +336,17 @@ public class iTween : MonoBehaviour
 		if (!args.Contains(name)) {
 			return;
 		}
+		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		// the game also passes a delegate, called with the same value
+		if (args[name] is Action<object> action) {
+			action(param);
+			return;
+		}
 		string function = args[name] as string;
 		GameObject target = args.Contains(name + "target") ? args[name + "target"] as GameObject : gameObject;
 		if (string.IsNullOrEmpty(function) || target == null) {
 			return;
 		}
-		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
 		target.SendMessage(function, param, SendMessageOptions.DontRequireReceiver);
 	}
 
