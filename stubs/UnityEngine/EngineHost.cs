@@ -65,6 +65,10 @@ namespace UnityEngine
 		// one frame of the given length
 		public static void Step(float deltaTime)
 		{
+			mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+			List<Action> queued;
+			lock (fromOtherThreads) { queued = fromOtherThreads.ToList(); fromOtherThreads.Clear(); }
+			foreach (var a in queued) a();
 			lastStep = clock.Elapsed.TotalSeconds;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -119,6 +123,8 @@ namespace UnityEngine
 			destroys.Clear();
 			kept.Clear();
 			pendingLevel = null;
+			mainThread = 0;
+			lock (fromOtherThreads) fromOtherThreads.Clear();
 			QuitRequested = false;
 			quitSent = false;
 			lastStep = -1;
@@ -297,9 +303,17 @@ namespace UnityEngine
 			LoadLevelHandler?.Invoke(name);
 		}
 
+		// a coroutine started on another thread (a plug-in's thread calling back) starts on the main thread at the next frame
+		static int mainThread;
+		static readonly List<Action> fromOtherThreads = new List<Action>();
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
+			if (mainThread != 0 && System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread)
+			{
+				lock (fromOtherThreads) fromOtherThreads.Add(() => StartCoroutine(owner, routine, methodName));
+				return null;
+			}
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogWarning("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
