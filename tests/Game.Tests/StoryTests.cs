@@ -1,0 +1,95 @@
+// Sound, the web view and the movie as the game's own code reaches them: GameSoundManager's BGM and
+// SE loads (sounds not here are blank clips) reaching the audio stand-in; the web view bridge
+// (NpWebViewController) loading a page from the server stand-in and reading its answer; the movie
+// bridge (NpMovieController) playing and reporting the end from its own thread.
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "story-tests-" + Guid.NewGuid().ToString("N"));
+
+	public StoryTests()
+	{
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+	}
+
+	public void Dispose()
+	{
+		EngineHost.ServerRedirect = null;
+		EngineHost.Reset();
+		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+	}
+
+	static void Frames(Func<bool> until, int frames = 300)
+	{
+		for (int i = 0; i < frames && !until(); i++)
+		{
+			EngineHost.Step();
+			Thread.Sleep(5);
+		}
+	}
+
+	[Fact]
+	public void ScreenBgmAndSeReachTheAudioSources()
+	{
+		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
+		GameObject go = new GameObject("GameSoundManager") { tag = "SoundManager" };
+		go.AddComponent<GameSoundManager>();
+		EngineHost.Step();
+		GameSoundManager sound = GameSoundManager.Instance;
+
+		// the home screen's BGM (a downloaded bundle that is not here) and the OK sound of a button
+		sound.loadSeAll();
+		sound.playBGM(GameSoundManager._SOUND_BGM._SOUND_BGM_MYPAGE);
+		Func<AudioSource> bgm = () => go.GetComponents<AudioSource>().FirstOrDefault(a => a.clip != null && a.clip.name == "bgm_004" && a.isPlaying);
+		Frames(() => bgm() != null);
+		Assert.NotNull(bgm());
+		Assert.True(bgm().loop);
+
+		sound.playSE(GameSoundManager._SOUND_SE._SOUND_SE_OK);
+		Frames(() => go.GetComponents<AudioSource>().Any(a => a.clip != null && a.clip.name.StartsWith("SE")), 30);
+		Assert.Contains(go.GetComponents<AudioSource>(), a => a.clip != null && a.clip.name == "SE001");
+	}
+
+	[Fact]
+	public void WebViewLoadsTheServersPageAndTheGameReadsItsAnswer()
+	{
+		var server = new GameServer.Server { Log = s => { } };
+		server.Start(0);
+		try
+		{
+			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
+			string answer = null;
+			// as CMDWebWindow opens the terms or help page
+			NpWebViewController.WebViewInit();
+			NpWebViewController.OpenWebView("http://api-server.example/agreement/AgreementView", "", null, s => answer = s);
+			Frames(() => answer != null);
+			Assert.Equal("success", answer);
+			Assert.Contains("agreement/AgreementView", NPWebView.page);
+
+			// a page that is not there: the error event, read as JSON by the game's callback
+			answer = null;
+			server.Stop();
+			NpWebViewController.OpenWebView("http://api-server.example/help/HelpView", "", null, s => answer = s);
+			Frames(() => answer != null);
+			Assert.StartsWith("{\"Tag\":\"Error\"", answer);
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void MoviePlaysAndItsEndComesBackFromTheBridgesThread()
+	{
+		bool finished = false;
+		NpMovieController.Play("Movie/movieOp1.mp4", true, true, () => finished = true);
+		Assert.EndsWith("Movie/movieOp1.mp4", NPVideoView.path);
+		for (int i = 0; i < 300 && !finished; i++) Thread.Sleep(10);
+		Assert.True(finished);
+	}
+}
