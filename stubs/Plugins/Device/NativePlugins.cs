@@ -1,8 +1,9 @@
 // Stand-in of the game maker's Android plug-ins that the Np* bridges reach through the engine's Android
 // bridge (Java classes jp.fennedor.neptune.plugin.*: the web view, the browser and store links, the mail
-// form, the video player) and of UnityPlayer.UnitySendMessage, by which they answer: there is no phone
+// form, the video player, push notifications) and of UnityPlayer.UnitySendMessage, by which they answer: there is no phone
 // here. The web view loads its page over HTTP and answers "success" (or an error event) to its receiver;
-// the browser, store and mail form keep what they were asked to show; a video plays for a second.
+// the browser, store and mail form keep what they were asked to show; a video plays for a second; a
+// push sign-up answers success with a device token.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -169,5 +170,42 @@ public class NPVideoView
 			return true;
 		}
 		return false;
+	}
+}
+
+/// <summary>
+/// Push notifications (NPPush): initPush keeps the receiver's name; signing up gives the device a token
+/// and answers the receiver "sendServerSuccess" (no push service is reached); local notifications
+/// asked for are kept, none is shown.
+/// </summary>
+[AndroidJavaStandIn("jp.fennedor.neptune.plugin.push.NPPush")]
+public class NPPush
+{
+	public static string receiver, serverUrl, apiCode, deviceToken;
+	public static int badge;
+	public static readonly List<string> localPushes = new List<string>();
+
+	public static void initPush(object activity, string senderId, string url, string code, string receiverName)
+	{
+		NativeAnswers.Ensure();
+		serverUrl = url;
+		apiCode = code;
+		receiver = receiverName;
+	}
+
+	public static void signUpPushNotification(object activity)
+	{
+		NativeAnswers.Ensure();
+		deviceToken = Guid.NewGuid().ToString("N");
+		if (receiver != null) UnityPlayer.UnitySendMessage(receiver, "sendServerSuccess", deviceToken);
+	}
+
+	public static void badgeNumberChange(object activity, int badgeNumber) { badge = badgeNumber; }
+	public static void cancelAllLocalNotifications(object activity) { localPushes.Clear(); }
+
+	public static void localPushSend(object activity, string message, int badgeNumber, int waitSec)
+	{
+		localPushes.Add(waitSec + "s: " + message);
+		Debug.Log("NPPush localPushSend in " + waitSec + "s: " + message);
 	}
 }
