@@ -109,8 +109,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			if (!Messages.Send(this, methodName, value) && !(placeholder && Placeholder.Receiver(this, methodName, value) && Messages.Send(this, methodName, value))
-				&& options == SendMessageOptions.RequireReceiver)
+			if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver
+				&& !(placeholder && Placeholder.Receiver(this, methodName, value) && Messages.Send(this, methodName, value)))
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }

@@ -43,7 +43,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		// a message sent to a placeholder that none of its parts takes: the prefab's part that took it is
+		// a message that must have a receiver, sent to a placeholder that none of its parts takes: the prefab's part that took it is
 		// the one game class whose method of that name is private (reached only by name) and takes no value
 		// or the one sent; it is added blank
 		static readonly Dictionary<string, Type> receivers = new Dictionary<string, Type>();
