@@ -252,10 +252,14 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
 			Type type = FindClass (name, baseType);
-			if (type == null) {
+			if (type == null && baseType == typeof(Component)) {
+				// 自分のクラスの無い部品 (Help/GUIViewHelp など) は空の部品で作る。
+				go = BlankPrefab.Create (name, null);
+			} else if (type == null) {
 				return null;
+			} else {
+				go = BlankPrefab.Create (name, type);
 			}
-			go = BlankPrefab.Create (name, type);
 		}
 		go.name = name;
 		if (parent != null) {

@@ -31,14 +31,17 @@ namespace UnityEngine
 		}
 		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
 
-		// a blank object of the class, its parts filled, then awoken
+		// a blank object of the class (none: a part with no class of its own), its parts filled, then awoken
 		public static GameObject Create(string name, Type type)
 		{
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
-			Fill(go.AddComponent(type));
-			NamedChildren(go.transform, type);
+			if (type != null)
+			{
+				Fill(go.AddComponent(type));
+				NamedChildren(go.transform, type);
+			}
 			go.SetActive(true);
 			return go;
 		}
