@@ -1,7 +1,8 @@
 // Sound, the web view and the movie as the game's own code reaches them: GameSoundManager's BGM and
 // SE loads (sounds not here are blank clips) reaching the audio stand-in; the web view bridge
 // (NpWebViewController) loading a page from the server stand-in and reading its answer; the movie
-// bridge (NpMovieController) playing and reporting the end from its own thread.
+// bridge (NpMovieController) playing and reporting the end from its own thread; the URL bridge
+// (NpURLController) opening the support address that the server gives.
 using System;
 using System.IO;
 using System.Linq;
@@ -81,6 +82,37 @@ public class StoryTests : IDisposable
 			Assert.StartsWith("{\"Tag\":\"Error\"", answer);
 		}
 		finally { server.Stop(); }
+	}
+
+	// the support dialog's FAQ button: the server's support address is read, then opened in the browser
+	[Fact]
+	public void SupportFaqOpensTheAddressTheServerGives()
+	{
+		var server = new GameServer.Server { Log = s => { } };
+		server.Start(0);
+		try
+		{
+			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
+			NpLocalDbController.closeConnection();
+			new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
+			new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
+			EngineHost.Step();
+			NpOAuthController.clearInitialized();
+			Assert.True(NpOAuthController.oauthInitialize("story-tests-" + Guid.NewGuid().ToString("N")));
+
+			NPEtcetera.openedUrl = null;
+			UISupportDialog support = new GameObject("UISupportDialog").AddComponent<UISupportDialog>();
+			support.Button_FAQ();
+			Frames(() => NPEtcetera.openedUrl != null, 500);
+			Assert.Equal(masterDataManager.Instance.userTemporary.m_oStrCompassSupoortUrl, NPEtcetera.openedUrl);
+			Assert.StartsWith("http://", NPEtcetera.openedUrl);
+		}
+		finally
+		{
+			server.Stop();
+			NpOAuthController.clearInitialized();
+			NpLocalDbController.closeConnection();
+		}
 	}
 
 	[Fact]
