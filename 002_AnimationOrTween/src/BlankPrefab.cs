@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Resources に prefab が無い時の、空の prefab の代わり (作られた絵と部品はここに無い)。
-/// クラスを付けた空の GameObject を作る。部品の埋め方と、探された部品を空で答える印は
-/// エンジンの代役 (Placeholder) が持つ。選択ダイアログ (GUICommonSelectPartsDialog) は、返す番号の
-/// ボタンとして空の子 Button0〜Button2 を持つ (名前順で 0, 1, 2)。
+/// クラスを付けた空の GameObject を作る (type が null なら、クラスの無い空の GameObject)。部品の埋め方と、
+/// 探された部品を空で答える印はエンジンの代役 (Placeholder) が持つ。選択ダイアログ (GUICommonSelectPartsDialog) は、
+/// 返す番号のボタンとして空の子 Button0〜Button2 を持つ (名前順で 0, 1, 2)。
 /// </summary>
 public static class BlankPrefab
 {

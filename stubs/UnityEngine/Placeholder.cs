@@ -3,9 +3,11 @@
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
-// Transform or component fields left empty, and the empty slots of GameObject or Transform arrays made with their length) get blank children, filled the same way a few levels
-// deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
-// engine's answers.
+// Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
+// made with their length) get blank children, filled the same way a few levels deep, before Awake, as
+// a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
+// placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
+// that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +22,17 @@ namespace UnityEngine
 
 		public static void Mark(GameObject go) { go.placeholder = true; }
 
-		// a blank object of the class, its parts filled, then awoken (children: more blank children it stands with)
+		// the game keeps its sounds in folders named Sound (Resources' LocalRes/Sound, the downloaded
+		// bundles' Sound/): a sound that is not here is a blank clip of its name
+		internal static bool IsSound(string path)
+		{
+			string dir = System.IO.Path.GetDirectoryName(path.Replace('\\', '/')) ?? "";
+			return System.IO.Path.GetFileName(dir) == "Sound";
+		}
+		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
+
+		// a blank object of the class (none: a part with no class of its own), its parts filled, then awoken
+		// (children: more blank children it stands with)
 		public static GameObject Create(string name, Type type, params string[] children)
 		{
 			var go = new GameObject(name);
@@ -34,6 +46,30 @@ namespace UnityEngine
 			foreach (var child in children) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a message that must have a receiver, sent to a placeholder that none of its parts takes: the prefab's part that took it is
+		// the one game class whose method of that name is private (reached only by name) and takes no value
+		// or the one sent; it is added blank
+		static readonly Dictionary<string, Type> receivers = new Dictionary<string, Type>();
+		internal static bool Receiver(GameObject go, string method, object value)
+		{
+			Type type;
+			string key = method + "(" + (value == null ? "" : value.GetType().Name);
+			if (!receivers.TryGetValue(key, out type))
+			{
+				var found = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+					.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && IsPart(t)
+						&& t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(m => m.Name == method && m.IsPrivate && Takes(m.GetParameters(), value)))
+					.ToList();
+				receivers[key] = type = found.Count == 1 ? found[0] : null;
+			}
+			return type != null && Blank(go, type) != null;
+		}
+		static bool Takes(ParameterInfo[] ps, object value)
+		{
+			return ps.Length == 0 || (ps.Length == 1 && value != null && ps[0].ParameterType.IsInstanceOfType(value));
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
