@@ -78,14 +78,12 @@ public class CommonDialog : GUICommonSelectPartsDialog
 	}
 
 	/// <summary>
-	/// 子の GUICollider をボタンとして登録し、さらに孫以下へ進む。
+	/// 子の GUICollider をボタンとして登録する (孫以下へは base の GUIBase.InitChild が進むので、
+	/// ここで重ねて進むと同じボタンが二度登録される)。
 	/// </summary>
 	protected override void InitChild (Transform tran)
 	{
 		base.InitChild (tran);
-		foreach (Transform child in Children (tran)) {
-			InitChild (child);
-		}
 	}
 
 	public virtual void Show (Action<int> f, float sizeX, float sizeY, float aT)

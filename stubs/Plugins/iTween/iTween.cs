@@ -330,10 +330,17 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	// the callback named by args[name] is sent to args[name + "target"] (default: this object)
+	// the callback named by args[name] is sent to args[name + "target"] (default: this object);
+	// a delegate given there (Action<object>, as the game passes) is called with the same value
 	void Callback(string name)
 	{
 		if (!args.Contains(name)) {
+			return;
+		}
+		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
+		Action<object> action = args[name] as Action<object>;
+		if (action != null) {
+			action(param);
 			return;
 		}
 		string function = args[name] as string;
@@ -341,7 +348,6 @@ public class iTween : MonoBehaviour
 		if (string.IsNullOrEmpty(function) || target == null) {
 			return;
 		}
-		object param = name == "onupdate" && kind == Kind.Value ? current : args[name + "params"];
 		target.SendMessage(function, param, SendMessageOptions.DontRequireReceiver);
 	}
 
