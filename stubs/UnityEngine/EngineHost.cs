@@ -18,6 +18,9 @@ namespace UnityEngine
 		static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static double lastStep = -1;
+		static int frameThread = -1;
+		// coroutines started from another thread (a plug-in's watcher thread), begun at the next frame on the frame loop's thread
+		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> fromOtherThreads = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 		static string pendingLevel;
 		static bool quitSent;
 
@@ -66,6 +69,9 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			lastStep = clock.Elapsed.TotalSeconds;
+			frameThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+			Action started;
+			while (fromOtherThreads.TryDequeue(out started)) started();
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
@@ -115,6 +121,7 @@ namespace UnityEngine
 			gameObjects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
+			frameThread = -1;
 			invokes.Clear();
 			destroys.Clear();
 			kept.Clear();
@@ -300,6 +307,11 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
+			if (frameThread != -1 && System.Threading.Thread.CurrentThread.ManagedThreadId != frameThread)
+			{
+				fromOtherThreads.Enqueue(() => StartCoroutine(owner, routine, methodName));
+				return null;
+			}
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogWarning("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
