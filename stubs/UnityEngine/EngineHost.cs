@@ -18,6 +18,9 @@ namespace UnityEngine
 		static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static double lastStep = -1;
+		static int frameThread = -1;
+		// coroutines started from another thread (a plug-in's watcher thread), begun at the next frame on the frame loop's thread
+		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> fromOtherThreads = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 		static string pendingLevel;
 		static bool quitSent;
 
@@ -65,11 +68,10 @@ namespace UnityEngine
 		// one frame of the given length
 		public static void Step(float deltaTime)
 		{
-			mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
-			List<Action> queued;
-			lock (fromOtherThreads) { queued = fromOtherThreads.ToList(); fromOtherThreads.Clear(); }
-			foreach (var a in queued) a();
 			lastStep = clock.Elapsed.TotalSeconds;
+			frameThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+			Action started;
+			while (fromOtherThreads.TryDequeue(out started)) started();
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
@@ -119,12 +121,11 @@ namespace UnityEngine
 			gameObjects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
+			frameThread = -1;
 			invokes.Clear();
 			destroys.Clear();
 			kept.Clear();
 			pendingLevel = null;
-			mainThread = 0;
-			lock (fromOtherThreads) fromOtherThreads.Clear();
 			QuitRequested = false;
 			quitSent = false;
 			lastStep = -1;
@@ -303,15 +304,12 @@ namespace UnityEngine
 			LoadLevelHandler?.Invoke(name);
 		}
 
-		// a coroutine started on another thread (a plug-in's thread calling back) starts on the main thread at the next frame
-		static int mainThread;
-		static readonly List<Action> fromOtherThreads = new List<Action>();
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
-			if (mainThread != 0 && System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread)
+			if (frameThread != -1 && System.Threading.Thread.CurrentThread.ManagedThreadId != frameThread)
 			{
-				lock (fromOtherThreads) fromOtherThreads.Add(() => StartCoroutine(owner, routine, methodName));
+				fromOtherThreads.Enqueue(() => StartCoroutine(owner, routine, methodName));
 				return null;
 			}
 			if (!owner.gameObject.activeInHierarchy)

@@ -8,8 +8,17 @@ public class GuiTests
 	// The scene's GUI: the GUI camera object with GUIManager, the face bars that GUIMain shows
 	// with each screen, the master data (tutorial state) and GUIMain itself. There are no
 	// prefabs: the screens are made from their classes (UIHelpTop -> GUIScreenHelpTop).
+	// GUIMain and GUIManager keep the screen state in statics, as in one run of the game: each test
+	// starts them as a new process would (their static initializers run again).
+	internal static void FreshGuiStatics()
+	{
+		typeof(GUIMain).TypeInitializer.Invoke(null, null);
+		typeof(GUIManager).TypeInitializer.Invoke(null, null);
+	}
+
 	static GameObject Scene()
 	{
+		FreshGuiStatics();
 		string dir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset();
 		EngineHost.Configure(dir, dir);

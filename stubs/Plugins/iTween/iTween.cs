@@ -330,7 +330,8 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	// the callback named by args[name] is sent to args[name + "target"] (default: this object)
+	// the callback named by args[name] is sent to args[name + "target"] (default: this object);
+	// a delegate given there (Action<object>, as the game passes) is called with the same value
 	void Callback(string name)
 	{
 		if (!args.Contains(name)) {
