@@ -97,9 +97,11 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToList()) if (c.Ready(true)) c.Advance();
 			coroutines.RemoveAll(c => c.done);
 
+			// a level loaded at the end of the frame comes first: what its objects destroy as they wake
+			// (a second manager) is gone before the next frame, as in Unity
+			if (pendingLevel != null) LoadPendingLevel();
 			foreach (var d in destroys.ToList())
 				if (d.due <= Time.time) { destroys.Remove(d); DestroyNow(d.target); }
-			if (pendingLevel != null) LoadPendingLevel();
 			if (QuitRequested && !quitSent)
 			{
 				quitSent = true;

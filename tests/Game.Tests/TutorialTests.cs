@@ -23,6 +23,15 @@ public class TutorialTests : IDisposable
 		GUIFace.instance = null;
 		GUIFaceIndicator.instance = null;
 		GUIMain.self = null;
+		NoScreens();
+	}
+
+	// GUIMain keeps its screens in statics: as a first start finds them
+	static void NoScreens()
+	{
+		GUIMain.ClearScreenStack();
+		foreach (string field in new[] { "gUIScreen_", "nextGUIScreen_" })
+			typeof(GUIMain).GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, string.Empty);
 	}
 
 	public void Dispose()
@@ -32,6 +41,7 @@ public class TutorialTests : IDisposable
 		NpLocalDbController.closeConnection();
 		EngineHost.ServerRedirect = null;
 		EngineHost.LoadLevelHandler = null;
+		NoScreens();
 		EngineHost.Reset();
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 	}
