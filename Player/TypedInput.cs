@@ -6,7 +6,8 @@
 //   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
-//   list                      the current screen's name and the active objects that take a tap
+//   list                      the current screen's name and the active objects that take a tap (in a dialog
+//                             that answers by button number, the number a tap answers)
 // Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
@@ -155,7 +156,18 @@ class TypedInput
 			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))
 			.Select(c => c.gameObject).Distinct();
 		foreach (GameObject go in targets)
-			Console.WriteLine("[tap] " + Path(go.transform) + Text(go));
+			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go));
+	}
+
+	// in a dialog whose buttons answer by their place (GUICommonSelectPartsDialog), the number the tap answers
+	static string Button(GameObject go)
+	{
+		Type dialog = Type.GetType("GUICommonSelectPartsDialog, Assembly-CSharp");
+		Component owner = null;
+		for (Transform t = go.transform.parent; dialog != null && t != null && owner == null; t = t.parent) owner = t.GetComponent(dialog);
+		var panels = owner == null ? null : dialog.GetField("touchPanels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner) as System.Collections.IList;
+		int index = panels == null ? -1 : panels.IndexOf(go.GetComponent(Type.GetType("GUICollider, Assembly-CSharp")));
+		return index < 0 ? "" : "  (button " + index + ")";
 	}
 
 	static string Path(Transform t)
