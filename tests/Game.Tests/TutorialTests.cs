@@ -33,6 +33,7 @@ public class TutorialTests : IDisposable
 		NpLocalDbController.closeConnection();
 		EngineHost.ServerRedirect = null;
 		EngineHost.LoadLevelHandler = null;
+		GuiTests.FreshGuiStatics();
 		EngineHost.Reset();
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 	}
