@@ -298,6 +298,10 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (name.StartsWith ("UI") && name.IndexOf ('_') > 2) {
 			names.Add ("GUI" + name.Substring (2, name.IndexOf ('_') - 2));
 		}
+		// 演出の画面 (UIGatchaAnimation, UIGatchaRareAnimation) は GUIScreenAnimation
+		if (name.StartsWith ("UI") && name.EndsWith ("Animation")) {
+			names.Add ("GUIScreenAnimation");
+		}
 		foreach (string n in names) {
 			Type type = typeof(GUIManager).Assembly.GetType (n);
 			if (type != null && baseType.IsAssignableFrom (type) && !type.IsAbstract && !type.ContainsGenericParameters) {

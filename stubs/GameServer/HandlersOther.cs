@@ -180,23 +180,25 @@ namespace GameServer
 					"endDateTime", "2099-12-31 23:59:59", "isOpen", 1, "hitMonsterNum", 1, "isFree", 0, "remainingCount", -1)),
 				"gachaBanner", new JArray(), "gachaViewType", 0));
 			On("050002", (c, q) => {												// GACHA_PLAY: スターピースを払ってモンスターを引く
-				if (Int(q, "gachaThemeId") != GACHA_THEME_ID) throw new ApiError("E-GA01", "このガチャはありません");
+				GachaTheme theme = GachaThemes.FirstOrDefault(t => t.Id == Int(q, "gachaThemeId"));
+				if (theme == null) throw new ApiError("E-GA01", "このガチャはありません");
 				int count = Math.Max(1, Int(q, "playCount"));
-				if (c.P.StarPiece < GACHA_PRICE * count) throw new ApiError("E-SP01", "スターピースが足りません");
+				if ((theme.PriceType == GACHA_PRICE_STAR ? c.P.StarPiece : c.P.FriendPoint) < theme.Price * count)
+					throw new ApiError("E-SP01", theme.PriceType == GACHA_PRICE_STAR ? "スターピースが足りません" : "ガチャポイントが足りません");
 				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-GA02", "モンスターBOXがいっぱいです");
-				c.P.StarPiece -= GACHA_PRICE * count;
+				if (theme.PriceType == GACHA_PRICE_STAR) c.P.StarPiece -= theme.Price * count; else c.P.FriendPoint -= theme.Price * count;
 				int playId = c.S.NewGachaPlayId();
 				var hits = new JArray();
 				for (int i = 0; i < count; i++)
 				{
-					OwnedMonster m = c.S.AddMonster(c.P, GachaMonsters[c.S.Roll(GachaMonsters.Length)]);
-					hits.Add(J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId));
-					c.P.GachaHistory.Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + 1, "gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1,
-						"assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
+					OwnedMonster m = c.S.AddMonster(c.P, theme.Monsters[c.S.Roll(theme.Monsters.Length)]);
+					hits.Add(new JArray(J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId)));	// one list of monsters per draw
+					(theme.Category == GACHA_CATEGORY_NORMAL ? c.P.GachaHistoryNormal : c.P.GachaHistory).Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + c.P.GachaHistoryNormal.Count + 1,
+						"gachaThemeId", theme.Id, "gachaCategory", theme.Category, "assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
 				}
-				return J("hitMonster", new JArray { hits }, "gachaPlayId", playId);	// one list of monsters per draw
+				return J("hitMonster", hits, "gachaPlayId", playId);
 			});
-			On("050003", (c, q) => J("gachaHistoryRare", new JArray(c.P.GachaHistory), "gachaHistoryNomal", new JArray()));	// GACHA_GET_HISTORY_LIST
+			On("050003", (c, q) => J("gachaHistoryRare", new JArray(c.P.GachaHistory), "gachaHistoryNomal", new JArray(c.P.GachaHistoryNormal)));	// GACHA_GET_HISTORY_LIST
 
 			// ---- friend ---------------------------------------------------------------------------
 			Func<IEnumerable<Player>, JObject> friendList = ps => J("friendList", new JArray(ps.Select(f =>
