@@ -298,6 +298,11 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (name.StartsWith ("UI") && name.IndexOf ('_') > 2) {
 			names.Add ("GUI" + name.Substring (2, name.IndexOf ('_') - 2));
 		}
+		// モンスターの情報: UIMonsterInformationDLG は GUIScreenMonsterInfoDLG、UIMonsterInformation(Album) は GUIScreenMonsterInfoPage
+		if (name.StartsWith ("UI") && name.Contains ("Information")) {
+			names.Add ("GUIScreen" + name.Substring (2).Replace ("Information", "Info"));
+			names.Add ("GUIScreen" + name.Substring (2, name.IndexOf ("Information") - 2) + "InfoPage");
+		}
 		// 演出の画面 (UIGatchaAnimation, UIGatchaRareAnimation) は GUIScreenAnimation
 		if (name.StartsWith ("UI") && name.EndsWith ("Animation")) {
 			names.Add ("GUIScreenAnimation");

@@ -1,7 +1,7 @@
 // Stand-in of Unity's authored prefabs (see shared/PLAN.md, "Placeholders"): a prefab that is not
 // here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
-// and Instantiate gives a placeholder. The children that the class's InitChild looks for by name
+// and Instantiate gives a placeholder. The children that the class's InitChild or Awake looks for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays made with their length) get blank children, filled the same way a few levels
 // deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
@@ -94,7 +94,7 @@ namespace UnityEngine
 				}
 		}
 
-		// blank children named as the strings that the class's InitChild methods hold (names, without spaces)
+		// blank children named as the strings that the class's InitChild and Awake methods hold (names, without spaces)
 		static void NamedChildren(Transform parent, Type type)
 		{
 			if (Depth(parent) >= DEPTH) return;
@@ -112,7 +112,7 @@ namespace UnityEngine
 			names = new List<string>();
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == "InitChild")
+					if (m.Name == "InitChild" || m.Name == "Awake")
 						foreach (var s in Strings(m))
 							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':' }) < 0 && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
