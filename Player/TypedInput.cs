@@ -3,7 +3,8 @@
 // wiring in a prefab that is not here:
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
 //                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
-//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends
+//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number,
+//                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it)
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap
@@ -116,8 +117,26 @@ class TypedInput
 		int number;
 		if (arg == null) go.SendMessage(method);
 		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
+		else if (arg.Contains("=")) go.SendMessage(method, Button(arg));
 		else go.SendMessage(method, arg);
 		yield return true;
+	}
+
+	// the prefab's button that sends itself (GUICollider's CallBackClass.SendMessage(MethodToInvoke, this)),
+	// with the values the prefab sets on it: "pullDownVal=2" or "name=Btn,pullDownVal=2"
+	static Component Button(string values)
+	{
+		var go = new GameObject("Button");
+		Component button = go.AddComponent("GUICollider");
+		foreach (string kv in values.Split(','))
+		{
+			string[] v = kv.Split('=');
+			if (v[0] == "name") { go.name = v[1]; continue; }
+			FieldInfo f = button.GetType().GetField(v[0]);
+			if (f != null) f.SetValue(button, Convert.ChangeType(v[1], f.FieldType));
+			else Console.WriteLine("[input] a button has no " + v[0]);
+		}
+		return button;
 	}
 
 	static IEnumerator<bool> Wait(float seconds, string screen)
