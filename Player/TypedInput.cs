@@ -7,7 +7,8 @@
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap
-// Lines starting with # are comments. The end of input ends the Player.
+// A NAME with spaces is written in double quotes. Lines starting with # are comments. The end of
+// input ends the Player.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,7 +44,8 @@ class TypedInput
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("[input] " + line);
-			running = Run(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+			// words, or "quoted words" for a name with spaces (the game names list parts "ListPart (0)")
+			running = Run(System.Text.RegularExpressions.Regex.Matches(line, "\"[^\"]*\"|\\S+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value.Trim('"')).ToArray());
 		}
 		if (running != null && !running.MoveNext()) running = null;
 	}

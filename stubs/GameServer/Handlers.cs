@@ -160,10 +160,9 @@ namespace GameServer
 
 			// SET_OPTION: optionList {"1".."4": プッシュ通知, "5": ドロップ表示}; 次の LOGIN で返す
 			On("020301", (c, q) => {
-				JToken list = q["optionList"];
-				if (list != null && list.Type == JTokenType.String) list = JToken.Parse((string)list);
-				for (int i = 0; i < c.P.PushFlags.Length; i++) c.P.PushFlags[i] = Int((JObject)list, (i + 1).ToString());
-				c.P.CollectionView = Int((JObject)list, "5");
+				JObject list = (JObject)q["optionList"];
+				for (int i = 0; i < c.P.PushFlags.Length; i++) c.P.PushFlags[i] = Int(list, (i + 1).ToString());
+				c.P.CollectionView = Int(list, "5");
 				return new JObject();
 			});
 			On("020012", (c, q) => {												// RECOVER_STAMINA_ALL: スターピース1つ

@@ -3,7 +3,7 @@
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
-// Transform or component fields left empty) get blank children, filled the same way a few levels
+// Transform or component fields left empty, and lists of them, with one element) get blank children, filled the same way a few levels
 // deep, before Awake, as a prefab's values are set before its Awake. Every other object keeps the
 // engine's answers.
 using System;
@@ -16,7 +16,7 @@ namespace UnityEngine
 {
 	public static class Placeholder
 	{
-		const int DEPTH = 3;
+		const int DEPTH = 5;
 
 		public static void Mark(GameObject go) { go.placeholder = true; }
 
@@ -68,8 +68,20 @@ namespace UnityEngine
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly) continue;
 					var ft = f.FieldType;
+					// a serialized list of parts holds the one blank element its code reads at [0]
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
+					{
+						var et = ft.GetGenericArguments()[0];
+						if (et != typeof(GameObject) && !IsPart(et)) continue;
+						var list = (System.Collections.IList)Activator.CreateInstance(ft);
+						var element = BlankChild(c.transform, f.Name);
+						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						f.SetValue(c, list);
+						continue;
+					}
+					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
@@ -107,7 +119,7 @@ namespace UnityEngine
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
 						foreach (var s in Strings(m))
-							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':' }) < 0 && !names.Contains(s)) names.Add(s);
+							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) < 0 && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
 
