@@ -51,7 +51,7 @@ namespace GameServer
 			Npc(STRANGER_USER_ID, "タビビト", "ID検索で見つけてね", 9, 2),
 		}; }
 
-		// 新しいプレイヤーのともだち関係: ともだち2人、届いた申請2つ、出した申請2つ
+		// 新しいプレイヤーのともだち関係: ともだち2人、届いた申請2つ、出した申請2つ、前のシェイク2回、コメント2つ
 		void FriendsOfNewPlayer(Player p)
 		{
 			if (!Players.ContainsKey(FRIEND2_USER_ID)) foreach (Player n in Npcs()) if (!Players.ContainsKey(n.UserId)) Players[n.UserId] = n;
@@ -60,6 +60,8 @@ namespace GameServer
 			Players[APPLICANT2_USER_ID].FriendRequestsSent.Add(p.UserId);
 			p.FriendRequestsSent.Add(ASKED_USER_ID);
 			p.FriendRequestsSent.Add(ASKED2_USER_ID);
+			p.Shakes.Add(new Shake { ShakeId = NextShakeId++, PartnerUserId = FRIEND2_USER_ID, MonsterId = 1, Got = true, Time = System.DateTime.Now.AddDays(-2) });
+			p.Shakes.Add(new Shake { ShakeId = NextShakeId++, PartnerUserId = STRANGER_USER_ID, MonsterId = 3, Got = true, Time = System.DateTime.Now.AddDays(-1) });
 			p.Comments.Add(new Comment { CommentId = NextCommentId++, FromUserId = FRIEND_USER_ID, Message = "はじめまして！", Time = System.DateTime.Now.AddHours(-2) });
 			p.Comments.Add(new Comment { CommentId = NextCommentId++, FromUserId = FRIEND2_USER_ID, Message = "またあそぼう", Time = System.DateTime.Now.AddHours(-1) });
 		}

@@ -94,11 +94,11 @@ public partial class ApiJobTests
 		Assert.Equal(monsters + 2, player.Monsters.Count);
 
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_TOP_INFO));
-		Assert.Equal(2, shake.shakeMonsterTopInfo.ShakePartnerCount);
+		Assert.Equal(3, shake.shakeMonsterTopInfo.ShakePartnerCount);
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_MONSTER_HISTORY_LIST));
-		Assert.Equal(2, shake.shakeMonsterHistoryListItems.Length);
+		Assert.Equal(4, shake.shakeMonsterHistoryListItems.Length);
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_USER_HISTORY_LIST));
-		Assert.Equal(2, shake.shakeMonsterUserHistoryListItems.Length);
+		Assert.Equal(3, shake.shakeMonsterUserHistoryListItems.Length);
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_REWARD_LIST));
 		Assert.Equal(2, shake.shakeMonsterRewardListItems.Length);
 	}
