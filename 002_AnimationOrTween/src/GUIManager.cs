@@ -260,6 +260,9 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 				if (main != null && typeof(Component).IsAssignableFrom (main)) {
 					BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
 				}
+			} else if (type == null && baseType == typeof(CommonDialog)) {
+				// クラスの無いダイアログ (prefab の上では CommonDialog だけのもの: TransferWarningDialog など)
+				go = BlankPrefab.Create (name, typeof(CommonDialog));
 			} else if (type == null && baseType == typeof(Component)) {
 				// クラスの無い共通部品 (ClipParts/DrawColliderClip など): 探された部品を空で答える空の部品
 				go = new GameObject (name);
