@@ -18,7 +18,7 @@ namespace UnityEngine
 {
 	public static class Placeholder
 	{
-		const int DEPTH = 3;
+		const int DEPTH = 5;
 
 		public static void Mark(GameObject go) { go.placeholder = true; }
 
@@ -117,15 +117,19 @@ namespace UnityEngine
 								var slot = BlankChild(c.transform, f.Name + i);
 								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
 							}
-					// a list of objects set in the prefab holds one blank child (GUICommonMultiView.multilistViewObject)
-					if (f.FieldType == typeof(List<GameObject>) && ((f.GetValue(c) as List<GameObject>)?.Count ?? 0) == 0)
+					var ft = f.FieldType;
+					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
-						var item = BlankChild(c.transform, f.Name);
-						f.SetValue(c, new List<GameObject> { item.gameObject });
+						var et = ft.GetGenericArguments()[0];
+						if (et != typeof(GameObject) && !IsPart(et)) continue;
+						var list = (System.Collections.IList)Activator.CreateInstance(ft);
+						var element = BlankChild(c.transform, f.Name);
+						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						f.SetValue(c, list);
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
-					var ft = f.FieldType;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
@@ -163,7 +167,7 @@ namespace UnityEngine
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
 						foreach (var s in Strings(m))
-							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':' }) < 0 && !names.Contains(s)) names.Add(s);
+							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) < 0 && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
 
