@@ -77,7 +77,7 @@ namespace UnityEngine
 		{
 			if (!IsPart(type)) return null;
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c);
+			Fill(c, false);
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
@@ -101,7 +101,9 @@ namespace UnityEngine
 			return d;
 		}
 
-		static void Fill(Component c)
+		// objects: GameObject and Transform fields too (not for a part made to answer a look-up: there they
+		// are references to other objects, which a prefab may leave empty)
+		static void Fill(Component c, bool objects = true)
 		{
 			if (Depth(c.transform) >= DEPTH) return;
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
@@ -132,7 +134,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft != typeof(GameObject) && ft != typeof(Transform) && !IsPart(ft)) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) f.SetValue(c, child.gameObject);
@@ -140,7 +142,7 @@ namespace UnityEngine
 					else
 					{
 						var part = child.gameObject.AddComponent(ft);
-						Fill(part);
+						Fill(part, objects);
 						f.SetValue(c, part);
 					}
 					child.gameObject.SetActive(true);
