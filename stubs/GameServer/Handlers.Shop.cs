@@ -13,6 +13,17 @@ namespace GameServer
 		{
 		}
 
+		// the sheet of panel missions with each one's state for this player
+		static JObject PanelMissionInfo(Player p)
+		{
+			bool all = PanelMissions.All(m => MissionStatus(p, m) == 2);
+			return J("sheetInfo", J("missionSheetId", 1, "sheetName", "はじめてのミッション", "rewardList", new JArray(Asset(ASSET_STAR_PIECE, 0, 5)),
+				"sheetStatus", all ? 1 : 0, "detailList", new JArray(PanelMissions.Select(m => J("sheetDetailId", m.Item1, "missionName", m.Item2,
+					"rewardList", new JArray(Asset(ASSET_STAR_PIECE, 0, m.Item3)), "panelStatus", MissionStatus(p, m), "transitionType", 0)))));
+		}
+
+		static int MissionRewardCount(Player p) { return PanelMissions.Count(m => MissionStatus(p, m) == 1); }
+
 		// the my-page status's login bonus: the day given at this day's first login, once
 		static JArray LoginBonusNormal(Player p)
 		{

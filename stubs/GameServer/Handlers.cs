@@ -180,7 +180,7 @@ namespace GameServer
 			On("000002", (c, q) => J("releaseStatus", "0", "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
 				"comebackTarget", 0,
 				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
-					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", 0),
+					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", MissionRewardCount(c.P)),
 				"loginBonus", J("normal", LoginBonusNormal(c.P), "special", new JArray(), "campaign", new JArray()),
 				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
 				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),

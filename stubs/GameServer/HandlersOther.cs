@@ -243,20 +243,17 @@ namespace GameServer
 			// ---- shop: スターピースの購入はストアを通る (ここでは売らない)、交換はサーバーで -------------------
 			On("060001", (c, q) => J(												// SHOP_GET_LIST
 				"purchase", new JArray(J("shopId", 1, "shopTitle", "スターピース", "saleProduct", new JObject(),
-					"productList", new JArray(J("shopPurchaseId", 1, "productTitle", "スターピース1個", "productId", "starpiece_001",
-						"acquireList", new JArray(Asset(ASSET_STAR_PIECE, 0, 1)))))),
-				"exchange", new JArray(J("shopId", 2, "shopTitle", "スターピース交換", "productList", new JArray(
-					J("shopExchangeId", SHOP_EXCHANGE_MONEY, "productTitle", "コイン", "description", "コイン10000枚",
-						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_MONEY, 0, SHOP_EXCHANGE_MONEY_NUM))),
-					J("shopExchangeId", SHOP_EXCHANGE_UNIT_MAX, "productTitle", "モンスターBOX拡張", "description", "BOXを5増やす",
-						"needList", new JArray(Asset(ASSET_STAR_PIECE, 0, SHOP_EXCHANGE_COST)), "acquireList", new JArray(Asset(ASSET_UNIT_MAX, 0, 5))))))));
+					"productList", new JArray(ShopProducts.Select(x => J("shopPurchaseId", x.Item1, "productTitle", "スターピース" + x.Item3 + "個", "productId", x.Item2,
+						"acquireList", new JArray { new JArray(Asset(ASSET_STAR_PIECE, 0, x.Item3)) }))))),	// asset lists two arrays deep
+				"exchange", new JArray(J("shopId", 2, "shopTitle", "スターピース交換", "productList", new JArray(ShopExchanges.Select(x =>
+					J("shopExchangeId", x.Item1, "productTitle", x.Item2, "description", x.Item2,
+						"needList", new JArray { new JArray(Asset(ASSET_STAR_PIECE, 0, x.Item3)) }, "acquireList", new JArray { new JArray(Asset(x.Item4, 0, x.Item5)) })))))));
 			On("060201", (c, q) => {												// SHOP_EXCHANGE
-				int id = Int(q, "shopExchangeId");
-				if (id != SHOP_EXCHANGE_MONEY && id != SHOP_EXCHANGE_UNIT_MAX) throw new ApiError("E-SH01", "交換できません");
-				if (c.P.StarPiece < SHOP_EXCHANGE_COST) throw new ApiError("E-SP01", "スターピースが足りません");
-				c.P.StarPiece -= SHOP_EXCHANGE_COST;
-				if (id == SHOP_EXCHANGE_MONEY) c.P.Gamemoney += SHOP_EXCHANGE_MONEY_NUM;
-				else c.P.UnitLimitMax += 5;
+				var x = ShopExchanges.FirstOrDefault(e => e.Item1 == Int(q, "shopExchangeId"));
+				if (x == null) throw new ApiError("E-SH01", "交換できません");
+				if (c.P.StarPiece < x.Item3) throw new ApiError("E-SP01", "スターピースが足りません");
+				c.P.StarPiece -= x.Item3;
+				c.S.Give(c.P, x.Item4, 0, x.Item5);
 				return new JObject();
 			});
 			On("060301", (c, q) => throw new ApiError("E-SH02", "購入できません"));	// SHOP_PURCHASE_FOR_DEBUG: 支払いは無い
@@ -315,8 +312,8 @@ namespace GameServer
 			On("080003", (c, q) => new JObject());								// COMMON_PVP_GET_FLOOR
 
 			// ---- mission --------------------------------------------------------------------------
-			On("110101", (c, q) => new JObject());								// MISSION_GET_PANEL_MISSION_INFO
-			On("110102", (c, q) => throw new ApiError("E-MI01", "受け取れる報酬がありません"));	// MISSION_GET_PANEL_MISSION_REWARD
+			On("110101", (c, q) => PanelMissionInfo(c.P));						// MISSION_GET_PANEL_MISSION_INFO
+			On("110102", (c, q) => { c.S.GiveMissionReward(c.P, Int(q, "sheetDetailId")); return new JObject(); });	// MISSION_GET_PANEL_MISSION_REWARD
 
 			// ---- multi ----------------------------------------------------------------------------
 			On("120110", (c, q) => new JObject());								// MULTI_CHECK_ROOM_COMMENT

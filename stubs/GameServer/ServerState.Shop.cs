@@ -16,6 +16,43 @@ namespace GameServer
 
 	public partial class ServerState
 	{
+		// the shop: star pieces sold through the store (shopPurchaseId, the store's product id, star pieces), and
+		// the exchanges for star pieces (shopExchangeId, title, star pieces needed, category and number given)
+		public static readonly Tuple<int, string, int>[] ShopProducts = {
+			Tuple.Create(1, "starpiece_001", 1), Tuple.Create(2, "starpiece_005", 5), Tuple.Create(3, "starpiece_012", 12),
+		};
+		public static readonly Tuple<int, string, int, int, int>[] ShopExchanges = {
+			Tuple.Create(SHOP_EXCHANGE_MONEY, "コイン10000枚", SHOP_EXCHANGE_COST, ASSET_MONEY, SHOP_EXCHANGE_MONEY_NUM),
+			Tuple.Create(2, "コイン35000枚", 3, ASSET_MONEY, 35000),
+			Tuple.Create(SHOP_EXCHANGE_UNIT_MAX, "モンスターBOXを5増やす", SHOP_EXCHANGE_COST, ASSET_UNIT_MAX, 5),
+		};
+
+		// the panel missions (sheetDetailId, name, star pieces given, whether the player has done it);
+		// a reward received goes to the present box
+		public static readonly Tuple<int, string, int, Func<Player, bool>>[] PanelMissions = {
+			Tuple.Create<int, string, int, Func<Player, bool>>(1, "ログインする", 1, p => p.LoginCount >= 1),
+			Tuple.Create<int, string, int, Func<Player, bool>>(2, "クエストを1回クリアする", 2, p => p.ClearedDungeons.Count >= 1),
+			Tuple.Create<int, string, int, Func<Player, bool>>(3, "ガチャを1回まわす", 2, p => p.GachaHistory.Count >= 1),
+			Tuple.Create<int, string, int, Func<Player, bool>>(4, "ともだちを2人にする", 3, p => p.Friends.Count >= 2),
+		};
+
+		// 0: not done, 1: done (reward waiting), 2: reward received (PanelMission.STATUS)
+		public static int MissionStatus(Player p, Tuple<int, string, int, Func<Player, bool>> m)
+		{
+			return p.MissionRewardsReceived.Contains(m.Item1) ? 2 : m.Item4(p) ? 1 : 0;
+		}
+
+		public void GiveMissionReward(Player p, int sheetDetailId)
+		{
+			var m = Array.Find(PanelMissions, x => x.Item1 == sheetDetailId);
+			if (m == null) throw new ApiError("E-MI02", "ミッションが見つかりません");
+			int status = MissionStatus(p, m);
+			if (status == 0) throw new ApiError("E-MI01", "まだミッションを達成していません");
+			if (status == 2) throw new ApiError("E-MI03", "報酬は受け取り済みです");
+			p.MissionRewardsReceived.Add(m.Item1);
+			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = m.Item3, Message = "ミッション「" + m.Item2 + "」の報酬" });
+		}
+
 		// the first login of a day: the day's login-bonus reward goes to the present box
 		public bool GiveLoginBonus(Player p)
 		{
