@@ -242,7 +242,8 @@ namespace GameServer
 
 			// ---- shop: スターピースの購入はストアを通る (ここでは売らない)、交換はサーバーで -------------------
 			On("060001", (c, q) => J(												// SHOP_GET_LIST
-				"purchase", new JArray(J("shopId", 1, "shopTitle", "スターピース", "saleProduct", new JObject(),
+				"purchase", new JArray(J("shopId", 1, "shopTitle", "スターピース", "saleProduct", J("shopPurchaseId", 10, "productTitle", "はじめての方限定 スターピース5個",	// the first-purchase offer
+					"productId", "starpiece_first", "acquireList", new JArray { new JArray(Asset(ASSET_STAR_PIECE, 0, 5)) }),
 					"productList", new JArray(ShopProducts.Select(x => J("shopPurchaseId", x.Item1, "productTitle", "スターピース" + x.Item3 + "個", "productId", x.Item2,
 						"acquireList", new JArray { new JArray(Asset(ASSET_STAR_PIECE, 0, x.Item3)) }))))),	// asset lists two arrays deep
 				"exchange", new JArray(J("shopId", 2, "shopTitle", "スターピース交換", "productList", new JArray(ShopExchanges.Select(x =>
