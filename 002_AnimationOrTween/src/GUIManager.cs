@@ -128,7 +128,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (gui != null) {
 			return gui;
 		}
-		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root);
+		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root, key.StartsWith ("UI") ? typeof(GUIScreen) : null);
 		if (go == null) {
 			if (report) {
 				Debug.LogError ("LoadGUI: no GUI " + key);
@@ -244,18 +244,18 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 	/// Resources の prefab を複製して parent の下に置く。prefab が無ければ名前からクラスを探し、
 	/// 新しい GameObject に付ける。どちらも無ければ null。
 	/// </summary>
-	private static GameObject CreateObject (string path, string name, Type baseType, Transform parent)
+	private static GameObject CreateObject (string path, string name, Type baseType, Transform parent, Type blank = null)
 	{
 		GameObject prefab = Resources.Load (path, typeof(GameObject)) as GameObject;
 		GameObject go = null;
 		if (prefab != null) {
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
-			// a prefab that holds no class of its own stands as its kind's plain class: a screen (UIWorldSelect)
-			// as a GUIScreen, a dialog (PresentBoxListAllDialog) as a CommonDialog, a common part
-			// (PresentBoxDialogSelectListPanel) as a blank object
-			Type type = FindClass (name, baseType) ?? (baseType == typeof(GUIBase) && name.StartsWith ("UI") ? typeof(GUIScreen)
-				: baseType == typeof(CommonDialog) ? typeof(CommonDialog) : null);
+			// a prefab that holds no class of its own stands as its kind's plain class (blank): a screen
+			// (UIWorldSelect) as a GUIScreen, a dialog whose answer its caller waits for
+			// (PresentBoxListAllDialog) as a CommonDialog, a common part (PresentBoxDialogSelectListPanel)
+			// as a blank object
+			Type type = FindClass (name, baseType) ?? blank;
 			if (type == null && baseType != typeof(Component)) {
 				return null;
 			}
@@ -309,7 +309,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		GameObject parent = null, Action<CommonDialog> onShow = null, float aT = 0.3f,
 		float sizeX = 0f, float sizeY = 0f, float posX = -1f, float posY = -1f, float posZ = -1f)
 	{
-		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root);
+		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root,
+			action != null ? typeof(CommonDialog) : null);
 		if (go == null) {
 			Debug.LogError ("ShowCommonDialog: no dialog " + dialogName);
 			return null;
