@@ -128,7 +128,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (gui != null) {
 			return gui;
 		}
-		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root);
+		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root, key.StartsWith ("UI") ? typeof(GUIScreen) : null);
 		if (go == null) {
 			if (report) {
 				Debug.LogError ("LoadGUI: no GUI " + key);
@@ -244,36 +244,27 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 	/// Resources の prefab を複製して parent の下に置く。prefab が無ければ名前からクラスを探し、
 	/// 新しい GameObject に付ける。どちらも無ければ null。
 	/// </summary>
-	private static GameObject CreateObject (string path, string name, Type baseType, Transform parent)
+	private static GameObject CreateObject (string path, string name, Type baseType, Transform parent, Type blank = null)
 	{
 		GameObject prefab = Resources.Load (path, typeof(GameObject)) as GameObject;
 		GameObject go = null;
 		if (prefab != null) {
 			go = UnityEngine.Object.Instantiate (prefab) as GameObject;
 		} else {
-			Type type = FindClass (name, baseType);
-			if (type == null && baseType == typeof(GUIBase) && name.StartsWith ("UI")) {
-				// 画面のクラスが無い (prefab の上では GUIScreen とその部品だけの画面: UIMenu, UIWorldSelect)。
-				// 空の GUIScreen で立て、画面名の「…Main」の部品 (UIWorldSelect なら WorldSelectMain) があれば子に置く
-				go = BlankPrefab.Create (name, typeof(GUIScreen));
-				Type main = typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main");
-				if (main != null && typeof(Component).IsAssignableFrom (main)) {
-					BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
-				}
-			} else if (type == null && baseType == typeof(CommonDialog)) {
-				// クラスの無いダイアログ (prefab の上では CommonDialog だけのもの: TransferWarningDialog など)
-				go = BlankPrefab.Create (name, typeof(CommonDialog));
-			} else if (type == null && baseType == typeof(Component)) {
-				// クラスの無い共通部品 (ClipParts/DrawColliderClip など): 探された部品を空で答える空の部品
-				go = new GameObject (name);
-				Placeholder.Mark (go);
-			} else if (type == null && baseType == typeof(CommonDialog)) {
-				// クラスの無いダイアログ (PresentBoxListAllDialog) は空の CommonDialog で立てる
-				go = BlankPrefab.Create (name, typeof(CommonDialog));
-			} else if (type == null) {
+			// a prefab that holds no class of its own stands as its kind's plain class (blank): a screen
+			// (UIWorldSelect) as a GUIScreen, a dialog whose answer its caller waits for
+			// (PresentBoxListAllDialog) as a CommonDialog, a common part (PresentBoxDialogSelectListPanel)
+			// as a blank object
+			Type own = FindClass (name, baseType);
+			Type type = own ?? blank;
+			if (type == null && baseType != typeof(Component)) {
 				return null;
-			} else {
-				go = BlankPrefab.Create (name, type);
+			}
+			go = BlankPrefab.Create (name, type);
+			// 画面名の「…Main」の部品 (UIWorldSelect なら WorldSelectMain) があれば子に置く
+			Type main = own == null && type == typeof(GUIScreen) ? typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main") : null;
+			if (main != null && typeof(Component).IsAssignableFrom (main)) {
+				BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
 			}
 		}
 		go.name = name;
@@ -351,7 +342,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		GameObject parent = null, Action<CommonDialog> onShow = null, float aT = 0.3f,
 		float sizeX = 0f, float sizeY = 0f, float posX = -1f, float posY = -1f, float posZ = -1f)
 	{
-		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root);
+		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root,
+			action != null ? typeof(CommonDialog) : null);
 		if (go == null) {
 			Debug.LogError ("ShowCommonDialog: no dialog " + dialogName);
 			return null;
