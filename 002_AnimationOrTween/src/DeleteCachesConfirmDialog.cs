@@ -15,6 +15,9 @@ public class DeleteCachesConfirmDialog : CommonDialog {
 		string dataDirectory = AssetManager.SavPath()+	"/" + AssetManager.GetSaveDirectoryName();
 		
 		// Recursive delete. It throws if the directory does not exist.
+		// Before any asset bundle has set the folder name, dataDirectory is the save folder itself,
+		// whose database the next lines reopen: there is no cache folder to delete then.
+		if (AssetManager.GetSaveDirectoryName() != string.Empty)
 		Directory.Delete(dataDirectory, true);
 
         // Tables are rebuilt after the wipe so they start empty before the forced download.
