@@ -81,6 +81,8 @@ static class Program
 		indicator.SetActive(false);
 		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
 		SetField(guiFaceIndicator, "guiTitle", Child(indicator, "Title").AddComponent("GUITitle"));
+		SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
+		SetField(guiFaceIndicator, "expWindow", Child(indicator, "ExpWindow").AddComponent("GUIExpWindow"));
 		indicator.SetActive(true);
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");

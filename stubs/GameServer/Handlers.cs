@@ -176,15 +176,16 @@ namespace GameServer
 			On("000006", (c, q) => J("marqueeMessage", (string)MarqueeM[0]["message"], "isForce", 0));	// GET_MARQUEE
 
 			// GET_MY_PAGE_STATUS: 未読件数・ログインボーナス・お知らせ
-			On("000002", (c, q) => J("releaseStatus", "0", "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
+			On("000002", (c, q) => { bool bonus = c.P.LoginBonusDay != DateTime.Today; c.P.LoginBonusDay = DateTime.Today; return J("releaseStatus", "0", "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
 				"comebackTarget", 0,
 				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
 					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", 0),
-				"loginBonus", J("normal", new JArray(J("loginBonusId", 1, "loginCount", (c.P.LoginCount - 1) % 7 + 1)), "special", new JArray(), "campaign", new JArray()),
+				"loginBonus", J("normal", !bonus ? new JArray() : new JArray(J("loginBonusId", 1, "loginCount", (c.P.LoginCount - 1) % 7 + 1)),	// その日の初回だけ
+					"special", new JArray(), "campaign", new JArray()),
 				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
 				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),
 				"panelMissionStatus", 0, "resumeDisabled", c.P.StartId == 0 ? 1 : 0,
-				"continuationLoginBonus", new JArray(), "multiPlayInfo", J("status", 0)));
+				"continuationLoginBonus", new JArray(), "multiPlayInfo", J("status", 0)); });
 
 			// マスタ (管理マスタは resData の下の名前つき配列で、ローカルDBに入る)
 			On("990001", (c, q) => Masters("loginBonusM", LoginBonusM));

@@ -157,7 +157,7 @@ namespace GameServer
 		Player NewPlayer(int userId)
 		{
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
-			if (PastTutorial) p.TutorialStatus = 1;
+			if (PastTutorial) { p.TutorialStatus = 1; p.LoginBonusDay = DateTime.Today; }	// その日のログインボーナスはチュートリアルの中で受け取った
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
