@@ -27,8 +27,9 @@ namespace GameServer
 				foreach (JObject d in WorldDungeonM)
 				{
 					int id = (int)d["worldDungeonId"];
-					bool cleared = c.P.ClearedDungeons.Contains(id);
-					info[id.ToString()] = J("status", cleared ? 2 : 1, "starNum", cleared ? 1 : 0, "ranking", J("all", 0));
+					bool cleared = c.P.ClearedDungeons.Contains(id), open = (int)d["prerequisiteWorldDungeonId"] == 0 || c.P.ClearedDungeons.Contains((int)d["prerequisiteWorldDungeonId"]);
+					// response_WORLD_GET_DUNGEON_INFO_ITEM: 1 まだ開かない, 2 新しく開いた, 4 クリア済み
+					info[id.ToString()] = J("status", cleared ? 4 : open ? 2 : 1, "starNum", cleared ? 1 : 0, "ranking", J("all", 0));
 				}
 				return J("worldStarCollection", J("starNum", stars, "nextStarNum", stars + 1), "worldDungeonInfo", info, "specialDungionOpenFlg", 0);
 			});

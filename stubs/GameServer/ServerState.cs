@@ -1,7 +1,7 @@
 // Stand-in of the game's server: its whole state in one place — the accounts and their OAuth tokens,
 // each player's data (stamina, coins, star pieces, monsters, parties, presents, tutorial step), and
-// the master data every player shares (monsters, skills, one world with an area, a stage and a
-// dungeon with floors and enemies, one gacha, a shop list, a friend). Requests change it through
+// the master data every player shares (monsters, skills, one world with areas, stages and
+// dungeons (each opened by clearing the one before) with floors and enemies, one gacha, a shop list, a friend). Requests change it through
 // the handlers in Handlers*.cs.
 using System;
 using System.Collections.Generic;
@@ -101,15 +101,21 @@ namespace GameServer
 		// ワールド: ワールド1 / エリア101 / ステージ10101 / ダンジョン1010101 (3フロア)
 		public const int WORLD_ID = 1, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101;
 		public static readonly JObject[] WorldM = { J("worldId", WORLD_ID, "priority", 1, "name", "はじまりの島", "description", "", "type", 1) };
-		public static readonly JObject[] WorldAreaM = { J("worldAreaId", AREA_ID, "worldId", WORLD_ID, "priority", 1, "name", "はじまりの森", "description", "", "type", 1, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", "") };
-		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", "") };
-		public static readonly JObject[] WorldDungeonM = {
+		public static readonly JObject[] WorldAreaM = { J("worldAreaId", AREA_ID, "worldId", WORLD_ID, "priority", 1, "name", "はじまりの森", "description", "", "type", 1, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
+			J("worldAreaId", AREA_ID + 1, "worldId", WORLD_ID, "priority", 2, "name", "みずうみ", "description", "", "type", 1, "prerequisiteWorldAreaId", AREA_ID, "openTime", "", "closeTime", "") };
+		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
+			J("worldStageId", STAGE_ID + 1, "worldAreaId", AREA_ID, "priority", 2, "name", "森の奥", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID, "openTime", "", "closeTime", ""),
+			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", "") };
+		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く)
+		static readonly JObject FirstDungeon =
 			J("worldDungeonId", DUNGEON_ID, "worldStageId", STAGE_ID, "priority", 1, "name", "森の小道", "description", "", "level", "1", "type", 1,
 				"prerequisiteWorldDungeonId", 0, "needStamina", 5, "battleNum", 3, "attribute", "1", "tribe", "1", "minExp", 10, "maxExp", 20,
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
-				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0),
-		};
+				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0);
+		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 } }
+			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
+				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主" }[i]; return o; })).ToArray();
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };

@@ -142,6 +142,7 @@ namespace UnityEngine
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
 				return false;
+			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (s.FieldType == t) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
