@@ -98,8 +98,8 @@ namespace GameServer
 		public static readonly JObject[] UserEnhanceM = Enumerable.Range(2, 19)
 			.Select(l => J("userEnhanceId", l, "level", l, "assetCategoryId", ASSET_STAMINA_MAX, "assetValue", 0, "assetNum", 1)).ToArray();
 
-		// ワールド: ワールド1 / エリア101 / ステージ10101 / ダンジョン1010101 (3フロア)
-		public const int WORLD_ID = 1, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101;
+		// ワールド: ワールド2 (クライアントのワールド選択では 1, 4, 5, 7, 9 が曜日・イベント・エンドレスなどの特別な入口) / エリア101 / ステージ10101 / ダンジョン1010101 (3フロア)
+		public const int WORLD_ID = 2, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101;
 		public static readonly JObject[] WorldM = { J("worldId", WORLD_ID, "priority", 1, "name", "はじまりの島", "description", "", "type", 1) };
 		public static readonly JObject[] WorldAreaM = { J("worldAreaId", AREA_ID, "worldId", WORLD_ID, "priority", 1, "name", "はじまりの森", "description", "", "type", 1, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
 			J("worldAreaId", AREA_ID + 1, "worldId", WORLD_ID, "priority", 2, "name", "みずうみ", "description", "", "type", 1, "prerequisiteWorldAreaId", AREA_ID, "openTime", "", "closeTime", "") };
