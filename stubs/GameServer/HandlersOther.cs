@@ -1,6 +1,7 @@
 // Stand-in of the game's server: the world's requests — world and dungeon status, fellow list,
 // starting a dungeon (stamina, deck, floors and enemies), its result (exp, coins, drops), continue,
-// resume, rankings, the event/endless/advent/guerrilla variants (played on the one dungeon) and the
+// resume, rankings, the event/endless/advent/guerrilla variants (played on the world's dungeons; the
+// endless one keeps each player's floors reached as a history) and the
 // multi-play information that points APISocket at this server's WebSocket; and monsters (sell,
 // power-up, evolution, fusion, album, favourite), gacha, friends, shop, profile, tutorial, colosseum
 // league (closed season, no opponents), panel missions, multi-play items and rooms, and shake-monster
@@ -46,7 +47,12 @@ namespace GameServer
 				c.S.Give(c.P, ASSET_STAR_PIECE, 0, 1);
 				return new JObject();
 			});
-			On("090201", (c, q) => J("worldEndlessDungeonInfo", J("endlessDungeon", new JArray(), "friendHistory", new JArray())));	// COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO
+			On("090201", (c, q) => J("worldEndlessDungeonInfo", J(					// COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO: 2つの塔と、ともだちの到達階
+				"endlessDungeon", new JArray(J("worldStageId", STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", DUNGEON_ID, "startFloor", 1, "endFloor", 10),
+					J("worldDungeonId", DUNGEON_ID + 1, "startFloor", 11, "endFloor", 20)))),
+				"friendHistory", new JArray(c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P }).Select(p => J("nickname", p.Nickname,
+					"arrivalFloor", p.EndlessBestFloor.ToString(), "clearTime", "", "clearTimeSort", "0", "championFlg", 0, "monsterId", (int)Leader(p)["monsterId"]))),
+				"rank", 1, "score", c.P.EndlessBestFloor)));
 			On("090401", (c, q) => J("guerrillaInfo", new JArray()));			// COMMON_WORLD_GET_GUERRILLA_DUNGEON_INFO
 
 			// 冒険仲間: ともだちと、ともだちでない人 (他の登録プレイヤー)
@@ -61,7 +67,12 @@ namespace GameServer
 			On("090002", start);													// WORLD_START_DUNGEON
 			On("910003", start);													// TUTORIAL_WORLD_START_DUNGEON
 			On("090102", start);													// WORLD_START_EVENT_DUNGEON
-			On("090202", start);													// WORLD_START_ENDLESS_DUNGEON
+			On("090202", (c, q) => {												// WORLD_START_ENDLESS_DUNGEON: deck はエンドレス用パーティごと
+				JObject r = StartDungeon(c, Int(q, "dungeonId"), 0, 0);
+				r["deck"] = new JArray(c.P.EndlessDecks.Select((d, i) => J("deckNum", i, "monsterList",
+					new JArray(d.Where(id => id != 0).Select(id => DeckMonster(c.P.Monsters.First(m => m.UserMonsterId == id), 0))))));
+				return r;
+			});
 			On("090302", start);													// WORLD_START_ADVENT_DUNGEON
 			On("090402", start);													// WORLD_START_GUERRILLA_DUNGEON
 			On("090012", (c, q) => c.P.StartId == 0								// WORLD_RESUME_DUNGEON
@@ -73,7 +84,13 @@ namespace GameServer
 			On("090003", end);														// WORLD_END_DUNGEON
 			On("910004", end);														// TUTORIAL_WORLD_END_DUNGEON
 			On("090103", end);														// WORLD_END_EVENT_DUNGEON
-			On("090203", end);														// WORLD_END_ENDLESS_DUNGEON
+			On("090203", (c, q) => {												// WORLD_END_ENDLESS_DUNGEON: score は到達階、履歴に残る
+				c.P.EndlessHistory.Insert(0, J("worldDungeonId", Int(q, "dungeonId"), "arrivalFloor", Int(q, "score"), "clearTime", Time(DateTime.Now),
+					"deck", new JArray(c.P.EndlessDecks.Select((d, i) => J("deckNum", i, "hp", 0, "attack", 0, "magic", 0,
+						"monsterId", new JArray(d.Where(id => id != 0).Select(id => c.P.Monsters.First(m => m.UserMonsterId == id).MonsterId)))))));
+				c.P.EndlessBestFloor = Math.Max(c.P.EndlessBestFloor, Int(q, "score"));
+				return EndDungeon(c, 1, Int(q, "score"));
+			});
 			On("090303", end);														// WORLD_END_ADVENT_DUNGEON
 			On("090403", end);														// WORLD_END_GUERRILLA_DUNGEON
 			On("090008", (c, q) => {												// WORLD_CONTINUE_DUNGEON: スターピース1つ
@@ -86,8 +103,9 @@ namespace GameServer
 			// ランキング (このサーバーの登録プレイヤーだけ)
 			On("090005", (c, q) => Ranking(c));									// WORLD_GET_RANKING_LIST
 			On("090206", (c, q) => Ranking(c));									// WORLD_GET_ENDLESS_RANKING_LIST
-			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(),	// WORLD_GET_ENDLESS_HISTORY_LIST: まだ遊んでいない
-				"worldEndlessDungeonBestScore", J("worldDungeonId", 0, "arrivalFloor", 0, "clearTime", "", "deck", new JArray())));
+			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(c.P.EndlessHistory),	// WORLD_GET_ENDLESS_HISTORY_LIST: 新しい順、いちばん深いのが最高記録
+				"worldEndlessDungeonBestScore", c.P.EndlessHistory.OrderByDescending(h => (int)h["arrivalFloor"]).FirstOrDefault()
+					?? J("worldDungeonId", 0, "arrivalFloor", 0, "clearTime", "", "deck", new JArray())));
 			On("090006", (c, q) => J("ranking", new JObject { ["0"] = new JArray(MonsterM.Select((m, i) => J("monsterId", m["monsterId"], "rank", i + 1, "score", 0, "useRate", 0))) }));	// WORLD_GET_MONSTER_RANKING_LIST
 
 			// マルチ: WebSocket の接続先はこのサーバー (クライアントの宛先の書き換えでここに来る)

@@ -1,5 +1,5 @@
 // The quest job on the fixture of ApiJobTests.cs: a world's dungeons as the stage screens read them,
-// and the next one opened by a clear.
+// and the next one opened by a clear; the endless dungeon's floors kept in its history.
 using GameServer;
 using Xunit;
 
@@ -24,5 +24,32 @@ public partial class ApiJobTests
 
 		Assert.True(world.GetUserDungeonData(ServerState.DUNGEON_ID).IsClear);
 		Assert.True(world.GetUserDungeonData(ServerState.DUNGEON_ID + 1).IsNew);
+	}
+}
+
+public partial class ApiJobTests
+{
+	[Fact]
+	public void AnEndlessRunIsKeptInTheHistoryAndTheDeepestFloor()
+	{
+		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
+			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
+			Assert.Equal("ok", Access(master));
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO));
+		WorldQuestData world = masterDataManager.Instance.worldQuestData;
+		Assert.Equal(2, world.endlessDungeonInfo.Length);
+		Assert.Equal(0, world.endlessDungeonMaxFloor);
+
+		var run = new APIAccessParameter { m_nWorldDungeonIdForStart = ServerState.DUNGEON_ID, m_nWorldDeckNoForStart = 1, m_nWorldDungeonBattleFloorReached = 3 };
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_START, run));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_HISTORY_LIST));
+
+		Assert.Equal(3, world.endlessDungeonMaxFloor);
+		Assert.Single(world.historyListItems);
+		Assert.Equal(3, world.historyListItems[0].ArrivalFloor);
+		Assert.Equal(ServerState.DUNGEON_ID, world.historyListItems[0].WorldDungeonId);
 	}
 }
