@@ -117,7 +117,7 @@ class TypedInput
 		int number;
 		if (arg == null) go.SendMessage(method);
 		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
-		else if (arg.Contains("=")) go.SendMessage(method, Button(arg));
+		else if (arg.Contains("=")) { Component button = Button(arg); go.SendMessage(method, button); yield return true; UnityEngine.Object.Destroy(button.gameObject); }
 		else go.SendMessage(method, arg);
 		yield return true;
 	}

@@ -24,6 +24,12 @@ public class GUIScreenMonsterList : GUIScreenMultiView
 			selectPanelMonster = multilistViewObject[0].GetComponent<GUISelectPanelMonster>();
 		}
 		InitMonsterDataState();
+		// 開いた時の一覧 (並べ替えの後は lastPanel で作り直す)
+		if (selectPanelMonster != null) {
+			lastPanel = MonsterManager.GetMonsterList(GUISortBehaviourButton.monsterSelectBehaviour, true);
+			selectPanelMonster.initLocation = true;
+			selectPanelMonster.AllBuild(lastPanel);
+		}
 	}
 
 	/// <summary>
