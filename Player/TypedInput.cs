@@ -86,6 +86,12 @@ class TypedInput
 		Vector2 at = ScreenPosition(go);
 		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
 		yield return true;
+		// the finger stays on the object (a part that sinks when pressed moves under it) and is
+		// lifted there; a list's part takes a tap only after the touch has moved (GUIListPart)
+		if (go != null) at = ScreenPosition(go);
+		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Moved, deltaTime = Time.deltaTime });
+		yield return true;
+		if (go != null) at = ScreenPosition(go);
 		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended, deltaTime = Time.deltaTime });
 		yield return true;
 		Input.SetTouches();
