@@ -114,7 +114,7 @@ namespace UnityEngine
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
 						foreach (var s in Strings(m))
-							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':' }) < 0 && !names.Contains(s)) names.Add(s);
+							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
 
