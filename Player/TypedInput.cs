@@ -124,8 +124,11 @@ class TypedInput
 		GameObject go = Target(name);
 		if (go == null) yield break;
 		int number;
+		// a receiver that takes a string gets the word as it is, a number too ("selectWorld 2")
+		bool word = go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
 		if (arg == null) go.SendMessage(method);
-		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
+		else if (!word && int.TryParse(arg, out number)) go.SendMessage(method, number);
 		else if (arg.Contains("=")) { Component button = Button(arg); go.SendMessage(method, button); yield return true; UnityEngine.Object.Destroy(button.gameObject); }
 		else go.SendMessage(method, arg);
 		yield return true;

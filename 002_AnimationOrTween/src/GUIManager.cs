@@ -323,10 +323,6 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 				return type;
 			}
 		}
-		// 自分のクラスの無い画面 (UIWorldSelect など) は画面の基本クラスで作る。
-		if (baseType == typeof(GUIBase) && name.StartsWith ("UI")) {
-			return typeof(GUIScreen);
-		}
 		return null;
 	}
 	#endregion

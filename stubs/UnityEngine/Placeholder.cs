@@ -4,7 +4,7 @@
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
-// made with their length) get blank children, filled the same way a few levels deep, before Awake, as
+// made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
@@ -112,6 +112,15 @@ namespace UnityEngine
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly) continue;
 					// an array of parts the class makes with its length (new GameObject[8]): each empty slot a blank child
 					var arr = f.GetValue(c) as Array;
+					// (and a prefab's array of objects or values that the code reads holds one element at least)
+					var et0 = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
+					bool slots = et0 == typeof(GameObject) || et0 == typeof(Transform) || (et0 != null && et0.IsValueType);
+					if (arr != null && slots && ArrayLength(f, Math.Max(1, arr.Length)) > arr.Length)
+					{
+						var longer = Array.CreateInstance(et0, ArrayLength(f, Math.Max(1, arr.Length)));
+						Array.Copy(arr, longer, arr.Length);
+						f.SetValue(c, arr = longer);
+					}
 					if (arr != null && (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Transform[])))
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null)
@@ -176,6 +185,13 @@ namespace UnityEngine
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
+			foreach (var ins in Instructions(m))
+				if (ins.Key == OpCodes.Ldstr) yield return m.Module.ResolveString(ins.Value);
+		}
+
+		// a method's IL: each instruction with its 4-byte operand (or its 1-byte one, or 0)
+		static IEnumerable<KeyValuePair<OpCode, int>> Instructions(MethodBase m)
+		{
 			if (opCodes == null)
 				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
@@ -185,7 +201,9 @@ namespace UnityEngine
 				i++;
 				OpCode op;
 				if (!opCodes.TryGetValue(v, out op)) yield break;
-				if (op == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
+				int operand = op.OperandType == OperandType.ShortInlineI || op.OperandType == OperandType.ShortInlineVar ? (sbyte)il[i]
+					: op.OperandType == OperandType.InlineNone || i + 4 > il.Length ? 0 : BitConverter.ToInt32(il, i);
+				yield return new KeyValuePair<OpCode, int>(op, operand);
 				switch (op.OperandType)
 				{
 					case OperandType.InlineNone: break;
@@ -196,6 +214,31 @@ namespace UnityEngine
 					default: i += 4; break;
 				}
 			}
+		}
+
+		// the length a prefab gives a serialized array: at least one past the highest constant index
+		// that the class's code reads it at (field[8] -> 9)
+		static int ArrayLength(FieldInfo field, int length)
+		{
+			var ldc = new[] { OpCodes.Ldc_I4_0, OpCodes.Ldc_I4_1, OpCodes.Ldc_I4_2, OpCodes.Ldc_I4_3, OpCodes.Ldc_I4_4, OpCodes.Ldc_I4_5, OpCodes.Ldc_I4_6, OpCodes.Ldc_I4_7, OpCodes.Ldc_I4_8 };
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			var type = field.DeclaringType;
+			foreach (var m in type.GetMethods(all).Concat(type.GetNestedTypes(BindingFlags.NonPublic).SelectMany(n => n.GetMethods(all))))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 2 < ins.Count; i++)
+				{
+					if (ins[i].Key != OpCodes.Ldfld) continue;
+					FieldInfo read;
+					try { read = m.Module.ResolveField(ins[i].Value); } catch (ArgumentException) { continue; }
+					if (read != field) continue;
+					var k = ins[i + 1];
+					int index = Array.IndexOf(ldc, k.Key);
+					if (index < 0 && (k.Key == OpCodes.Ldc_I4_S || k.Key == OpCodes.Ldc_I4)) index = k.Value;
+					if (index >= 0 && (ins[i + 2].Key == OpCodes.Ldelem_Ref || ins[i + 2].Key == OpCodes.Stelem_Ref)) length = Math.Max(length, index + 1);
+				}
+			}
+			return length;
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
