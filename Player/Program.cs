@@ -33,6 +33,7 @@ static class Program
 		EngineHost.ServerRedirect = server;
 		EngineHost.LoadLevelHandler = name => {
 			if (name == "MEMain") LoadStartupScene();
+			else if (name == "GameBattle2") LoadBattleScene();
 			else Console.WriteLine("[player] scene " + name + ": its objects are authored in Unity and not here");
 		};
 		Console.WriteLine("[player] server " + server + ", save data in " + save);
@@ -103,7 +104,24 @@ static class Program
 		SetField(monsters, "monsterIcon", Blank("MonsterIconParts"));
 		SetField(monsters, "removeIcon_", Blank("RemoveIcon"));
 		monsterManager.SetActive(true);
+		// the GUI's band, hidden over the battle scene and shown again after it (GUIBand): made once, kept
+		if (UnityEngine.Object.FindObjectOfType(Type.GetType("GUIBand, Assembly-CSharp")) == null)
+			UnityEngine.Object.DontDestroyOnLoad(new GameObject("GUIBand").AddComponent("GUIBand"));
 		new GameObject("MEMain").AddComponent("MEMain");
+	}
+
+	// The scene GameBattle2 (the puzzle battle): its main camera (one unit a point of the 640 x 1136
+	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, and
+	// GameBattle2 with its prefab fields blank, its board (eggPanel) at the centre.
+	static void LoadBattleScene()
+	{
+		GameObject cam = Camera("Main Camera");
+		cam.tag = "MainCamera";
+		cam.camera.orthographic = true;
+		cam.camera.orthographicSize = 568f;
+		new GameObject("EasyTouch").AddComponent("EasyTouch");
+		GameObject battle = Placeholder.Create("GameBattle2", Type.GetType("GameBattle2, Assembly-CSharp"));
+		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
 	}
 
 	static GameObject Blank(string name)

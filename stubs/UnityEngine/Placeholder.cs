@@ -31,6 +31,104 @@ namespace UnityEngine
 		}
 		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
 
+		// a prefab that is not here, loaded by the game's code that hands it straight to Instantiate
+		// (Instantiate(Resources.Load(path)), which would throw on Unity's null): a blank object of no class,
+		// gone at the end of the frame, so that only its copy stays in the scene. Every other load keeps the null.
+		internal static GameObject Prefab(string name)
+		{
+			var go = new GameObject(name) { placeholder = true };
+			Object.Destroy(go);
+			return go;
+		}
+
+		// whether the game's method that called Resources.Load(path) passes the result on to Object.Instantiate at once:
+		// its IL after the call holds only a cast, constants, locals, fields and value-type calls before the Instantiate
+		// call. The runtime does not tell which call it is: the call with the path as its literal, else every call
+		// whose path is made must pass it on.
+		internal static bool InstantiatedAtOnce(string path)
+		{
+			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly == typeof(Placeholder).Assembly) continue;
+				if (m.DeclaringType.Assembly.GetName().Name != "Assembly-CSharp") return false;
+				var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+				var made = new List<int>();
+				string literal = null;
+				foreach (var ins in Instructions(m, il))
+				{
+					var op = ins.Value.Key;
+					if (op == OpCodes.Ldstr) { literal = m.Module.ResolveString(ins.Value.Value); continue; }
+					if (op != OpCodes.Call && op != OpCodes.Callvirt) continue;
+					var callee = Callee(m, ins.Value.Value);
+					if (callee != null && callee.Name == "GetTypeFromHandle") continue;
+					if (callee != null && callee.DeclaringType == typeof(Resources) && callee.Name == "Load")
+					{
+						if (literal == path) return InstantiateFollows(m, il, ins.Key);
+						if (literal == null) made.Add(ins.Key);
+					}
+					literal = null;
+				}
+				return made.Count > 0 && made.All(at => InstantiateFollows(m, il, at));
+			}
+			return false;
+		}
+		static MethodBase Callee(MethodBase m, int token)
+		{
+			try { return m.Module.ResolveMethod(token, m.DeclaringType.IsGenericType ? m.DeclaringType.GetGenericArguments() : null, m.IsGenericMethod ? m.GetGenericArguments() : null); }
+			catch (Exception) { return null; }
+		}
+		static bool InstantiateFollows(MethodBase m, byte[] il, int at)
+		{
+			int steps = 0;
+			foreach (var ins in Instructions(m, il))
+			{
+				if (ins.Key <= at) continue;	// up to the call of Resources.Load itself
+				if (++steps > 12) return false;
+				var op = ins.Value.Key;
+				if (op == OpCodes.Call || op == OpCodes.Callvirt || op == OpCodes.Newobj)
+				{
+					var callee = Callee(m, ins.Value.Value);
+					if (callee == null) return false;
+					if (callee.Name == "Instantiate" && callee.DeclaringType == typeof(Object)) return true;
+					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity)
+					if (!callee.DeclaringType.IsValueType) return false;
+					continue;
+				}
+				if (op == OpCodes.Nop || op == OpCodes.Castclass || op == OpCodes.Isinst || op.Name.StartsWith("ldc.") || op.Name.StartsWith("ldloc")
+					|| op.Name.StartsWith("ldarg") || op == OpCodes.Ldfld || op == OpCodes.Ldsfld || op == OpCodes.Ldflda || op == OpCodes.Ldsflda)
+					continue;
+				return false;
+			}
+			return false;
+		}
+
+		// a method's instructions: offset, opcode and its 4-byte operand (tokens)
+		static IEnumerable<KeyValuePair<int, KeyValuePair<OpCode, int>>> Instructions(MethodBase m, byte[] il)
+		{
+			if (opCodes == null)
+				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+			for (int i = 0; i < il.Length;)
+			{
+				int start = i;
+				short v = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[++i]) : il[i];
+				i++;
+				OpCode op;
+				if (!opCodes.TryGetValue(v, out op)) yield break;
+				int operand = 0;
+				switch (op.OperandType)
+				{
+					case OperandType.InlineNone: break;
+					case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+					case OperandType.InlineVar: i += 2; break;
+					case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+					case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+					default: operand = BitConverter.ToInt32(il, i); i += 4; break;
+				}
+				yield return new KeyValuePair<int, KeyValuePair<OpCode, int>>(start, new KeyValuePair<OpCode, int>(op, operand));
+			}
+		}
+
 		// a blank object of the class (none: a part with no class of its own), its parts filled, then awoken
 		// (children: more blank children it stands with)
 		public static GameObject Create(string name, Type type, params string[] children)
@@ -174,26 +272,9 @@ namespace UnityEngine
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
-			if (opCodes == null)
-				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
-			for (int i = 0; i < il.Length;)
-			{
-				short v = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[++i]) : il[i];
-				i++;
-				OpCode op;
-				if (!opCodes.TryGetValue(v, out op)) yield break;
-				if (op == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
-				switch (op.OperandType)
-				{
-					case OperandType.InlineNone: break;
-					case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
-					case OperandType.InlineVar: i += 2; break;
-					case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
-					case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
-					default: i += 4; break;
-				}
-			}
+			foreach (var ins in Instructions(m, il))
+				if (ins.Value.Key == OpCodes.Ldstr) yield return m.Module.ResolveString(ins.Value.Value);
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)

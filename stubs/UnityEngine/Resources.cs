@@ -34,7 +34,9 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		// text files give a TextAsset; a GameObject that is not there gives null; textures, sounds, materials... give blank ones
+		// text files give a TextAsset; a GameObject that is not there gives null, but a blank prefab
+		// (Placeholder.Prefab) where the game's code hands it straight to Instantiate; textures, sounds,
+		// materials... give blank ones
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -46,6 +48,8 @@ namespace UnityEngine
 				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
 			if (file == null && systemTypeInstance == typeof(Object) && Placeholder.IsSound(path))
 				return Placeholder.Sound(path);
+			if (file == null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject)) && Placeholder.InstantiatedAtOnce(path))
+				return Placeholder.Prefab(name);
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
