@@ -201,7 +201,7 @@ namespace GameServer
 			On("990002", (c, q) => Masters("loginBonusRewardM", LoginBonusRewardM));
 			On("990003", (c, q) => Masters("assetCategoryM", AssetCategoryM));
 			On("990004", (c, q) => Masters("marqueeAll", MarqueeM));
-			On("990101", (c, q) => Masters("monsterM", MonsterM));
+			On("990101", (c, q) => Masters("monsterM", MonsterM.Concat(TutorialMonsterM).ToArray()));
 			On("990102", (c, q) => Masters("monsterAutoSkillM", MonsterAutoSkillM));
 			On("990103", (c, q) => Masters("monsterActionSkillM", MonsterActionSkillM));
 			On("990104", (c, q) => Masters("monsterEvolutionM", MonsterEvolutionM));
