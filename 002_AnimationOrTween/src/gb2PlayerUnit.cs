@@ -571,7 +571,7 @@ public class gb2PlayerUnit
 
 	//-------------------------------------------------------------------------
 
-	// ユニット枠の子を名前で探す
+	// ユニット枠の子を名前で探す (孫まで。無ければ直下の子として Find で探す)
 	GameObject findChild(string _name)
 	{
 		foreach (Transform t in obj.GetComponentsInChildren<Transform>(true))
@@ -581,7 +581,8 @@ public class gb2PlayerUnit
 				return t.gameObject;
 			}
 		}
-		return null;
+		Transform child = obj.transform.Find(_name);
+		return (child != null) ? child.gameObject : null;
 	}
 
 	// 演出をユニット枠の子にする
