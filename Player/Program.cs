@@ -122,6 +122,8 @@ static class Program
 		new GameObject("EasyTouch").AddComponent("EasyTouch");
 		GameObject battle = Placeholder.Create("GameBattle2", Type.GetType("GameBattle2, Assembly-CSharp"));
 		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
+		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
+		SetField(tutorial, "gameBattle2", battle.GetComponent("GameBattle2"));
 	}
 
 	static GameObject Blank(string name)

@@ -29,6 +29,12 @@ namespace UnityEngine
 			string dir = System.IO.Path.GetDirectoryName(path.Replace('\\', '/')) ?? "";
 			return System.IO.Path.GetFileName(dir) == "Sound";
 		}
+		// the battle keeps its prefabs (maps, weather, effects) in the downloaded bundles' folders BattleMapData/ and Quest/
+		internal static bool IsBattlePrefab(string path)
+		{
+			string p = path.Replace('\\', '/');
+			return p.Contains("/BattleMapData/") || p.Contains("/Quest/");
+		}
 		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
 
 		// a prefab that is not here, loaded by the game's code that hands it straight to Instantiate

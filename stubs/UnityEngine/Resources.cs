@@ -75,12 +75,13 @@ namespace UnityEngine
 	}
 
 	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
-	// (Placeholder.IsSound) answers its sound as a blank clip
+	// (Placeholder.IsSound) answers its sound as a blank clip, and a battle's prefab bundle that is not
+	// here (Placeholder.IsBattlePrefab) its prefab as a blank one
 	public class AssetBundle : Object
 	{
-		internal bool sound;
+		internal bool sound, prefab;
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return sound ? Placeholder.Sound(name) : null; }
+		public Object Load(string name) { return sound ? Placeholder.Sound(name) : prefab ? Placeholder.Prefab(name) : null; }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }

@@ -59,8 +59,8 @@ namespace UnityEngine
 				if (url.StartsWith("file://"))
 				{
 					string local = new Uri(url).LocalPath;
-					// a sound bundle that is not here reads as a blank one (Placeholder.IsSound)
-					if (!File.Exists(local) && Placeholder.IsSound(local)) { result = new byte[0]; return; }
+					// a sound bundle or a battle's prefab bundle that is not here reads as a blank one (Placeholder.IsSound, IsBattlePrefab)
+					if (!File.Exists(local) && (Placeholder.IsSound(local) || Placeholder.IsBattlePrefab(local))) { result = new byte[0]; return; }
 					result = File.ReadAllBytes(local);
 					return;
 				}
@@ -121,7 +121,8 @@ namespace UnityEngine
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
-		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath) } : null; } }
+		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath),
+			prefab = !File.Exists(new Uri(url).LocalPath) && Placeholder.IsBattlePrefab(new Uri(url).LocalPath) } : null; } }
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
