@@ -111,10 +111,17 @@ static class Program
 	}
 
 	// The scene GameBattle2 (the puzzle battle): its main camera (one unit a point of the 640 x 1136
-	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, and
-	// GameBattle2 with its prefab fields blank, its board (eggPanel) at the centre.
+	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, the
+	// GUI root whose GUIManager hands touches to the tutorial's base (GUITutorialBase, which the
+	// tutorial battle finds at its start), and GameBattle2 with its prefab fields blank, its board
+	// (eggPanel) at the centre.
 	static void LoadBattleScene()
 	{
+		GameObject gui = Camera("GUI");
+		gui.camera.orthographic = true;
+		gui.camera.orthographicSize = 480f;
+		gui.AddComponent("GUIManager");
+		Placeholder.Create("TutorialBase", Type.GetType("GUITutorialBase, Assembly-CSharp")).transform.parent = gui.transform;
 		GameObject cam = Camera("Main Camera");
 		cam.tag = "MainCamera";
 		cam.camera.orthographic = true;
