@@ -172,6 +172,10 @@ class TypedInput
 	static void List()
 	{
 		Console.WriteLine("[screen] " + CurrentScreen());
+		Type gbt = Type.GetType("GameBattle2, Assembly-CSharp");
+		var gb = gbt == null ? null : UnityEngine.Object.FindObjectOfType(gbt);
+		if (gb != null) { var tq = gbt.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gb);
+			Console.WriteLine("[dbg] mSeq=" + gbt.GetProperty("mSeq").GetValue(gb, null) + " step=" + tq.GetType().GetField("pzlTutorial1Step").GetValue(tq) + " seqRes=" + tq.GetType().GetProperty("SeqResultTutorial").GetValue(tq, null)); }
 		Type guiCollider = Type.GetType("GUICollider, Assembly-CSharp");
 		var targets = UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Component>()
 			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))

@@ -178,11 +178,10 @@ public class GUITutorialBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 会話・キャラクター・矢印・枠を片付け、バリアを外す。
+	/// 会話・キャラクター・矢印・枠を片付ける。バリアはそのまま (呼ぶ側がバリアを付けてから呼ぶ: InitTUTO, InitTutorialBase)。
 	/// </summary>
 	public void HideAllCommonParts()
 	{
-		BarrierActive = false;
 		FukidashiScale = 0f;
 		StarcyPos = new Vector2(10000f, 0f);
 		Util.SetLocalX(goSpica.transform, 10000f);
