@@ -129,6 +129,8 @@ static class Program
 		new GameObject("EasyTouch").AddComponent("EasyTouch");
 		GameObject battle = Placeholder.Create("GameBattle2", Type.GetType("GameBattle2, Assembly-CSharp"));
 		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
+		// the dungeon's opening animation plays once
+		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
 		SetField(tutorial, "gameBattle2", battle.GetComponent("GameBattle2"));
 	}
