@@ -973,6 +973,7 @@ public class gb2Enemy
 				return t.gameObject;
 			}
 		}
-		return null;
+		Transform child = _root.transform.Find(_name);
+		return (child != null) ? child.gameObject : null;
 	}
 }

@@ -571,7 +571,7 @@ public class gb2PlayerUnit
 
 	//-------------------------------------------------------------------------
 
-	// ユニット枠の子を名前で探す (孫まで。無ければ直下の子として Find で探す)
+	// ユニット枠の子を名前で探す (孫まで。無ければ直下の子として Find で探す: 空の部品は探された子を空で答える)
 	GameObject findChild(string _name)
 	{
 		foreach (Transform t in obj.GetComponentsInChildren<Transform>(true))
