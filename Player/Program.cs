@@ -33,6 +33,7 @@ static class Program
 		EngineHost.ServerRedirect = server;
 		EngineHost.LoadLevelHandler = name => {
 			if (name == "MEMain") LoadStartupScene();
+			else if (name == "GameBattle2") LoadBattleScene();
 			else Console.WriteLine("[player] scene " + name + ": its objects are authored in Unity and not here");
 		};
 		Console.WriteLine("[player] server " + server + ", save data in " + save);
@@ -103,7 +104,35 @@ static class Program
 		SetField(monsters, "monsterIcon", Blank("MonsterIconParts"));
 		SetField(monsters, "removeIcon_", Blank("RemoveIcon"));
 		monsterManager.SetActive(true);
+		// the GUI's band, hidden over the battle scene and shown again after it (GUIBand): made once, kept
+		if (UnityEngine.Object.FindObjectOfType(Type.GetType("GUIBand, Assembly-CSharp")) == null)
+			UnityEngine.Object.DontDestroyOnLoad(new GameObject("GUIBand").AddComponent("GUIBand"));
 		new GameObject("MEMain").AddComponent("MEMain");
+	}
+
+	// The scene GameBattle2 (the puzzle battle): its main camera (one unit a point of the 640 x 1136
+	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, the
+	// GUI root whose GUIManager hands touches to the tutorial's base (GUITutorialBase, which the
+	// tutorial battle finds at its start), and GameBattle2 with its prefab fields blank, its board
+	// (eggPanel) at the centre.
+	static void LoadBattleScene()
+	{
+		GameObject gui = Camera("GUI");
+		gui.camera.orthographic = true;
+		gui.camera.orthographicSize = 480f;
+		gui.AddComponent("GUIManager");
+		Placeholder.Create("TutorialBase", Type.GetType("GUITutorialBase, Assembly-CSharp")).transform.parent = gui.transform;
+		GameObject cam = Camera("Main Camera");
+		cam.tag = "MainCamera";
+		cam.camera.orthographic = true;
+		cam.camera.orthographicSize = 568f;
+		new GameObject("EasyTouch").AddComponent("EasyTouch");
+		GameObject battle = Placeholder.Create("GameBattle2", Type.GetType("GameBattle2, Assembly-CSharp"));
+		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
+		// the dungeon's opening animation plays once
+		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
+		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
+		SetField(tutorial, "gameBattle2", battle.GetComponent("GameBattle2"));
 	}
 
 	static GameObject Blank(string name)

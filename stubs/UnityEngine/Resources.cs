@@ -34,7 +34,9 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		// text files give a TextAsset; a GameObject that is not there gives null; textures, sounds, materials... give blank ones
+		// text files give a TextAsset; a GameObject that is not there gives null, but a blank prefab
+		// (Placeholder.Prefab) where the game's code hands it straight to Instantiate; textures, sounds,
+		// materials... give blank ones
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -46,6 +48,8 @@ namespace UnityEngine
 				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
 			if (file == null && systemTypeInstance == typeof(Object) && Placeholder.IsSound(path))
 				return Placeholder.Sound(path);
+			if (file == null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject)) && Placeholder.InstantiatedAtOnce(path))
+				return Placeholder.Prefab(name);
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
@@ -71,12 +75,13 @@ namespace UnityEngine
 	}
 
 	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
-	// (Placeholder.IsSound) answers its sound as a blank clip
+	// (Placeholder.IsSound) answers its sound as a blank clip, and a battle's prefab bundle that is not
+	// here (Placeholder.IsBattlePrefab) its prefab as a blank one
 	public class AssetBundle : Object
 	{
-		internal bool sound;
+		internal bool sound, prefab;
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return sound ? Placeholder.Sound(name) : null; }
+		public Object Load(string name) { return sound ? Placeholder.Sound(name) : prefab ? Placeholder.Prefab(name) : null; }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }
