@@ -27,13 +27,18 @@ namespace GameServer
 			Tuple.Create(SHOP_EXCHANGE_UNIT_MAX, "モンスターBOXを5増やす", SHOP_EXCHANGE_COST, ASSET_UNIT_MAX, 5),
 		};
 
-		// the panel missions (sheetDetailId, name, star pieces given, whether the player has done it);
+		// the panel missions, a sheet of 3 x 3 as the game lays it out (sheetDetailId, name, star pieces given, whether the player has done it);
 		// a reward received goes to the present box
 		public static readonly Tuple<int, string, int, Func<Player, bool>>[] PanelMissions = {
 			Tuple.Create<int, string, int, Func<Player, bool>>(1, "ログインする", 1, p => p.LoginCount >= 1),
 			Tuple.Create<int, string, int, Func<Player, bool>>(2, "クエストを1回クリアする", 2, p => p.ClearedDungeons.Count >= 1),
 			Tuple.Create<int, string, int, Func<Player, bool>>(3, "ガチャを1回まわす", 2, p => p.GachaHistory.Count >= 1),
 			Tuple.Create<int, string, int, Func<Player, bool>>(4, "ともだちを2人にする", 3, p => p.Friends.Count >= 2),
+			Tuple.Create<int, string, int, Func<Player, bool>>(5, "モンスターを5体あつめる", 2, p => p.Monsters.Count >= 5),
+			Tuple.Create<int, string, int, Func<Player, bool>>(6, "クエストを3回クリアする", 3, p => p.ClearedDungeons.Count >= 3),
+			Tuple.Create<int, string, int, Func<Player, bool>>(7, "ガチャを3回まわす", 3, p => p.GachaHistory.Count >= 3),
+			Tuple.Create<int, string, int, Func<Player, bool>>(8, "ランク2になる", 3, p => p.Level >= 2),
+			Tuple.Create<int, string, int, Func<Player, bool>>(9, "ともだちを5人にする", 5, p => p.Friends.Count >= 5),
 		};
 
 		// 0: not done, 1: done (reward waiting), 2: reward received (PanelMission.STATUS)
