@@ -158,6 +158,76 @@ namespace UnityEngine
 				}
 		}
 
+		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
+		// that the walking method looks for by name (the names it holds), once: a name it matches by a part
+		// (name.Contains("Unit"), StartsWith) stands as a row of such children (Unit0..Unit7); each new child
+		// carries the walked placeholder's own list-row part (a GUIListPart), as the template row under a prefab
+		// named after its row class does (PresentBox/GUIListPartsPresentBoxDialog's PresentList)
+		const int ROW = 8;
+		static readonly HashSet<KeyValuePair<Transform, MethodBase>> walked = new HashSet<KeyValuePair<Transform, MethodBase>>();
+		internal static void Walked(Transform t)
+		{
+			if (Depth(t) >= DEPTH) return;
+			var frame = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod())
+				.FirstOrDefault(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+			var method = frame as MethodInfo;
+			// a method that walks down a whole tree (calling itself on each child) looks for its names anywhere in it: none is added
+			if (method == null || Calls(method, method) || !walked.Add(new KeyValuePair<Transform, MethodBase>(t, method))) return;
+			var parts = t.owner.GetComponents<Component>().Select(c => c?.GetType()).Where(c => c != null && IsPart(c) && IsRow(c)).ToList();
+			foreach (var name in Names(method))
+			{
+				var names = name.Value ? Enumerable.Range(0, ROW).Select(i => name.Key + i) : new[] { name.Key };
+				foreach (var n in names)
+				{
+					if (t.children.Any(c => c.name == n)) continue;
+					var child = BlankChild(t, n);
+					child.gameObject.SetActive(false);
+					foreach (var type in parts) Fill(child.gameObject.AddComponent(type));
+					child.gameObject.SetActive(true);
+				}
+			}
+		}
+
+		static bool Calls(MethodInfo m, MethodBase target)
+		{
+			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+			for (int i = 0; i + 5 <= il.Length; i++)
+				if (il[i] == 0x28 || il[i] == 0x6F)
+				{
+					try { if (m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)) == target) return true; } catch { }
+				}
+			return false;
+		}
+
+		static bool IsRow(Type t)
+		{
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart") return true;
+			return false;
+		}
+
+		// the names a method holds (as ChildNames), each with whether it is matched by a part (an argument of Contains / StartsWith)
+		static IEnumerable<KeyValuePair<string, bool>> Names(MethodInfo m)
+		{
+			var strings = Strings(m).Where(s => s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(', '.', '!' }) < 0).Distinct().ToList();
+			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+			foreach (var s in strings)
+			{
+				bool part = false;
+				// ldstr s followed at once by a call of string.Contains / StartsWith
+				for (int i = 0; i + 10 <= il.Length && !part; i++)
+				{
+					if (il[i] != 0x72) continue;
+					string lit;
+					try { lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch { continue; }
+					if (lit != s || (il[i + 5] != 0x6F && il[i + 5] != 0x28)) continue;
+					MethodBase called;
+					try { called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)); } catch { continue; }
+					part = called.DeclaringType == typeof(string) && (called.Name == "Contains" || called.Name == "StartsWith");
+				}
+				yield return new KeyValuePair<string, bool>(s, part);
+			}
+		}
+
 		// a blank element of a serializable class whose fields are plain values only (strings, numbers, colors),
 		// its strings empty as Unity reads them; null for any other class
 		static object PlainData(Type t)

@@ -50,6 +50,8 @@ namespace UnityEngine
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
 				return null;
+			// an image asked for as a Texture loads as the Texture2D it is
+			if (systemTypeInstance == typeof(Texture)) systemTypeInstance = typeof(Texture2D);
 			var blank = (Object)Activator.CreateInstance(systemTypeInstance, true);
 			blank.name = name;
 			return blank;

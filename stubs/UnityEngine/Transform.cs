@@ -116,7 +116,8 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string name) { return Find(name); }
 
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+		// a placeholder walked by the game's code first gets the children that the walking method looks for (Placeholder.Walked)
+		public IEnumerator GetEnumerator() { if (owner.placeholder) Placeholder.Walked(this); return children.ToList().GetEnumerator(); }
 
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
