@@ -5,7 +5,7 @@
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length) get blank children, filled the same way a few levels deep, before Awake, as
-// a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
+// a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
@@ -131,6 +131,15 @@ namespace UnityEngine
 						f.SetValue(c, list);
 						continue;
 					}
+					// a serialized sequence of plain data, which the code steps through from [0] (GUIScreenLoginBonus.FuncList): one blank element
+					var data = ft.IsArray && ft.GetArrayRank() == 1 && (arr == null || arr.Length == 0) ? PlainData(ft.GetElementType()) : null;
+					if (data != null)
+					{
+						var a = Array.CreateInstance(ft.GetElementType(), 1);
+						a.SetValue(data, 0);
+						f.SetValue(c, a);
+						continue;
+					}
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
@@ -147,6 +156,19 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// a blank element of a serializable class whose fields are plain values only (strings, numbers, colors),
+		// its strings empty as Unity reads them; null for any other class
+		static object PlainData(Type t)
+		{
+			if (!t.IsClass || t == typeof(string) || !t.IsSerializable || t.Assembly.GetName().Name != "Assembly-CSharp") return null;
+			var fields = t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (fields.Any(f => !(f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string) || f.FieldType == typeof(Color) || f.FieldType == typeof(Vector2) || f.FieldType == typeof(Vector3))))
+				return null;
+			var o = Activator.CreateInstance(t);
+			foreach (var f in fields) if (f.FieldType == typeof(string) && f.GetValue(o) == null) f.SetValue(o, "");
+			return o;
 		}
 
 		// blank children named as the strings that the class's InitChild and Awake methods hold (names, without spaces)
