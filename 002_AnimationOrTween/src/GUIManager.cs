@@ -128,7 +128,9 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (gui != null) {
 			return gui;
 		}
-		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root, key.StartsWith ("UI") ? typeof(GUIScreen) : null);
+		// 名前で出す一覧の後ろのバリア (起動シーンの ListViewDialogBarrier) は素のバリア
+		Type blank = key.StartsWith ("UI") ? typeof(GUIScreen) : report && key.EndsWith ("DialogBarrier") ? typeof(GUIDialogBarrierBase) : null;
+		GameObject go = CreateObject (SCREEN_PATH + key, key, typeof(GUIBase), Root, blank);
 		if (go == null) {
 			if (report) {
 				Debug.LogError ("LoadGUI: no GUI " + key);
@@ -317,6 +319,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (name.StartsWith ("UI") && name.EndsWith ("Animation")) {
 			names.Add ("GUIScreenAnimation");
 		}
+		// 一覧の部品の prefab (Help/GUIViewHelp) は一覧のクラス (GUIViewHelpList)
+		names.Add (name + "List");
 		foreach (string n in names) {
 			Type type = typeof(GUIManager).Assembly.GetType (n);
 			if (type != null && baseType.IsAssignableFrom (type) && !type.IsAbstract && !type.ContainsGenericParameters) {

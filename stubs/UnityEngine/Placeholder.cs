@@ -76,8 +76,11 @@ namespace UnityEngine
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
+			// a class-less blank standing alone (a template from a part's field that the code instantiated,
+			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
+			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, false);
+			Fill(c, own);
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
