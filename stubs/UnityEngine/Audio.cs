@@ -1,4 +1,5 @@
-// Stand-in of the Unity engine: audio clips and sources; they keep their values and sound nothing.
+// Stand-in of the Unity engine: audio clips and sources; they keep their values and sound nothing (a play is
+// logged with its clip: "AudioSource play NAME").
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -37,8 +38,9 @@ namespace UnityEngine
 		public float time { get; set; }
 		// a clip plays to its end at once, since nothing is heard; a looping one plays until stopped
 		public bool isPlaying { get { return playing && loop; } }
-		public void Play() { playing = true; }
-		public void PlayDelayed(float delay) { playing = true; }
+		public void Play() { playing = true; Log(); }
+		public void PlayDelayed(float delay) { playing = true; Log(); }
+		void Log() { Debug.Log("AudioSource play " + (clip == null ? "(no clip)" : clip.name) + (loop ? " (loop)" : "")); }
 		public void Stop() { playing = false; }
 	}
 }
