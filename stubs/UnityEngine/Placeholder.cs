@@ -2,7 +2,8 @@
 // here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
-// (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
+// (the names it compares, read from its code) stand under it as blank children, and the names it compares among
+// a named child's own children under that child. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
@@ -106,6 +107,12 @@ namespace UnityEngine
 		static void Fill(Component c, bool objects = true)
 		{
 			if (Depth(c.transform) >= DEPTH) return;
+			// a library part's serialized asset left empty (exSprite's atlas) is a blank asset: a prefab's part holds its own
+			for (var t = c.GetType(); t != null && t.Assembly != typeof(Component).Assembly && t.Assembly.GetName().Name != "Assembly-CSharp"; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
+						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
+						f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -164,6 +171,89 @@ namespace UnityEngine
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+			// and under a named child, the names that the code compares among that child's own children
+			foreach (var nest in NestedNames(type))
+				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
+					foreach (var name in nest.Value)
+						if (!child.children.Any(c => c.name == name)) BlankChild(child, name);
+		}
+
+		// names compared among a named child's children (foreach (Transform item in child) { if (item.name == "B") }
+		// inside if (child.name == "A"), or a loop over a part field's children): read from InitChild and Awake as
+		// A -> B, from the local a name is read from, the local a foreach over a Transform fills and the local or
+		// field that Transform came from (a part field stands as the child of its name)
+		static readonly Dictionary<Type, Dictionary<string, List<string>>> nestedNames = new Dictionary<Type, Dictionary<string, List<string>>>();
+		static Dictionary<string, List<string>> NestedNames(Type type)
+		{
+			Dictionary<string, List<string>> nested;
+			if (nestedNames.TryGetValue(type, out nested)) return nested;
+			nested = new Dictionary<string, List<string>>();
+			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (m.Name != "InitChild" && m.Name != "Awake") continue;
+					var ins = Instructions(m).ToList();
+					var names = new Dictionary<int, List<string>>();		// local -> names compared with its name
+					var enumOf = new Dictionary<int, string>();				// enumerator local -> the Transform it runs over ("#local" or a field's name)
+					var parentOf = new Dictionary<int, string>();			// item local -> the Transform it is a child of
+					for (int i = 1; i + 1 < ins.Count; i++)
+					{
+						var callee = Callee(m, ins[i]);
+						if (callee == null) continue;
+						int from = Local(ins[i - 1], false), to = Local(ins[i + 1], true);
+						if (callee.Name == "get_name" && from >= 0 && ins[i + 1].Key == OpCodes.Ldstr)
+						{
+							if (!names.ContainsKey(from)) names[from] = new List<string>();
+							names[from].Add(m.Module.ResolveString(ins[i + 1].Value));
+						}
+						else if (callee.Name == "GetEnumerator" && callee.DeclaringType == typeof(Transform) && to >= 0)
+						{
+							if (from >= 0) enumOf[to] = "#" + from;
+							else if (ins[i - 1].Key == OpCodes.Ldfld) enumOf[to] = Field(m, ins[i - 1]);
+							else if (i >= 2 && Callee(m, ins[i - 1])?.Name == "get_transform" && ins[i - 2].Key == OpCodes.Ldfld) enumOf[to] = Field(m, ins[i - 2]);
+						}
+						else if (callee.Name == "get_Current" && from >= 0 && enumOf.ContainsKey(from) && enumOf[from] != null && i + 2 < ins.Count && Local(ins[i + 2], true) >= 0)
+							parentOf[Local(ins[i + 2], true)] = enumOf[from];
+					}
+					foreach (var item in parentOf)
+					{
+						List<string> outers;
+						if (!names.ContainsKey(item.Key)) continue;
+						if (!item.Value.StartsWith("#")) outers = new List<string> { item.Value };
+						else if (!names.TryGetValue(int.Parse(item.Value.Substring(1)), out outers)) continue;
+						foreach (var outer in outers)
+						{
+							if (!nested.ContainsKey(outer)) nested[outer] = new List<string>();
+							nested[outer].AddRange(names[item.Key].Where(n => !nested[outer].Contains(n)));
+						}
+					}
+				}
+			return nestedNames[type] = nested;
+		}
+
+		// the name of the field an ldfld instruction reads
+		static string Field(MethodInfo m, KeyValuePair<OpCode, int> ins)
+		{
+			try { return m.Module.ResolveField(ins.Value).Name; } catch (ArgumentException) { return null; }
+		}
+
+		// the method a call instruction calls (null for other instructions)
+		static MethodBase Callee(MethodInfo m, KeyValuePair<OpCode, int> ins)
+		{
+			if (ins.Key != OpCodes.Call && ins.Key != OpCodes.Callvirt) return null;
+			try { return m.Module.ResolveMethod(ins.Value); } catch (ArgumentException) { return null; }
+		}
+
+		// the local an ldloc (store: stloc) instruction reads (writes), or -1
+		static int Local(KeyValuePair<OpCode, int> ins, bool store)
+		{
+			var op = ins.Key;
+			if (op == (store ? OpCodes.Stloc_0 : OpCodes.Ldloc_0)) return 0;
+			if (op == (store ? OpCodes.Stloc_1 : OpCodes.Ldloc_1)) return 1;
+			if (op == (store ? OpCodes.Stloc_2 : OpCodes.Ldloc_2)) return 2;
+			if (op == (store ? OpCodes.Stloc_3 : OpCodes.Ldloc_3)) return 3;
+			if (op == (store ? OpCodes.Stloc_S : OpCodes.Ldloc_S)) return ins.Value & 0xFF;
+			return -1;
 		}
 
 		static readonly Dictionary<Type, List<string>> childNames = new Dictionary<Type, List<string>>();
