@@ -43,6 +43,12 @@ namespace UnityEngine
 			{
 				Fill(go.AddComponent(type));
 				NamedChildren(go.transform, type);
+				foreach (var part in ChildParts(type))
+				{
+					var child = BlankChild(go.transform, part.Name);
+					Fill(child.gameObject.AddComponent(part));
+					NamedChildren(child, part);
+				}
 			}
 			foreach (var child in children) BlankChild(go.transform, child);
 			go.SetActive(true);
@@ -277,6 +283,35 @@ namespace UnityEngine
 		{
 			foreach (var ins in Instructions(m))
 				if (ins.Key == OpCodes.Ldstr) yield return m.Module.ResolveString(ins.Value);
+		}
+
+		// the prefab's own parts under a class that no look-up can answer (each keeps its instance statically): the
+		// classes whose Awake finds their screen as transform.parent.GetComponent<type>() (a screen's bottom bar)
+		static readonly Dictionary<Type, List<Type>> childParts = new Dictionary<Type, List<Type>>();
+		static List<Type> ChildParts(Type type)
+		{
+			List<Type> parts;
+			if (childParts.TryGetValue(type, out parts)) return parts;
+			parts = new List<Type>();
+			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+			{
+				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t)) continue;
+				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (awake == null) continue;
+				var ins = Instructions(awake).ToList();
+				for (int i = 1; i < ins.Count; i++)
+				{
+					var callee = Callee(awake, ins[i]);
+					if (callee != null && callee.Name == "GetComponent" && callee.IsGenericMethod && callee.GetGenericArguments()[0] == type
+						&& Callee(awake, ins[i - 1])?.Name == "get_parent")
+					{
+						parts.Add(t);
+						break;
+					}
+				}
+			}
+			return childParts[type] = parts;
 		}
 
 		// a method's IL: each instruction with its 4-byte operand (or its 1-byte one, or 0)
