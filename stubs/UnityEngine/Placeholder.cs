@@ -5,7 +5,9 @@
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length) get blank children, filled the same way a few levels deep, before Awake, as
-// a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
+// a prefab's values are set before its Awake (a serialized array as an empty one). A class-less blank
+// standing alone (a template from a part's field that the code instantiated) answers a look-up with a part filled
+// the same way, object references too. A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
