@@ -6,7 +6,9 @@
 // a named child's own children under that child. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
-// a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A message sent to a
+// a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A class-less blank
+// standing alone (a template from a part's field that the code instantiated) answers a look-up with a part filled
+// the same way, object references too. A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;

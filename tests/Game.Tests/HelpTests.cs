@@ -64,7 +64,8 @@ public class HelpTests : IDisposable
 			top.btnEventPushOption4();
 			EngineHost.Step();
 			GUIViewHelpList.instance.ShowGUI();
-			var categories = GUIViewHelpList.instance.GetComponentsInChildren<GUIHelpBaseListPart>(true);
+			// the rows the list made from its template, one a category
+			var categories = GUIViewHelpList.instance.GetComponentsInChildren<GUIHelpBaseListPart>(true).Where(c => c.name.EndsWith("(Clone)")).ToArray();
 			Assert.Equal(2, categories.Length);
 			var topics = categories.SelectMany(c => c.transform.Cast<Transform>()).Where(t => t.name.StartsWith("helpTopicPart")).ToArray();
 			Assert.Equal(3, topics.Length);
