@@ -205,27 +205,24 @@ namespace UnityEngine
 			return false;
 		}
 
-		// the names a method holds (as ChildNames), each with whether it is matched by a part (an argument of Contains / StartsWith)
+		// the names a method compares a name with (ldstr followed at once by a call of string's ==, Equals,
+		// Contains or StartsWith), each with whether it is matched by a part (Contains, StartsWith)
 		static IEnumerable<KeyValuePair<string, bool>> Names(MethodInfo m)
 		{
-			var strings = Strings(m).Where(s => s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(', '.', '!' }) < 0).Distinct().ToList();
+			var found = new Dictionary<string, bool>();
 			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
-			foreach (var s in strings)
+			for (int i = 0; i + 10 <= il.Length; i++)
 			{
-				bool part = false;
-				// ldstr s followed at once by a call of string.Contains / StartsWith
-				for (int i = 0; i + 10 <= il.Length && !part; i++)
-				{
-					if (il[i] != 0x72) continue;
-					string lit;
-					try { lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch { continue; }
-					if (lit != s || (il[i + 5] != 0x6F && il[i + 5] != 0x28)) continue;
-					MethodBase called;
-					try { called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)); } catch { continue; }
-					part = called.DeclaringType == typeof(string) && (called.Name == "Contains" || called.Name == "StartsWith");
-				}
-				yield return new KeyValuePair<string, bool>(s, part);
+				if (il[i] != 0x72 || (il[i + 5] != 0x6F && il[i + 5] != 0x28)) continue;
+				string lit;
+				MethodBase called;
+				try { lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)); }
+				catch { continue; }
+				if (called.DeclaringType != typeof(string) || lit.Length == 0 || lit.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) >= 0) continue;
+				bool part = called.Name == "Contains" || called.Name == "StartsWith";
+				if (part || called.Name == "op_Equality" || called.Name == "Equals") found[lit] = part || (found.ContainsKey(lit) && found[lit]);
 			}
+			return found;
 		}
 
 		// a blank element of a serializable class whose fields are plain values only (strings, numbers, colors),
