@@ -6,7 +6,8 @@
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A message sent to a
-// placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
+// placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
+// children the code walks holds the children the walking method compares names with (Walked), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
@@ -159,7 +160,7 @@ namespace UnityEngine
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
-		// that the walking method looks for by name (the names it holds), once: a name it matches by a part
+		// that the walking method looks for (the names it compares a child's name with), once: a name it matches by a part
 		// (name.Contains("Unit"), StartsWith) stands as a row of such children (Unit0..Unit7); each new child
 		// carries the walked placeholder's own list-row part (a GUIListPart), as the template row under a prefab
 		// named after its row class does (PresentBox/GUIListPartsPresentBoxDialog's PresentList)
