@@ -9,7 +9,8 @@
 // a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A class-less blank
 // standing alone (a template from a part's field that the code instantiated) answers a look-up with a part filled
 // the same way, object references too. A message sent to a
-// placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
+// placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
+// children the code walks holds the children the walking method compares names with (Walked), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
@@ -290,7 +291,7 @@ namespace UnityEngine
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
-		// that the walking method looks for by name (the names it holds), once: a name it matches by a part
+		// that the walking method looks for (the names it compares a child's name with), once: a name it matches by a part
 		// (name.Contains("Unit"), StartsWith) stands as a row of such children (Unit0..Unit7); each new child
 		// carries the walked placeholder's own list-row part (a GUIListPart), as the template row under a prefab
 		// named after its row class does (PresentBox/GUIListPartsPresentBoxDialog's PresentList)
@@ -336,27 +337,24 @@ namespace UnityEngine
 			return false;
 		}
 
-		// the names a method holds (as ChildNames), each with whether it is matched by a part (an argument of Contains / StartsWith)
+		// the names a method compares a name with (ldstr followed at once by a call of string's ==, Equals,
+		// Contains or StartsWith), each with whether it is matched by a part (Contains, StartsWith)
 		static IEnumerable<KeyValuePair<string, bool>> Names(MethodInfo m)
 		{
-			var strings = Strings(m).Where(s => s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(', '.', '!' }) < 0).Distinct().ToList();
+			var found = new Dictionary<string, bool>();
 			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
-			foreach (var s in strings)
+			for (int i = 0; i + 10 <= il.Length; i++)
 			{
-				bool part = false;
-				// ldstr s followed at once by a call of string.Contains / StartsWith
-				for (int i = 0; i + 10 <= il.Length && !part; i++)
-				{
-					if (il[i] != 0x72) continue;
-					string lit;
-					try { lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch { continue; }
-					if (lit != s || (il[i + 5] != 0x6F && il[i + 5] != 0x28)) continue;
-					MethodBase called;
-					try { called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)); } catch { continue; }
-					part = called.DeclaringType == typeof(string) && (called.Name == "Contains" || called.Name == "StartsWith");
-				}
-				yield return new KeyValuePair<string, bool>(s, part);
+				if (il[i] != 0x72 || (il[i + 5] != 0x6F && il[i + 5] != 0x28)) continue;
+				string lit;
+				MethodBase called;
+				try { lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); called = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)); }
+				catch { continue; }
+				if (called.DeclaringType != typeof(string) || lit.Length == 0 || lit.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) >= 0) continue;
+				bool part = called.Name == "Contains" || called.Name == "StartsWith";
+				if (part || called.Name == "op_Equality" || called.Name == "Equals") found[lit] = part || (found.ContainsKey(lit) && found[lit]);
 			}
+			return found;
 		}
 
 		// a blank element of a serializable class whose fields are plain values only (strings, numbers, colors),
