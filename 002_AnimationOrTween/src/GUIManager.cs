@@ -262,7 +262,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			}
 			go = BlankPrefab.Create (name, type);
 			// 画面名の「…Main」の部品 (UIWorldSelect なら WorldSelectMain) があれば子に置く
-			Type main = own == null && type == typeof(GUIScreen) ? typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main") : null;
+			Type main = type == typeof(GUIScreen) ? typeof(GUIManager).Assembly.GetType (name.Substring (2) + "Main") : null;
 			if (main != null && typeof(Component).IsAssignableFrom (main)) {
 				BlankPrefab.Create (main.Name, main).transform.parent = go.transform;
 			}

@@ -19,7 +19,7 @@ namespace GameServer
 		{
 			// ---- world ---------------------------------------------------------------------------
 			On("090001", (c, q) => J("worldWeekDungeon", (int)DateTime.Now.DayOfWeek, "worldEventId", 0,	// COMMON_WORLD_GET_STATUS
-				"worldInfo", new JObject { [WORLD_ID.ToString()] = J("status", 1) },
+				"worldInfo", new JObject { [WORLD_ID.ToString()] = J("status", 1), ["7"] = J("status", 1) },	// 7: the colosseum
 				"worldSummon", J("summonMonsterId", 0, "openRemainingTime", 0, "closeRemainingTime", 0)));
 			On("090009", (c, q) => {												// COMMON_WORLD_GET_DUNGEON_INFO
 				int stars = c.P.ClearedDungeons.Count;

@@ -100,7 +100,8 @@ namespace GameServer
 
 		// ワールド: ワールド2 (クライアントのワールド選択では 1, 4, 5, 7, 9 が曜日・イベント・エンドレスなどの特別な入口) / エリア101 / ステージ10101 / ダンジョン1010101 (3フロア)
 		public const int WORLD_ID = 2, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101;
-		public static readonly JObject[] WorldM = { J("worldId", WORLD_ID, "priority", 1, "name", "はじまりの島", "description", "", "type", 1) };
+		public static readonly JObject[] WorldM = { J("worldId", WORLD_ID, "priority", 1, "name", "はじまりの島", "description", "", "type", 1),
+			J("worldId", 7, "priority", 7, "name", "コロシアム", "description", "", "type", 5) };	// 7: the colosseum (WorldSelectMain)
 		public static readonly JObject[] WorldAreaM = { J("worldAreaId", AREA_ID, "worldId", WORLD_ID, "priority", 1, "name", "はじまりの森", "description", "", "type", 1, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
 			J("worldAreaId", AREA_ID + 1, "worldId", WORLD_ID, "priority", 2, "name", "みずうみ", "description", "", "type", 1, "prerequisiteWorldAreaId", AREA_ID, "openTime", "", "closeTime", "") };
 		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),

@@ -77,10 +77,20 @@ namespace UnityEngine
 		{
 			if (!IsPart(type)) return null;
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, false);
+			Fill(c, !InDialog(go.transform));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
+		}
+
+		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
+		static bool InDialog(Transform t)
+		{
+			for (; t != null; t = t.parentTransform)
+				foreach (var c in t.owner.components)
+					for (var ct = c.GetType(); ct != null; ct = ct.BaseType)
+						if (ct.Name == "CommonDialog") return true;
+			return false;
 		}
 
 		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
@@ -112,6 +122,13 @@ namespace UnityEngine
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly) continue;
 					// an array of parts the class makes with its length (new GameObject[8]): each empty slot a blank child
 					var arr = f.GetValue(c) as Array;
+					// the prefab's array holds as many as the class's code reads by a fixed index (worldButtonArray[8])
+					if (arr != null && (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Transform[])) && arr.Length <= HighestIndex(t, f))
+					{
+						var longer = Array.CreateInstance(f.FieldType.GetElementType(), HighestIndex(t, f) + 1);
+						Array.Copy(arr, longer, arr.Length);
+						f.SetValue(c, arr = longer);
+					}
 					if (arr != null && (f.FieldType == typeof(GameObject[]) || f.FieldType == typeof(Transform[])))
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null)
@@ -129,6 +146,12 @@ namespace UnityEngine
 						var element = BlankChild(c.transform, f.Name);
 						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
 						f.SetValue(c, list);
+						continue;
+					}
+					// a serialized array of the engine's values (a prefab's positions: WorldSelectMain.TargetStartPoint) holds one
+					if (arr != null && arr.Length == 0 && ft.GetElementType().IsValueType && ft.GetElementType().Assembly == typeof(Vector3).Assembly)
+					{
+						f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 1));
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
@@ -176,16 +199,44 @@ namespace UnityEngine
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
+			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+			foreach (var o in Ops(il))
+				if (o.Key == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, o.Value));
+		}
+
+		// the highest fixed index (ldfld f; ldc.i4 N; ldelem) at which the class's methods read the array field f
+		static int HighestIndex(Type t, FieldInfo f)
+		{
+			int highest = -1;
+			foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+				var ops = Ops(il).ToList();
+				for (int k = 0; k + 2 < ops.Count; k++)
+				{
+					if (ops[k].Key != OpCodes.Ldfld || ops[k + 2].Key != OpCodes.Ldelem_Ref) continue;
+					try { if (m.Module.ResolveField(BitConverter.ToInt32(il, ops[k].Value)) != f) continue; } catch (ArgumentException) { continue; }
+					OpCode n = ops[k + 1].Key;
+					if (n == OpCodes.Ldc_I4_S) highest = Math.Max(highest, (sbyte)il[ops[k + 1].Value]);
+					else if (n == OpCodes.Ldc_I4) highest = Math.Max(highest, BitConverter.ToInt32(il, ops[k + 1].Value));
+					else if (n.Value >= OpCodes.Ldc_I4_0.Value && n.Value <= OpCodes.Ldc_I4_8.Value) highest = Math.Max(highest, n.Value - OpCodes.Ldc_I4_0.Value);
+				}
+			}
+			return highest;
+		}
+
+		// a method's IL as its opcodes, each with where its operand starts
+		static IEnumerable<KeyValuePair<OpCode, int>> Ops(byte[] il)
+		{
 			if (opCodes == null)
 				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
-			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
 			for (int i = 0; i < il.Length;)
 			{
 				short v = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[++i]) : il[i];
 				i++;
 				OpCode op;
 				if (!opCodes.TryGetValue(v, out op)) yield break;
-				if (op == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
+				yield return new KeyValuePair<OpCode, int>(op, i);
 				switch (op.OperandType)
 				{
 					case OperandType.InlineNone: break;
