@@ -25,6 +25,14 @@ public class GUIScreenColosseumTop : GUIScreenStageCommon
 	}
 
 	/// <summary>
+	/// 対戦ボタン (prefab の配線): 対戦方法選択 (UIColosseumSelect、その戻るボタンがここへ戻る) へ。
+	/// </summary>
+	public void ButtonBattle()
+	{
+		GUIMain.ReqScreen("UIColosseumSelect", true);
+	}
+
+	/// <summary>
 	/// 後始末をしてから、このフレームのうちに自分を消す。
 	/// </summary>
 	public void Destroy2()
