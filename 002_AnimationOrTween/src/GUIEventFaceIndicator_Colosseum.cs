@@ -9,9 +9,9 @@ public class GUIEventFaceIndicator_Colosseum : MonoBehaviour
 	public static GUIEventFaceIndicator_Colosseum instance;
 
 	/// <summary>
-	/// 今のバトルポイント。
+	/// 今のバトルポイント (リーグ情報のもの)。
 	/// </summary>
-	public static int nowBP = 0;
+	public static int nowBP { get { return masterDataManager.Instance.colosseumQuestData.leagueBp.Bp; } }
 
 	/// <summary>
 	/// イベントの残り時間 (秒)。0 以下なら終わっている。
