@@ -96,7 +96,8 @@ namespace GameServer
 					"startTime", s.LeagueStart.ToString("M/d H:mm"), "endTime", s.LeagueEnd.ToString("M/d H:mm")),
 				"rank", c.P.LeagueRank, "leaguePoint", c.P.LeaguePoint, "sumWinLeaguePoint", c.P.SumWinLeaguePoint,
 				"attackWinCount", c.P.AttackWin, "attackLoseCount", c.P.AttackLose,
-				"battlePointInfo", J("max", LEAGUE_BP_MAX, "current", c.P.Bp, "recoveryTime", 3600, "remainingRecoveryTime", c.P.Bp < LEAGUE_BP_MAX ? 3600 : 0),
+				"battlePointInfo", J("max", LEAGUE_BP_MAX, "current", c.P.Bp, "recoveryTime", 600,	// remaining: until full, 10 minutes a point (CalcUser.BP_RECOVERY_SEC)
+					"remainingRecoveryTime", (LEAGUE_BP_MAX - c.P.Bp) * 600),
 				"nextRewardInfo", J("needWinLeaguePoint", LEAGUE_REWARD_POINT - c.P.SumWinLeaguePoint % LEAGUE_REWARD_POINT),
 				"rankInfo", J("latest", J("rank", c.P.LeagueRank, "status", 0, "leaguePoint", c.P.LeaguePoint)),
 				"newDefenseHistoryCount", c.P.NewDefenseHistoryCount);
