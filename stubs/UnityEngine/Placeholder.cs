@@ -194,10 +194,20 @@ namespace UnityEngine
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, own);
+			Fill(c, own || !InDialog(go.transform));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
+		}
+
+		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
+		static bool InDialog(Transform t)
+		{
+			for (; t != null; t = t.parentTransform)
+				foreach (var c in t.owner.components)
+					for (var ct = c.GetType(); ct != null; ct = ct.BaseType)
+						if (ct.Name == "CommonDialog") return true;
+			return false;
 		}
 
 		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
