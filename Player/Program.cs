@@ -129,6 +129,8 @@ static class Program
 		new GameObject("EasyTouch").AddComponent("EasyTouch");
 		GameObject battle = Placeholder.Create("GameBattle2", Type.GetType("GameBattle2, Assembly-CSharp"));
 		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
+		// the mask over the battle that stops the board's input is hidden until the battle shows it
+		battle.transform.Find("uiFrontMask").gameObject.SetActive(false);
 		// the dungeon's opening animation plays once
 		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
