@@ -8,7 +8,7 @@ public class UIRect : MonoBehaviour
 	public virtual float alpha
 	{
 		get { return mAlpha; }
-		set { mAlpha = Mathf.Clamp01(value); }
+		set { mAlpha = value; }
 	}
 
 	protected virtual void OnDisable() { }
@@ -28,11 +28,11 @@ public class UIWidget : UIRect
 		set { mColor = value; }
 	}
 
-	// a widget's alpha is its colour's alpha
+	// a widget's alpha is its colour's alpha, kept as set (past 0 or 1 too, as the fades that overshoot read it)
 	public override float alpha
 	{
 		get { return mColor.a; }
-		set { mColor.a = Mathf.Clamp01(value); }
+		set { mColor.a = value; }
 	}
 
 	public int depth
