@@ -3,7 +3,8 @@
 // wiring in a prefab that is not here:
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
 //                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
-//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number,
+//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number
+//                             (as text where the receiver takes text),
 //                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it)
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
@@ -119,10 +120,17 @@ class TypedInput
 		if (go == null) yield break;
 		int number;
 		if (arg == null) go.SendMessage(method);
-		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
+		// a number goes as a number, unless the receiver takes a text (ObjSendMessage's sendParam: "0")
+		else if (int.TryParse(arg, out number) && !TakesText(go, method)) go.SendMessage(method, number);
 		else if (arg.Contains("=")) go.SendMessage(method, Button(arg));
 		else go.SendMessage(method, arg);
 		yield return true;
+	}
+
+	static bool TakesText(GameObject go, string method)
+	{
+		return go.GetComponents<Component>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
 	}
 
 	// the prefab's button that sends itself (GUICollider's CallBackClass.SendMessage(MethodToInvoke, this)),
@@ -174,6 +182,12 @@ class TypedInput
 		Console.WriteLine("[screen] " + CurrentScreen());
 		Type gbt = Type.GetType("GameBattle2, Assembly-CSharp");
 		var gb = gbt == null ? null : UnityEngine.Object.FindObjectOfType(gbt);
+		foreach (var b in EngineHost_All()) if (b.name == "Barrier" || b.name=="TutorialBase") Console.WriteLine("[dbg] " + Path(b.transform) + " active=" + b.activeInHierarchy + " self=" + b.activeSelf);
+		Type tbt = Type.GetType("GUITutorialBase, Assembly-CSharp");
+		var tbo = tbt.GetField("instance").GetValue(null);
+		if (tbo != null) Console.WriteLine("[dbg] talks=" + ((System.Collections.IList)tbt.GetField("talks", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo)).Count + " idx=" + tbt.GetField("talkIndex", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo) + " shown=" + tbt.GetField("shownChars", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo));
+		if (gb != null) { var pm = (Array)gbt.GetProperty("PzlMas").GetValue(gb, null); var c = ((Array)pm.GetValue(6)).GetValue(3); var ct = c.GetType();
+			Console.WriteLine("[dbg] mas63 touch=" + ct.GetField("touchX").GetValue(c) + "," + ct.GetField("touchY").GetValue(c) + " w=" + ct.GetField("touchWidth").GetValue(c) + " last=" + gbt.GetField("LastTouchPos").GetValue(gb)); }
 		if (gb != null) { var tq = gbt.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gb);
 			Console.WriteLine("[dbg] mSeq=" + gbt.GetProperty("mSeq").GetValue(gb, null) + " step=" + tq.GetType().GetField("pzlTutorial1Step").GetValue(tq) + " seqRes=" + tq.GetType().GetProperty("SeqResultTutorial").GetValue(tq, null)); }
 		Type guiCollider = Type.GetType("GUICollider, Assembly-CSharp");
@@ -195,6 +209,7 @@ class TypedInput
 		return index < 0 ? "" : "  (button " + index + ")";
 	}
 
+	static IEnumerable<GameObject> EngineHost_All() { return (IEnumerable<GameObject>)typeof(GameObject).Assembly.GetType("UnityEngine.EngineHost").GetMethod("LiveGameObjects", BindingFlags.Static|BindingFlags.NonPublic).Invoke(null,null); }
 	static string Path(Transform t)
 	{
 		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
