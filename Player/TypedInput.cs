@@ -180,16 +180,6 @@ class TypedInput
 	static void List()
 	{
 		Console.WriteLine("[screen] " + CurrentScreen());
-		Type gbt = Type.GetType("GameBattle2, Assembly-CSharp");
-		var gb = gbt == null ? null : UnityEngine.Object.FindObjectOfType(gbt);
-		foreach (var b in EngineHost_All()) if (b.name == "Barrier" || b.name=="TutorialBase") Console.WriteLine("[dbg] " + Path(b.transform) + " active=" + b.activeInHierarchy + " self=" + b.activeSelf);
-		Type tbt = Type.GetType("GUITutorialBase, Assembly-CSharp");
-		var tbo = tbt.GetField("instance").GetValue(null);
-		if (tbo != null) Console.WriteLine("[dbg] talks=" + ((System.Collections.IList)tbt.GetField("talks", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo)).Count + " idx=" + tbt.GetField("talkIndex", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo) + " shown=" + tbt.GetField("shownChars", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(tbo));
-		if (gb != null) { var pm = (Array)gbt.GetProperty("PzlMas").GetValue(gb, null); var c = ((Array)pm.GetValue(6)).GetValue(3); var ct = c.GetType();
-			Console.WriteLine("[dbg] mas63 touch=" + ct.GetField("touchX").GetValue(c) + "," + ct.GetField("touchY").GetValue(c) + " w=" + ct.GetField("touchWidth").GetValue(c) + " last=" + gbt.GetField("LastTouchPos").GetValue(gb)); }
-		if (gb != null) { var tq = gbt.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gb);
-			Console.WriteLine("[dbg] mSeq=" + gbt.GetProperty("mSeq").GetValue(gb, null) + " step=" + tq.GetType().GetField("pzlTutorial1Step").GetValue(tq) + " seqRes=" + tq.GetType().GetProperty("SeqResultTutorial").GetValue(tq, null)); }
 		Type guiCollider = Type.GetType("GUICollider, Assembly-CSharp");
 		var targets = UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Component>()
 			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))
@@ -209,7 +199,6 @@ class TypedInput
 		return index < 0 ? "" : "  (button " + index + ")";
 	}
 
-	static IEnumerable<GameObject> EngineHost_All() { return (IEnumerable<GameObject>)typeof(GameObject).Assembly.GetType("UnityEngine.EngineHost").GetMethod("LiveGameObjects", BindingFlags.Static|BindingFlags.NonPublic).Invoke(null,null); }
 	static string Path(Transform t)
 	{
 		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
