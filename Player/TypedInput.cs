@@ -3,7 +3,8 @@
 // wiring in a prefab that is not here:
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
 //                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
-//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number,
+//   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number
+//                             (as text where the receiver takes text),
 //                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it)
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
@@ -124,14 +125,18 @@ class TypedInput
 		GameObject go = Target(name);
 		if (go == null) yield break;
 		int number;
-		// a receiver that takes a string gets the word as it is, a number too ("selectWorld 2")
-		bool word = go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
 		if (arg == null) go.SendMessage(method);
-		else if (!word && int.TryParse(arg, out number)) go.SendMessage(method, number);
+		// a number goes as a number, unless the receiver takes a text ("selectWorld 2", ObjSendMessage's sendParam "0")
+		else if (int.TryParse(arg, out number) && !TakesText(go, method)) go.SendMessage(method, number);
 		else if (arg.Contains("=")) { Component button = Button(arg); go.SendMessage(method, button); yield return true; UnityEngine.Object.Destroy(button.gameObject); }
 		else go.SendMessage(method, arg);
 		yield return true;
+	}
+
+	static bool TakesText(GameObject go, string method)
+	{
+		return go.GetComponents<Component>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
 	}
 
 	// the prefab's button that sends itself (GUICollider's CallBackClass.SendMessage(MethodToInvoke, this)),
@@ -181,10 +186,6 @@ class TypedInput
 	static void List()
 	{
 		Console.WriteLine("[screen] " + CurrentScreen());
-		Type gbt = Type.GetType("GameBattle2, Assembly-CSharp");
-		var gb = gbt == null ? null : UnityEngine.Object.FindObjectOfType(gbt);
-		if (gb != null) { var tq = gbt.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gb);
-			Console.WriteLine("[dbg] mSeq=" + gbt.GetProperty("mSeq").GetValue(gb, null) + " step=" + tq.GetType().GetField("pzlTutorial1Step").GetValue(tq) + " seqRes=" + tq.GetType().GetProperty("SeqResultTutorial").GetValue(tq, null)); }
 		Type guiCollider = Type.GetType("GUICollider, Assembly-CSharp");
 		var targets = UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Component>()
 			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))
