@@ -65,7 +65,7 @@ namespace UnityEngine
 					.ToList();
 				receivers[key] = type = found.Count == 1 ? found[0] : null;
 			}
-			return type != null && Blank(go, type) != null;
+			return type != null && Blank(go, type, false) != null;
 		}
 		static bool Takes(ParameterInfo[] ps, object value)
 		{
@@ -73,21 +73,29 @@ namespace UnityEngine
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
-		internal static Component Blank(GameObject go, Type type)
+		internal static Component Blank(GameObject go, Type type, bool objects = true)
 		{
 			if (!IsPart(type)) return null;
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, false);
+			// a part on a blank object of the prefab (WorldSelectMain's worldTopNavi: UIWorldTopNavi) holds its
+			// references as the prefab set them; one on an object made for such references, or reached by a
+			// message, none (no chain of blank buttons in dialogs)
+			lookups++;
+			Fill(c, objects && !references.Contains(go));
 			NamedChildren(go.transform, type);
+			lookups--;
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
 		}
 
 		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
 		static int blankChildren;
+		static int lookups;	// blank children made while a look-up's part is filled are its references
+		static readonly HashSet<GameObject> references = new HashSet<GameObject>();
 		internal static Transform BlankChild(Transform parent, string name)
 		{
 			var child = new GameObject(name) { placeholder = true };
+			if (lookups > 0) references.Add(child);
 			child.transform.parent = parent;
 			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
 			return child.transform;
