@@ -184,7 +184,9 @@ namespace UnityEngine
 		{
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
-				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+				if (!parent.children.Any(c => c.name == name.TrimStart('?'))
+					&& !(name.StartsWith("?") && GameObject.Find(name.Substring(1)) != null))	// ?: found by name, where no such object is live
+					BlankChild(parent, name.TrimStart('?'));
 		}
 
 		static readonly Dictionary<Type, List<string>> childNames = new Dictionary<Type, List<string>>();
@@ -197,15 +199,16 @@ namespace UnityEngine
 			names = new List<string>();
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
-							if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) < 0 && !names.Contains(s)) names.Add(s);
+					foreach (var s in m.Name == "InitChild" || m.Name == "Awake" ? Strings(m) : Strings(m, true).Select(n => "?" + n))
+						if (s.Length > 0 && s.IndexOfAny(new[] { ' ', '/', '\n', ':', '(' }) < 0 && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
 
-		// the string literals (ldstr) of a method's IL
-		static IEnumerable<string> Strings(MethodInfo m)
+		// the string literals (ldstr) of a method's IL (found: only those it passes to GameObject.Find, the
+		// objects of its prefab that it finds by name: GUIScreenFriend's LogWindow)
+		static IEnumerable<string> Strings(MethodInfo m, bool found = false)
 		{
+			string last = null;
 			if (opCodes == null)
 				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 			var il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
@@ -215,7 +218,9 @@ namespace UnityEngine
 				i++;
 				OpCode op;
 				if (!opCodes.TryGetValue(v, out op)) yield break;
-				if (op == OpCodes.Ldstr) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
+				if (op == OpCodes.Ldstr && !found) yield return m.Module.ResolveString(BitConverter.ToInt32(il, i));
+				if (found && last != null && op == OpCodes.Call && FindsByName(m, BitConverter.ToInt32(il, i))) yield return last;
+				last = op == OpCodes.Ldstr ? m.Module.ResolveString(BitConverter.ToInt32(il, i)) : null;
 				switch (op.OperandType)
 				{
 					case OperandType.InlineNone: break;
@@ -226,6 +231,12 @@ namespace UnityEngine
 					default: i += 4; break;
 				}
 			}
+		}
+
+		static bool FindsByName(MethodInfo m, int token)
+		{
+			try { var callee = m.Module.ResolveMethod(token); return callee.DeclaringType == typeof(GameObject) && callee.Name == "Find"; }
+			catch (ArgumentException) { return false; }
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
