@@ -134,8 +134,12 @@ namespace UnityEngine
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
-						var element = BlankChild(c.transform, f.Name);
-						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						// (as many as the highest index the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
+						for (int n = ListLength(t, f), i = 0; i < n; i++)
+						{
+							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						}
 						f.SetValue(c, list);
 						continue;
 					}
@@ -231,6 +235,70 @@ namespace UnityEngine
 					default: i += 4; break;
 				}
 			}
+		}
+
+		// a list field f of class t read at the index of an int field of t (ldfld f; ldarg.0; ldfld g; callvirt get_Item):
+		// one more than the highest constant that the game's code stores in g (ldc.i4 N; stfld g), else 1
+		static readonly Dictionary<FieldInfo, int> listLengths = new Dictionary<FieldInfo, int>();
+		static int ListLength(Type t, FieldInfo f)
+		{
+			int n;
+			if (listLengths.TryGetValue(f, out n)) return n;
+			n = 1;
+			var index = new List<int>();
+			foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ops = Code(m);
+				for (int k = 0; k + 3 < ops.Count; k++)
+					if (ops[k].Item1 == OpCodes.Ldfld && ops[k].Item2 == f.MetadataToken && ops[k + 2].Item1 == OpCodes.Ldfld
+						&& ops[k + 3].Item1 == OpCodes.Callvirt && m.Module.ResolveMethod(ops[k + 3].Item2).Name == "get_Item")
+						index.Add(ops[k + 2].Item2);
+			}
+			if (index.Count > 0)
+				foreach (var other in t.Assembly.GetTypes())
+					foreach (var m in other.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (m.Module != f.Module) continue;
+						var ops = Code(m);
+						for (int k = 0; k + 1 < ops.Count; k++)
+						{
+							var ld = ops[k].Item1;
+							if (ops[k + 1].Item1 != OpCodes.Stfld || !index.Contains(ops[k + 1].Item2)) continue;
+							if (ld.Value >= OpCodes.Ldc_I4_0.Value && ld.Value <= OpCodes.Ldc_I4_8.Value) n = Math.Max(n, ld.Value - OpCodes.Ldc_I4_0.Value + 1);
+							else if (ld == OpCodes.Ldc_I4_S || ld == OpCodes.Ldc_I4) n = Math.Max(n, ops[k].Item2 + 1);
+						}
+					}
+			return listLengths[f] = n;
+		}
+
+		// a method's IL as its opcodes with their operand (a token, or a short constant)
+		static List<Tuple<OpCode, int>> Code(MethodInfo m)
+		{
+			var ops = new List<Tuple<OpCode, int>>();
+			byte[] il;
+			try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+			if (il == null) return ops;
+			if (opCodes == null)
+				opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(x => (OpCode)x.GetValue(null)).ToDictionary(o => o.Value);
+			for (int i = 0; i < il.Length;)
+			{
+				short v = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[++i]) : il[i];
+				i++;
+				OpCode op;
+				if (!opCodes.TryGetValue(v, out op)) break;
+				int operand = op.OperandType == OperandType.ShortInlineI ? (sbyte)il[i] : op.OperandType == OperandType.InlineI || op.OperandType == OperandType.InlineField || op.OperandType == OperandType.InlineMethod ? BitConverter.ToInt32(il, i) : 0;
+				ops.Add(Tuple.Create(op, operand));
+				switch (op.OperandType)
+				{
+					case OperandType.InlineNone: break;
+					case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+					case OperandType.InlineVar: i += 2; break;
+					case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+					case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+					default: i += 4; break;
+				}
+			}
+			return ops;
 		}
 
 		static bool FindsByName(MethodInfo m, int token)
