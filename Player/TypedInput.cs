@@ -4,7 +4,8 @@
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
 //                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
 //   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number,
-//                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it)
+//                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it,
+//                             or its object where the method takes one)
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
@@ -120,9 +121,16 @@ class TypedInput
 		int number;
 		if (arg == null) go.SendMessage(method);
 		else if (int.TryParse(arg, out number)) go.SendMessage(method, number);
-		else if (arg.Contains("=")) go.SendMessage(method, Button(arg));
+		else if (arg.Contains("=")) go.SendMessage(method, TakesObject(go, method) ? (object)Button(arg).gameObject : Button(arg));
 		else go.SendMessage(method, arg);
 		yield return true;
+	}
+
+	// a receiver whose method of that name takes the button's object (GUIScreenFriend.ActionTab(GameObject))
+	static bool TakesObject(GameObject go, string method)
+	{
+		return go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject)));
 	}
 
 	// the prefab's button that sends itself (GUICollider's CallBackClass.SendMessage(MethodToInvoke, this)),
