@@ -80,7 +80,9 @@ static class Program
 		GameObject indicator = Child(gui, "FaceIndicatorUI");
 		indicator.SetActive(false);
 		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
-		SetField(guiFaceIndicator, "guiTitle", Child(indicator, "Title").AddComponent("GUITitle"));
+		Component title = Child(indicator, "Title").AddComponent("GUITitle");
+		SetField(guiFaceIndicator, "guiTitle", title);
+		SetField(title, "gsfTitleText", Child(title.gameObject, "TitleText").AddComponent("GameStringsFont"));
 		// the top bar and the exp window are the scene's art: blank
 		SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
 		GameObject expWindow = Blank("ExpWindow");
