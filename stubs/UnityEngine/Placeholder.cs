@@ -133,6 +133,8 @@ namespace UnityEngine
 					{
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
+						// (a list that the class's code makes itself stays as the engine made it: its code fills it, GUISelectPanel.partObjs)
+						if (Assigns(c.GetType(), f)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
 						// (as many as the highest index the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
 						for (int n = ListLength(t, f), i = 0; i < n; i++)
@@ -269,6 +271,15 @@ namespace UnityEngine
 						}
 					}
 			return listLengths[f] = n;
+		}
+
+		// whether the code of the class (or of a class it derives from) stores into the field f
+		static bool Assigns(Type type, FieldInfo f)
+		{
+			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Module == f.Module && Code(m).Any(o => o.Item1 == OpCodes.Stfld && o.Item2 == f.MetadataToken)) return true;
+			return false;
 		}
 
 		// a method's IL as its opcodes with their operand (a token, or a short constant)
