@@ -10,6 +10,7 @@
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers)
+//   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
@@ -66,7 +67,8 @@ class TypedInput
 				float secs;
 				return w.Length > 1 && float.TryParse(w[1], out secs) ? Wait(secs, w.Length > 2 ? w[2] : null) : Usage("wait SECS [SCREEN]");
 			case "list": List(); return null;
-			default: return Usage("tap, send, drag, wait or list");
+			case "type": return w.Length > 1 ? TypeText(string.Join(" ", w.Skip(1))) : Usage("type TEXT");
+			default: return Usage("tap, send, drag, wait, list or type");
 		}
 	}
 
@@ -148,6 +150,16 @@ class TypedInput
 			else Console.WriteLine("[input] a button has no " + v[0]);
 		}
 		return button;
+	}
+
+	// the on-screen keyboard that the game opened: TEXT written and the keyboard closed with done
+	static IEnumerator<bool> TypeText(string text)
+	{
+		TouchScreenKeyboard keyboard = TouchScreenKeyboard.current;
+		if (keyboard == null || !keyboard.active) { Console.WriteLine("[input] no keyboard open"); yield break; }
+		keyboard.text = text;
+		keyboard.done = true;
+		yield return true;
 	}
 
 	static IEnumerator<bool> Wait(float seconds, string screen)
