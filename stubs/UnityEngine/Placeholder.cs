@@ -84,6 +84,14 @@ namespace UnityEngine
 			Fill(c, objects && !references.Contains(go));
 			NamedChildren(go.transform, type);
 			lookups--;
+			// a part seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
+			// (GUIListPartsFriendApproval) is one part of the prefab: it holds the values set on the base one
+			var bases = go.components.Where(o => o != c && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
+			if (seen != null)
+				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
 		}
