@@ -7,7 +7,9 @@
 // made with their length) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
-// that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
+// that is not here is a blank clip (IsSound, Sound). The objects a class finds by name (GameObject.Find) stand
+// under it too, a part list read at an index the game stores holds that many, and a part looked up on a blank
+// object of a prefab holds its references. Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
