@@ -4,12 +4,13 @@
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a
 //                             path such as GUI/UITopTitle/BTN_START), through the engine's Input
 //   send NAME METHOD [ARG]    the SendMessage that a button wired in the missing prefab sends (ARG a number
-//                             (as text where the receiver takes text),
-//                             a word, or FIELD=VALUE,...: the button itself with the values the prefab sets on it)
+//                             (as text where the receiver takes text), a word, or FIELD=VALUE,...: the button
+//                             itself with the values the prefab sets on it, or its object where the method takes one)
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers)
+//   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
@@ -66,7 +67,8 @@ class TypedInput
 				float secs;
 				return w.Length > 1 && float.TryParse(w[1], out secs) ? Wait(secs, w.Length > 2 ? w[2] : null) : Usage("wait SECS [SCREEN]");
 			case "list": List(); return null;
-			default: return Usage("tap, send, drag, wait or list");
+			case "type": return w.Length > 1 ? TypeText(string.Join(" ", w.Skip(1))) : Usage("type TEXT");
+			default: return Usage("tap, send, drag, wait, list or type");
 		}
 	}
 
@@ -127,16 +129,18 @@ class TypedInput
 		int number;
 		if (arg == null) go.SendMessage(method);
 		// a number goes as a number, unless the receiver takes a text ("selectWorld 2", ObjSendMessage's sendParam "0")
-		else if (int.TryParse(arg, out number) && !TakesText(go, method)) go.SendMessage(method, number);
-		else if (arg.Contains("=")) { Component button = Button(arg); go.SendMessage(method, button); yield return true; UnityEngine.Object.Destroy(button.gameObject); }
+		else if (int.TryParse(arg, out number) && !Takes(go, method, typeof(string))) go.SendMessage(method, number);
+		else if (arg.Contains("=")) { Component button = Button(arg); go.SendMessage(method, Takes(go, method, typeof(GameObject)) ? (object)button.gameObject : button); yield return true; UnityEngine.Object.Destroy(button.gameObject); }
 		else go.SendMessage(method, arg);
 		yield return true;
 	}
 
-	static bool TakesText(GameObject go, string method)
+	// a receiver whose method of that name takes the given type (a text: "selectWorld 2"; the button's object:
+	// GUIScreenFriend.ActionTab(GameObject))
+	static bool Takes(GameObject go, string method, Type type)
 	{
-		return go.GetComponents<Component>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
+		return go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == type));
 	}
 
 	// the prefab's button that sends itself (GUICollider's CallBackClass.SendMessage(MethodToInvoke, this)),
@@ -154,6 +158,16 @@ class TypedInput
 			else Console.WriteLine("[input] a button has no " + v[0]);
 		}
 		return button;
+	}
+
+	// the on-screen keyboard that the game opened: TEXT written and the keyboard closed with done
+	static IEnumerator<bool> TypeText(string text)
+	{
+		TouchScreenKeyboard keyboard = TouchScreenKeyboard.current;
+		if (keyboard == null || !keyboard.active) { Console.WriteLine("[input] no keyboard open"); yield break; }
+		keyboard.text = text;
+		keyboard.done = true;
+		yield return true;
 	}
 
 	static IEnumerator<bool> Wait(float seconds, string screen)
