@@ -165,6 +165,7 @@ namespace GameServer
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
 			if (PastTutorial) p.TutorialStatus = 1;
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
+			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });

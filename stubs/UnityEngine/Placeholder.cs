@@ -39,6 +39,7 @@ namespace UnityEngine
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
+			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
 				Fill(go.AddComponent(type));
@@ -80,11 +81,14 @@ namespace UnityEngine
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
+		// (on a prefab of parts only, the part looked up is the prefab's own, its object fields its own children as a class's are)
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, false);
+			GameObject root;
+			Fill(c, partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
