@@ -86,6 +86,8 @@ static class Program
 		GameObject expWindow = Blank("ExpWindow");
 		expWindow.transform.parent = indicator.transform;
 		SetField(guiFaceIndicator, "expWindow", expWindow.GetComponent("GUIExpWindow"));
+		// the top bar's coin counter (GoldAnimeControl) that the game finds by its instance, its art blank
+		Placeholder.Create("GoldAnimeControl", guiFace.GetType().Assembly.GetType("GoldAnimeControl")).transform.parent = indicator.transform;
 		indicator.SetActive(true);
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");

@@ -8,7 +8,7 @@
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
-// that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
+// or an effect's prefab that is not here is a blank clip or prefab (IsSound, Sound, IsPrefab, Prefab). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +31,24 @@ namespace UnityEngine
 			return System.IO.Path.GetFileName(dir) == "Sound";
 		}
 		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
+
+		// and its effects' prefabs in Resources' Prefab folder (Prefab/GoldUpAnime), each instantiated where it
+		// plays: one that is not here is a blank prefab of its name (one a path)
+		internal static bool IsPrefab(string path)
+		{
+			return System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(path.Replace('\\', '/')) ?? "") == "Prefab";
+		}
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+		internal static GameObject Prefab(string path)
+		{
+			GameObject go;
+			if (!prefabs.TryGetValue(path, out go) || go == null)
+			{
+				prefabs[path] = go = Create(System.IO.Path.GetFileName(path), null);
+				Object.DontDestroyOnLoad(go);
+			}
+			return go;
+		}
 
 		// a blank object of the class (none: a part with no class of its own), its parts filled, then awoken
 		// (children: more blank children it stands with)

@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		// text files give a TextAsset; a GameObject that is not there gives null; textures, sounds, materials... give blank ones
+		// text files give a TextAsset; a GameObject that is not there gives null (in the Prefab folder, a blank one); textures, sounds, materials... give blank ones
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -46,6 +46,8 @@ namespace UnityEngine
 				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
 			if (file == null && systemTypeInstance == typeof(Object) && Placeholder.IsSound(path))
 				return Placeholder.Sound(path);
+			if (file == null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject)) && Placeholder.IsPrefab(path))
+				return Placeholder.Prefab(path);
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
