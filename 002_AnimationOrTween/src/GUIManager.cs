@@ -313,8 +313,10 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			names.Add ("GUIScreen" + name.Substring (2).Replace ("Information", "Info"));
 			names.Add ("GUIScreen" + name.Substring (2, name.IndexOf ("Information") - 2) + "InfoPage");
 		}
-		// 演出の画面 (UIGatchaAnimation, UIGatchaRareAnimation) は GUIScreenAnimation
+		// 演出の画面 (UIGatchaAnimation, UIGatchaRareAnimation) は GUIScreenAnimation、モンスターの演出
+		// (UIMonsterEnhanceSSAnimation) は自分のクラス (GUIScreenEnhanceSSAnimation)
 		if (name.StartsWith ("UI") && name.EndsWith ("Animation")) {
+			names.Add ("GUIScreen" + name.Substring (2).Replace ("Monster", ""));
 			names.Add ("GUIScreenAnimation");
 		}
 		foreach (string n in names) {
