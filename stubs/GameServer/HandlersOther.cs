@@ -156,10 +156,10 @@ namespace GameServer
 			On("010202", powerUp);
 			On("010301", (c, q) => {												// MONSTER_EVOLUTION: 進化表の素材とコイン
 				OwnedMonster b = Own(c, Int(q, "baseMonster"));
-				JObject evo = MonsterEvolutionM.FirstOrDefault(e => (int)e["materialId1"] == b.MonsterId);
+				JObject evo = MonsterEvolutionM.FirstOrDefault(e => (int)e["monsterId"] == b.MonsterId);
 				if (evo == null) throw new ApiError("E-MO05", "進化できません");
 				var mats = new List<OwnedMonster>();
-				for (int i = 2; i <= 5; i++)
+				for (int i = 1; i <= 5; i++)
 				{
 					int id = (int)(evo["materialId" + i] ?? 0);
 					if (id == 0) continue;
@@ -170,7 +170,8 @@ namespace GameServer
 				if (c.P.Gamemoney < (int)evo["needMoney"]) throw new ApiError("E-MO04", "コインが足りません");
 				c.P.Gamemoney -= (int)evo["needMoney"];
 				foreach (OwnedMonster m in mats) c.P.Monsters.Remove(m);
-				b.MonsterId = (int)evo["monsterId"];
+				JObject before = MonsterM.First(x => (int)x["monsterId"] == b.MonsterId);	// 進化後: 同じカテゴリの一段上
+				b.MonsterId = (int)MonsterM.First(x => (int)(x["monsterCategoryId"] ?? 0) == (int)(before["monsterCategoryId"] ?? 0) && (int)x["evolutionStep"] == (int)before["evolutionStep"] + 1)["monsterId"];
 				b.Level = 1;
 				b.Exp = 0;
 				c.P.SeenMonsters.Add(b.MonsterId);

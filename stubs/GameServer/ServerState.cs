@@ -87,7 +87,8 @@ namespace GameServer
 			J("monsterActionSkillId", 1, "name", "つつく", "simpleDescription", "敵1体に攻撃", "description", "敵1体に攻撃", "rank", 1, "type", 1, "effect", 1, "target", 1, "chargeTime", 5, "point", 100, "second", 0.0),
 		};
 		public static readonly JObject[] MonsterEvolutionM = {
-			J("monsterEvolutionId", 1, "monsterId", 2, "materialId1", 1, "materialNum1", 1, "materialId2", 3, "materialNum2", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+			// monsterId: the monster that evolves (into the one of its category one step up); materialId1..5: what it eats
+			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 3, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
 		};
 		public static readonly JObject[] MonsterExperienceM = Enumerable.Range(1, 20)
 			.Select(l => J("monsterExperienceId", l, "experienceType", 1, "level", l, "experienceNum", (l - 1) * (l - 1) * 50)).ToArray();
