@@ -99,7 +99,8 @@ namespace UnityEngine
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
-		// (on a prefab of parts only, the part looked up is the prefab's own, its object fields its own children as a class's are)
+		// (on a prefab of parts only, or on a class's own part object (GUIGachaWeb.goWebHeader), the part looked up is the
+		// prefab's own, its object fields its own children as a class's are)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		internal static Component Blank(GameObject go, Type type)
 		{
@@ -181,7 +182,7 @@ namespace UnityEngine
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
-					if (ft == typeof(GameObject)) f.SetValue(c, child.gameObject);
+					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
 					else if (ft == typeof(Transform)) f.SetValue(c, child);
 					else
 					{
