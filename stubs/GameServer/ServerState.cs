@@ -87,7 +87,8 @@ namespace GameServer
 			J("monsterActionSkillId", 1, "name", "つつく", "simpleDescription", "敵1体に攻撃", "description", "敵1体に攻撃", "rank", 1, "type", 1, "effect", 1, "target", 1, "chargeTime", 5, "point", 100, "second", 0.0),
 		};
 		public static readonly JObject[] MonsterEvolutionM = {
-			J("monsterEvolutionId", 1, "monsterId", 2, "materialId1", 1, "materialNum1", 1, "materialId2", 3, "materialNum2", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+			// monsterId: the monster that evolves (into the one of its category one step up); materialId1..5: what it eats
+			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 3, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
 		};
 		public static readonly JObject[] MonsterExperienceM = Enumerable.Range(1, 20)
 			.Select(l => J("monsterExperienceId", l, "experienceType", 1, "level", l, "experienceNum", (l - 1) * (l - 1) * 50)).ToArray();
@@ -166,6 +167,7 @@ namespace GameServer
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
 			if (PastTutorial) p.TutorialStatus = 1;
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
+			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });

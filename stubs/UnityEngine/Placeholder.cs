@@ -146,6 +146,7 @@ namespace UnityEngine
 			var go = new GameObject(name);
 			go.SetActive(false);
 			go.placeholder = true;
+			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
 				Fill(go.AddComponent(type));
@@ -187,6 +188,9 @@ namespace UnityEngine
 		}
 
 		// the blank component that a placeholder answers a look-up with (null where none may stand)
+		// (on a prefab of parts only, or on a class's own part object (GUIGachaWeb.goWebHeader), the part looked up is the
+		// prefab's own, its object fields its own children as a class's are)
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
@@ -194,7 +198,8 @@ namespace UnityEngine
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
 			var c = EngineHost.CreateComponent(go, type);
-			Fill(c, own || !InDialog(go.transform));
+			GameObject root;
+			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
@@ -288,7 +293,7 @@ namespace UnityEngine
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
-					if (ft == typeof(GameObject)) f.SetValue(c, child.gameObject);
+					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
 					else if (ft == typeof(Transform)) f.SetValue(c, child);
 					else
 					{
