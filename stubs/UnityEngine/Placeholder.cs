@@ -5,7 +5,8 @@
 // (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
-// a prefab's values are set before its Awake (a serialized array as an empty one). A message sent to a
+// a prefab's values are set before its Awake (a serialized array as an empty one; an array of records that
+// the code looks up by a name it passes as one record per such name). A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), and a sound
 // that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
 using System;
@@ -140,6 +141,8 @@ namespace UnityEngine
 						f.SetValue(c, list);
 						continue;
 					}
+					// records that the code looks up by a name it passes: one per such name (Records)
+					if (ft.IsArray && ft.GetArrayRank() == 1 && (arr == null || arr.Length == 0) && Records(c.transform, f) is Array records) { f.SetValue(c, records); continue; }
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
@@ -239,6 +242,53 @@ namespace UnityEngine
 				}
 			}
 			return length;
+		}
+
+		// a prefab's array of records (a serializable class of the game with a name and an object) that the
+		// class looks up by name: one record per name literal that its code passes to the look-up (or to a
+		// method that calls it), its objects blank children and its numbers -1 (unset)
+		static Array Records(Transform parent, FieldInfo field)
+		{
+			var rt = field.FieldType.GetElementType();
+			const BindingFlags inst = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (!rt.IsClass || !rt.IsSerializable || rt.Assembly.GetName().Name != "Assembly-CSharp" || typeof(Object).IsAssignableFrom(rt)) return null;
+			var strings = rt.GetFields(inst).Where(x => x.FieldType == typeof(string)).ToList();
+			if (strings.Count == 0 || !rt.GetFields(inst).Any(x => x.FieldType == typeof(GameObject))) return null;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			var methods = field.DeclaringType.GetMethods(all).ToList();
+			Func<MethodInfo, int, MethodBase> target = (m, token) => { try { return m.Module.ResolveMethod(token); } catch (ArgumentException) { return null; } };
+			// the look-ups: methods reading a record's name, then the methods that call them
+			var lookups = new HashSet<MethodBase>(methods.Where(m => Instructions(m).Any(i => i.Key == OpCodes.Ldfld && strings.Any(s => { try { return m.Module.ResolveField(i.Value) == s; } catch (ArgumentException) { return false; } }))));
+			for (bool more = true; more;)
+			{
+				more = false;
+				foreach (var m in methods)
+					if (!lookups.Contains(m) && Instructions(m).Any(i => (i.Key == OpCodes.Call || i.Key == OpCodes.Callvirt) && lookups.Contains(target(m, i.Value)))) { lookups.Add(m); more = true; }
+			}
+			var names = new List<string>();
+			foreach (var m in methods)
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i < ins.Count; i++)
+				{
+					if (ins[i].Key != OpCodes.Ldstr) continue;
+					var call = ins.Skip(i + 1).FirstOrDefault(x => x.Key == OpCodes.Call || x.Key == OpCodes.Callvirt);
+					string name = m.Module.ResolveString(ins[i].Value);
+					if (call.Key != null && lookups.Contains(target(m, call.Value)) && !names.Contains(name)) names.Add(name);
+				}
+			}
+			if (names.Count == 0) return null;
+			var records = Array.CreateInstance(rt, names.Count);
+			for (int n = 0; n < names.Count; n++)
+			{
+				var r = Activator.CreateInstance(rt);
+				foreach (var x in rt.GetFields(inst))
+					if (x.FieldType == typeof(string)) x.SetValue(r, names[n]);
+					else if (x.FieldType == typeof(int)) x.SetValue(r, -1);
+					else if (x.FieldType == typeof(GameObject)) x.SetValue(r, BlankChild(parent, field.Name + n).gameObject);
+				records.SetValue(r, n);
+			}
+			return records;
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
