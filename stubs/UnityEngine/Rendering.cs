@@ -116,8 +116,10 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh { get; set; }
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+		// as in Unity, reading mesh of a filter with none assigns a new empty mesh
+		Mesh mesh_;
+		public Mesh mesh { get { return mesh_ ?? (mesh_ = new Mesh()); } set { mesh_ = value; } }
+		public Mesh sharedMesh { get { return mesh_; } set { mesh_ = value; } }
 	}
 
 	public class Camera : Behaviour
