@@ -71,12 +71,20 @@ namespace UnityEngine
 	}
 
 	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
-	// (Placeholder.IsSound) answers its sound as a blank clip
+	// (Placeholder.IsSound) answers its sound as a blank clip, and a blank bundle (one of the game's
+	// downloads that is not here) its prefab as a placeholder
 	public class AssetBundle : Object
 	{
-		internal bool sound;
+		internal bool sound, blank;
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return sound ? Placeholder.Sound(name) : null; }
+		public Object Load(string name)
+		{
+			if (sound) return Placeholder.Sound(name);
+			if (!blank) return null;
+			var prefab = Placeholder.Create(name, null);
+			prefab.SetActive(false);
+			return prefab;
+		}
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }

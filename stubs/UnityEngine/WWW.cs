@@ -59,8 +59,9 @@ namespace UnityEngine
 				if (url.StartsWith("file://"))
 				{
 					string local = new Uri(url).LocalPath;
-					// a sound bundle that is not here reads as a blank one (Placeholder.IsSound)
-					if (!File.Exists(local) && Placeholder.IsSound(local)) { result = new byte[0]; return; }
+					// a sound bundle that is not here reads as a blank one (Placeholder.IsSound), and so does a
+					// bundle of the game's downloads (a file with no extension; its prefab is a placeholder)
+					if (!File.Exists(local) && (Placeholder.IsSound(local) || Path.GetExtension(local) == "")) { result = new byte[0]; return; }
 					result = File.ReadAllBytes(local);
 					return;
 				}
@@ -121,7 +122,7 @@ namespace UnityEngine
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
-		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath) } : null; } }
+		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath), blank = result != null && result.Length == 0 } : null; } }
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
