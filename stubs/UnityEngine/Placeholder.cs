@@ -192,6 +192,26 @@ namespace UnityEngine
 				if (ins.Key == OpCodes.Ldstr) yield return m.Module.ResolveString(ins.Value);
 		}
 
+		// a prefab that the game's code loads from Resources to instantiate it at once
+		// (Instantiate(Resources.Load("path"))) and that is not here: in the game's method that loads it, the
+		// path's literal is loaded and the next call instantiates it
+		internal static bool LoadedToInstantiate(string path)
+		{
+			foreach (var frame in new System.Diagnostics.StackTrace().GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.Module.Assembly.GetName().Name != "Assembly-CSharp") continue;
+				var ins = Instructions(m).ToList();
+				Func<int, MethodBase> call = i => { try { return ins[i].Key == OpCodes.Call || ins[i].Key == OpCodes.Callvirt ? m.Module.ResolveMethod(ins[i].Value) : null; } catch (ArgumentException) { return null; } };
+				for (int i = 0; i + 2 < ins.Count; i++)
+					if (ins[i].Key == OpCodes.Ldstr && m.Module.ResolveString(ins[i].Value) == path && call(i + 1)?.Name == "Load"
+						&& call(i + 1).DeclaringType.Name == "Resources" && call(i + 2)?.Name == "Instantiate")
+						return true;
+				return false;
+			}
+			return false;
+		}
+
 		// a method's IL: each instruction with its 4-byte operand (or its 1-byte one, or 0)
 		static IEnumerable<KeyValuePair<OpCode, int>> Instructions(MethodBase m)
 		{

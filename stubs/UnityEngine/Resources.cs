@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		// text files give a TextAsset; a GameObject that is not there gives null; textures, sounds, materials... give blank ones
+		// text files give a TextAsset; a GameObject that is not there gives null (a placeholder where the code instantiates it at once); textures, sounds, materials... give blank ones
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
@@ -46,6 +46,13 @@ namespace UnityEngine
 				systemTypeInstance = TypeOfFile(file) ?? systemTypeInstance;
 			if (file == null && systemTypeInstance == typeof(Object) && Placeholder.IsSound(path))
 				return Placeholder.Sound(path);
+			// a prefab that is not here and that the code instantiates at once: a placeholder
+			if (file == null && (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject)) && Placeholder.LoadedToInstantiate(path))
+			{
+				var prefab = Placeholder.Create(name, null);
+				prefab.SetActive(false);
+				return prefab;
+			}
 			if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(GameObject)
 				|| systemTypeInstance.IsAbstract)
