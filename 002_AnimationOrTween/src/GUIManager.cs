@@ -318,7 +318,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 			names.Add ("GUIScreenAnimation");
 		}
 		foreach (string n in names) {
-			Type type = typeof(GUIManager).Assembly.GetType (n);
+			// 空の名前 (prefab の空のパス) に当たるクラスはない
+			Type type = n.Length > 0 ? typeof(GUIManager).Assembly.GetType (n) : null;
 			if (type != null && baseType.IsAssignableFrom (type) && !type.IsAbstract && !type.ContainsGenericParameters) {
 				return type;
 			}
