@@ -311,15 +311,16 @@ namespace UnityEngine
 			return records;
 		}
 
-		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
+		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
 		static bool IsPart(Type t)
 		{
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
 				return false;
 			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
+			// (a view that keeps its own instance statically, GUIViewStageDungeon2.instance, is a part while none is there)
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-				if (s.FieldType == t) return false;
+				if (s.FieldType == t && (!typeof(MonoBehaviour).IsAssignableFrom(t) || s.GetValue(null) as Object != null)) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (p.PropertyType == t) return false;
 			return true;
