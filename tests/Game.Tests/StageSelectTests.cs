@@ -1,0 +1,57 @@
+// The stage select of the quest job on the fixture of ApiJobTests.cs: the world's map (a downloaded
+// bundle that is not here, a placeholder) opened on the world chosen, its first area's stages built
+// from the server's dungeon info as the stars that take a tap.
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public partial class ApiJobTests
+{
+	[Fact]
+	public void TheStageSelectShowsTheOpenStagesOfTheWorld()
+	{
+		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
+			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
+			Assert.Equal("ok", Access(master));
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
+
+		// the scene's GUI (as GuiTests' scene) with the sound manager
+		GuiTests.FreshGuiStatics();
+		GUIFace.instance = null;
+		GUIFaceIndicator.instance = null;
+		GUIMain.self = null;
+		GameObject gui = new GameObject("GUI");
+		gui.AddComponent<Camera>().orthographic = true;
+		gui.AddComponent<GUIManager>();
+		GUIFace face = new GameObject("FaceUI").AddComponent<GUIFace>();
+		face.baseBG = new GameObject("BaseBG");
+		face.baseBG2 = new GameObject("BaseBG2");
+		GameObject bar = new GameObject("FaceIndicatorUI");
+		bar.SetActive(false);
+		GUIFaceIndicator indicator = bar.AddComponent<GUIFaceIndicator>();
+		indicator.guiTitle = new GameObject("Title").AddComponent<GUITitle>();
+		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+		typeof(GUIFaceIndicator).GetField("goPartsTop", field).SetValue(indicator, new GameObject("PartsTop"));
+		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
+		bar.SetActive(true);
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		new GameObject("GUIMain").AddComponent<GUIMain>();
+		EngineHost.Step();
+
+		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelect", false);
+		GameObject stage = null;
+		for (int frame = 0; frame < 600 && stage == null; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);	// the first area, as its tap picks it
+			if (frame > 300) stage = GameObject.Find("area" + ServerState.STAGE_ID);
+		}
+		Assert.Equal("UIStageSelect", GUIMain.GetGUIScreenName());
+		Assert.NotNull(stage);
+		Assert.Equal(ServerState.STAGE_ID, stage.GetComponent<GUIStageCollider>().stageId);
+	}
+}
