@@ -2,7 +2,7 @@
 // here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
-// (the names it compares, read from its code) stand under it as blank children. The game's part fields (public or [SerializeField] GameObject,
+// (the names it compares, read from its code) stand under it as blank children; under a prefab of parts only, those that the method loading it compares. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
 // a prefab's values are set before its Awake (a serialized array as an empty one; an array of records that
@@ -45,8 +45,33 @@ namespace UnityEngine
 				NamedChildren(go.transform, type);
 			}
 			foreach (var child in children) BlankChild(go.transform, child);
+			if (type == null) foreach (var child in LoaderNames()) if (!go.transform.children.Any(c => c.name == child)) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a prefab of parts only stands with the children that the game's method loading it compares names
+		// with (child.name == "DungeonParts"): the strings that method compares for equality
+		static IEnumerable<string> LoaderNames()
+		{
+			foreach (var frame in new System.Diagnostics.StackTrace().GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.Module.Assembly.GetName().Name != "Assembly-CSharp" || m.DeclaringType == null
+					|| m.DeclaringType.Name == "GUIManager" || m.DeclaringType.Name == "BlankPrefab") continue;
+				var ins = Instructions(m).ToList();
+				var names = new List<string>();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					if (ins[i].Key != OpCodes.Ldstr || ins[i + 1].Key != OpCodes.Call) continue;
+					MethodBase next;
+					try { next = m.Module.ResolveMethod(ins[i + 1].Value); } catch (ArgumentException) { continue; }
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (next.Name == "op_Equality" && next.DeclaringType == typeof(string) && s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+				return names;
+			}
+			return new string[0];
 		}
 
 		// a message that must have a receiver, sent to a placeholder that none of its parts takes: the prefab's part that took it is
