@@ -2,11 +2,13 @@
 // here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
-// (the names it compares, read from its code) stand under it as blank children, and the names it compares among
+// (the names it compares, read from its code) stand under it as blank children (under a prefab of parts only, those
+// that the method loading it compares), and the names it compares among
 // a named child's own children under that child. The game's part fields (public or [SerializeField] GameObject,
 // Transform or component fields left empty, and the empty slots of GameObject or Transform arrays
 // made with their length, as long as the code's constant indexes need) get blank children, filled the same way a few levels deep, before Awake, as
-// a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element). A class-less blank
+// a prefab's values are set before its Awake (a serialized array as an empty one, one of plain data with one blank element; an array of
+// records that the code looks up by a name it passes as one record per such name). A class-less blank
 // standing alone (a template from a part's field that the code instantiated) answers a look-up with a part filled
 // the same way, object references too. A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
@@ -32,12 +34,6 @@ namespace UnityEngine
 		{
 			string dir = System.IO.Path.GetDirectoryName(path.Replace('\\', '/')) ?? "";
 			return System.IO.Path.GetFileName(dir) == "Sound";
-		}
-		// the battle keeps its prefabs (maps, weather, effects) in the downloaded bundles' folders BattleMapData/ and Quest/
-		internal static bool IsBattlePrefab(string path)
-		{
-			string p = path.Replace('\\', '/');
-			return p.Contains("/BattleMapData/") || p.Contains("/Quest/");
 		}
 		internal static AudioClip Sound(string path) { return new AudioClip { name = System.IO.Path.GetFileNameWithoutExtension(path) }; }
 
@@ -159,8 +155,33 @@ namespace UnityEngine
 				}
 			}
 			foreach (var child in children) BlankChild(go.transform, child);
+			if (type == null) foreach (var child in LoaderNames()) if (!go.transform.children.Any(c => c.name == child)) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a prefab of parts only stands with the children that the game's method loading it compares names
+		// with (child.name == "DungeonParts"): the strings that method compares for equality
+		static IEnumerable<string> LoaderNames()
+		{
+			foreach (var frame in new System.Diagnostics.StackTrace().GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.Module.Assembly.GetName().Name != "Assembly-CSharp" || m.DeclaringType == null
+					|| m.DeclaringType.Name == "GUIManager" || m.DeclaringType.Name == "BlankPrefab") continue;
+				var ins = Instructions(m).ToList();
+				var names = new List<string>();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					if (ins[i].Key != OpCodes.Ldstr || ins[i + 1].Key != OpCodes.Call) continue;
+					MethodBase next;
+					try { next = m.Module.ResolveMethod(ins[i + 1].Value); } catch (ArgumentException) { continue; }
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (next.Name == "op_Equality" && next.DeclaringType == typeof(string) && s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+				return names;
+			}
+			return new string[0];
 		}
 
 		// a message that must have a receiver, sent to a placeholder that none of its parts takes: the prefab's part that took it is
@@ -278,6 +299,8 @@ namespace UnityEngine
 						f.SetValue(c, list);
 						continue;
 					}
+					// records that the code looks up by a name it passes: one per such name (Records)
+					if (ft.IsArray && ft.GetArrayRank() == 1 && (arr == null || arr.Length == 0) && Records(c.transform, f) is Array records) { f.SetValue(c, records); continue; }
 					// a serialized sequence of plain data, which the code steps through from [0] (GUIScreenLoginBonus.FuncList): one blank element
 					var data = ft.IsArray && ft.GetArrayRank() == 1 && (arr == null || arr.Length == 0) ? PlainData(ft.GetElementType()) : null;
 					if (data != null)
@@ -511,7 +534,7 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
-				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t)) continue;
+				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
 				var ins = Instructions(awake).ToList();
@@ -560,18 +583,71 @@ namespace UnityEngine
 			return length;
 		}
 
-		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically)
-		static bool IsPart(Type t)
+		// a prefab's array of records (a serializable class of the game with a name and an object) that the
+		// class looks up by name: one record per name literal that its code passes to the look-up (or to a
+		// method that calls it), its objects blank children and its numbers -1 (unset)
+		static Array Records(Transform parent, FieldInfo field)
+		{
+			var rt = field.FieldType.GetElementType();
+			const BindingFlags inst = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (!rt.IsClass || !rt.IsSerializable || rt.Assembly.GetName().Name != "Assembly-CSharp" || typeof(Object).IsAssignableFrom(rt)) return null;
+			var strings = rt.GetFields(inst).Where(x => x.FieldType == typeof(string)).ToList();
+			if (strings.Count == 0 || !rt.GetFields(inst).Any(x => x.FieldType == typeof(GameObject))) return null;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			var methods = field.DeclaringType.GetMethods(all).ToList();
+			Func<MethodInfo, int, MethodBase> target = (m, token) => { try { return m.Module.ResolveMethod(token); } catch (ArgumentException) { return null; } };
+			// the look-ups: methods reading a record's name, then the methods that call them
+			var lookups = new HashSet<MethodBase>(methods.Where(m => Instructions(m).Any(i => i.Key == OpCodes.Ldfld && strings.Any(s => { try { return m.Module.ResolveField(i.Value) == s; } catch (ArgumentException) { return false; } }))));
+			for (bool more = true; more;)
+			{
+				more = false;
+				foreach (var m in methods)
+					if (!lookups.Contains(m) && Instructions(m).Any(i => (i.Key == OpCodes.Call || i.Key == OpCodes.Callvirt) && lookups.Contains(target(m, i.Value)))) { lookups.Add(m); more = true; }
+			}
+			var names = new List<string>();
+			foreach (var m in methods)
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i < ins.Count; i++)
+				{
+					if (ins[i].Key != OpCodes.Ldstr) continue;
+					var call = ins.Skip(i + 1).FirstOrDefault(x => x.Key == OpCodes.Call || x.Key == OpCodes.Callvirt);
+					string name = m.Module.ResolveString(ins[i].Value);
+					if (call.Key != null && lookups.Contains(target(m, call.Value)) && !names.Contains(name)) names.Add(name);
+				}
+			}
+			if (names.Count == 0) return null;
+			var records = Array.CreateInstance(rt, names.Count);
+			for (int n = 0; n < names.Count; n++)
+			{
+				var r = Activator.CreateInstance(rt);
+				foreach (var x in rt.GetFields(inst))
+					if (x.FieldType == typeof(string)) x.SetValue(r, names[n]);
+					else if (x.FieldType == typeof(int)) x.SetValue(r, -1);
+					else if (x.FieldType == typeof(GameObject)) x.SetValue(r, BlankChild(parent, field.Name + n).gameObject);
+				records.SetValue(r, n);
+			}
+			return records;
+		}
+
+		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
+		static bool IsPart(Type t, bool whileNoInstance = true)
 		{
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
 				return false;
 			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
+			// (a view that keeps its own instance statically, GUIViewStageDungeon2.instance, is a part while none is there)
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-				if (s.FieldType == t) return false;
+				if (s.FieldType == t && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (p.PropertyType == t) return false;
 			return true;
+		}
+
+		static Object Instance(FieldInfo s)
+		{
+			try { return s.GetValue(null) as Object; } catch (TypeInitializationException) { return null; }
 		}
 	}
 }

@@ -77,8 +77,8 @@ namespace UnityEngine
 	}
 
 	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
-	// (Placeholder.IsSound) answers its sound as a blank clip, and a battle's prefab bundle that is not
-	// here (Placeholder.IsBattlePrefab) its prefab as a blank one
+	// (Placeholder.IsSound) answers its sound as a blank clip, and a bundle of the game's downloads that is not
+	// here (read as a blank one) its prefab as a blank one
 	public class AssetBundle : Object
 	{
 		internal bool sound, prefab;
