@@ -192,6 +192,15 @@ class TypedInput
 			.Select(c => c.gameObject).Distinct();
 		foreach (GameObject go in targets)
 			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go));
+		// in a battle, the board's eggs by their type number, a row of cells (x 0..7) per line (y 0..5)
+		Type battle = Type.GetType("GameBattle2, Assembly-CSharp");
+		UnityEngine.Object game = battle == null ? null : UnityEngine.Object.FindObjectOfType(battle);
+		if (game == null) return;
+		var mas = (Array)battle.GetField("pzlMas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+		var eggs = (Array)battle.GetField("pzl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+		Func<object, string, object> field = (o, f) => o.GetType().GetField(f).GetValue(o);
+		for (int y = 0; y < 6; y++)
+			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}
 
 	// in a dialog whose buttons answer by their place (GUICommonSelectPartsDialog), the number the tap answers
