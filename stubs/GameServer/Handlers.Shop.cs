@@ -31,5 +31,12 @@ namespace GameServer
 			p.LoginBonusPending = false;
 			return new JArray(J("loginBonusId", 1, "loginCount", p.LoginBonusCount));
 		}
+
+		// the returning player's dialog (WorldSelectMain): the same day's bonus as its reward row says
+		static JArray ContinuationLoginBonus(JArray normal)
+		{
+			return new JArray(normal.Select(b => LoginBonusRewardM[(int)b["loginCount"] - 1]).Select(r => J("day", r["loginCount"],
+				"assetCategoryId", r["assetCategoryId"], "assetValue", r["assetValue"], "assetNum", r["assetNum"])));
+		}
 	}
 }

@@ -186,15 +186,15 @@ namespace GameServer
 			On("000006", (c, q) => J("marqueeMessage", (string)MarqueeM[0]["message"], "isForce", 0));	// GET_MARQUEE
 
 			// GET_MY_PAGE_STATUS: 未読件数・ログインボーナス・お知らせ
-			On("000002", (c, q) => J("releaseStatus", "100000",					// MyPageStatus.GAME_FLAG from the right: the colosseum open "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
+			On("000002", (c, q) => { var bonus = LoginBonusNormal(c.P); return J("releaseStatus", "100000",					// MyPageStatus.GAME_FLAG from the right: the colosseum open "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
 				"comebackTarget", 0,
 				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
 					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", MissionRewardCount(c.P)),
-				"loginBonus", J("normal", LoginBonusNormal(c.P), "special", new JArray(), "campaign", new JArray()),
+				"loginBonus", J("normal", bonus, "special", new JArray(), "campaign", new JArray()),
 				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
 				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),
 				"panelMissionStatus", 0, "resumeDisabled", c.P.StartId == 0 ? 1 : 0,
-				"continuationLoginBonus", new JArray(), "multiPlayInfo", J("status", 0)));
+				"continuationLoginBonus", ContinuationLoginBonus(bonus), "multiPlayInfo", J("status", 0)); });
 
 			// マスタ (管理マスタは resData の下の名前つき配列で、ローカルDBに入る)
 			On("990001", (c, q) => Masters("loginBonusM", LoginBonusM));
