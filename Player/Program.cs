@@ -131,6 +131,8 @@ static class Program
 		battle.transform.Find("eggPanel").localPosition = Vector3.zero;
 		// the mask over the battle that stops the board's input is hidden until the battle shows it
 		battle.transform.Find("uiFrontMask").gameObject.SetActive(false);
+		// so is a unit's skill window until a unit's tap opens it
+		battle.transform.Find("skillWindowPrefabParent").gameObject.SetActive(false);
 		// the dungeon's opening animation plays once
 		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");

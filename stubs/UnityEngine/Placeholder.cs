@@ -261,6 +261,10 @@ namespace UnityEngine
 								var slot = BlankChild(c.transform, f.Name + i);
 								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
 							}
+					// a prefab's materials in an array the class makes with its length (GameBattle2.skillMonsterMaterial): blank ones
+					if (arr != null && et0 == typeof(Material))
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
