@@ -9,7 +9,8 @@
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
-//                             that answers by button number, the number a tap answers)
+//                             that answers by button number, the number a tap answers; in a battle, its
+//                             sequence, tutorial step and board of egg types, a line per row y 0..5)
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
@@ -199,6 +200,8 @@ class TypedInput
 		var mas = (Array)battle.GetField("pzlMas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		var eggs = (Array)battle.GetField("pzl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Func<object, string, object> field = (o, f) => o.GetType().GetField(f).GetValue(o);
+		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
 		for (int y = 0; y < 6; y++)
 			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}
