@@ -1,5 +1,5 @@
-// Stand-in of the game's server: the shop, present, login-bonus and mission requests that
-// HandlersOther.cs does not answer, and the parts of replies they share.
+// Stand-in of the game's server: the parts of the shop, present, login-bonus and mission replies that
+// the handlers in Handlers.cs and HandlersOther.cs share.
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -9,10 +9,6 @@ namespace GameServer
 {
 	public static partial class Handlers
 	{
-		static partial void ShopHandlers()
-		{
-		}
-
 		// the sheet of panel missions with each one's state for this player
 		static JObject PanelMissionInfo(Player p)
 		{

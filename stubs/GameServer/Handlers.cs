@@ -27,23 +27,13 @@ namespace GameServer
 		{
 			SystemHandlers();
 			OtherHandlers();
-			TutorialHandlers();
-			QuestHandlers();
-			MonsterHandlers();
 			FriendHandlers();
-			ShopHandlers();
 			LeagueHandlers();
-			StoryHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
-		static partial void TutorialHandlers();
-		static partial void QuestHandlers();
-		static partial void MonsterHandlers();
 		static partial void FriendHandlers();
-		static partial void ShopHandlers();
 		static partial void LeagueHandlers();
-		static partial void StoryHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
