@@ -2,7 +2,7 @@
 // SE loads (sounds not here are blank clips) reaching the audio stand-in; the web view bridge
 // (NpWebViewController) loading a page from the server stand-in and reading its answer; the movie
 // bridge (NpMovieController) playing and reporting the end from its own thread; the URL bridge
-// (NpURLController) opening the support address that the server gives.
+// (NpURLController) opening the support address that the server gives; the help list and a topic read.
 using System;
 using System.IO;
 using System.Linq;
@@ -123,5 +123,62 @@ public class StoryTests : IDisposable
 		Assert.EndsWith("Movie/movieOp1.mp4", NPVideoView.path);
 		for (int i = 0; i < 300 && !finished; i++) Thread.Sleep(10);
 		Assert.True(finished);
+	}
+
+	// the options' help list: the server's help list read into GUIViewHelpList's topics, the option top's
+	// help button opening the view, its categories and topics built, and a topic read in the web window
+	[Fact]
+	public void HelpListShowsTheServersTopicsAndATopicOpensItsPage()
+	{
+		var server = new GameServer.Server { Log = s => { } };
+		server.Start(0);
+		try
+		{
+			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
+			NpLocalDbController.closeConnection();
+			new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
+			new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
+			new GameObject("GUI").AddComponent<GUIManager>();
+			EngineHost.Step();
+			NpOAuthController.clearInitialized();
+			Assert.True(NpOAuthController.oauthInitialize("help-tests-" + Guid.NewGuid().ToString("N")));
+
+			bool done = false;
+			var receiver = new GameObject("receiver").AddComponent<Receiver>();
+			receiver.done = () => done = true;
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_HELP_LIST, receiver, "Ok", "Ok");
+			Frames(() => done, 500);
+			Assert.Equal(2, masterDataManager.Instance.userEtcData.helpCategorys.Length);
+
+			// the option top's help button, then the view's ShowGUI (the prefab's part)
+			GUIManager.LoadGUI("UIOptionTop");
+			var top = (GUIScreenOptionTop)GUIManager.GetGUI("UIOptionTop");
+			top.gameObject.SetActive(true);
+			top.btnEventPushOption4();
+			EngineHost.Step();
+			GUIViewHelpList.instance.ShowGUI();
+			// the rows the list made from its template, one a category
+			var categories = GUIViewHelpList.instance.GetComponentsInChildren<GUIHelpBaseListPart>(true).Where(c => c.name.EndsWith("(Clone)")).ToArray();
+			Assert.Equal(2, categories.Length);
+			var topics = categories.SelectMany(c => c.transform.Cast<Transform>()).Where(t => t.name.StartsWith("helpTopicPart")).ToArray();
+			Assert.Equal(3, topics.Length);
+
+			// a topic touched: the web window opens on its page, titled with its title
+			topics.Select(t => t.GetComponent<GUICollider>()).First(c => c.onTouchEnded != null).onTouchEnded(new Touch(), Vector2.zero, true);
+			Assert.Equal("はじめに", CMDWebWindow.title);
+			Assert.EndsWith("help/HelpView?helpId=1", CMDWebWindow.url);
+		}
+		finally
+		{
+			server.Stop();
+			NpOAuthController.clearInitialized();
+			NpLocalDbController.closeConnection();
+		}
+	}
+
+	class Receiver : MonoBehaviour
+	{
+		public Action done;
+		void Ok() { done(); }
 	}
 }
