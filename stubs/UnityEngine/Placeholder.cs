@@ -298,8 +298,12 @@ namespace UnityEngine
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
-						var element = BlankChild(c.transform, f.Name);
-						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
+						for (int n = ListLength(f), i = 0; i < n; i++)
+						{
+							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						}
 						f.SetValue(c, list);
 						continue;
 					}
@@ -418,6 +422,10 @@ namespace UnityEngine
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
+			// in GUIScreenFriend.ShowGUI), where no such object is live
+			foreach (var name in FoundNames(type))
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) BlankChild(parent, name);
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
@@ -519,6 +527,27 @@ namespace UnityEngine
 			return childNames[type] = names;
 		}
 
+		// the names (letters, digits, _) that the class's methods pass straight to GameObject.Find
+		static readonly Dictionary<Type, List<string>> foundNames = new Dictionary<Type, List<string>>();
+		static List<string> FoundNames(Type type)
+		{
+			List<string> names;
+			if (foundNames.TryGetValue(type, out names)) return names;
+			names = new List<string>();
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					var callee = ins[i].Key == OpCodes.Ldstr ? Callee(m, ins[i + 1]) : null;
+					if (callee == null || callee.DeclaringType != typeof(GameObject) || callee.Name != "Find") continue;
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+			}
+			return foundNames[type] = names;
+		}
+
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
@@ -585,6 +614,41 @@ namespace UnityEngine
 				}
 			}
 			return length;
+		}
+
+		// a list field read at the index of an int field of its class (ldfld list; ldarg.0; ldfld index; callvirt get_Item):
+		// one more than the highest constant that the game's code stores in that field (ldc.i4 N; stfld index), else 1
+		static readonly Dictionary<FieldInfo, int> listLengths = new Dictionary<FieldInfo, int>();
+		static int ListLength(FieldInfo field)
+		{
+			int n;
+			if (listLengths.TryGetValue(field, out n)) return n;
+			n = 1;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			Func<MethodInfo, KeyValuePair<OpCode, int>, FieldInfo> fieldOf = (m, i) => { try { return i.Key == OpCodes.Ldfld || i.Key == OpCodes.Stfld ? m.Module.ResolveField(i.Value) : null; } catch (ArgumentException) { return null; } };
+			var index = new List<FieldInfo>();
+			foreach (var m in field.DeclaringType.GetMethods(all))
+			{
+				var ins = Instructions(m).ToList();
+				for (int k = 0; k + 3 < ins.Count; k++)
+					if (fieldOf(m, ins[k]) == field && ins[k + 1].Key == OpCodes.Ldarg_0 && fieldOf(m, ins[k + 2]) is FieldInfo g && g.FieldType == typeof(int)
+						&& Callee(m, ins[k + 3])?.Name == "get_Item")
+						index.Add(g);
+			}
+			if (index.Count > 0)
+				foreach (var t in field.Module.GetTypes())
+					foreach (var m in t.GetMethods(all))
+					{
+						var ins = Instructions(m).ToList();
+						for (int k = 0; k + 1 < ins.Count; k++)
+						{
+							if (ins[k + 1].Key != OpCodes.Stfld || !index.Contains(fieldOf(m, ins[k + 1]))) continue;
+							var ld = ins[k].Key;
+							if (ld.Value >= OpCodes.Ldc_I4_0.Value && ld.Value <= OpCodes.Ldc_I4_8.Value) n = Math.Max(n, ld.Value - OpCodes.Ldc_I4_0.Value + 1);
+							else if (ld == OpCodes.Ldc_I4_S || ld == OpCodes.Ldc_I4) n = Math.Max(n, ins[k].Value + 1);
+						}
+					}
+			return listLengths[field] = n;
 		}
 
 		// a prefab's array of records (a serializable class of the game with a name and an object) that the
