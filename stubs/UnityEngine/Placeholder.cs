@@ -215,6 +215,7 @@ namespace UnityEngine
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
+			type = RowClass(type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -222,8 +223,43 @@ namespace UnityEngine
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
+			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
+			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
+			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
+			if (seen != null)
+				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
+		}
+
+		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
+		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
+		static Type RowClass(Type type)
+		{
+			if (type.Name != "GUIListPart") return type;
+			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
+				var rows = new HashSet<Type>();
+				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					foreach (var ins in Instructions(other))
+					{
+						Type t = null;
+						try
+						{
+							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
+							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
+						}
+						catch (ArgumentException) { }
+						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
+					}
+				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
+			}
+			return type;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
