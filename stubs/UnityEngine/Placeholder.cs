@@ -278,7 +278,11 @@ namespace UnityEngine
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
-			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
+			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
+			else child.transform.position = at;
+			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
 			return child.transform;
 		}
 
