@@ -215,6 +215,7 @@ namespace UnityEngine
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
+			if (type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
