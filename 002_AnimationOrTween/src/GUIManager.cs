@@ -175,6 +175,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (gui == null) {
 			return;
 		}
+		// 画面はその ShowGUI の前から有効 (GUIScreenMShakeTop.ShowGUI は base.ShowGUI の前に GameObject.Find で自分の部品を探す)
+		gui.gameObject.SetActive (true);
 		gui.ShowGUI ();
 		if (gui is GUIScreen) {
 			showGUI = gui;
