@@ -12,6 +12,8 @@
 //                             that answers by button number, the number a tap answers; in a battle, its
 //                             sequence, tutorial step and board of egg types, a line per row y 0..5)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
+//   gps LAT LON               the device's location service on, with that place (it is off until then)
+//   shake                     the device shaken: a few frames of strong acceleration
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
@@ -69,8 +71,22 @@ class TypedInput
 				return w.Length > 1 && float.TryParse(w[1], out secs) ? Wait(secs, w.Length > 2 ? w[2] : null) : Usage("wait SECS [SCREEN]");
 			case "list": List(); return null;
 			case "type": return w.Length > 1 ? TypeText(string.Join(" ", w.Skip(1))) : Usage("type TEXT");
-			default: return Usage("tap, send, drag, wait, list or type");
+			case "gps":
+				float lat, lon;
+				if (w.Length < 3 || !float.TryParse(w[1], out lat) || !float.TryParse(w[2], out lon)) return Usage("gps LAT LON");
+				Input.location.isEnabledByUser = true;
+				Input.location.lastData = new LocationInfo { latitude = lat, longitude = lon };
+				return null;
+			case "shake": return Shake();
+			default: return Usage("tap, send, drag, wait, list, type, gps or shake");
 		}
+	}
+
+	// the device shaken: a few frames of strong acceleration (3 g), then at rest
+	static IEnumerator<bool> Shake()
+	{
+		for (int i = 0; i < 5; i++) { Input.acceleration = new Vector3(0f, 3f, 0f); yield return true; }
+		Input.acceleration = Vector3.zero;
 	}
 
 	static IEnumerator<bool> Usage(string usage)

@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] frameTouches) { current = frameTouches; }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get; }
-		public static Vector3 acceleration { get; }
+		public static Vector3 acceleration { get; set; }		// (set by the Player's typed shake)
 		public static LocationService location { get; } = new LocationService();
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
