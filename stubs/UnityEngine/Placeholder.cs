@@ -97,8 +97,8 @@ namespace UnityEngine
 					var callee = Callee(m, ins.Value.Value);
 					if (callee == null) return false;
 					if (callee.Name == "Instantiate" && callee.DeclaringType == typeof(Object)) return true;
-					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity, a transform's position and rotation)
-					if (!callee.DeclaringType.IsValueType && !(callee.DeclaringType == typeof(Transform) && callee.Name.StartsWith("get_"))) return false;
+					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity, an object's transform.position and rotation)
+					if (!callee.DeclaringType.IsValueType && !(callee.DeclaringType.Assembly == typeof(Transform).Assembly && callee.Name.StartsWith("get_"))) return false;
 					continue;
 				}
 				if (op == OpCodes.Nop || op == OpCodes.Castclass || op == OpCodes.Isinst || op.Name.StartsWith("ldc.") || op.Name.StartsWith("ldloc")
