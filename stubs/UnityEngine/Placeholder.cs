@@ -333,6 +333,10 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
+					// a prefab's own asset left empty, a material or an asset object (GUIScreenMonsterShakeSSAnimation's
+					// particleMaterial, _ssDatabase): a blank one
+					if ((ft == typeof(Material) || (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract)) && f.GetValue(c) == null)
+					{ f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
