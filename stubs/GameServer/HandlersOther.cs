@@ -315,7 +315,13 @@ namespace GameServer
 				deck[0] = m.UserMonsterId;
 				return new JObject();
 			});
-			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
+			On("020008", (c, q) => {												// PROFILE_GET_PLAY_DATA: 選択中のパーティの5体 (空きは 0)
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				var party = who.Decks[Math.Min(who.SelectDeckNum, who.Decks.Length - 1)].Select(id => who.Monsters.FirstOrDefault(m => m.UserMonsterId == id)).ToList();
+				return J("playData", J("level", who.Level, "clearDungeonCount", who.ClearedDungeons.Count, "shakeNum", who.Shakes.Count(s => s.Got),
+					"monsterMasterIds", new JArray(party.Select(m => m == null ? 0 : m.MonsterId)), "monsterLevels", new JArray(party.Select(m => m == null ? 0 : m.Level))));
+			});
 			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
 			On("020013", (c, q) => {
