@@ -300,7 +300,11 @@ namespace GameServer
 				to.Comments.Add(new Comment { CommentId = c.S.NextCommentId++, FromUserId = c.P.UserId, Message = text, Time = DateTime.Now });
 				return new JObject();
 			});
-			On("020006", (c, q) => new JObject());								// PROFILE_SET_FAVORITE_FRIEND / PROFILE_SET_FAVORITE_MONSTER_LIST
+			On("020006", (c, q) => {												// PROFILE_SET_FAVORITE_FRIEND (isDeleteFlg 1 で外す) / PROFILE_SET_FAVORITE_MONSTER_LIST
+				int target = Int(q, "targetUserId");
+				if (target != 0) { c.P.FavoriteUsers.Remove(target); if (Int(q, "isDeleteFlg") == 0) { Other(c, target); c.P.FavoriteUsers.Add(target); } }
+				return new JObject();
+			});
 			// PROFILE_REMOVE_COMMENT: 自分のプロフィールのコメントを消す
 			On("020011", (c, q) => {
 				int id = Int(q, "comment_id");
@@ -322,7 +326,8 @@ namespace GameServer
 				return J("playData", J("level", who.Level, "clearDungeonCount", who.ClearedDungeons.Count, "shakeNum", who.Shakes.Count(s => s.Got),
 					"monsterMasterIds", new JArray(party.Select(m => m == null ? 0 : m.MonsterId)), "monsterLevels", new JArray(party.Select(m => m == null ? 0 : m.Level))));
 			});
-			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+				"favoriteMonsterList", new JArray()));
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
 			On("020013", (c, q) => {
 				int target = Int(q, "targetUserId");
