@@ -28,4 +28,17 @@ public partial class ApiJobTests
 		Assert.Equal(before + 1, comments.Length);
 		Assert.Contains(comments, m => m.Comment == "またあそぼうね" && m.UserId == player.UserId);
 	}
+
+	// お気に入りフレンド (UIUserFave): 一覧の2人から1人を外すと (Request_DelFave)、次の一覧に残りの1人
+	[Fact]
+	public void AFavouriteFriendRemovedLeavesTheOtherInTheNextList()
+	{
+		Assert.Equal("ok", Access(APIAccessId.PROFILE_GET_FAVORITE_LIST));
+		Assert.Equal(2, masterDataManager.Instance.profileData.favoriteUserListItems.Length);
+
+		Assert.Equal("ok", Access(APIAccessId.PROFILE_SET_FAVORITE_FRIEND, new APIAccessParameter { m_nProfileTargetUserId = GameServer.ServerState.FRIEND_USER_ID,
+			m_nProfileFavoriteSetType = 1, m_nProfileFavoriteSetUpdateType = 2 }));
+		Assert.Equal("ok", Access(APIAccessId.PROFILE_GET_FAVORITE_LIST));
+		Assert.Equal(GameServer.ServerState.FRIEND2_USER_ID, masterDataManager.Instance.profileData.favoriteUserListItems.Single().UserId);
+	}
 }
