@@ -214,7 +214,7 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		internal static Component Blank(GameObject go, Type type)
 		{
-			if (!IsPart(type)) return null;
+			if (!IsPart(type) || CastsItself(type)) return null;
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -224,6 +224,27 @@ namespace UnityEngine
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			return c;
+		}
+
+		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
+		// GUISelectPanelLR.GetUsePitch) is a prefab's part only as that subclass: a look-up of it on a blank finds
+		// none (its callers check: GUICommonMultiViewLR.ShowGUI)
+		static readonly Dictionary<Type, bool> castsItself = new Dictionary<Type, bool>();
+		static bool CastsItself(Type type)
+		{
+			bool casts;
+			if (castsItself.TryGetValue(type, out casts)) return casts;
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m, m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]).ToList();
+				for (int i = 0; i + 1 < ins.Count && !casts; i++)
+				{
+					if (ins[i].Value.Key != OpCodes.Ldarg_0 || ins[i + 1].Value.Key != OpCodes.Castclass) continue;
+					try { Type sub = m.Module.ResolveType(ins[i + 1].Value.Value); casts = sub != type && type.IsAssignableFrom(sub); } catch (ArgumentException) { }
+				}
+				if (casts) break;
+			}
+			return castsItself[type] = casts;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)

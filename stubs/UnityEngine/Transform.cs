@@ -92,7 +92,8 @@ namespace UnityEngine
 		public Transform root { get { var t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
-		public Transform GetChild(int index) { return children[index]; }
+		// a placeholder asked for a child by a place it has not (DungeonConfirm2's GetChild(0)) holds blank children up to it
+		public Transform GetChild(int index) { while (owner.placeholder && index >= children.Count) Placeholder.BlankChild(this, owner.name + children.Count); return children[index]; }
 		public void SetSiblingIndex(int index)
 		{
 			if (parentTransform == null) return;
