@@ -214,6 +214,7 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		internal static Component Blank(GameObject go, Type type)
 		{
+			type = CallerCast(type) ?? type;
 			if (!IsPart(type)) return null;
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
@@ -265,6 +266,7 @@ namespace UnityEngine
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -317,7 +319,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true))) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -635,7 +637,7 @@ namespace UnityEngine
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
-		static bool IsPart(Type t, bool whileNoInstance = true)
+		static bool IsPart(Type t, bool whileNoInstance = true, bool anyInstance = false)
 		{
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
@@ -643,10 +645,37 @@ namespace UnityEngine
 			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
 			// (a view that keeps its own instance statically, GUIViewStageDungeon2.instance, is a part while none is there)
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-				if (s.FieldType == t && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
+				if (s.FieldType == t && !anyInstance && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (p.PropertyType == t) return false;
 			return true;
+		}
+
+		// a look-up of a class whose caller casts the part found to one of its subclasses (`_Panel as
+		// GUISelectPaneleEndless_MainMenu` in GUIViewEndless_MainMenu.SetCommonUI) finds that subclass: the prefab holds it
+		static readonly Dictionary<KeyValuePair<MethodBase, Type>, Type> callerCasts = new Dictionary<KeyValuePair<MethodBase, Type>, Type>();
+		static Type CallerCast(Type type)
+		{
+			var caller = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod())
+				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+			if (caller == null) return null;
+			var key = new KeyValuePair<MethodBase, Type>(caller, type);
+			Type sub;
+			if (callerCasts.TryGetValue(key, out sub)) return sub;
+			var subs = new HashSet<Type>();
+			foreach (var ins in Instructions(caller))
+				if (ins.Key == OpCodes.Isinst || ins.Key == OpCodes.Castclass)
+					try { var t = caller.Module.ResolveType(ins.Value); if (t != type && type.IsAssignableFrom(t) && !t.IsAbstract) subs.Add(t); } catch (ArgumentException) { }
+			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
+		}
+
+		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
+		// the scene's GUIFaceIndicator.instance) holds its own one-of-a-kind parts too (its GUITitle)
+		static bool LaterCopy(Type t)
+		{
+			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+				if (s.FieldType != t && s.FieldType.IsAssignableFrom(t) && Instance(s) != null) return true;
+			return false;
 		}
 
 		static Object Instance(FieldInfo s)

@@ -22,14 +22,16 @@ public class iTweenPath : MonoBehaviour
 		}
 	}
 
-	// the points of the path of that name, or null when no such path is in the scene
+	// the points of the path of that name; the prefabs that hold the paths are not here (placeholders
+	// stand for them), so a name no path in the scene has is a blank path: one point, where a mover that
+	// does not move to the path's start stays
 	public static Vector3[] GetPath(string name)
 	{
 		iTweenPath path;
 		if (name != null && paths.TryGetValue(name, out path)) {
 			return path.nodes.ToArray();
 		}
-		return null;
+		return new Vector3[] { Vector3.zero };
 	}
 
 	// the same points from the last to the first
