@@ -207,7 +207,7 @@ namespace GameServer
 			On("990102", (c, q) => Masters("monsterAutoSkillM", MonsterAutoSkillM));
 			On("990103", (c, q) => Masters("monsterActionSkillM", MonsterActionSkillM));
 			On("990104", (c, q) => Masters("monsterEvolutionM", MonsterEvolutionM));
-			On("990105", (c, q) => Masters("monsterEvolutionUltimateM", new JObject[0]));
+			On("990105", (c, q) => Masters("monsterEvolutionUltimateM", MonsterEvolutionUltimateM));
 			On("990106", (c, q) => Masters("monsterExperienceM", MonsterExperienceM));
 			On("990107", (c, q) => Masters("monsterScaleM", MonsterScaleM));
 			On("990108", (c, q) => Masters("monsterPuzzleSkillM", new JObject[0]));

@@ -177,10 +177,14 @@ namespace GameServer
 				c.P.SeenMonsters.Add(b.MonsterId);
 				return J("isDeckCostOverFlg", 0);
 			});
-			On("010302", (c, q) => {												// MONSTER_FUSION: 相手は消えて、経験値を渡す
+			On("010302", (c, q) => {												// MONSTER_FUSION (究極進化): 究極進化表の二体が合わさり、相手は消える
 				OwnedMonster b = Own(c, Int(q, "baseMonster")), partner = Own(c, Int(q, "partnerMonster"));
-				if (b == partner) throw new ApiError("E-MO03", "素材が正しくありません");
-				b.Exp += (int)Master(MonsterM, "monsterId", partner.MonsterId)["fusionExp"];
+				JObject ult = MonsterEvolutionUltimateM.FirstOrDefault(u => new[] { (int)u["monsterId1"], (int)u["monsterId2"] }.OrderBy(x => x).SequenceEqual(new[] { b.MonsterId, partner.MonsterId }.OrderBy(x => x)));
+				if (b == partner || ult == null) throw new ApiError("E-MO03", "素材が正しくありません");
+				if (c.P.Gamemoney < (int)ult["needMoney"]) throw new ApiError("E-MO04", "コインが足りません");
+				c.P.Gamemoney -= (int)ult["needMoney"];
+				b.MonsterId = (int)ult["evolutionMonsterId"];
+				c.P.SeenMonsters.Add(b.MonsterId);
 				c.P.Monsters.Remove(partner);
 				return J("isDeckCostOverFlg", 0);
 			});

@@ -79,6 +79,9 @@ namespace GameServer
 			J("monsterId", 1, "monsterName", "ヒヨコン", "rare", 1, "attribute", 1, "tribe", 1, "hp", 120, "hpMax", 600, "attack", 40, "attackMax", 200, "magic", 30, "magicMax", 150, "cost", 3, "maxLevel", 10, "price", 100, "fusionExp", 100, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
 			J("monsterId", 2, "monsterName", "ニワトリン", "rare", 2, "attribute", 1, "tribe", 1, "hp", 240, "hpMax", 1200, "attack", 80, "attackMax", 400, "magic", 60, "magicMax", 300, "cost", 6, "maxLevel", 20, "price", 300, "fusionExp", 300, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 2, "size", 2),
 			J("monsterId", 3, "monsterName", "イシゴロン", "rare", 1, "attribute", 2, "tribe", 2, "hp", 150, "hpMax", 700, "attack", 30, "attackMax", 160, "magic", 20, "magicMax", 100, "cost", 2, "maxLevel", 10, "price", 80, "fusionExp", 120, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
+			// 進化の素材 (tribe 8: モンスター屋用) と、ニワトリンとイシゴロンの究極進化 (MonsterEvolutionUltimateM)
+			J("monsterId", 5, "monsterName", "シンカダマ", "rare", 1, "attribute", 1, "tribe", 8, "hp", 10, "hpMax", 10, "attack", 1, "attackMax", 1, "magic", 1, "magicMax", 1, "cost", 1, "maxLevel", 1, "price", 50, "fusionExp", 50, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
+			J("monsterId", 6, "monsterName", "ホウオウン", "rare", 3, "attribute", 1, "tribe", 1, "hp", 400, "hpMax", 2000, "attack", 120, "attackMax", 600, "magic", 90, "magicMax", 450, "cost", 9, "maxLevel", 30, "price", 600, "fusionExp", 600, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 3, "size", 2),
 		};
 		public static readonly JObject[] MonsterAutoSkillM = {
 			J("monsterAutoSkillId", 1, "name", "ちからアップ", "simpleDescription", "攻撃力が少し上がる", "description", "攻撃力が少し上がる", "type", 1, "effect", 1, "rate", 10, "point", 10, "second", 0.0),
@@ -88,7 +91,11 @@ namespace GameServer
 		};
 		public static readonly JObject[] MonsterEvolutionM = {
 			// monsterId: the monster that evolves (into the one of its category one step up); materialId1..5: what it eats
-			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 3, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 5, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+		};
+		public static readonly JObject[] MonsterEvolutionUltimateM = {
+			// monsterId1 と monsterId2 が合わさって evolutionMonsterId になる
+			J("monsterEvolutionUltimateId", 1, "monsterId1", 2, "monsterId2", 3, "evolutionMonsterId", 6, "needMoney", 300, "levelMaxNeedMoney", 200),
 		};
 		public static readonly JObject[] MonsterExperienceM = Enumerable.Range(1, 20)
 			.Select(l => J("monsterExperienceId", l, "experienceType", 1, "level", l, "experienceNum", (l - 1) * (l - 1) * 50)).ToArray();
@@ -167,7 +174,7 @@ namespace GameServer
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
 			if (PastTutorial) p.TutorialStatus = 1;
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
-			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
+			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3, 5, 5 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });
