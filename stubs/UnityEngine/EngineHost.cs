@@ -185,7 +185,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		static void Activate(Behaviour b)
+		internal static void Activate(Behaviour b)
 		{
 			if (!b.awoken)
 			{

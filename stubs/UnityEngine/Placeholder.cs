@@ -223,6 +223,9 @@ namespace UnityEngine
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
+			// a list row's part asked for while its list is still hidden awakes at once, as the prefab's part did when
+			// Instantiate made the row (the album reward rows are filled before their screen shows)
+			else if (c is Behaviour r && IsRow(type) && go.activeSelf) EngineHost.Activate(r);
 			return c;
 		}
 
