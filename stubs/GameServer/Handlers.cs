@@ -206,7 +206,8 @@ namespace GameServer
 			On("990002", (c, q) => Masters("loginBonusRewardM", LoginBonusRewardM));
 			On("990003", (c, q) => Masters("assetCategoryM", AssetCategoryM));
 			On("990004", (c, q) => Masters("marqueeAll", MarqueeM));
-			On("990101", (c, q) => Masters("monsterM", MonsterM.Concat(TutorialMonsterM).ToArray()));
+			On("990101", (c, q) => Masters("monsterM", MonsterM.Concat(TutorialMonsterM)	// the album's number (monsterCollectionId) is the monster's id
+				.Select(m => { var r = (JObject)m.DeepClone(); r["monsterCollectionId"] = m["monsterId"]; return r; }).ToArray()));
 			On("990102", (c, q) => Masters("monsterAutoSkillM", MonsterAutoSkillM));
 			On("990103", (c, q) => Masters("monsterActionSkillM", MonsterActionSkillM));
 			On("990104", (c, q) => Masters("monsterEvolutionM", MonsterEvolutionM));

@@ -212,13 +212,20 @@ namespace UnityEngine
 		// (on a prefab of parts only, or on a class's own part object (GUIGachaWeb.goWebHeader), the part looked up is the
 		// prefab's own, its object fields its own children as a class's are)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
+			// a list row holds one row part: a blank one of a sibling row class, made for an earlier look-up
+			// (MonsterData's GUIListPartMonster on an album icon), gives way to the row part asked for now (GUIListPartMonsterA)
+			if (IsRow(type))
+				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
+					Object.DestroyImmediate(other);
 			var c = EngineHost.CreateComponent(go, type);
+			if (IsRow(type)) blankRows.Add(c, c);
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
