@@ -217,6 +217,7 @@ namespace UnityEngine
 		{
 			type = CallerCast(type) ?? type;
 			if (!IsPart(type) || CastsItself(type)) return null;
+			type = RowClass(type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -230,6 +231,14 @@ namespace UnityEngine
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
+			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
+			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
+			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
+			if (seen != null)
+				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			// a list row's part asked for while its list is still hidden awakes at once, as the prefab's part did when
 			// Instantiate made the row (the album reward rows are filled before their screen shows)
@@ -256,6 +265,33 @@ namespace UnityEngine
 				if (casts) break;
 			}
 			return castsItself[type] = casts;
+		}
+
+		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
+		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
+		static Type RowClass(Type type)
+		{
+			if (type.Name != "GUIListPart") return type;
+			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
+				var rows = new HashSet<Type>();
+				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					foreach (var ins in Instructions(other))
+					{
+						Type t = null;
+						try
+						{
+							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
+							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
+						}
+						catch (ArgumentException) { }
+						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
+					}
+				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
+			}
+			return type;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
@@ -334,8 +370,12 @@ namespace UnityEngine
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
-						var element = BlankChild(c.transform, f.Name);
-						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
+						for (int n = ListLength(f), i = 0; i < n; i++)
+						{
+							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						}
 						f.SetValue(c, list);
 						continue;
 					}
@@ -454,6 +494,10 @@ namespace UnityEngine
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
+			// in GUIScreenFriend.ShowGUI), where no such object is live
+			foreach (var name in FoundNames(type))
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) BlankChild(parent, name);
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
@@ -555,6 +599,27 @@ namespace UnityEngine
 			return childNames[type] = names;
 		}
 
+		// the names (letters, digits, _) that the class's methods pass straight to GameObject.Find
+		static readonly Dictionary<Type, List<string>> foundNames = new Dictionary<Type, List<string>>();
+		static List<string> FoundNames(Type type)
+		{
+			List<string> names;
+			if (foundNames.TryGetValue(type, out names)) return names;
+			names = new List<string>();
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					var callee = ins[i].Key == OpCodes.Ldstr ? Callee(m, ins[i + 1]) : null;
+					if (callee == null || callee.DeclaringType != typeof(GameObject) || callee.Name != "Find") continue;
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+			}
+			return foundNames[type] = names;
+		}
+
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
@@ -621,6 +686,41 @@ namespace UnityEngine
 				}
 			}
 			return length;
+		}
+
+		// a list field read at the index of an int field of its class (ldfld list; ldarg.0; ldfld index; callvirt get_Item):
+		// one more than the highest constant that the game's code stores in that field (ldc.i4 N; stfld index), else 1
+		static readonly Dictionary<FieldInfo, int> listLengths = new Dictionary<FieldInfo, int>();
+		static int ListLength(FieldInfo field)
+		{
+			int n;
+			if (listLengths.TryGetValue(field, out n)) return n;
+			n = 1;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			Func<MethodInfo, KeyValuePair<OpCode, int>, FieldInfo> fieldOf = (m, i) => { try { return i.Key == OpCodes.Ldfld || i.Key == OpCodes.Stfld ? m.Module.ResolveField(i.Value) : null; } catch (ArgumentException) { return null; } };
+			var index = new List<FieldInfo>();
+			foreach (var m in field.DeclaringType.GetMethods(all))
+			{
+				var ins = Instructions(m).ToList();
+				for (int k = 0; k + 3 < ins.Count; k++)
+					if (fieldOf(m, ins[k]) == field && ins[k + 1].Key == OpCodes.Ldarg_0 && fieldOf(m, ins[k + 2]) is FieldInfo g && g.FieldType == typeof(int)
+						&& Callee(m, ins[k + 3])?.Name == "get_Item")
+						index.Add(g);
+			}
+			if (index.Count > 0)
+				foreach (var t in field.Module.GetTypes())
+					foreach (var m in t.GetMethods(all))
+					{
+						var ins = Instructions(m).ToList();
+						for (int k = 0; k + 1 < ins.Count; k++)
+						{
+							if (ins[k + 1].Key != OpCodes.Stfld || !index.Contains(fieldOf(m, ins[k + 1]))) continue;
+							var ld = ins[k].Key;
+							if (ld.Value >= OpCodes.Ldc_I4_0.Value && ld.Value <= OpCodes.Ldc_I4_8.Value) n = Math.Max(n, ld.Value - OpCodes.Ldc_I4_0.Value + 1);
+							else if (ld == OpCodes.Ldc_I4_S || ld == OpCodes.Ldc_I4) n = Math.Max(n, ins[k].Value + 1);
+						}
+					}
+			return listLengths[field] = n;
 		}
 
 		// a prefab's array of records (a serializable class of the game with a name and an object) that the
