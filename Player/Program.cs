@@ -99,6 +99,8 @@ static class Program
 		socket.AddComponent("APISocketMatching");
 		socket.AddComponent("APISocketMultiBattle");
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
+		// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
+		Placeholder.Create("LifeIndicator", guiFace.GetType().Assembly.GetType("GUILifeIndicator")).transform.parent = indicator.transform;
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent("GameSoundManager");
 		// its prefab fields are set before its Awake, as the scene's values are
 		GameObject monsterManager = new GameObject("MonsterManager");
