@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// 画面の基本クラス。GUIMain が画面を切り替える時に、切替効果の種類・時間・色をここから読む。
-/// 表示する時に、この画面用のフェイスバー (GUIFace / GUIFaceIndicator) の出し方を渡して出し直す
-/// (出し方は各バーの ShowGUI が読む。バーの要らない画面は Outside で外へ置くか、自分の ShowGUI で隠す)。
+/// 表示する時に、この画面用のフェイスバー (GUIFace / GUIFaceIndicator) の出し方を渡し、下のバー (GUIFace) を
+/// 出し直す (出し方は GUIFace.ShowGUI が読む。バーの要らない画面は Outside で外へ置くか、自分の ShowGUI で隠す)。
 /// </summary>
 public class GUIScreen : GUIBase
 {
@@ -36,7 +36,6 @@ public class GUIScreen : GUIBase
 		}
 		if (GUIFaceIndicator.instance != null) {
 			GUIFaceIndicator.instance.faceindicatorType = faceindicatorType;
-			GUIFaceIndicator.instance.ShowGUI ();
 			if (hideClipOnAwake) {
 				GUIFaceIndicator.HideDrawClip ();
 			}

@@ -27,12 +27,13 @@ namespace GameServer
 			Tuple.Create(SHOP_EXCHANGE_UNIT_MAX, "モンスターBOXを5増やす", SHOP_EXCHANGE_COST, ASSET_UNIT_MAX, 5),
 		};
 
-		// the panel missions, a sheet of 3 x 3 as the game lays it out (sheetDetailId, name, star pieces given, whether the player has done it);
+		// the panel missions, a sheet of 3 x 3 as the game lays it out (sheetDetailId, name, star pieces given, whether the player has done it),
+		// those a player can do from the home screen first (a blank prefab lays all panels on one place: a tap takes the first);
 		// a reward received goes to the present box
 		public static readonly Tuple<int, string, int, Func<Player, bool>>[] PanelMissions = {
 			Tuple.Create<int, string, int, Func<Player, bool>>(1, "ログインする", 1, p => p.LoginCount >= 1),
-			Tuple.Create<int, string, int, Func<Player, bool>>(2, "クエストを1回クリアする", 2, p => p.ClearedDungeons.Count >= 1),
 			Tuple.Create<int, string, int, Func<Player, bool>>(3, "ガチャを1回まわす", 2, p => p.GachaHistory.Count >= 1),
+			Tuple.Create<int, string, int, Func<Player, bool>>(2, "クエストを1回クリアする", 2, p => p.ClearedDungeons.Count >= 1),
 			Tuple.Create<int, string, int, Func<Player, bool>>(4, "ともだちを2人にする", 3, p => p.Friends.Count >= 2),
 			Tuple.Create<int, string, int, Func<Player, bool>>(5, "モンスターを5体あつめる", 2, p => p.Monsters.Count >= 5),
 			Tuple.Create<int, string, int, Func<Player, bool>>(6, "クエストを3回クリアする", 3, p => p.ClearedDungeons.Count >= 3),
