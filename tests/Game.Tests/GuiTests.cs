@@ -16,7 +16,7 @@ public class GuiTests
 		typeof(GUIManager).TypeInitializer.Invoke(null, null);
 	}
 
-	static GameObject Scene()
+	internal static GameObject Scene()
 	{
 		FreshGuiStatics();
 		string dir = Path.Combine(Path.GetTempPath(), "gui-tests-" + Guid.NewGuid().ToString("N"));
