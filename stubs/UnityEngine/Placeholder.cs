@@ -292,6 +292,9 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
+					// so is a prefab's single material or asset left empty (GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
+					if ((ft == typeof(Material) || (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract)) && f.GetValue(c) == null)
+					{ f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
