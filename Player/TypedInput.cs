@@ -12,7 +12,7 @@
 //                             that answers by button number, the number a tap answers; in a battle, its
 //                             sequence, tutorial step and board of egg types, a line per row y 0..5)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
-// A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
+// A name holding spaces stands in double quotes; NAME/.. is the parent of NAME. Lines starting with # are comments. The end of input ends the Player.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -81,6 +81,8 @@ class TypedInput
 
 	static GameObject Target(string name)
 	{
+		// NAME/.. is NAME's parent: one of two same-named objects told apart by a child of its own (View/FriendCountTxt/..)
+		if (name.EndsWith("/..")) { GameObject child = Target(name.Substring(0, name.Length - 3)); return child != null ? child.transform.parent.gameObject : null; }
 		GameObject go = GameObject.Find(name);
 		if (go == null) Console.WriteLine("[input] no active object " + name);
 		return go;

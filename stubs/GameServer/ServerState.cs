@@ -115,9 +115,9 @@ namespace GameServer
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
 				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0);
-		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 } }
+		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 }, new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 } }
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
-				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主" }[i]; return o; })).ToArray();
+				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "けもの道" }[i]; return o; })).ToArray();
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };
@@ -166,6 +166,7 @@ namespace GameServer
 		{
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
 			if (PastTutorial) p.TutorialStatus = 1;
+			if (PastTutorial) p.Stamina -= 5;	// チュートリアルの冒険で使った分 (けもの道の 18 には足りない)
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
 			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };

@@ -10,6 +10,9 @@ namespace UnityEngine
 {
 	internal static class Cloner
 	{
+		// the copies Instantiate made (each root with its original)
+		internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> Copies = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -24,6 +27,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var clone = CopyTree(go, null, map);
 			clone.name = go.name + "(Clone)";
+			Copies.Add(clone, go);
 			var t = clone.transform;
 			foreach (var pair in map)
 				if (pair.Key is Component)

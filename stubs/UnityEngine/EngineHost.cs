@@ -185,6 +185,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		// a part awoken as the prefab's own copy was at Instantiate, though its object now stands under an inactive one
+		internal static void Awaken(Behaviour b)
+		{
+			if (!b.awoken) { b.awoken = true; Messages.CallMagic(b, "Awake"); }
+		}
+
 		static void Activate(Behaviour b)
 		{
 			if (!b.awoken)

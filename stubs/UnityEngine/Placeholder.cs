@@ -223,6 +223,9 @@ namespace UnityEngine
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
+			// a row copied from a template at an active root, then put under a hidden list (GUISelectPanelStageFriend's
+			// rows), had its parts awoken at that copy: its own part looked up now is awoken at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Awaken(r);
 			return c;
 		}
 
@@ -338,7 +341,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) || CastsItself(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
