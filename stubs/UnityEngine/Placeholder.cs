@@ -240,9 +240,10 @@ namespace UnityEngine
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
-			// a list row's part asked for while its list is still hidden awakes at once, as the prefab's part did when
-			// Instantiate made the row (the album reward rows are filled before their screen shows)
-			else if (c is Behaviour r && IsRow(type) && go.activeSelf) EngineHost.Activate(r);
+			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
+			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
+			// the copy's parts: its own part looked up now awakes at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
 		}
 
@@ -393,7 +394,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true))) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
