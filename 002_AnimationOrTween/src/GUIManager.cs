@@ -235,7 +235,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 	public static GameObject LoadCommonGUI (string path, GameObject parent = null)
 	{
 		string name = path.Substring (path.LastIndexOf ('/') + 1);
-		GameObject go = CreateObject (COMMON_PATH + path, name, typeof(Component), parent != null ? parent.transform : Root);
+		GameObject go = CreateObject (COMMON_PATH + path, name, typeof(Component), parent != null ? parent.transform : Root, Placeholder.PrefabClass (path));
 		if (go == null) {
 			Debug.LogWarning ("LoadCommonGUI: not found " + path);
 		}

@@ -31,6 +31,7 @@ namespace UnityEngine
 			t.localPosition = position ?? go.transform.position;
 			t.localRotation = rotation ?? go.transform.rotation;
 			if (clone.activeInHierarchy) EngineHost.ActivateTree(t, true);
+			if (clone.placeholder && clone.activeInHierarchy) Placeholder.Copied(clone);
 			return map[original];
 		}
 

@@ -185,6 +185,14 @@ namespace UnityEngine
 			return c;
 		}
 
+		// Awake alone (a blank part of a copy that woke at its Instantiate: Placeholder.Blank)
+		internal static void Awaken(Behaviour b)
+		{
+			if (b.awoken) return;
+			b.awoken = true;
+			Messages.CallMagic(b, "Awake");
+		}
+
 		static void Activate(Behaviour b)
 		{
 			if (!b.awoken)

@@ -224,6 +224,9 @@ namespace UnityEngine
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
+			// a part of a copy that the code instantiated active, as Unity's Instantiate wakes the copy's parts at once, woke
+			// there, even where the code then put the copy under an inactive object (a list row built into a hidden panel)
+			else if (c is Behaviour b2 && go.activeSelf && copies.TryGetValue(go, out root)) EngineHost.Awaken(b2);
 			return c;
 		}
 
@@ -651,6 +654,9 @@ namespace UnityEngine
 			return true;
 		}
 
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> copies = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+		internal static void Copied(GameObject go) { copies.Add(go, go); }
+
 		// a look-up of a class whose caller casts the part found to one of its subclasses (`_Panel as
 		// GUISelectPaneleEndless_MainMenu` in GUIViewEndless_MainMenu.SetCommonUI) finds that subclass: the prefab holds it
 		static readonly Dictionary<KeyValuePair<MethodBase, Type>, Type> callerCasts = new Dictionary<KeyValuePair<MethodBase, Type>, Type>();
@@ -667,6 +673,29 @@ namespace UnityEngine
 				if (ins.Key == OpCodes.Isinst || ins.Key == OpCodes.Castclass)
 					try { var t = caller.Module.ResolveType(ins.Value); if (t != type && type.IsAssignableFrom(t) && !t.IsAbstract) subs.Add(t); } catch (ArgumentException) { }
 			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
+		}
+
+		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
+		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
+		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
+		static Dictionary<Type, List<string>> paths;
+		public static Type PrefabClass(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash <= 0) return null;
+			string folder = path.Substring(0, slash + 1);
+			if (paths == null)
+			{
+				paths = new Dictionary<Type, List<string>>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+						paths[t] = t.GetMethods(all).SelectMany(Strings).Where(x => x.Contains("/")).Distinct().ToList();
+			}
+			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
+				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			return found.Count == 1 ? found[0] : null;
 		}
 
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
