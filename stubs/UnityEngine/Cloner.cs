@@ -27,7 +27,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var clone = CopyTree(go, null, map);
 			clone.name = go.name + "(Clone)";
-			Copies.Add(clone, go);
+			if (clone.activeInHierarchy) Copies.Add(clone, go);	// its parts woke at the copy (Placeholder.Blank)
 			var t = clone.transform;
 			foreach (var pair in map)
 				if (pair.Key is Component)

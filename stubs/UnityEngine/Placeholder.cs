@@ -804,6 +804,29 @@ namespace UnityEngine
 			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
 		}
 
+		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
+		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
+		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
+		static Dictionary<Type, List<string>> paths;
+		public static Type PrefabClass(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash <= 0) return null;
+			string folder = path.Substring(0, slash + 1);
+			if (paths == null)
+			{
+				paths = new Dictionary<Type, List<string>>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+						paths[t] = t.GetMethods(all).SelectMany(Strings).Where(x => x.Contains("/")).Distinct().ToList();
+			}
+			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
+				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			return found.Count == 1 ? found[0] : null;
+		}
+
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
 		// the scene's GUIFaceIndicator.instance) holds its own one-of-a-kind parts too (its GUITitle)
 		static bool LaterCopy(Type t)
