@@ -17,4 +17,12 @@ public class GUIScreenMonsterParty : GUIScreenPartyBase
 	{
 		UpdateParty(GUIScreenMonsterPartyInformation.partyNum);
 	}
+
+	/// <summary>
+	/// パーティの枠のボタン (prefab の GUICollider、pullDownVal が枠の番号): その枠のモンスターを選び直す一覧を開く。
+	/// </summary>
+	public void ButtonPartySlot(GUICollider _push)
+	{
+		OpenMonsterPartyMonsterList(GUIScreenMonsterPartyInformation.partyNum, _push.pullDownVal);
+	}
 }

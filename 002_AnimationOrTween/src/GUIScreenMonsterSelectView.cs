@@ -40,10 +40,18 @@ public class GUIScreenMonsterSelectView : GUIScreenMultiView
 
 
 	/// <summary>
-	/// 一覧などの部品を作る。
+	/// 一覧などの部品を作る: モンスターを選ぶ共通の一覧 (ほかの選ぶ画面、GUIScreenSkillLearn と同じ部品) を
+	/// multilistViewObject の最初に置く。
 	/// </summary>
 	protected virtual void SetCommonUI()
 	{
+		GameObject panel = GUIManager.LoadCommonGUI("Menu/MonsterSelectListPanel", gameObject);
+		if (panel == null) {
+			return;
+		}
+		panel.GetComponent<GUISelectPanelParts>().SetParentListView(gameObject);
+		if (multilistViewObject.Count <= 0) multilistViewObject.Add(panel);
+		else multilistViewObject[0] = panel;
 	}
 
 	/// <summary>
