@@ -151,10 +151,10 @@ namespace GameServer
 			});
 			On("010102", (c, q) => J("completeRewardList", new JArray(AlbumRewards.Select(r => J("rewardId", r.RewardId, "completeNum", r.CompleteNum,	// GET_ALBUM_PRESENT_LIST: 2 受け取り済み, 1 受け取れる, 0 まだ
 				"status", c.P.AlbumRewardsReceived.Contains(r.RewardId) ? 2 : c.P.SeenMonsters.Count >= r.CompleteNum ? 1 : 0, "detail", new JArray(Asset(r.AssetCategoryId, 0, r.AssetNum)))))));
-			On("010103", (c, q) => {												// RECIEVE_ALBUM_PRESENT
+			On("010103", (c, q) => {												// RECIEVE_ALBUM_PRESENT (E-AL and E-GA codes stand for the support desk in the game: E-MO here)
 				AlbumReward r = AlbumRewards.FirstOrDefault(x => x.RewardId == Int(q, "rewardId"));
-				if (r == null || c.P.SeenMonsters.Count < r.CompleteNum) throw new ApiError("E-AL01", "まだ受け取れません");
-				if (!c.P.AlbumRewardsReceived.Add(r.RewardId)) throw new ApiError("E-AL02", "受け取り済みです");
+				if (r == null || c.P.SeenMonsters.Count < r.CompleteNum) throw new ApiError("E-MO08", "まだ受け取れません");
+				if (!c.P.AlbumRewardsReceived.Add(r.RewardId)) throw new ApiError("E-MO09", "受け取り済みです");
 				c.S.Give(c.P, r.AssetCategoryId, 0, r.AssetNum);
 				return new JObject();
 			});

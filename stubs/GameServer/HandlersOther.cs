@@ -203,9 +203,9 @@ namespace GameServer
 				GachaTheme theme = GachaThemes.FirstOrDefault(t => t.Id == Int(q, "gachaThemeId"));
 				if (theme == null) throw new ApiError("E-GA01", "このガチャはありません");
 				int count = Math.Max(1, Int(q, "playCount"));
+				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-MO07", "モンスターBOXがいっぱいです");	// (E-MO: an E-GA code is for the support desk) the box first: a draw that cannot be kept is refused before its price counts
 				if ((theme.PriceType == GACHA_PRICE_STAR ? c.P.StarPiece : c.P.FriendPoint) < theme.Price * count)
 					throw new ApiError("E-SP01", theme.PriceType == GACHA_PRICE_STAR ? "スターピースが足りません" : "ガチャポイントが足りません");
-				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-GA02", "モンスターBOXがいっぱいです");
 				if (theme.PriceType == GACHA_PRICE_STAR) c.P.StarPiece -= theme.Price * count; else c.P.FriendPoint -= theme.Price * count;
 				int playId = c.S.NewGachaPlayId();
 				var hits = new JArray();
