@@ -201,9 +201,18 @@ namespace GameServer
 		}
 
 		// ゲームが WebView で開くページ (お知らせ・ヘルプ・規約など): 題だけの素のページ
+		// (the gacha pages from the player's own draws: Handlers.GachaPage)
 		void Page(HttpRequest req)
 		{
-			HttpRequest.Respond(req.Stream, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes("<html><body><h1>" + WebUtility.HtmlEncode(req.Path) + "</h1></body></html>"));
+			var oauth = OAuthCheck.ParseHeader(req.Header("Authorization"));
+			string token = null, body;
+			Account acc = null;
+			lock (State.Lock)
+			{
+				if (oauth != null && oauth.TryGetValue("oauth_token", out token)) State.AccountsByToken.TryGetValue(token, out acc);
+				body = Handlers.GachaPage(acc == null ? null : State.Players[acc.UserId], req.Path, req.QueryValue);
+			}
+			HttpRequest.Respond(req.Stream, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes("<html><body>" + (body ?? "<h1>" + WebUtility.HtmlEncode(req.Path) + "</h1>") + "</body></html>"));
 		}
 
 		static void Reply(HttpRequest req, int status, string json)

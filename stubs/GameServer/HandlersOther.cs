@@ -214,7 +214,7 @@ namespace GameServer
 					OwnedMonster m = c.S.AddMonster(c.P, theme.Monsters[c.S.Roll(theme.Monsters.Length)]);
 					hits.Add(new JArray(J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId)));	// one list of monsters per draw
 					(theme.Category == GACHA_CATEGORY_NORMAL ? c.P.GachaHistoryNormal : c.P.GachaHistory).Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + c.P.GachaHistoryNormal.Count + 1,
-						"gachaThemeId", theme.Id, "gachaCategory", theme.Category, "assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
+						"gachaThemeId", theme.Id, "gachaCategory", theme.Category, "assetValue", m.MonsterId, "createTime", Time(DateTime.Now), "gachaPlayId", playId));
 				}
 				return J("hitMonster", hits, "gachaPlayId", playId);
 			});

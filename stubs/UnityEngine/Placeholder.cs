@@ -328,6 +328,8 @@ namespace UnityEngine
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
+					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
+					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -340,6 +342,16 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static GameObject Above(Transform t, string field)
+		{
+			if (!field.StartsWith("go") || field.Length < 5) return null;
+			string name = field.Substring(2);
+			for (var p = t.parentTransform; p != null; p = p.parentTransform)
+				if (p.owner.Live().Any(x => x != null && string.Equals(x.GetType().Name, name, StringComparison.OrdinalIgnoreCase))) return p.owner;
+			return null;
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children

@@ -63,7 +63,7 @@ public class NativeAnswers : MonoBehaviour
 
 /// <summary>
 /// The web view (NPWebView): loadUrl loads the page (through the engine's WWW, so it reaches the server
-/// stand-in) and answers its receiver "_webViewReceiver" with "success", or with an error event
+/// stand-in), logs its text and answers its receiver "_webViewReceiver" with "success", or with an error event
 /// {"Tag":"Error","Code":status} when the page does not load.
 /// </summary>
 [AndroidJavaStandIn("jp.fennedor.neptune.plugin.web.NPWebView")]
@@ -100,6 +100,7 @@ public class NPWebView
 		}
 		if (loading != url) return;		// another page was asked for meanwhile
 		page = www.text;
+		Debug.Log("NPWebView page " + System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(page ?? "", "</(h1|li)>", " |"), "<[^>]*>", "").Trim());	// what the page shows
 		string answer = www.error == null ? "success" : "{\"Tag\":\"Error\",\"Code\":\"" + www.error.Split(' ')[0] + "\"}";
 		Debug.Log("NPWebView answer " + answer);
 		UnityPlayer.UnitySendMessage("_webViewReceiver", "receiver", answer);
