@@ -9,7 +9,8 @@
 //   drag X1 Y1 X2 Y2 [SECS]   a finger moved from one screen position to another (pixels, origin bottom left)
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
-//                             that answers by button number, the number a tap answers; in a battle, its
+//                             that answers by button number, the number a tap answers; a list's row, its
+//                             place on the screen @x,y; in a battle, its
 //                             sequence, tutorial step and board of egg types, a line per row y 0..5)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
@@ -206,7 +207,7 @@ class TypedInput
 			.Concat(guiCollider == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType(guiCollider).Cast<Component>().Where(c => (bool)guiCollider.GetField("activeCollider").GetValue(c)))
 			.Select(c => c.gameObject).Distinct();
 		foreach (GameObject go in targets)
-			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go));
+			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go) + Place(go));
 		// in a battle, the board's eggs by their type number, a row of cells (x 0..7) per line (y 0..5)
 		Type battle = Type.GetType("GameBattle2, Assembly-CSharp");
 		UnityEngine.Object game = battle == null ? null : UnityEngine.Object.FindObjectOfType(battle);
@@ -229,6 +230,15 @@ class TypedInput
 		var panels = owner == null ? null : dialog.GetField("touchPanels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner) as System.Collections.IList;
 		int index = panels == null ? -1 : panels.IndexOf(go.GetComponent(Type.GetType("GUICollider, Assembly-CSharp")));
 		return index < 0 ? "" : "  (button " + index + ")";
+	}
+
+	// a list's row shows where it stands on the screen (a list sorted anew moves its rows)
+	static string Place(GameObject go)
+	{
+		Type row = Type.GetType("GUIListPart, Assembly-CSharp");
+		if (row == null || go.GetComponent(row) == null) return "";
+		Vector2 at = ScreenPosition(go);
+		return "  @" + Mathf.RoundToInt(at.x) + "," + Mathf.RoundToInt(at.y);
 	}
 
 	static string Path(Transform t)

@@ -560,6 +560,9 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
+				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
+				// GUISortBehaviourButton's choice): the button stands under the screen)
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); Console.WriteLine("DBG18b button " + type.Name + " " + t.Name); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
@@ -576,6 +579,26 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		static bool IsButton(Type t)
+		{
+			if (t.IsAbstract || t.IsGenericTypeDefinition) return false;
+			for (var b = t.BaseType; b != null; b = b.BaseType) if (b.Name == "GUICollider") return true;
+			return false;
+		}
+
+		// whether the screen's own ShowGUI reads a static field of t
+		static bool ReadsStaticOf(Type screen, Type t)
+		{
+			var show = screen.GetMethod("ShowGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (show == null) return false;
+			foreach (var ins in Instructions(show))
+			{
+				if (ins.Key != OpCodes.Ldsfld) continue;
+				try { if (show.Module.ResolveField(ins.Value).DeclaringType == t) return true; } catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		// a method's instructions without their offsets
