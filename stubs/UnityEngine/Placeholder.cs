@@ -562,7 +562,7 @@ namespace UnityEngine
 			{
 				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
 				// GUISortBehaviourButton's choice): the button stands under the screen)
-				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); Console.WriteLine("DBG18b button " + type.Name + " " + t.Name); continue; }
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
