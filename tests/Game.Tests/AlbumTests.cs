@@ -1,7 +1,9 @@
 // The album's and the box's jobs beyond MonsterTests.cs: an album reward received as
-// GUIScreenMonsterAlbumReward.PartsCall asks for it, and a gacha draw for a box with no room as
-// GUIGachaWeb's PlayGacha makes it, through the game's own access classes on the fixture of ApiJobTests.cs.
+// GUIScreenMonsterAlbumReward.PartsCall asks for it, a gacha draw for a box with no room as
+// GUIGachaWeb's PlayGacha makes it, through the game's own access classes on the fixture of ApiJobTests.cs;
+// and the box's list sorted as the sort dialog's tabs sort it (CMDSortDialog.ChangeSort).
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public partial class ApiJobTests
@@ -44,5 +46,38 @@ public partial class ApiJobTests
 		Assert.Equal(points, player.FriendPoint);
 		Assert.Equal(monsters, player.Monsters.Count);
 		Assert.Equal(monsters, masterDataManager.Instance.userMonster.getMonsterDataNum());
+	}
+
+	// BOX の並べ替え (CMDSortDialog の昇順・降順のタブ): 一覧のモンスターが小さい順、大きい順に並ぶ
+	[Fact]
+	public void TheBoxListIsSortedUpAndDownAsTheSortDialogsTabsSay()
+	{
+		// the scene's manager, with blank objects where the scene holds its icon prefabs (as the Player makes it)
+		var manager = new GameObject("MonsterManager");
+		manager.SetActive(false);
+		var monsters = manager.AddComponent<MonsterManager>();
+		foreach (string field in new[] { "monsterIcon", "removeIcon_" })
+		{
+			var blank = new GameObject(field);
+			Placeholder.Mark(blank);
+			typeof(MonsterManager).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(monsters, blank);
+		}
+		manager.SetActive(true);
+		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_MONSTER));
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		var list = MonsterManager.GetMonsterList(GUISortBehaviourButton.monsterSelectBehaviour, true);
+		Assert.Equal(player.Monsters.Count, list.Count);
+		bool before = GUISortBehaviourButton.Sort_StoL;
+		try
+		{
+			GUISortBehaviourButton.Sort_StoL = true;
+			MonsterManager.SortMonsterData(list, 9);
+			Assert.Equal(player.Monsters.Select(m => m.UserMonsterId).OrderBy(x => x), list.Select(m => m.uniqueID));
+			GUISortBehaviourButton.Sort_StoL = false;
+			MonsterManager.SortMonsterData(list, 9);
+			Assert.Equal(player.Monsters.Select(m => m.UserMonsterId).OrderByDescending(x => x), list.Select(m => m.uniqueID));
+		}
+		finally { GUISortBehaviourButton.Sort_StoL = before; }
 	}
 }
