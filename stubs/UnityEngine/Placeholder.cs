@@ -395,6 +395,8 @@ namespace UnityEngine
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
+					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
+					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -407,6 +409,16 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static GameObject Above(Transform t, string field)
+		{
+			if (!field.StartsWith("go") || field.Length < 5) return null;
+			string name = field.Substring(2);
+			for (var p = t.parentTransform; p != null; p = p.parentTransform)
+				if (p.owner.Live().Any(x => x != null && string.Equals(x.GetType().Name, name, StringComparison.OrdinalIgnoreCase))) return p.owner;
+			return null;
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
@@ -640,6 +652,9 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
+				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
+				// GUISortBehaviourButton's choice): the button stands under the screen)
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
@@ -656,6 +671,26 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		static bool IsButton(Type t)
+		{
+			if (t.IsAbstract || t.IsGenericTypeDefinition) return false;
+			for (var b = t.BaseType; b != null; b = b.BaseType) if (b.Name == "GUICollider") return true;
+			return false;
+		}
+
+		// whether the screen's own ShowGUI reads a static field of t
+		static bool ReadsStaticOf(Type screen, Type t)
+		{
+			var show = screen.GetMethod("ShowGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (show == null) return false;
+			foreach (var ins in Instructions(show))
+			{
+				if (ins.Key != OpCodes.Ldsfld) continue;
+				try { if (show.Module.ResolveField(ins.Value).DeclaringType == t) return true; } catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		// a method's instructions without their offsets
