@@ -496,8 +496,10 @@ namespace UnityEngine
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
 			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
 			// in GUIScreenFriend.ShowGUI), where no such object is live
+			// (an object of its own in the scene, even found from a dialog: its parts hold their object references,
+			// as GUIScreenPanelMission's UIWorldTop and its UIWorldTopNavi.Mascot)
 			foreach (var name in FoundNames(type))
-				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) BlankChild(parent, name);
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) { var found = BlankChild(parent, name).gameObject; partsOnly.Add(found, found); }
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
