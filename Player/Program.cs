@@ -34,6 +34,7 @@ static class Program
 		EngineHost.LoadLevelHandler = name => {
 			if (name == "MEMain") LoadStartupScene();
 			else if (name == "GameBattle2") LoadBattleScene();
+			else if (name == "BattleColosseumMain") ColosseumScene.Load();
 			else Console.WriteLine("[player] scene " + name + ": its objects are authored in Unity and not here");
 		};
 		Console.WriteLine("[player] server " + server + ", save data in " + save);

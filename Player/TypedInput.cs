@@ -10,7 +10,8 @@
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers; in a battle, its
-//                             sequence, tutorial step and board of egg types, a line per row y 0..5)
+//                             sequence, tutorial step and board of egg types, a line per row y 0..5; in the
+//                             colosseum's battle, its sequences and turn)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 // A name holding spaces stands in double quotes. Lines starting with # are comments. The end of input ends the Player.
 using System;
@@ -207,6 +208,14 @@ class TypedInput
 			.Select(c => c.gameObject).Distinct();
 		foreach (GameObject go in targets)
 			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go));
+		// in the colosseum's battle, its sequence, the battle's step and the turn
+		Type colosseum = Type.GetType("BattleColosseumMain, Assembly-CSharp");
+		UnityEngine.Object league = colosseum == null ? null : UnityEngine.Object.FindObjectOfType(colosseum);
+		if (league != null)
+			Console.WriteLine("[colosseum] " + string.Join(" ", new[] { "seqBattleColosseum", "seqBattleColosseumBattle", "turnIndex" }
+				.Select(f => colosseum.GetField(f, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(league)))
+				+ " " + Type.GetType("BattleColosseumOpening, Assembly-CSharp").GetField("seqBattleColosseumOp").GetValue(colosseum.GetField("battleColosseumOpening", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(league))
+				+ " " + Type.GetType("BattleColosseumOpening, Assembly-CSharp").GetField("mSeqAutoSkillEffect").GetValue(colosseum.GetField("battleColosseumOpening", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(league)));
 		// in a battle, the board's eggs by their type number, a row of cells (x 0..7) per line (y 0..5)
 		Type battle = Type.GetType("GameBattle2, Assembly-CSharp");
 		UnityEngine.Object game = battle == null ? null : UnityEngine.Object.FindObjectOfType(battle);
