@@ -152,7 +152,7 @@ namespace GameServer
 			if (own.Count == 0) throw new ApiError("E-CL05", "パーティにモンスターがいません");
 			c.P.Bp--;
 
-			var sides = new[] { Fighters(c.P, own, 0), Fighters(o, LeagueMonsters(o, false), 1) };
+			var sides = new[] { Fighters(c.P, own), Fighters(o, LeagueMonsters(o, false)) };
 			var setup = J("common", J("maxTurn", LEAGUE_MAX_TURN, "userId", c.P.UserId, "userLeaderMonsterId", own[0].MonsterId, "userNickname", c.P.Nickname,
 					"targetUserId", o.UserId, "targetUserLeaderMonsterId", sides[1].Select(f => f.Monster.MonsterId).DefaultIfEmpty(1).First(), "targetUserNickname", o.Nickname),
 				"config", J("actionEndWaitTime", 0.2, "atkEffectMoveTime", 0.2, "addAtkCounterTime", 0.1, "attackParticleDelayTime", 0.1, "battleEndWaitTime", 0.5,
@@ -206,7 +206,7 @@ namespace GameServer
 			public Player User;
 			public OwnedMonster Monster;
 			public JObject Master;
-			public int Position, Side, Hp, MaxHp, Attack;
+			public int Position, Hp, MaxHp, Attack;
 			public JObject Setup()
 			{
 				return J("monsterId", Monster.MonsterId, "position", Position, "userMonsterId", Monster.UserMonsterId, "actionSkillId", Monster.ActionSkillId,
@@ -216,12 +216,12 @@ namespace GameServer
 			public JObject Finish() { return J("userId", User.UserId, "position", Position, "hp", Hp, "actionSkillChargeTime", 5); }
 		}
 
-		static Fighter[] Fighters(Player p, List<OwnedMonster> monsters, int side)
+		static Fighter[] Fighters(Player p, List<OwnedMonster> monsters)
 		{
 			return monsters.Select((m, i) => {
 				JObject mm = Master(MonsterM, "monsterId", m.MonsterId);
 				int hp = Stat(mm, "hp", m.Level);
-				return new Fighter { User = p, Monster = m, Master = mm, Position = i, Side = side, Hp = hp, MaxHp = hp, Attack = Stat(mm, "attack", m.Level) };
+				return new Fighter { User = p, Monster = m, Master = mm, Position = i, Hp = hp, MaxHp = hp, Attack = Stat(mm, "attack", m.Level) };
 			}).ToArray();
 		}
 
@@ -235,7 +235,7 @@ namespace GameServer
 				if (t == null) break;
 				int before = t.Hp, damage = Math.Min(t.Hp, f.Attack);
 				t.Hp -= damage;
-				list.Add(J("turnUnitType", f.Side, "actionType", 1, "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,
+				list.Add(J("turnUnitType", 0, "actionType", 1,	// 0: 攻める側の行動 (1 は守る側のオートスキル) "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,
 					"monsterName", f.Master["monsterName"], "position", f.Position, "attack", f.Attack, "magic", f.Master["magic"], "attribute", f.Master["attribute"],
 					"actionSkillId", 0, "actionSkillName", "", "actionSkillChargeTime", 5, "actionSkillInitialChargeTime", 5,
 					"target", new JArray(J("userId", t.User.UserId, "user_monster_id", t.Monster.UserMonsterId, "monsterId", t.Monster.MonsterId,
