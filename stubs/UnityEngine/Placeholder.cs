@@ -215,10 +215,21 @@ namespace UnityEngine
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type) || CastsItself(type)) return null;
+			type = RowClass(go, type);
+			// a list row's blank of its base class, made for an earlier look-up (the row template's GUICollider that
+			// GUISelectPanelParts.GetSelectCollider asks for and sizes), is the same one part of the prefab: it gives
+			// way, its values kept
+			var bases = go.components.Where(x => x != null && ListRow(type) && x.GetType() != type && x.GetType().IsAssignableFrom(type) && x.GetType().Assembly == type.Assembly).ToList();
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
 			var c = EngineHost.CreateComponent(go, type);
+			foreach (var old in bases)
+			{
+				for (var t = old.GetType(); t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) f.SetValue(c, f.GetValue(old));
+				Object.DestroyImmediate(old);
+			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
@@ -227,6 +238,46 @@ namespace UnityEngine
 			// rows), had its parts awoken at that copy: its own part looked up now is awoken at once
 			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Awaken(r);
 			return c;
+		}
+
+		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
+		// the one subclass that the list's own class uses on its rows (GUISelectPanelStageFriend's
+		// GetComponent<GUIListPartsStageFriend>, GUISelectPanelMonsterParty's (GUIListPartsMonsterParty) casts)
+		static readonly Dictionary<KeyValuePair<Type, Type>, Type> rowClass = new Dictionary<KeyValuePair<Type, Type>, Type>();
+		static bool ListRow(Type t)
+		{
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart" || t.Name == "GUIListPartLR") return true;
+			return false;
+		}
+		static Type RowClass(GameObject go, Type type)
+		{
+			var parent = go.transform.parentTransform;
+			if (parent == null || (type.Name != "GUIListPart" && type.Name != "GUIListPartLR")) return type;
+			foreach (var list in parent.owner.components.Where(c => c != null).Select(c => c.GetType()).Where(t => t.Assembly.GetName().Name == "Assembly-CSharp"))
+			{
+				var key = new KeyValuePair<Type, Type>(list, type);
+				Type row;
+				if (!rowClass.TryGetValue(key, out row))
+				{
+					var used = new HashSet<Type>();
+					foreach (var m in list.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						foreach (var ins in Instructions(m, m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]))
+						{
+							var op = ins.Value.Key;
+							try
+							{
+								if (op == OpCodes.Castclass || op == OpCodes.Isinst) used.Add(m.Module.ResolveType(ins.Value.Value));
+								else if ((op == OpCodes.Call || op == OpCodes.Callvirt) && Callee(m, ins.Value.Value) is MethodInfo g && g.IsGenericMethod)
+									foreach (var a in g.GetGenericArguments()) used.Add(a);
+							}
+							catch (ArgumentException) { }
+						}
+					var subs = used.Where(t => t != type && type.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+					rowClass[key] = row = subs.Count == 1 ? subs[0] : null;
+				}
+				if (row != null) return row;
+			}
+			return type;
 		}
 
 		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
