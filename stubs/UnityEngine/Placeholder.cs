@@ -589,7 +589,8 @@ namespace UnityEngine
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
+						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
