@@ -217,7 +217,7 @@ namespace UnityEngine
 		{
 			type = CallerCast(type) ?? type;
 			if (!IsPart(type) || CastsItself(type)) return null;
-			type = RowClass(type);
+			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -226,25 +226,67 @@ namespace UnityEngine
 			if (IsRow(type))
 				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
 					Object.DestroyImmediate(other);
+			// and its parts of its base classes, made for earlier look-ups (the template's GUICollider that
+			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
+			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
+			// holds their values, and a base that is no row gives way to it
+			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			if (IsRow(type)) blankRows.Add(c, c);
+			foreach (var old in bases)
+			{
+				for (var t = old.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(old) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(old));
+				if (!IsRow(old.GetType())) Object.DestroyImmediate(old);
+			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
-			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
-			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
-			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
-			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
-			if (seen != null)
-				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
 			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
 			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
 			// the copy's parts: its own part looked up now awakes at once
 			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
+		// the one subclass that the list's own class uses on its rows (the class on the row's parent or the game's caller:
+		// GUISelectPanelStageFriend's GetComponent<GUIListPartsStageFriend>, GUISelectPanelMonsterParty's
+		// (GUIListPartsMonsterParty) casts, GUISelectPanelFriend's GUIListPartsFriendBase)
+		static readonly Dictionary<KeyValuePair<Type, Type>, Type> rowClass = new Dictionary<KeyValuePair<Type, Type>, Type>();
+		static Type RowClass(GameObject go, Type type)
+		{
+			if (type.Name != "GUIListPart" && type.Name != "GUIListPartLR") return type;
+			var parent = go.transform.parentTransform;
+			var lists = (parent == null ? new Type[0] : parent.owner.components.Where(c => c != null).Select(c => c.GetType()))
+				.Concat((new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0]).Select(f => f.GetMethod()?.DeclaringType))
+				.Where(t => t != null && t.Assembly == type.Assembly);
+			foreach (var list in lists)
+			{
+				var key = new KeyValuePair<Type, Type>(list, type);
+				Type row;
+				if (!rowClass.TryGetValue(key, out row))
+				{
+					var used = new HashSet<Type>();
+					foreach (var m in list.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						foreach (var ins in Instructions(m))
+						{
+							try
+							{
+								if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) used.Add(m.Module.ResolveType(ins.Value));
+								else if ((ins.Key == OpCodes.Call || ins.Key == OpCodes.Callvirt) && Callee(m, ins.Value) is MethodInfo g && g.IsGenericMethod)
+									foreach (var a in g.GetGenericArguments()) used.Add(a);
+							}
+							catch (ArgumentException) { }
+						}
+					var subs = used.Where(t => t != type && type.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+					rowClass[key] = row = subs.Count == 1 ? subs[0] : null;
+				}
+				if (row != null) return row;
+			}
+			return type;
 		}
 
 		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
@@ -266,33 +308,6 @@ namespace UnityEngine
 				if (casts) break;
 			}
 			return castsItself[type] = casts;
-		}
-
-		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
-		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
-		static Type RowClass(Type type)
-		{
-			if (type.Name != "GUIListPart") return type;
-			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
-			{
-				var m = frame.GetMethod();
-				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
-				var rows = new HashSet<Type>();
-				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					foreach (var ins in Instructions(other))
-					{
-						Type t = null;
-						try
-						{
-							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
-							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
-						}
-						catch (ArgumentException) { }
-						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
-					}
-				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
-			}
-			return type;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
@@ -468,7 +483,7 @@ namespace UnityEngine
 
 		static bool IsRow(Type t)
 		{
-			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart") return true;
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart" || t.Name == "GUIListPartLR") return true;
 			return false;
 		}
 
@@ -613,7 +628,8 @@ namespace UnityEngine
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
+						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
