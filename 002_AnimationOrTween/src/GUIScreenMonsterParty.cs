@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// パーティ編成の画面 ("UIMonsterParty")。UpdateParty で今のパーティの並びをサーバーに送る。
+/// パーティ編成の画面 ("UIMonsterParty")。UpdateParty (戻るボタン、GUIFaceIndicator.UIReturn) で今のパーティの
+/// 並びをサーバーに送り、前の画面に戻る。
 /// </summary>
 public class GUIScreenMonsterParty : GUIScreenPartyBase
 {
@@ -16,6 +17,7 @@ public class GUIScreenMonsterParty : GUIScreenPartyBase
 	public void UpdateParty()
 	{
 		UpdateParty(GUIScreenMonsterPartyInformation.partyNum);
+		GUIMain.BackScreen(true);
 	}
 
 	/// <summary>
