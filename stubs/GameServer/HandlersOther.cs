@@ -300,7 +300,11 @@ namespace GameServer
 				to.Comments.Add(new Comment { CommentId = c.S.NextCommentId++, FromUserId = c.P.UserId, Message = text, Time = DateTime.Now });
 				return new JObject();
 			});
-			On("020006", (c, q) => new JObject());								// PROFILE_SET_FAVORITE_FRIEND / PROFILE_SET_FAVORITE_MONSTER_LIST
+			On("020006", (c, q) => {												// PROFILE_SET_FAVORITE_FRIEND (isDeleteFlg 1 removes) / PROFILE_SET_FAVORITE_MONSTER_LIST
+				int id = Int(q, "targetUserId");
+				if (id != 0) { Other(c, id); c.P.FavoriteUsers.Remove(id); if (Int(q, "isDeleteFlg") != 1) c.P.FavoriteUsers.Add(id); }
+				return new JObject();
+			});
 			// PROFILE_REMOVE_COMMENT: 自分のプロフィールのコメントを消す
 			On("020011", (c, q) => {
 				int id = Int(q, "comment_id");
@@ -316,7 +320,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
-			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),
+				"favoriteMonsterList", new JArray()));							// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
 			On("020013", (c, q) => {
 				int target = Int(q, "targetUserId");

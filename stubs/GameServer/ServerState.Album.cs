@@ -1,5 +1,6 @@
-// Stand-in of the game's server: the state that the album jobs add: the album's rewards (one for
-// each count of monsters met) and the ones a player has received.
+// Stand-in of the game's server: the state that the album and box jobs add: the album's rewards (one for
+// each count of monsters met) and the ones a player has received; the players a player keeps as favourites
+// (a new player's friends at first), whose leaders' pages the favourite list opens.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -12,6 +13,7 @@ namespace GameServer
 	public partial class Player
 	{
 		public HashSet<int> AlbumRewardsReceived = new HashSet<int>();
+		public List<int> FavoriteUsers = new List<int>();
 	}
 
 	public partial class ServerState

@@ -173,6 +173,7 @@ namespace GameServer
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });
 			p.Friends.Add(FRIEND_USER_ID);
 			FriendsOfNewPlayer(p);
+			p.FavoriteUsers.AddRange(p.Friends);
 			return p;
 		}
 

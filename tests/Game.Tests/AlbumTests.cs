@@ -1,7 +1,8 @@
 // The album's and the box's jobs beyond MonsterTests.cs: an album reward received as
 // GUIScreenMonsterAlbumReward.PartsCall asks for it, a gacha draw for a box with no room as
 // GUIGachaWeb's PlayGacha makes it, through the game's own access classes on the fixture of ApiJobTests.cs;
-// and the box's list sorted as the sort dialog's tabs sort it (CMDSortDialog.ChangeSort).
+// the box's list sorted as the sort dialog's tabs sort it (CMDSortDialog.ChangeSort); the favourite list
+// whose leaders' pages (UIMonsterInformation) GUIListPartsUserFave opens, one removed as GUIUserFave does.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -79,5 +80,20 @@ public partial class ApiJobTests
 			Assert.Equal(player.Monsters.Select(m => m.UserMonsterId).OrderByDescending(x => x), list.Select(m => m.uniqueID));
 		}
 		finally { GUISortBehaviourButton.Sort_StoL = before; }
+	}
+
+	// お気に入り一覧 (UIUserFave: 行のリーダーからモンスターのページへ): 二人が並び、一人を消すと次の一覧に一人
+	[Fact]
+	public void AFavouriteRemovedFromTheFavouriteListIsGoneInTheNextList()
+	{
+		Assert.Equal("ok", Access(APIAccessId.PROFILE_GET_FAVORITE_LIST));
+		ProfileFavoriteUserListItem[] faves = masterDataManager.Instance.profileData.favoriteUserListItems;
+		Assert.Equal(player.Friends, faves.Select(f => f.UserId));
+		Assert.Equal(2, faves.Length);
+		Assert.All(faves, f => Assert.True(f.LeaderMonster.MonsterId > 0));
+
+		Assert.Equal("ok", Access(APIAccessId.PROFILE_SET_FAVORITE_FRIEND, new APIAccessParameter { m_nProfileTargetUserId = faves[1].UserId,
+			m_nProfileFavoriteSetType = 1, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.FAVORITE_LIST }));
+		Assert.Equal(new[] { faves[0].UserId }, masterDataManager.Instance.profileData.favoriteUserListItems.Select(f => f.UserId));
 	}
 }
