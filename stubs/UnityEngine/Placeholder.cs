@@ -215,7 +215,9 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
-			if (!IsPart(type)) return null;
+			type = CallerCast(type) ?? type;
+			if (!IsPart(type) || CastsItself(type)) return null;
+			type = RowClass(type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -229,11 +231,68 @@ namespace UnityEngine
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
+			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
+			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
+			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
+			if (seen != null)
+				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
-			// a list row's part asked for while its list is still hidden awakes at once, as the prefab's part did when
-			// Instantiate made the row (the album reward rows are filled before their screen shows)
-			else if (c is Behaviour r && IsRow(type) && go.activeSelf) EngineHost.Activate(r);
+			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
+			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
+			// the copy's parts: its own part looked up now awakes at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
+		// GUISelectPanelLR.GetUsePitch) is a prefab's part only as that subclass: a look-up of it on a blank finds
+		// none (its callers check: GUICommonMultiViewLR.ShowGUI)
+		static readonly Dictionary<Type, bool> castsItself = new Dictionary<Type, bool>();
+		static bool CastsItself(Type type)
+		{
+			bool casts;
+			if (castsItself.TryGetValue(type, out casts)) return casts;
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m, m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]).ToList();
+				for (int i = 0; i + 1 < ins.Count && !casts; i++)
+				{
+					if (ins[i].Value.Key != OpCodes.Ldarg_0 || ins[i + 1].Value.Key != OpCodes.Castclass) continue;
+					try { Type sub = m.Module.ResolveType(ins[i + 1].Value.Value); casts = sub != type && type.IsAssignableFrom(sub); } catch (ArgumentException) { }
+				}
+				if (casts) break;
+			}
+			return castsItself[type] = casts;
+		}
+
+		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
+		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
+		static Type RowClass(Type type)
+		{
+			if (type.Name != "GUIListPart") return type;
+			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			{
+				var m = frame.GetMethod();
+				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
+				var rows = new HashSet<Type>();
+				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					foreach (var ins in Instructions(other))
+					{
+						Type t = null;
+						try
+						{
+							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
+							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
+						}
+						catch (ArgumentException) { }
+						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
+					}
+				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
+			}
+			return type;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
@@ -252,7 +311,11 @@ namespace UnityEngine
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
-			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
+			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
+			else child.transform.position = at;
+			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
 			return child.transform;
 		}
 
@@ -275,6 +338,7 @@ namespace UnityEngine
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -302,14 +366,21 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
+					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
+					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
+						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
-						var element = BlankChild(c.transform, f.Name);
-						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
+						for (int n = ListLength(f), i = 0; i < n; i++)
+						{
+							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						}
 						f.SetValue(c, list);
 						continue;
 					}
@@ -327,7 +398,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
 					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
 					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
@@ -440,6 +511,12 @@ namespace UnityEngine
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
+			// in GUIScreenFriend.ShowGUI), where no such object is live
+			// (an object of its own in the scene, even found from a dialog: its parts hold their object references,
+			// as GUIScreenPanelMission's UIWorldTop and its UIWorldTopNavi.Mascot)
+			foreach (var name in FoundNames(type))
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) { var found = BlankChild(parent, name).gameObject; partsOnly.Add(found, found); }
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
@@ -541,6 +618,27 @@ namespace UnityEngine
 			return childNames[type] = names;
 		}
 
+		// the names (letters, digits, _) that the class's methods pass straight to GameObject.Find
+		static readonly Dictionary<Type, List<string>> foundNames = new Dictionary<Type, List<string>>();
+		static List<string> FoundNames(Type type)
+		{
+			List<string> names;
+			if (foundNames.TryGetValue(type, out names)) return names;
+			names = new List<string>();
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					var callee = ins[i].Key == OpCodes.Ldstr ? Callee(m, ins[i + 1]) : null;
+					if (callee == null || callee.DeclaringType != typeof(GameObject) || callee.Name != "Find") continue;
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+			}
+			return foundNames[type] = names;
+		}
+
 		// the string literals (ldstr) of a method's IL
 		static IEnumerable<string> Strings(MethodInfo m)
 		{
@@ -632,6 +730,41 @@ namespace UnityEngine
 			return length;
 		}
 
+		// a list field read at the index of an int field of its class (ldfld list; ldarg.0; ldfld index; callvirt get_Item):
+		// one more than the highest constant that the game's code stores in that field (ldc.i4 N; stfld index), else 1
+		static readonly Dictionary<FieldInfo, int> listLengths = new Dictionary<FieldInfo, int>();
+		static int ListLength(FieldInfo field)
+		{
+			int n;
+			if (listLengths.TryGetValue(field, out n)) return n;
+			n = 1;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			Func<MethodInfo, KeyValuePair<OpCode, int>, FieldInfo> fieldOf = (m, i) => { try { return i.Key == OpCodes.Ldfld || i.Key == OpCodes.Stfld ? m.Module.ResolveField(i.Value) : null; } catch (ArgumentException) { return null; } };
+			var index = new List<FieldInfo>();
+			foreach (var m in field.DeclaringType.GetMethods(all))
+			{
+				var ins = Instructions(m).ToList();
+				for (int k = 0; k + 3 < ins.Count; k++)
+					if (fieldOf(m, ins[k]) == field && ins[k + 1].Key == OpCodes.Ldarg_0 && fieldOf(m, ins[k + 2]) is FieldInfo g && g.FieldType == typeof(int)
+						&& Callee(m, ins[k + 3])?.Name == "get_Item")
+						index.Add(g);
+			}
+			if (index.Count > 0)
+				foreach (var t in field.Module.GetTypes())
+					foreach (var m in t.GetMethods(all))
+					{
+						var ins = Instructions(m).ToList();
+						for (int k = 0; k + 1 < ins.Count; k++)
+						{
+							if (ins[k + 1].Key != OpCodes.Stfld || !index.Contains(fieldOf(m, ins[k + 1]))) continue;
+							var ld = ins[k].Key;
+							if (ld.Value >= OpCodes.Ldc_I4_0.Value && ld.Value <= OpCodes.Ldc_I4_8.Value) n = Math.Max(n, ld.Value - OpCodes.Ldc_I4_0.Value + 1);
+							else if (ld == OpCodes.Ldc_I4_S || ld == OpCodes.Ldc_I4) n = Math.Max(n, ins[k].Value + 1);
+						}
+					}
+			return listLengths[field] = n;
+		}
+
 		// a prefab's array of records (a serializable class of the game with a name and an object) that the
 		// class looks up by name: one record per name literal that its code passes to the look-up (or to a
 		// method that calls it), its objects blank children and its numbers -1 (unset)
@@ -680,7 +813,7 @@ namespace UnityEngine
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
-		static bool IsPart(Type t, bool whileNoInstance = true)
+		static bool IsPart(Type t, bool whileNoInstance = true, bool anyInstance = false)
 		{
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
@@ -688,10 +821,60 @@ namespace UnityEngine
 			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
 			// (a view that keeps its own instance statically, GUIViewStageDungeon2.instance, is a part while none is there)
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-				if (s.FieldType == t && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
+				if (s.FieldType == t && !anyInstance && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (p.PropertyType == t) return false;
 			return true;
+		}
+
+		// a look-up of a class whose caller casts the part found to one of its subclasses (`_Panel as
+		// GUISelectPaneleEndless_MainMenu` in GUIViewEndless_MainMenu.SetCommonUI) finds that subclass: the prefab holds it
+		static readonly Dictionary<KeyValuePair<MethodBase, Type>, Type> callerCasts = new Dictionary<KeyValuePair<MethodBase, Type>, Type>();
+		static Type CallerCast(Type type)
+		{
+			var caller = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod())
+				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+			if (caller == null) return null;
+			var key = new KeyValuePair<MethodBase, Type>(caller, type);
+			Type sub;
+			if (callerCasts.TryGetValue(key, out sub)) return sub;
+			var subs = new HashSet<Type>();
+			foreach (var ins in Instructions(caller))
+				if (ins.Key == OpCodes.Isinst || ins.Key == OpCodes.Castclass)
+					try { var t = caller.Module.ResolveType(ins.Value); if (t != type && type.IsAssignableFrom(t) && !t.IsAbstract) subs.Add(t); } catch (ArgumentException) { }
+			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
+		}
+
+		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
+		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
+		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
+		static Dictionary<Type, List<string>> paths;
+		public static Type PrefabClass(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash <= 0) return null;
+			string folder = path.Substring(0, slash + 1);
+			if (paths == null)
+			{
+				paths = new Dictionary<Type, List<string>>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+						paths[t] = t.GetMethods(all).SelectMany(Strings).Where(x => x.Contains("/")).Distinct().ToList();
+			}
+			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
+				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			return found.Count == 1 ? found[0] : null;
+		}
+
+		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
+		// the scene's GUIFaceIndicator.instance) holds its own one-of-a-kind parts too (its GUITitle)
+		static bool LaterCopy(Type t)
+		{
+			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+				if (s.FieldType != t && s.FieldType.IsAssignableFrom(t) && Instance(s) != null) return true;
+			return false;
 		}
 
 		static Object Instance(FieldInfo s)
