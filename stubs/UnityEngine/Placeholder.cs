@@ -97,8 +97,8 @@ namespace UnityEngine
 					var callee = Callee(m, ins.Value.Value);
 					if (callee == null) return false;
 					if (callee.Name == "Instantiate" && callee.DeclaringType == typeof(Object)) return true;
-					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity)
-					if (!callee.DeclaringType.IsValueType) return false;
+					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity, an object's transform.position and rotation)
+					if (!callee.DeclaringType.IsValueType && !(callee.DeclaringType.Assembly == typeof(Transform).Assembly && callee.Name.StartsWith("get_"))) return false;
 					continue;
 				}
 				if (op == OpCodes.Nop || op == OpCodes.Castclass || op == OpCodes.Isinst || op.Name.StartsWith("ldc.") || op.Name.StartsWith("ldloc")
@@ -217,6 +217,7 @@ namespace UnityEngine
 		{
 			type = CallerCast(type) ?? type;
 			if (!IsPart(type) || CastsItself(type)) return null;
+			if (type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
