@@ -561,6 +561,12 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 	/// </summary>
 	private static bool Contains (GUICollider col, Vector2 pos)
 	{
+		// 大きさ 0 に縮められたもの (一覧の隠れたひな形の部品など) は当たりを持たない (ray が箱に当たらない)
+		for (Transform t = col.transform; t != null; t = t.parent) {
+			if (t.localScale.x == 0f || t.localScale.y == 0f) {
+				return false;
+			}
+		}
 		Vector3 local = col.transform.InverseTransformPoint (new Vector3 (pos.x, pos.y, col.transform.position.z));
 		BoxCollider box = col.GetComponent<BoxCollider> ();
 		Rect rect = box != null
