@@ -57,7 +57,8 @@ namespace UnityEngine
 				if (c is Behaviour b) ((Behaviour)copy).enabledFlag = b.enabledFlag;
 				map[c] = copy;
 			}
-			foreach (Transform child in src.transform) if (Object.Alive(child)) CopyTree(child.gameObject, dst.transform, map);
+			// (the copy's own walk over the children there are: no game code's walk, which a placeholder answers with the children it looks for)
+			foreach (Transform child in src.transform.children.ToList()) if (Object.Alive(child)) CopyTree(child.gameObject, dst.transform, map);
 			dst.selfActive = src.selfActive;
 			return dst;
 		}
