@@ -215,9 +215,9 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
+			if (!IsPart(type)) return null;
 			type = CallerCast(type) ?? type;
-			if (!IsPart(type) || CastsItself(type)) return null;
-			if (type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
+			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
