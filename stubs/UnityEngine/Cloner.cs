@@ -10,6 +10,9 @@ namespace UnityEngine
 {
 	internal static class Cloner
 	{
+		// the copies Instantiate made (each root with its original)
+		internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> Copies = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -24,6 +27,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var clone = CopyTree(go, null, map);
 			clone.name = go.name + "(Clone)";
+			if (clone.activeInHierarchy) Copies.Add(clone, go);	// its parts woke at the copy (Placeholder.Blank)
 			var t = clone.transform;
 			foreach (var pair in map)
 				if (pair.Key is Component)
@@ -56,7 +60,8 @@ namespace UnityEngine
 				if (c is Behaviour b) ((Behaviour)copy).enabledFlag = b.enabledFlag;
 				map[c] = copy;
 			}
-			foreach (Transform child in src.transform) if (Object.Alive(child)) CopyTree(child.gameObject, dst.transform, map);
+			// (the copy's own walk over the children there are: no game code's walk, which a placeholder answers with the children it looks for)
+			foreach (Transform child in src.transform.children.ToList()) if (Object.Alive(child)) CopyTree(child.gameObject, dst.transform, map);
 			dst.selfActive = src.selfActive;
 			return dst;
 		}

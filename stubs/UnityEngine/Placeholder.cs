@@ -212,55 +212,103 @@ namespace UnityEngine
 		// (on a prefab of parts only, or on a class's own part object (GUIGachaWeb.goWebHeader), the part looked up is the
 		// prefab's own, its object fields its own children as a class's are)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
-			if (type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
-			type = RowClass(type);
+			type = CallerCast(type) ?? type;
+			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
+			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
+			// a list row holds one row part: a blank one of a sibling row class, made for an earlier look-up
+			// (MonsterData's GUIListPartMonster on an album icon), gives way to the row part asked for now (GUIListPartMonsterA)
+			if (IsRow(type))
+				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
+					Object.DestroyImmediate(other);
+			// and its parts of its base classes, made for earlier look-ups (the template's GUICollider that
+			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
+			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
+			// holds their values, and a base that is no row gives way to it
+			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
+			if (IsRow(type)) blankRows.Add(c, c);
+			foreach (var old in bases)
+			{
+				for (var t = old.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(old) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(old));
+				if (!IsRow(old.GetType())) Object.DestroyImmediate(old);
+			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
-			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
-			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
-			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
-			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
-			if (seen != null)
-				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
+			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
+			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
+			// the copy's parts: its own part looked up now awakes at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
 		}
 
-		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
-		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
-		static Type RowClass(Type type)
+		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
+		// the one subclass that the list's own class uses on its rows (the class on the row's parent or the game's caller:
+		// GUISelectPanelStageFriend's GetComponent<GUIListPartsStageFriend>, GUISelectPanelMonsterParty's
+		// (GUIListPartsMonsterParty) casts, GUISelectPanelFriend's GUIListPartsFriendBase)
+		static readonly Dictionary<KeyValuePair<Type, Type>, Type> rowClass = new Dictionary<KeyValuePair<Type, Type>, Type>();
+		static Type RowClass(GameObject go, Type type)
 		{
-			if (type.Name != "GUIListPart") return type;
-			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
+			if (type.Name != "GUIListPart" && type.Name != "GUIListPartLR") return type;
+			var parent = go.transform.parentTransform;
+			var lists = (parent == null ? new Type[0] : parent.owner.components.Where(c => c != null).Select(c => c.GetType()))
+				.Concat((new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0]).Select(f => f.GetMethod()?.DeclaringType))
+				.Where(t => t != null && t.Assembly == type.Assembly);
+			foreach (var list in lists)
 			{
-				var m = frame.GetMethod();
-				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
-				var rows = new HashSet<Type>();
-				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					foreach (var ins in Instructions(other))
-					{
-						Type t = null;
-						try
+				var key = new KeyValuePair<Type, Type>(list, type);
+				Type row;
+				if (!rowClass.TryGetValue(key, out row))
+				{
+					var used = new HashSet<Type>();
+					foreach (var m in list.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						foreach (var ins in Instructions(m))
 						{
-							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
-							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
+							try
+							{
+								if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) used.Add(m.Module.ResolveType(ins.Value));
+								else if ((ins.Key == OpCodes.Call || ins.Key == OpCodes.Callvirt) && Callee(m, ins.Value) is MethodInfo g && g.IsGenericMethod)
+									foreach (var a in g.GetGenericArguments()) used.Add(a);
+							}
+							catch (ArgumentException) { }
 						}
-						catch (ArgumentException) { }
-						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
-					}
-				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
+					var subs = used.Where(t => t != type && type.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+					rowClass[key] = row = subs.Count == 1 ? subs[0] : null;
+				}
+				if (row != null) return row;
 			}
 			return type;
+		}
+
+		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
+		// GUISelectPanelLR.GetUsePitch) is a prefab's part only as that subclass: a look-up of it on a blank finds
+		// none (its callers check: GUICommonMultiViewLR.ShowGUI)
+		static readonly Dictionary<Type, bool> castsItself = new Dictionary<Type, bool>();
+		static bool CastsItself(Type type)
+		{
+			bool casts;
+			if (castsItself.TryGetValue(type, out casts)) return casts;
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m, m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]).ToList();
+				for (int i = 0; i + 1 < ins.Count && !casts; i++)
+				{
+					if (ins[i].Value.Key != OpCodes.Ldarg_0 || ins[i + 1].Value.Key != OpCodes.Castclass) continue;
+					try { Type sub = m.Module.ResolveType(ins[i + 1].Value.Value); casts = sub != type && type.IsAssignableFrom(sub); } catch (ArgumentException) { }
+				}
+				if (casts) break;
+			}
+			return castsItself[type] = casts;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
@@ -306,6 +354,7 @@ namespace UnityEngine
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -333,10 +382,9 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
-					// a prefab's own asset left empty, a material or an asset object (GUIScreenMonsterShakeSSAnimation's
-					// particleMaterial, _ssDatabase): a blank one
-					if ((ft == typeof(Material) || (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract)) && f.GetValue(c) == null)
-					{ f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
+					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
+					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
+						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
@@ -366,7 +414,9 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft)) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
+					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
+					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -379,6 +429,16 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static GameObject Above(Transform t, string field)
+		{
+			if (!field.StartsWith("go") || field.Length < 5) return null;
+			string name = field.Substring(2);
+			for (var p = t.parentTransform; p != null; p = p.parentTransform)
+				if (p.owner.Live().Any(x => x != null && string.Equals(x.GetType().Name, name, StringComparison.OrdinalIgnoreCase))) return p.owner;
+			return null;
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
@@ -424,7 +484,7 @@ namespace UnityEngine
 
 		static bool IsRow(Type t)
 		{
-			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart") return true;
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart" || t.Name == "GUIListPartLR") return true;
 			return false;
 		}
 
@@ -469,8 +529,10 @@ namespace UnityEngine
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
 			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
 			// in GUIScreenFriend.ShowGUI), where no such object is live
+			// (an object of its own in the scene, even found from a dialog: its parts hold their object references,
+			// as GUIScreenPanelMission's UIWorldTop and its UIWorldTopNavi.Mascot)
 			foreach (var name in FoundNames(type))
-				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) BlankChild(parent, name);
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) { var found = BlankChild(parent, name).gameObject; partsOnly.Add(found, found); }
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
@@ -567,7 +629,8 @@ namespace UnityEngine
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
+						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
@@ -612,6 +675,9 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
+				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
+				// GUISortBehaviourButton's choice): the button stands under the screen)
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
@@ -628,6 +694,26 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		static bool IsButton(Type t)
+		{
+			if (t.IsAbstract || t.IsGenericTypeDefinition) return false;
+			for (var b = t.BaseType; b != null; b = b.BaseType) if (b.Name == "GUICollider") return true;
+			return false;
+		}
+
+		// whether the screen's own ShowGUI reads a static field of t
+		static bool ReadsStaticOf(Type screen, Type t)
+		{
+			var show = screen.GetMethod("ShowGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (show == null) return false;
+			foreach (var ins in Instructions(show))
+			{
+				if (ins.Key != OpCodes.Ldsfld) continue;
+				try { if (show.Module.ResolveField(ins.Value).DeclaringType == t) return true; } catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		// a method's instructions without their offsets
@@ -744,7 +830,7 @@ namespace UnityEngine
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
-		static bool IsPart(Type t, bool whileNoInstance = true)
+		static bool IsPart(Type t, bool whileNoInstance = true, bool anyInstance = false)
 		{
 			if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour)
 				|| t == typeof(MonoBehaviour) || t == typeof(Transform))
@@ -752,10 +838,60 @@ namespace UnityEngine
 			if (t == typeof(Camera)) return true;	// Camera.main names one camera among many: a prefab holds its own
 			// (a view that keeps its own instance statically, GUIViewStageDungeon2.instance, is a part while none is there)
 			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-				if (s.FieldType == t && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
+				if (s.FieldType == t && !anyInstance && (!whileNoInstance || !typeof(MonoBehaviour).IsAssignableFrom(t) || Instance(s) != null)) return false;
 			foreach (var p in t.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
 				if (p.PropertyType == t) return false;
 			return true;
+		}
+
+		// a look-up of a class whose caller casts the part found to one of its subclasses (`_Panel as
+		// GUISelectPaneleEndless_MainMenu` in GUIViewEndless_MainMenu.SetCommonUI) finds that subclass: the prefab holds it
+		static readonly Dictionary<KeyValuePair<MethodBase, Type>, Type> callerCasts = new Dictionary<KeyValuePair<MethodBase, Type>, Type>();
+		static Type CallerCast(Type type)
+		{
+			var caller = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod())
+				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+			if (caller == null) return null;
+			var key = new KeyValuePair<MethodBase, Type>(caller, type);
+			Type sub;
+			if (callerCasts.TryGetValue(key, out sub)) return sub;
+			var subs = new HashSet<Type>();
+			foreach (var ins in Instructions(caller))
+				if (ins.Key == OpCodes.Isinst || ins.Key == OpCodes.Castclass)
+					try { var t = caller.Module.ResolveType(ins.Value); if (t != type && type.IsAssignableFrom(t) && !t.IsAbstract) subs.Add(t); } catch (ArgumentException) { }
+			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
+		}
+
+		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
+		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
+		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
+		static Dictionary<Type, List<string>> paths;
+		public static Type PrefabClass(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash <= 0) return null;
+			string folder = path.Substring(0, slash + 1);
+			if (paths == null)
+			{
+				paths = new Dictionary<Type, List<string>>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+						paths[t] = t.GetMethods(all).SelectMany(Strings).Where(x => x.Contains("/")).Distinct().ToList();
+			}
+			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
+				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			return found.Count == 1 ? found[0] : null;
+		}
+
+		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
+		// the scene's GUIFaceIndicator.instance) holds its own one-of-a-kind parts too (its GUITitle)
+		static bool LaterCopy(Type t)
+		{
+			foreach (var s in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+				if (s.FieldType != t && s.FieldType.IsAssignableFrom(t) && Instance(s) != null) return true;
+			return false;
 		}
 
 		static Object Instance(FieldInfo s)
