@@ -53,5 +53,6 @@ public partial class ApiJobTests
 		Application.RegisterLogCallback(null);
 		Assert.Empty(thrown);
 		Assert.True(panel == null);	// destroyed
+		GuiTests.FreshGuiStatics();
 	}
 }
