@@ -175,6 +175,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		if (gui == null) {
 			return;
 		}
+		// 画面はその ShowGUI の前から有効 (GUIScreenMShakeTop.ShowGUI は base.ShowGUI の前に GameObject.Find で自分の部品を探す)
+		gui.gameObject.SetActive (true);
 		gui.ShowGUI ();
 		if (gui is GUIScreen) {
 			showGUI = gui;
@@ -235,7 +237,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 	public static GameObject LoadCommonGUI (string path, GameObject parent = null)
 	{
 		string name = path.Substring (path.LastIndexOf ('/') + 1);
-		GameObject go = CreateObject (COMMON_PATH + path, name, typeof(Component), parent != null ? parent.transform : Root);
+		GameObject go = CreateObject (COMMON_PATH + path, name, typeof(Component), parent != null ? parent.transform : Root, Placeholder.PrefabClass (path));
 		if (go == null) {
 			Debug.LogWarning ("LoadCommonGUI: not found " + path);
 		}

@@ -207,9 +207,9 @@ namespace GameServer
 				GachaTheme theme = GachaThemes.FirstOrDefault(t => t.Id == Int(q, "gachaThemeId"));
 				if (theme == null) throw new ApiError("E-GA01", "このガチャはありません");
 				int count = Math.Max(1, Int(q, "playCount"));
+				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-MO07", "モンスターBOXがいっぱいです");	// (E-MO: an E-GA code is for the support desk) the box first: a draw that cannot be kept is refused before its price counts
 				if ((theme.PriceType == GACHA_PRICE_STAR ? c.P.StarPiece : c.P.FriendPoint) < theme.Price * count)
 					throw new ApiError("E-SP01", theme.PriceType == GACHA_PRICE_STAR ? "スターピースが足りません" : "ガチャポイントが足りません");
-				if (c.P.Monsters.Count + count > c.P.UnitLimitMax) throw new ApiError("E-GA02", "モンスターBOXがいっぱいです");
 				if (theme.PriceType == GACHA_PRICE_STAR) c.P.StarPiece -= theme.Price * count; else c.P.FriendPoint -= theme.Price * count;
 				int playId = c.S.NewGachaPlayId();
 				var hits = new JArray();
@@ -218,7 +218,7 @@ namespace GameServer
 					OwnedMonster m = c.S.AddMonster(c.P, theme.Monsters[c.S.Roll(theme.Monsters.Length)]);
 					hits.Add(new JArray(J("userMonsterId", m.UserMonsterId, "monsterId", m.MonsterId)));	// one list of monsters per draw
 					(theme.Category == GACHA_CATEGORY_NORMAL ? c.P.GachaHistoryNormal : c.P.GachaHistory).Add(J("gachaUserHistoryId", c.P.GachaHistory.Count + c.P.GachaHistoryNormal.Count + 1,
-						"gachaThemeId", theme.Id, "gachaCategory", theme.Category, "assetValue", m.MonsterId, "createTime", Time(DateTime.Now)));
+						"gachaThemeId", theme.Id, "gachaCategory", theme.Category, "assetValue", m.MonsterId, "createTime", Time(DateTime.Now), "gachaPlayId", playId));
 				}
 				return J("hitMonster", hits, "gachaPlayId", playId);
 			});
@@ -304,7 +304,11 @@ namespace GameServer
 				to.Comments.Add(new Comment { CommentId = c.S.NextCommentId++, FromUserId = c.P.UserId, Message = text, Time = DateTime.Now });
 				return new JObject();
 			});
-			On("020006", (c, q) => new JObject());								// PROFILE_SET_FAVORITE_FRIEND / PROFILE_SET_FAVORITE_MONSTER_LIST
+			On("020006", (c, q) => {												// PROFILE_SET_FAVORITE_FRIEND (isDeleteFlg 1 removes) / PROFILE_SET_FAVORITE_MONSTER_LIST
+				int id = Int(q, "targetUserId");
+				if (id != 0) { Other(c, id); c.P.FavoriteUsers.Remove(id); if (Int(q, "isDeleteFlg") != 1) c.P.FavoriteUsers.Add(id); }
+				return new JObject();
+			});
 			// PROFILE_REMOVE_COMMENT: 自分のプロフィールのコメントを消す
 			On("020011", (c, q) => {
 				int id = Int(q, "comment_id");
@@ -320,7 +324,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
-			On("020010", (c, q) => J("favoriteUserList", new JArray(), "favoriteMonsterList", new JArray()));	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),
+				"favoriteMonsterList", new JArray()));							// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
 			On("020013", (c, q) => {
 				int target = Int(q, "targetUserId");

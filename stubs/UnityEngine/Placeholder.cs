@@ -97,8 +97,8 @@ namespace UnityEngine
 					var callee = Callee(m, ins.Value.Value);
 					if (callee == null) return false;
 					if (callee.Name == "Instantiate" && callee.DeclaringType == typeof(Object)) return true;
-					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity)
-					if (!callee.DeclaringType.IsValueType) return false;
+					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity, an object's transform.position and rotation)
+					if (!callee.DeclaringType.IsValueType && !(callee.DeclaringType.Assembly == typeof(Transform).Assembly && callee.Name.StartsWith("get_"))) return false;
 					continue;
 				}
 				if (op == OpCodes.Nop || op == OpCodes.Castclass || op == OpCodes.Isinst || op.Name.StartsWith("ldc.") || op.Name.StartsWith("ldloc")
@@ -215,9 +215,10 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
+			if (!IsPart(type)) return null;
 			type = CallerCast(type) ?? type;
-			if (!IsPart(type) || CastsItself(type)) return null;
-			type = RowClass(type);
+			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
+			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -226,24 +227,67 @@ namespace UnityEngine
 			if (IsRow(type))
 				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
 					Object.DestroyImmediate(other);
+			// and its parts of its base classes, made for earlier look-ups (the template's GUICollider that
+			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
+			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
+			// holds their values, and a base that is no row gives way to it
+			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			if (IsRow(type)) blankRows.Add(c, c);
+			foreach (var old in bases)
+			{
+				for (var t = old.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(old) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(old));
+				if (!IsRow(old.GetType())) Object.DestroyImmediate(old);
+			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
-			// a list row seen first as its base class (GUIListPartsFriendBase, its row data set) and now as its own
-			// (GUIListPartsFriendApproval, by a message only it takes) is one part of the prefab: it holds the base one's values
-			var bases = !IsRow(type) ? new List<Component>() : go.components.Where(o => o != c && o != null && o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
-			var seen = bases.FirstOrDefault(o => !bases.Any(p => p != o && o.GetType().IsAssignableFrom(p.GetType())));
-			if (seen != null)
-				for (var t = seen.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.GetValue(seen) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(seen));
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
-			// a list row's part asked for while its list is still hidden awakes at once, as the prefab's part did when
-			// Instantiate made the row (the album reward rows are filled before their screen shows)
-			else if (c is Behaviour r && IsRow(type) && go.activeSelf) EngineHost.Activate(r);
+			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
+			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
+			// the copy's parts: its own part looked up now awakes at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
+		// the one subclass that the list's own class uses on its rows (the class on the row's parent or the game's caller:
+		// GUISelectPanelStageFriend's GetComponent<GUIListPartsStageFriend>, GUISelectPanelMonsterParty's
+		// (GUIListPartsMonsterParty) casts, GUISelectPanelFriend's GUIListPartsFriendBase)
+		static readonly Dictionary<KeyValuePair<Type, Type>, Type> rowClass = new Dictionary<KeyValuePair<Type, Type>, Type>();
+		static Type RowClass(GameObject go, Type type)
+		{
+			if (type.Name != "GUIListPart" && type.Name != "GUIListPartLR") return type;
+			var parent = go.transform.parentTransform;
+			var lists = (parent == null ? new Type[0] : parent.owner.components.Where(c => c != null).Select(c => c.GetType()))
+				.Concat((new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0]).Select(f => f.GetMethod()?.DeclaringType))
+				.Where(t => t != null && t.Assembly == type.Assembly);
+			foreach (var list in lists)
+			{
+				var key = new KeyValuePair<Type, Type>(list, type);
+				Type row;
+				if (!rowClass.TryGetValue(key, out row))
+				{
+					var used = new HashSet<Type>();
+					foreach (var m in list.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						foreach (var ins in Instructions(m))
+						{
+							try
+							{
+								if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) used.Add(m.Module.ResolveType(ins.Value));
+								else if ((ins.Key == OpCodes.Call || ins.Key == OpCodes.Callvirt) && Callee(m, ins.Value) is MethodInfo g && g.IsGenericMethod)
+									foreach (var a in g.GetGenericArguments()) used.Add(a);
+							}
+							catch (ArgumentException) { }
+						}
+					var subs = used.Where(t => t != type && type.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+					rowClass[key] = row = subs.Count == 1 ? subs[0] : null;
+				}
+				if (row != null) return row;
+			}
+			return type;
 		}
 
 		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
@@ -267,33 +311,6 @@ namespace UnityEngine
 			return castsItself[type] = casts;
 		}
 
-		// a list row looked up as the rows' base class (GUIListPart) by the list panel that builds it is of the one row class
-		// that the panel's own code takes its rows as (GUISelectPanelFriend: GUIListPartsFriendBase), as its template row is
-		static Type RowClass(Type type)
-		{
-			if (type.Name != "GUIListPart") return type;
-			foreach (var frame in new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0])
-			{
-				var m = frame.GetMethod();
-				if (m == null || m.DeclaringType == null || m.DeclaringType.Assembly != type.Assembly) continue;
-				var rows = new HashSet<Type>();
-				foreach (var other in m.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					foreach (var ins in Instructions(other))
-					{
-						Type t = null;
-						try
-						{
-							if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) t = other.Module.ResolveType(ins.Value);
-							else if (Callee(other, ins) is MethodInfo c && c.IsGenericMethod && c.Name == "GetComponent") t = c.GetGenericArguments()[0];
-						}
-						catch (ArgumentException) { }
-						if (t != null && t != type && type.IsAssignableFrom(t) && !t.IsAbstract) rows.Add(t);
-					}
-				if (rows.Count > 0) return rows.Count == 1 ? rows.First() : type;
-			}
-			return type;
-		}
-
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
 		static bool InDialog(Transform t)
 		{
@@ -310,7 +327,11 @@ namespace UnityEngine
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
-			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
+			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
+			else child.transform.position = at;
+			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
 			return child.transform;
 		}
 
@@ -361,7 +382,7 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
-					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, _ssDatabase): a blank one
+					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
 						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
@@ -393,7 +414,9 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true))) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
+					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
+					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -406,6 +429,16 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static GameObject Above(Transform t, string field)
+		{
+			if (!field.StartsWith("go") || field.Length < 5) return null;
+			string name = field.Substring(2);
+			for (var p = t.parentTransform; p != null; p = p.parentTransform)
+				if (p.owner.Live().Any(x => x != null && string.Equals(x.GetType().Name, name, StringComparison.OrdinalIgnoreCase))) return p.owner;
+			return null;
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
@@ -451,7 +484,7 @@ namespace UnityEngine
 
 		static bool IsRow(Type t)
 		{
-			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart") return true;
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart" || t.Name == "GUIListPartLR") return true;
 			return false;
 		}
 
@@ -596,7 +629,8 @@ namespace UnityEngine
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
+						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
 		}
@@ -641,6 +675,9 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
+				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
+				// GUISortBehaviourButton's choice): the button stands under the screen)
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
@@ -657,6 +694,26 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		static bool IsButton(Type t)
+		{
+			if (t.IsAbstract || t.IsGenericTypeDefinition) return false;
+			for (var b = t.BaseType; b != null; b = b.BaseType) if (b.Name == "GUICollider") return true;
+			return false;
+		}
+
+		// whether the screen's own ShowGUI reads a static field of t
+		static bool ReadsStaticOf(Type screen, Type t)
+		{
+			var show = screen.GetMethod("ShowGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (show == null) return false;
+			foreach (var ins in Instructions(show))
+			{
+				if (ins.Key != OpCodes.Ldsfld) continue;
+				try { if (show.Module.ResolveField(ins.Value).DeclaringType == t) return true; } catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		// a method's instructions without their offsets
@@ -803,6 +860,29 @@ namespace UnityEngine
 				if (ins.Key == OpCodes.Isinst || ins.Key == OpCodes.Castclass)
 					try { var t = caller.Module.ResolveType(ins.Value); if (t != type && type.IsAssignableFrom(t) && !t.IsAbstract) subs.Add(t); } catch (ArgumentException) { }
 			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
+		}
+
+		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
+		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
+		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
+		static Dictionary<Type, List<string>> paths;
+		public static Type PrefabClass(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash <= 0) return null;
+			string folder = path.Substring(0, slash + 1);
+			if (paths == null)
+			{
+				paths = new Dictionary<Type, List<string>>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+						paths[t] = t.GetMethods(all).SelectMany(Strings).Where(x => x.Contains("/")).Distinct().ToList();
+			}
+			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
+				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			return found.Count == 1 ? found[0] : null;
 		}
 
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside
