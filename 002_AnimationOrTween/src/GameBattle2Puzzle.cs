@@ -642,8 +642,10 @@ public partial class GameBattle2 : MonoBehaviour
 			}
 			
 			List<string> text = new List<string>();
-			if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS
+			// A boss floor with no end message (the tutorial's sets none) has no text to show either.
+			if ((masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS
 				|| masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_EVENT_TRESPASSING_BOSS_LAST)	//ボス戦闘とファイナル戦闘の時のみ表示
+				&& !string.IsNullOrEmpty(masterDataManager.Instance.battleData.battleFloorLists[stageNo].EndMessage))
 			{
 				string _str = Misc.AdjustReturnKeyWord(masterDataManager.Instance.battleData.battleFloorLists[stageNo].EndMessage);
 				Debug.Log("battleFloorMessage.Message = " + _str);

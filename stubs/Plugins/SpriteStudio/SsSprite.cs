@@ -22,14 +22,17 @@ public class SsSprite : MonoBehaviour
 	// how many times the animation plays before it stops on its last frame; 0 repeats for ever
 	public int PlayCount;
 	public float Speed = 1f;
-	public int _endAnimeFrame;
+	public int _endAnimeFrame = BLANK_FRAMES;
+	// an animation that is not here (a prefab's, or a name its database lacks) plays blank frames at the
+	// library's 30 a second, as many as the battle's code waits for (frame 95 of the boss's intro)
+	const int BLANK_FRAMES = 100;
 
 	public SsAnimation Animation
 	{
 		get { return animation_; }
 		set {
 			animation_ = value;
-			_endAnimeFrame = value != null ? value.EndFrame : 0;
+			_endAnimeFrame = value != null ? value.EndFrame : BLANK_FRAMES;
 			ResetAnimationStatus();
 		}
 	}
@@ -86,7 +89,7 @@ public class SsSprite : MonoBehaviour
 	public void ReplaceAnimation(SsAnimation anime)
 	{
 		animation_ = anime;
-		_endAnimeFrame = anime != null ? anime.EndFrame : 0;
+		_endAnimeFrame = anime != null ? anime.EndFrame : BLANK_FRAMES;
 	}
 
 	public SsPart[] GetParts()
@@ -108,8 +111,7 @@ public class SsSprite : MonoBehaviour
 			// the last frame was shown: the animation starts again
 			animFrame = 0f;
 		}
-		// without an animation there are no frames, and each play is over at once
-		animFrame += Time.deltaTime * (animation_ != null ? animation_.FPS : 0) * Speed;
+		animFrame += Time.deltaTime * (animation_ != null ? animation_.FPS : 30) * Speed;
 		if (animFrame < EndFrame) {
 			return;
 		}
