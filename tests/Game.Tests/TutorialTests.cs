@@ -54,8 +54,10 @@ public class TutorialTests : IDisposable
 		void OnLogin() { loggedIn = true; }
 	}
 
-	[Fact]
-	public void TheOpeningMovieReportsItsStepsAndLeadsToTheTutorialBattle()
+	string scene;
+
+	// the start that both tests share
+	GameServer.Player StartAsANewPlayer()
 	{
 		// the startup scene's GUI and managers, as the Player makes them
 		GameObject gui = new GameObject("GUI");
@@ -70,7 +72,6 @@ public class TutorialTests : IDisposable
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
 		new GameObject("GUIMain").AddComponent<GUIMain>();
-		string scene = null;
 		EngineHost.LoadLevelHandler = name => scene = name;
 		EngineHost.Step();
 		NpOAuthController.clearInitialized();
@@ -81,9 +82,16 @@ public class TutorialTests : IDisposable
 		Logo logo = new GameObject("Logo").AddComponent<Logo>();
 		Assert.True(APIAgent.Instance.Access(APIAccessId.SYSTEM_LOGIN, logo, "OnLogin", "OnLogin", null, false, false));
 		RunUntil(() => logo.loggedIn);
+		Assert.True(masterDataManager.Instance.tutorialData.IsTutorial);
+		Assert.Equal(0, masterDataManager.Instance.tutorialData.Step);
+		return player;
+	}
+
+	[Fact]
+	public void TheOpeningMovieReportsItsStepsAndLeadsToTheTutorialBattle()
+	{
+		GameServer.Player player = StartAsANewPlayer();
 		TutorialData tutorial = masterDataManager.Instance.tutorialData;
-		Assert.True(tutorial.IsTutorial);
-		Assert.Equal(0, tutorial.Step);
 
 		// the title's start (GUIScreenTopTitle.NextScreen at step 1): step 2, the opening movie
 		tutorial.Step = 2;
@@ -98,5 +106,24 @@ public class TutorialTests : IDisposable
 		Assert.Equal(3, player.TutorialStep);
 		Assert.Equal(4, tutorial.Step);
 		Assert.Equal(GameManager._GAME_MODE._GAME_MODE_TUTORIAL1, GameManager.instance.GameMode);
+	}
+
+	[Fact]
+	public void AfterTheTutorialBattleTheSecondMovieLeadsToTheWorld()
+	{
+		GameServer.Player player = StartAsANewPlayer();
+		// the battle won, MEMain loads again and opens UIStart, which goes on with the tutorial's next step
+		Placeholder.Create("MonsterManager", typeof(MonsterManager));	// with its prefab fields, as the scene holds it
+		masterDataManager.Instance.tutorialData.Step = 4;
+		GameManager.instance.GameMode = GameManager._GAME_MODE._GAME_MODE_TUTORIAL1;
+		GUIMain.ReqScreen("UIStart", true);
+		RunUntil(() => GUIMain.GetGUIScreenName() == "UIMovie");
+		Assert.Equal(4, player.TutorialStep);
+		Assert.Equal("Movie/movieOp2.mp4", GUIScreenMovie.PlayMovie);
+
+		// the movie ends: step 5 is reported and the world (the home screen) opens with the tutorial's part
+		RunUntil(() => GUIMain.GetGUIScreenName() == "UIWorldSelect");
+		Assert.Equal(5, player.TutorialStep);
+		Assert.NotNull(GUIManager.GetCurrentGUI().GetComponent<GUITutorialWorldSelect>());
 	}
 }
