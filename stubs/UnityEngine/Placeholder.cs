@@ -390,6 +390,8 @@ namespace UnityEngine
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
+					// a scene's or prefab's asset (GameBattle2._ssDatabase) is a blank asset of its class
+					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) || CastsItself(ft)) continue;

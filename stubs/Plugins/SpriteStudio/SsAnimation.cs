@@ -18,9 +18,12 @@ public class SsAssetDatabase : ScriptableObject
 {
 	public List<SsAnimation> animeList = new List<SsAnimation>();
 
-	// null when no animation has this name
+	// null when no animation has this name; an empty database (a scene's asset that is not here,
+	// GameBattle2._ssDatabase) answers a blank animation of the name, two seconds long (the battle
+	// waits for its floor number's frame 40 and for its end)
 	public SsAnimation GetAnime(string name)
 	{
+		if (animeList.Count == 0) return new SsAnimation { name = name, EndFrame = 60 };
 		return animeList.Find(a => a != null && a.name == name);
 	}
 }
