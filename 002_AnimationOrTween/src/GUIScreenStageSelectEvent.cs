@@ -8,6 +8,15 @@ public class GUIScreenStageSelectEvent : GUIScreenStageSelect
 {
 	public new static GUIScreenStageSelectEvent instance;
 
+	/// <summary>
+	/// ステージが選ばれた (GUIScreenStageCommon.ListStageSelected から)。イベントのステージも通常の選択と同じく
+	/// ダンジョン一覧を開く (smod はこの画面では使わない)。これが無いと呼び出しは GUIScreenStageCommon 自身に戻って終わらない。
+	/// </summary>
+	public static void ListStageSelected(int sid, bool isBack, int smod = -1)
+	{
+		GUIScreenStageSelect.ListStageSelected(sid, isBack);
+	}
+
 	protected override void Awake()
 	{
 		isNormalSS = STAGE_SELECT_TYPE.EVENT;

@@ -36,10 +36,11 @@ namespace GameServer
 			});
 			On("090007", (c, q) => J("worldWeekDungeonInfo", J(					// COMMON_WORLD_GET_DAILY_DUNGEON_INFO (TEST shares the label)
 				"worldWeekDungeon", (int)DateTime.Now.DayOfWeek, "worldWeekDungeonReal", (int)DateTime.Now.DayOfWeek,
-				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(),
+				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(110101, 110102),	// 今日の曜日ダンジョン
 				"dropEvolutionMaterial", new JArray(), "summonDungeon", J("status", 0, "worldDungeonId", 0, "summonMonsterId", 0))));
-			On("090101", (c, q) => J("worldEventId", 0, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントはない
-				"worldEventDungeonInfo", J("eventDungeon", new JArray(), "dropMonster", new JArray())));
+			On("090101", (c, q) => J("worldEventId", 1, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントの浜のふたつのダンジョン
+				"worldEventDungeonInfo", J("eventDungeon", new JArray(J("stageId", 4101, "intrusionFlg", 0, "rank", 0, "score", 0, "knockdownRank", 0,
+					"knockdownTotalCount", 0, "dungeonList", new JArray(410101, 410102))), "dropMonster", new JArray())));
 			On("090010", (c, q) => J("starNum", c.P.ClearedDungeons.Count, "worldStarCollectionReward", new JArray(	// COMMON_WORLD_GET_STAR_REWARD_LIST
 				J("needStarNum", 1, "status", c.P.ClearedDungeons.Count >= 1 ? 1 : 0, "reward", new JArray(Asset(ASSET_STAR_PIECE, 0, 1))))));
 			On("090011", (c, q) => {												// WORLD_RECIEVE_STAR_REWARD

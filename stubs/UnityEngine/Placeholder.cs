@@ -262,13 +262,14 @@ namespace UnityEngine
 		// are references to other objects, which a prefab may leave empty)
 		static void Fill(Component c, bool objects = true)
 		{
-			if (Depth(c.transform) >= DEPTH) return;
 			// a library part's serialized asset left empty (exSprite's atlas) is a blank asset: a prefab's part holds its own
+			// (at any depth: no child is made)
 			for (var t = c.GetType(); t != null && t.Assembly != typeof(Component).Assembly && t.Assembly.GetName().Name != "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			if (Depth(c.transform) >= DEPTH) return;
 			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
