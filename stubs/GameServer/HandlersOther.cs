@@ -49,8 +49,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("090201", (c, q) => J("worldEndlessDungeonInfo", J(					// COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO: 2つの塔と、ともだちの到達階
-				"endlessDungeon", new JArray(J("worldStageId", STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", DUNGEON_ID, "startFloor", 1, "endFloor", 10),
-					J("worldDungeonId", DUNGEON_ID + 1, "startFloor", 11, "endFloor", 20)))),
+				"endlessDungeon", new JArray(J("worldStageId", ENDLESS_STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 1, "startFloor", 1, "endFloor", 10),
+					J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 2, "startFloor", 11, "endFloor", 20)))),
 				"friendHistory", new JArray(c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P }).Select(p => J("nickname", p.Nickname,
 					"arrivalFloor", p.EndlessBestFloor.ToString(), "clearTime", "", "clearTimeSort", "0", "championFlg", 0, "monsterId", (int)Leader(p)["monsterId"]))),
 				"rank", 1, "score", c.P.EndlessBestFloor)));

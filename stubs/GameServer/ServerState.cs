@@ -100,19 +100,22 @@ namespace GameServer
 			.Select(l => J("userEnhanceId", l, "level", l, "assetCategoryId", ASSET_STAMINA_MAX, "assetValue", 0, "assetNum", 1)).ToArray();
 
 		// ワールド: ワールド2 (クライアントのワールド選択では 1, 4, 5, 7, 9 が曜日・イベント・エンドレスなどの特別な入口) / エリア101 / ステージ10101 / ダンジョン1010101 (3フロア)
-		public const int WORLD_ID = 2, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101;
+		public const int WORLD_ID = 2, AREA_ID = 101, STAGE_ID = 10101, DUNGEON_ID = 1010101, ENDLESS_STAGE_ID = 5101;
 		public static readonly JObject[] WorldM = { J("worldId", WORLD_ID, "priority", 1, "name", "はじまりの島", "description", "", "type", 1),
 			J("worldId", 7, "priority", 7, "name", "コロシアム", "description", "", "type", 5),	// 7: the colosseum (WorldSelectMain)
-			J("worldId", 1, "priority", 8, "name", "曜日の塔", "description", "", "type", 2), J("worldId", 4, "priority", 9, "name", "イベントの島", "description", "", "type", 3) };	// 1: daily, 4: event dungeons
+			J("worldId", 1, "priority", 8, "name", "曜日の塔", "description", "", "type", 2), J("worldId", 4, "priority", 9, "name", "イベントの島", "description", "", "type", 3),
+			J("worldId", 5, "priority", 10, "name", "エンドレスの塔", "description", "", "type", 4) };	// 1: daily, 4: event, 5: endless dungeons
 		public static readonly JObject[] WorldAreaM = { J("worldAreaId", AREA_ID, "worldId", WORLD_ID, "priority", 1, "name", "はじまりの森", "description", "", "type", 1, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
 			J("worldAreaId", AREA_ID + 1, "worldId", WORLD_ID, "priority", 2, "name", "みずうみ", "description", "", "type", 1, "prerequisiteWorldAreaId", AREA_ID, "openTime", "", "closeTime", ""),
 			J("worldAreaId", 11, "worldId", 1, "priority", 1, "name", "曜日の塔", "description", "", "type", 2, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
-			J("worldAreaId", 41, "worldId", 4, "priority", 1, "name", "イベントの浜", "description", "", "type", 3, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", "") };
+			J("worldAreaId", 41, "worldId", 4, "priority", 1, "name", "イベントの浜", "description", "", "type", 3, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", ""),
+			J("worldAreaId", 51, "worldId", 5, "priority", 1, "name", "エンドレスの塔", "description", "", "type", 4, "prerequisiteWorldAreaId", 0, "openTime", "", "closeTime", "") };
 		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", STAGE_ID + 1, "worldAreaId", AREA_ID, "priority", 2, "name", "森の奥", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID, "openTime", "", "closeTime", ""),
 			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", ""),
 			J("worldStageId", 1101, "worldAreaId", 11, "priority", 1, "name", "曜日の門", "description", "", "type", 2, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
-			J("worldStageId", 4101, "worldAreaId", 41, "priority", 1, "name", "イベントの門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", "") };
+			J("worldStageId", 4101, "worldAreaId", 41, "priority", 1, "name", "イベントの門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
+			J("worldStageId", ENDLESS_STAGE_ID, "worldAreaId", 51, "priority", 1, "name", "塔の入口", "description", "", "type", 4, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", "") };
 		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く)
 		static readonly JObject FirstDungeon =
 			J("worldDungeonId", DUNGEON_ID, "worldStageId", STAGE_ID, "priority", 1, "name", "森の小道", "description", "", "level", "1", "type", 1,
@@ -121,9 +124,10 @@ namespace GameServer
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
 				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0);
 		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 },
-				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 10 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 10 } }	// 曜日とイベントのダンジョン
+				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 10 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 10 },
+				new[] { ENDLESS_STAGE_ID * 100 + 1, ENDLESS_STAGE_ID, 0, 5 }, new[] { ENDLESS_STAGE_ID * 100 + 2, ENDLESS_STAGE_ID, 0, 5 } }	// 曜日、イベント、エンドレスのダンジョン
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
-				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級" }[i]; return o; })).ToArray();
+				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };
