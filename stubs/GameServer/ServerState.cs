@@ -79,6 +79,9 @@ namespace GameServer
 			J("monsterId", 1, "monsterName", "ヒヨコン", "rare", 1, "attribute", 1, "tribe", 1, "hp", 120, "hpMax", 600, "attack", 40, "attackMax", 200, "magic", 30, "magicMax", 150, "cost", 3, "maxLevel", 10, "price", 100, "fusionExp", 100, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
 			J("monsterId", 2, "monsterName", "ニワトリン", "rare", 2, "attribute", 1, "tribe", 1, "hp", 240, "hpMax", 1200, "attack", 80, "attackMax", 400, "magic", 60, "magicMax", 300, "cost", 6, "maxLevel", 20, "price", 300, "fusionExp", 300, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 2, "size", 2),
 			J("monsterId", 3, "monsterName", "イシゴロン", "rare", 1, "attribute", 2, "tribe", 2, "hp", 150, "hpMax", 700, "attack", 30, "attackMax", 160, "magic", 20, "magicMax", 100, "cost", 2, "maxLevel", 10, "price", 80, "fusionExp", 120, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
+			// 進化の素材 (tribe 8: モンスター屋用) と、ニワトリンとイシゴロンの究極進化 (MonsterEvolutionUltimateM)
+			J("monsterId", 5, "monsterName", "シンカダマ", "rare", 1, "attribute", 1, "tribe", 8, "hp", 10, "hpMax", 10, "attack", 1, "attackMax", 1, "magic", 1, "magicMax", 1, "cost", 1, "maxLevel", 1, "price", 50, "fusionExp", 50, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 1, "size", 1),
+			J("monsterId", 6, "monsterName", "ホウオウン", "rare", 3, "attribute", 1, "tribe", 1, "hp", 400, "hpMax", 2000, "attack", 120, "attackMax", 600, "magic", 90, "magicMax", 450, "cost", 9, "maxLevel", 30, "price", 600, "fusionExp", 600, "autoSkillId", 1, "actionSkillId", 1, "experienceType", 1, "evolutionStep", 3, "size", 2),
 		};
 		public static readonly JObject[] MonsterAutoSkillM = {
 			J("monsterAutoSkillId", 1, "name", "ちからアップ", "simpleDescription", "攻撃力が少し上がる", "description", "攻撃力が少し上がる", "type", 1, "effect", 1, "rate", 10, "point", 10, "second", 0.0),
@@ -88,7 +91,11 @@ namespace GameServer
 		};
 		public static readonly JObject[] MonsterEvolutionM = {
 			// monsterId: the monster that evolves (into the one of its category one step up); materialId1..5: what it eats
-			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 3, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+			J("monsterEvolutionId", 1, "monsterId", 1, "materialId1", 5, "materialNum1", 1, "needMoney", 500, "levelMaxNeedMoney", 300),
+		};
+		public static readonly JObject[] MonsterEvolutionUltimateM = {
+			// monsterId1 と monsterId2 が合わさって evolutionMonsterId になる
+			J("monsterEvolutionUltimateId", 1, "monsterId1", 2, "monsterId2", 3, "evolutionMonsterId", 6, "needMoney", 300, "levelMaxNeedMoney", 200),
 		};
 		public static readonly JObject[] MonsterExperienceM = Enumerable.Range(1, 20)
 			.Select(l => J("monsterExperienceId", l, "experienceType", 1, "level", l, "experienceNum", (l - 1) * (l - 1) * 50)).ToArray();
@@ -123,11 +130,11 @@ namespace GameServer
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
 				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0);
-		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 },
+		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 }, new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 },
 				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 10 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 10 },
 				new[] { ENDLESS_STAGE_ID * 100 + 1, ENDLESS_STAGE_ID, 0, 5 }, new[] { ENDLESS_STAGE_ID * 100 + 2, ENDLESS_STAGE_ID, 0, 5 } }	// 曜日、イベント、エンドレスのダンジョン
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
-				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();
+				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "けもの道", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };
@@ -176,13 +183,15 @@ namespace GameServer
 		{
 			var p = new Player { UserId = userId, UserCode = userId.ToString() + "0001" };
 			if (PastTutorial) p.TutorialStatus = 1;
+			if (PastTutorial) p.Stamina -= 5;	// チュートリアルの冒険で使った分 (けもの道の 18 には足りない)
 			foreach (int monsterId in new[] { 1, 1, 3 }) AddMonster(p, monsterId);
-			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
+			if (PastTutorial) foreach (int monsterId in new[] { 1, 3, 3, 5, 5 }) AddMonster(p, monsterId);	// チュートリアルの先ではパーティの外にもいる
 			for (int i = 0; i < p.Decks.Length; i++) p.Decks[i] = new[] { 1, 2, 3, 0, 0 };
 			for (int i = 0; i < p.EndlessDecks.Length; i++) p.EndlessDecks[i] = new[] { 1, 2, 3, 0, 0 };
 			p.Presents.Add(new Present { PresentId = nextPresentId++, AssetCategoryId = ASSET_STAR_PIECE, AssetNum = 3, Message = "ようこそプレゼント" });
 			p.Friends.Add(FRIEND_USER_ID);
 			FriendsOfNewPlayer(p);
+			p.FavoriteUsers.AddRange(p.Friends);
 			return p;
 		}
 

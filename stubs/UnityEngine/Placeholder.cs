@@ -97,8 +97,8 @@ namespace UnityEngine
 					var callee = Callee(m, ins.Value.Value);
 					if (callee == null) return false;
 					if (callee.Name == "Instantiate" && callee.DeclaringType == typeof(Object)) return true;
-					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity)
-					if (!callee.DeclaringType.IsValueType) return false;
+					// a value for Instantiate's other arguments (new Vector3(...), Quaternion.identity, an object's transform.position and rotation)
+					if (!callee.DeclaringType.IsValueType && !(callee.DeclaringType.Assembly == typeof(Transform).Assembly && callee.Name.StartsWith("get_"))) return false;
 					continue;
 				}
 				if (op == OpCodes.Nop || op == OpCodes.Castclass || op == OpCodes.Isinst || op.Name.StartsWith("ldc.") || op.Name.StartsWith("ldloc")
@@ -212,22 +212,103 @@ namespace UnityEngine
 		// (on a prefab of parts only, or on a class's own part object (GUIGachaWeb.goWebHeader), the part looked up is the
 		// prefab's own, its object fields its own children as a class's are)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type)) return null;
 			type = CallerCast(type) ?? type;
+			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
+			type = RowClass(go, type);
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
+			// a list row holds one row part: a blank one of a sibling row class, made for an earlier look-up
+			// (MonsterData's GUIListPartMonster on an album icon), gives way to the row part asked for now (GUIListPartMonsterA)
+			if (IsRow(type))
+				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
+					Object.DestroyImmediate(other);
+			// and its parts of its base classes, made for earlier look-ups (the template's GUICollider that
+			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
+			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
+			// holds their values, and a base that is no row gives way to it
+			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
+			if (IsRow(type)) blankRows.Add(c, c);
+			foreach (var old in bases)
+			{
+				for (var t = old.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(old) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(old));
+				if (!IsRow(old.GetType())) Object.DestroyImmediate(old);
+			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
 			NamedChildren(go.transform, type);
 			if (c is Behaviour b && go.activeInHierarchy) EngineHost.ActivateTree(go.transform, true);
-			// a part of a copy that the code instantiated active, as Unity's Instantiate wakes the copy's parts at once, woke
-			// there, even where the code then put the copy under an inactive object (a list row built into a hidden panel)
-			else if (c is Behaviour b2 && go.activeSelf && copies.TryGetValue(go, out root)) EngineHost.Awaken(b2);
+			// a part of a copy that the code instantiated active (a list row copied from its template, then put under a hidden
+			// list: GUISelectPanelStageFriend's rows, the album reward rows) woke at that copy, as Unity's Instantiate wakes
+			// the copy's parts: its own part looked up now awakes at once
+			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
+		// the one subclass that the list's own class uses on its rows (the class on the row's parent or the game's caller:
+		// GUISelectPanelStageFriend's GetComponent<GUIListPartsStageFriend>, GUISelectPanelMonsterParty's
+		// (GUIListPartsMonsterParty) casts, GUISelectPanelFriend's GUIListPartsFriendBase)
+		static readonly Dictionary<KeyValuePair<Type, Type>, Type> rowClass = new Dictionary<KeyValuePair<Type, Type>, Type>();
+		static Type RowClass(GameObject go, Type type)
+		{
+			if (type.Name != "GUIListPart" && type.Name != "GUIListPartLR") return type;
+			var parent = go.transform.parentTransform;
+			var lists = (parent == null ? new Type[0] : parent.owner.components.Where(c => c != null).Select(c => c.GetType()))
+				.Concat((new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0]).Select(f => f.GetMethod()?.DeclaringType))
+				.Where(t => t != null && t.Assembly == type.Assembly);
+			foreach (var list in lists)
+			{
+				var key = new KeyValuePair<Type, Type>(list, type);
+				Type row;
+				if (!rowClass.TryGetValue(key, out row))
+				{
+					var used = new HashSet<Type>();
+					foreach (var m in list.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						foreach (var ins in Instructions(m))
+						{
+							try
+							{
+								if (ins.Key == OpCodes.Castclass || ins.Key == OpCodes.Isinst) used.Add(m.Module.ResolveType(ins.Value));
+								else if ((ins.Key == OpCodes.Call || ins.Key == OpCodes.Callvirt) && Callee(m, ins.Value) is MethodInfo g && g.IsGenericMethod)
+									foreach (var a in g.GetGenericArguments()) used.Add(a);
+							}
+							catch (ArgumentException) { }
+						}
+					var subs = used.Where(t => t != type && type.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+					rowClass[key] = row = subs.Count == 1 ? subs[0] : null;
+				}
+				if (row != null) return row;
+			}
+			return type;
+		}
+
+		// a class whose own code casts itself to one of its subclasses ((GUISelectPanelPartsLR)this in
+		// GUISelectPanelLR.GetUsePitch) is a prefab's part only as that subclass: a look-up of it on a blank finds
+		// none (its callers check: GUICommonMultiViewLR.ShowGUI)
+		static readonly Dictionary<Type, bool> castsItself = new Dictionary<Type, bool>();
+		static bool CastsItself(Type type)
+		{
+			bool casts;
+			if (castsItself.TryGetValue(type, out casts)) return casts;
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m, m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]).ToList();
+				for (int i = 0; i + 1 < ins.Count && !casts; i++)
+				{
+					if (ins[i].Value.Key != OpCodes.Ldarg_0 || ins[i + 1].Value.Key != OpCodes.Castclass) continue;
+					try { Type sub = m.Module.ResolveType(ins[i + 1].Value.Value); casts = sub != type && type.IsAssignableFrom(sub); } catch (ArgumentException) { }
+				}
+				if (casts) break;
+			}
+			return castsItself[type] = casts;
 		}
 
 		// within a dialog (its parts' object references stay empty there; a screen's parts hold theirs: UIWorldTopNavi.Mascot)
@@ -246,7 +327,11 @@ namespace UnityEngine
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
-			child.transform.position = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
+			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
+			else child.transform.position = at;
+			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
 			return child.transform;
 		}
 
@@ -298,14 +383,21 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
+					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
+					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
+						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
 						var et = ft.GetGenericArguments()[0];
 						if (et != typeof(GameObject) && !IsPart(et)) continue;
 						var list = (System.Collections.IList)Activator.CreateInstance(ft);
-						var element = BlankChild(c.transform, f.Name);
-						list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
+						for (int n = ListLength(f), i = 0; i < n; i++)
+						{
+							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
+						}
 						f.SetValue(c, list);
 						continue;
 					}
@@ -323,7 +415,9 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true))) continue;
+					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
+					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
+					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
 					var child = BlankChild(c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
@@ -336,6 +430,16 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static GameObject Above(Transform t, string field)
+		{
+			if (!field.StartsWith("go") || field.Length < 5) return null;
+			string name = field.Substring(2);
+			for (var p = t.parentTransform; p != null; p = p.parentTransform)
+				if (p.owner.Live().Any(x => x != null && string.Equals(x.GetType().Name, name, StringComparison.OrdinalIgnoreCase))) return p.owner;
+			return null;
 		}
 
 		// a placeholder whose children the game's code walks (foreach over its transform) holds the children
@@ -381,7 +485,7 @@ namespace UnityEngine
 
 		static bool IsRow(Type t)
 		{
-			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart") return true;
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIListPart" || t.Name == "GUIListPartLR") return true;
 			return false;
 		}
 
@@ -424,6 +528,12 @@ namespace UnityEngine
 			if (Depth(parent) >= DEPTH) return;
 			foreach (var name in ChildNames(type))
 				if (!parent.children.Any(c => c.name == name)) BlankChild(parent, name);
+			// the objects of its prefab that the class finds by name in the scene (GameObject.Find("LogWindow")
+			// in GUIScreenFriend.ShowGUI), where no such object is live
+			// (an object of its own in the scene, even found from a dialog: its parts hold their object references,
+			// as GUIScreenPanelMission's UIWorldTop and its UIWorldTopNavi.Mascot)
+			foreach (var name in FoundNames(type))
+				if (!parent.children.Any(c => c.name == name) && GameObject.Find(name) == null) { var found = BlankChild(parent, name).gameObject; partsOnly.Add(found, found); }
 			// and under a named child, the names that the code compares among that child's own children
 			foreach (var nest in NestedNames(type))
 				foreach (var child in parent.children.Where(c => c.name == nest.Key).ToList())
@@ -520,9 +630,31 @@ namespace UnityEngine
 			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
-						foreach (var s in Strings(m))
+						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
+		}
+
+		// the names (letters, digits, _) that the class's methods pass straight to GameObject.Find
+		static readonly Dictionary<Type, List<string>> foundNames = new Dictionary<Type, List<string>>();
+		static List<string> FoundNames(Type type)
+		{
+			List<string> names;
+			if (foundNames.TryGetValue(type, out names)) return names;
+			names = new List<string>();
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 1 < ins.Count; i++)
+				{
+					var callee = ins[i].Key == OpCodes.Ldstr ? Callee(m, ins[i + 1]) : null;
+					if (callee == null || callee.DeclaringType != typeof(GameObject) || callee.Name != "Find") continue;
+					string s = m.Module.ResolveString(ins[i].Value);
+					if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_') && !names.Contains(s)) names.Add(s);
+				}
+			}
+			return foundNames[type] = names;
 		}
 
 		// the string literals (ldstr) of a method's IL
@@ -544,6 +676,9 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 			{
+				// (and a prefab's button whose statics the screen reads where it shows (GUIScreenMonsterList.ShowGUI reads
+				// GUISortBehaviourButton's choice): the button stands under the screen)
+				if (t != type && IsButton(t) && ReadsStaticOf(type, t)) { parts.Add(t); continue; }
 				if (t == type || !typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericTypeDefinition || IsPart(t, false)) continue;
 				var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (awake == null) continue;
@@ -560,6 +695,26 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		static bool IsButton(Type t)
+		{
+			if (t.IsAbstract || t.IsGenericTypeDefinition) return false;
+			for (var b = t.BaseType; b != null; b = b.BaseType) if (b.Name == "GUICollider") return true;
+			return false;
+		}
+
+		// whether the screen's own ShowGUI reads a static field of t
+		static bool ReadsStaticOf(Type screen, Type t)
+		{
+			var show = screen.GetMethod("ShowGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (show == null) return false;
+			foreach (var ins in Instructions(show))
+			{
+				if (ins.Key != OpCodes.Ldsfld) continue;
+				try { if (show.Module.ResolveField(ins.Value).DeclaringType == t) return true; } catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		// a method's instructions without their offsets
@@ -591,6 +746,41 @@ namespace UnityEngine
 				}
 			}
 			return length;
+		}
+
+		// a list field read at the index of an int field of its class (ldfld list; ldarg.0; ldfld index; callvirt get_Item):
+		// one more than the highest constant that the game's code stores in that field (ldc.i4 N; stfld index), else 1
+		static readonly Dictionary<FieldInfo, int> listLengths = new Dictionary<FieldInfo, int>();
+		static int ListLength(FieldInfo field)
+		{
+			int n;
+			if (listLengths.TryGetValue(field, out n)) return n;
+			n = 1;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			Func<MethodInfo, KeyValuePair<OpCode, int>, FieldInfo> fieldOf = (m, i) => { try { return i.Key == OpCodes.Ldfld || i.Key == OpCodes.Stfld ? m.Module.ResolveField(i.Value) : null; } catch (ArgumentException) { return null; } };
+			var index = new List<FieldInfo>();
+			foreach (var m in field.DeclaringType.GetMethods(all))
+			{
+				var ins = Instructions(m).ToList();
+				for (int k = 0; k + 3 < ins.Count; k++)
+					if (fieldOf(m, ins[k]) == field && ins[k + 1].Key == OpCodes.Ldarg_0 && fieldOf(m, ins[k + 2]) is FieldInfo g && g.FieldType == typeof(int)
+						&& Callee(m, ins[k + 3])?.Name == "get_Item")
+						index.Add(g);
+			}
+			if (index.Count > 0)
+				foreach (var t in field.Module.GetTypes())
+					foreach (var m in t.GetMethods(all))
+					{
+						var ins = Instructions(m).ToList();
+						for (int k = 0; k + 1 < ins.Count; k++)
+						{
+							if (ins[k + 1].Key != OpCodes.Stfld || !index.Contains(fieldOf(m, ins[k + 1]))) continue;
+							var ld = ins[k].Key;
+							if (ld.Value >= OpCodes.Ldc_I4_0.Value && ld.Value <= OpCodes.Ldc_I4_8.Value) n = Math.Max(n, ld.Value - OpCodes.Ldc_I4_0.Value + 1);
+							else if (ld == OpCodes.Ldc_I4_S || ld == OpCodes.Ldc_I4) n = Math.Max(n, ins[k].Value + 1);
+						}
+					}
+			return listLengths[field] = n;
 		}
 
 		// a prefab's array of records (a serializable class of the game with a name and an object) that the
@@ -654,9 +844,6 @@ namespace UnityEngine
 				if (p.PropertyType == t) return false;
 			return true;
 		}
-
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> copies = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
-		internal static void Copied(GameObject go) { copies.Add(go, go); }
 
 		// a look-up of a class whose caller casts the part found to one of its subclasses (`_Panel as
 		// GUISelectPaneleEndless_MainMenu` in GUIViewEndless_MainMenu.SetCommonUI) finds that subclass: the prefab holds it
