@@ -36,10 +36,11 @@ namespace GameServer
 			});
 			On("090007", (c, q) => J("worldWeekDungeonInfo", J(					// COMMON_WORLD_GET_DAILY_DUNGEON_INFO (TEST shares the label)
 				"worldWeekDungeon", (int)DateTime.Now.DayOfWeek, "worldWeekDungeonReal", (int)DateTime.Now.DayOfWeek,
-				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(),
+				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(110101, 110102),	// 今日の曜日ダンジョン
 				"dropEvolutionMaterial", new JArray(), "summonDungeon", J("status", 0, "worldDungeonId", 0, "summonMonsterId", 0))));
-			On("090101", (c, q) => J("worldEventId", 0, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントはない
-				"worldEventDungeonInfo", J("eventDungeon", new JArray(), "dropMonster", new JArray())));
+			On("090101", (c, q) => J("worldEventId", 1, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントの浜のふたつのダンジョン
+				"worldEventDungeonInfo", J("eventDungeon", new JArray(J("stageId", 4101, "intrusionFlg", 0, "rank", 0, "score", 0, "knockdownRank", 0,
+					"knockdownTotalCount", 0, "dungeonList", new JArray(410101, 410102))), "dropMonster", new JArray())));
 			On("090010", (c, q) => J("starNum", c.P.ClearedDungeons.Count, "worldStarCollectionReward", new JArray(	// COMMON_WORLD_GET_STAR_REWARD_LIST
 				J("needStarNum", 1, "status", c.P.ClearedDungeons.Count >= 1 ? 1 : 0, "reward", new JArray(Asset(ASSET_STAR_PIECE, 0, 1))))));
 			On("090011", (c, q) => {												// WORLD_RECIEVE_STAR_REWARD
@@ -48,8 +49,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("090201", (c, q) => J("worldEndlessDungeonInfo", J(					// COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO: 2つの塔と、ともだちの到達階
-				"endlessDungeon", new JArray(J("worldStageId", STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", DUNGEON_ID, "startFloor", 1, "endFloor", 10),
-					J("worldDungeonId", DUNGEON_ID + 1, "startFloor", 11, "endFloor", 20)))),
+				"endlessDungeon", new JArray(J("worldStageId", ENDLESS_STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 1, "startFloor", 1, "endFloor", 10),
+					J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 2, "startFloor", 11, "endFloor", 20)))),
 				"friendHistory", new JArray(c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P }).Select(p => J("nickname", p.Nickname,
 					"arrivalFloor", p.EndlessBestFloor.ToString(), "clearTime", "", "clearTimeSort", "0", "championFlg", 0, "monsterId", (int)Leader(p)["monsterId"]))),
 				"rank", 1, "score", c.P.EndlessBestFloor)));
