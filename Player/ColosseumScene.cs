@@ -42,6 +42,26 @@ static class ColosseumScene
 			window.transform.parent = panel.transform.parent;
 			panel.transform.parent = window.transform;
 		}
+		// the result window is the scene's object (NGUIBattleColosseumResult_Win), hidden until the
+		// battle's end shows it: its Awake then makes it the one ResultStart finds
+		var win = (GameObject)Field(main, "NGUIBattleColosseumResultWinGo").GetValue(main);
+		win.SetActive(false);
+		win.GetComponent("NGUIBattleColosseumResult_Win");
+		// its two party rows (NGUIBattleColosseumResult_PartyItem2) hold an icon and a knock-out mark
+		// for each of a party's five places
+		Type row = Type.GetType("NGUIBattleColosseumResult_PartyItem2, Assembly-CSharp");
+		foreach (Component party in win.GetComponentsInChildren(row, true))
+			foreach (var list in new[] { "texIcons", "sprNockouts" })
+			{
+				var items = (System.Collections.IList)Field(party, list).GetValue(party);
+				Type item = Field(party, list).FieldType.GetGenericArguments()[0];
+				while (items.Count < 5)
+				{
+					var place = new GameObject(list + items.Count);
+					place.transform.parent = party.transform;
+					items.Add(place.AddComponent(item));
+				}
+			}
 		// the battle-start effect's animation plays once
 		var start = (GameObject)Field(opening, "colosseumBattleStart").GetValue(opening);
 		start.AddComponent<SsSprite>().PlayCount = 1;

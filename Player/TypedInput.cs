@@ -208,14 +208,15 @@ class TypedInput
 			.Select(c => c.gameObject).Distinct();
 		foreach (GameObject go in targets)
 			Console.WriteLine("[tap] " + Path(go.transform) + Text(go) + Button(go));
-		// in the colosseum's battle, its sequence, the battle's step and the turn
+		// in the colosseum's battle, its sequences (the battle's, a turn's step, the opening's and its skill panels'), the
+		// turn and the result window's state
 		Type colosseum = Type.GetType("BattleColosseumMain, Assembly-CSharp");
 		UnityEngine.Object league = colosseum == null ? null : UnityEngine.Object.FindObjectOfType(colosseum);
+		Func<object, string, object> member = (o, f) => o == null ? null : o.GetType().GetField(f, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 		if (league != null)
-			Console.WriteLine("[colosseum] " + string.Join(" ", new[] { "seqBattleColosseum", "seqBattleColosseumBattle", "turnIndex" }
-				.Select(f => colosseum.GetField(f, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(league)))
-				+ " " + Type.GetType("BattleColosseumOpening, Assembly-CSharp").GetField("seqBattleColosseumOp").GetValue(colosseum.GetField("battleColosseumOpening", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(league))
-				+ " " + Type.GetType("BattleColosseumOpening, Assembly-CSharp").GetField("mSeqAutoSkillEffect").GetValue(colosseum.GetField("battleColosseumOpening", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(league)));
+			Console.WriteLine("[colosseum] " + string.Join(" ", new[] { member(league, "seqBattleColosseum"), member(league, "seqBattleColosseumBattle"),
+				member(member(league, "battleColosseumOpening"), "seqBattleColosseumOp"), member(member(league, "battleColosseumOpening"), "mSeqAutoSkillEffect"),
+				"turn", member(league, "turnIndex"), "result", member(Type.GetType("NGUIBattleColosseumResult_Win, Assembly-CSharp").GetField("instance", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null), "currentState") }));
 		// in a battle, the board's eggs by their type number, a row of cells (x 0..7) per line (y 0..5)
 		Type battle = Type.GetType("GameBattle2, Assembly-CSharp");
 		UnityEngine.Object game = battle == null ? null : UnityEngine.Object.FindObjectOfType(battle);
