@@ -92,7 +92,8 @@ namespace GameServer
 		static JObject LeagueHeader(Call c)
 		{
 			var s = c.S;
-			return J("openInfo", J("status", 1, "message", "", "remainSecond", (int)(s.LeagueEnd - DateTime.Now).TotalSeconds,
+			// status 2: ランキング期間 (OPEN_RANKING) — the season's rewards (treasure boxes) come in it only
+			return J("openInfo", J("status", 2, "message", "", "remainSecond", (int)(s.LeagueEnd - DateTime.Now).TotalSeconds,
 					"startTime", s.LeagueStart.ToString("M/d H:mm"), "endTime", s.LeagueEnd.ToString("M/d H:mm")),
 				"rank", c.P.LeagueRank, "leaguePoint", c.P.LeaguePoint, "sumWinLeaguePoint", c.P.SumWinLeaguePoint,
 				"attackWinCount", c.P.AttackWin, "attackLoseCount", c.P.AttackLose,

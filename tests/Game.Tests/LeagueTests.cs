@@ -18,7 +18,7 @@ public partial class ApiJobTests
 	{
 		ColosseumQuestData data = masterDataManager.Instance.colosseumQuestData;
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_GET_INFO));
-		Assert.Equal(ColosseumLeagueHeader.OPEN_STATUS.OPEN, data.leagueHeader.OpenStatus);
+		Assert.Equal(ColosseumLeagueHeader.OPEN_STATUS.OPEN_RANKING, data.leagueHeader.OpenStatus);
 		int bp = data.leagueBp.Bp, point = data.leagueHeader.LeaguePoint;
 
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_SEARCH_BY_AUTO));
