@@ -111,7 +111,8 @@ namespace GameServer
 			// マルチ: WebSocket の接続先はこのサーバー (クライアントの宛先の書き換えでここに来る)
 			Func<Call, JObject, JToken> multiInfo = (c, q) => J(
 				"urlInfo", J("wsRootUrl", "ws://api.game.example/", "wsOauthUrl", "http://api.game.example/socket/Index"),
-				"dungeonList", new JArray(J("dungeonId", DUNGEON_ID, "status", 1, "lockMessage", "")),
+				"dungeonList", new JArray(J("dungeonId", DUNGEON_ID, "status", 3, "lockMessage", ""),	// status: MultiDungeonInfo.STATUS (1 LOCK, 3 UNLOCK)
+					J("dungeonId", DUNGEON_ID + 1, "status", 1, "lockMessage", "「森の小道」をクリアすると遊べます")),
 				"openInfo", J("openTerm", "いつでも"),
 				"settingInfo", J("puzzleMoveTime", 5, "battleLifeNum", 3, "continueMaxNum", 3, "roomUserMinNum", 2, "continueTimer", 10.0),
 				"dropMonsterMaterialList", new JArray(), "userInfo", J("dungeonLevel", 1), "newExchangeIds", new JArray(), "itemInfo", new JArray());
