@@ -347,13 +347,14 @@ namespace UnityEngine
 		// are references to other objects, which a prefab may leave empty)
 		static void Fill(Component c, bool objects = true)
 		{
-			if (Depth(c.transform) >= DEPTH) return;
 			// a library part's serialized asset left empty (exSprite's atlas) is a blank asset: a prefab's part holds its own
+			// (at any depth: no child is made)
 			for (var t = c.GetType(); t != null && t.Assembly != typeof(Component).Assembly && t.Assembly.GetName().Name != "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			if (Depth(c.transform) >= DEPTH) return;
 			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -382,7 +383,7 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
 					var ft = f.FieldType;
-					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
+					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, GUIScreenMonsterShakeSSAnimation.particleMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
 						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
@@ -412,6 +413,8 @@ namespace UnityEngine
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
+					// a scene's or prefab's asset (GameBattle2._ssDatabase) is a blank asset of its class
+					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
