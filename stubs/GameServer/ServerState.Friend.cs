@@ -1,6 +1,6 @@
 // Stand-in of the game's server: the friends' part of its state — other players who are not signed
 // in here (a second friend, two who have sent each new player a friend request, two that each new
-// player has asked, one to be found by id), the players' profile comments, option settings and monster shakes.
+// player has asked, one to be found by id), the players' profile comments, favourite friends, option settings and monster shakes.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,6 +12,7 @@ namespace GameServer
 		public int[] PushFlags = { 1, 1, 1, 1 };						// プッシュ通知の設定 (SET_OPTION)
 		public int CollectionView = 1;								// ドロップアイテム表示 (SET_OPTION)
 		public List<Shake> Shakes = new List<Shake>();				// モンスターシェイク (相手と、来たモンスター)
+		public List<int> FavoriteUsers = new List<int>();				// お気に入りフレンド (UIUserFave)
 	}
 
 	public class Comment
@@ -56,6 +57,7 @@ namespace GameServer
 		{
 			if (!Players.ContainsKey(FRIEND2_USER_ID)) foreach (Player n in Npcs()) if (!Players.ContainsKey(n.UserId)) Players[n.UserId] = n;
 			p.Friends.Add(FRIEND2_USER_ID);
+			p.FavoriteUsers.AddRange(new[] { FRIEND_USER_ID, FRIEND2_USER_ID });
 			Players[APPLICANT_USER_ID].FriendRequestsSent.Add(p.UserId);
 			Players[APPLICANT2_USER_ID].FriendRequestsSent.Add(p.UserId);
 			p.FriendRequestsSent.Add(ASKED_USER_ID);
