@@ -134,7 +134,8 @@ namespace GameServer
 				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 10 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 10 },
 				new[] { ENDLESS_STAGE_ID * 100 + 1, ENDLESS_STAGE_ID, 0, 5 }, new[] { ENDLESS_STAGE_ID * 100 + 2, ENDLESS_STAGE_ID, 0, 5 } }	// 曜日、イベント、エンドレスのダンジョン
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
-				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "けもの道", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();
+				o["needStamina"] = d[3]; o["priority"] = d[1] == ENDLESS_STAGE_ID ? d[0] % 100 : i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "けもの道", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();
+		// (エンドレスの塔のダンジョンは塔の中の順: クライアントは priority - 1 番の階名 FloorNameN の行だけを選べるようにする)
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };

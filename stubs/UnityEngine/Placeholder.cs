@@ -454,13 +454,13 @@ namespace UnityEngine
 		internal static void Walked(Transform t)
 		{
 			if (Depth(t) >= DEPTH) return;
-			var frame = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod())
-				.FirstOrDefault(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
-			var method = frame as MethodInfo;
+			var frames = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod())
+				.Where(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp").ToList();
+			var method = frames?.FirstOrDefault() as MethodInfo;
 			// a method that walks down a whole tree (calling itself on each child) looks for its names anywhere in it: none is added
 			if (method == null || Calls(method, method) || !walked.Add(new KeyValuePair<Transform, MethodBase>(t, method))) return;
 			var parts = t.owner.GetComponents<Component>().Select(c => c?.GetType()).Where(c => c != null && IsPart(c) && IsRow(c)).ToList();
-			foreach (var name in Names(method))
+			foreach (var name in Names(method).Concat(Prefixes(method, frames.Skip(1).FirstOrDefault() as MethodInfo)))
 			{
 				var names = name.Value ? Enumerable.Range(0, ROW).Select(i => name.Key + i) : new[] { name.Key };
 				foreach (var n in names)
@@ -471,6 +471,20 @@ namespace UnityEngine
 					foreach (var type in parts) Fill(child.gameObject.AddComponent(type));
 					child.gameObject.SetActive(true);
 				}
+			}
+		}
+
+		// a walking method that compares a child's name with a name it is given (string.CompareTo(targetname)) looks for
+		// the names its caller builds from a prefix and a number ("FloorName" + id in GUIPartsEndless_DungeonList):
+		// each such prefix stands as a row of children (FloorName0..FloorName7)
+		static IEnumerable<KeyValuePair<string, bool>> Prefixes(MethodInfo method, MethodInfo caller)
+		{
+			if (caller == null || !method.GetParameters().Any(p => p.ParameterType == typeof(string))) yield break;
+			var ins = Instructions(caller).ToList();
+			for (int i = 0; i < ins.Count; i++)
+			{
+				if (ins[i].Key != OpCodes.Ldstr) continue;
+				if (ins.Skip(i + 1).Take(4).Select(x => Callee(caller, x)).Any(x => x != null && x.DeclaringType == typeof(string) && x.Name == "Concat")) yield return new KeyValuePair<string, bool>(caller.Module.ResolveString(ins[i].Value), true);
 			}
 		}
 
