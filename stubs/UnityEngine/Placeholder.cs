@@ -647,9 +647,29 @@ namespace UnityEngine
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == "InitChild" || m.Name == "Awake")
 						// (a name ending in _ is a prefix the code reads a number after, FriendConfirmDialog's rarity_N: rarity_0)
-						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x))
+						foreach (var s in Strings(m).Select(x => x.EndsWith("_") ? x + "0" : x).Concat(Numbered(m)))
 							if (s.Length > 0 && s.All(ch => char.IsLetterOrDigit(ch) || ch == '_' || ch == '-') && !names.Contains(s)) names.Add(s);
 			return childNames[type] = names;
+		}
+
+		// a prefix that the code compares with the start of a child's name (name.Substring(0, 9) == "set_party") and
+		// reads the number after: as many children numbered from 1 as the records the class's Awake makes for them
+		// (new GUIViewEndlessPartySetParty[3] in GUIViewEndlessPartySet: set_party1..set_party3)
+		static IEnumerable<string> Numbered(MethodInfo m)
+		{
+			var ins = Instructions(m).ToList();
+			for (int i = 1; i + 1 < ins.Count; i++)
+			{
+				var before = Callee(m, ins[i - 1]);
+				var after = Callee(m, ins[i + 1]);
+				if (ins[i].Key != OpCodes.Ldstr || before?.Name != "Substring" || after?.Name != "op_Equality") continue;
+				var awake = m.DeclaringType.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				var made = awake == null ? new List<KeyValuePair<OpCode, int>>() : Instructions(awake).ToList();
+				var ldc = new[] { OpCodes.Ldc_I4_1, OpCodes.Ldc_I4_2, OpCodes.Ldc_I4_3, OpCodes.Ldc_I4_4, OpCodes.Ldc_I4_5, OpCodes.Ldc_I4_6, OpCodes.Ldc_I4_7, OpCodes.Ldc_I4_8 };
+				int count = made.Where((x, k) => k + 1 < made.Count && made[k + 1].Key == OpCodes.Newarr).Select(x => Array.IndexOf(ldc, x.Key) + 1).FirstOrDefault(n => n > 0);
+				string prefix = m.Module.ResolveString(ins[i].Value);
+				for (int n = 1; n <= Math.Max(count, 1); n++) yield return prefix + n;
+			}
 		}
 
 		// the names (letters, digits, _) that the class's methods pass straight to GameObject.Find
