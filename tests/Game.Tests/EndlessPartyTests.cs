@@ -1,0 +1,70 @@
+// The endless dungeon's dungeon list on the fixture of ApiJobTests.cs: a row of the tower is choosable (its floor
+// name child stands), and choosing it opens the party dialog with the three parties of the server's endless decks.
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public partial class ApiJobTests
+{
+	[Fact]
+	public void AnEndlessDungeonRowOpensThePartyDialogWithTheEndlessParties()
+	{
+		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
+			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
+			Assert.Equal("ok", Access(master));
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
+
+		// the scene's GUI (as EndlessTests' scene)
+		GuiTests.FreshGuiStatics();
+		GUIFace.instance = null;
+		GUIFaceIndicator.instance = null;
+		GUITitle.instance = null;
+		GUIMain.self = null;
+		GameObject gui = new GameObject("GUI");
+		gui.AddComponent<Camera>().orthographic = true;
+		gui.AddComponent<GUIManager>();
+		GUIFace face = new GameObject("FaceUI").AddComponent<GUIFace>();
+		face.baseBG = new GameObject("BaseBG");
+		face.baseBG2 = new GameObject("BaseBG2");
+		GameObject bar = new GameObject("FaceIndicatorUI");
+		bar.SetActive(false);
+		GUIFaceIndicator indicator = bar.AddComponent<GUIFaceIndicator>();
+		indicator.guiTitle = new GameObject("Title").AddComponent<GUITitle>();
+		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+		typeof(GUIFaceIndicator).GetField("goPartsTop", field).SetValue(indicator, new GameObject("PartsTop"));
+		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
+		bar.SetActive(true);
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		new GameObject("GUIMain").AddComponent<GUIMain>();
+		Placeholder.Create("MonsterManager", typeof(MonsterManager));	// with its prefab fields, as the scene holds it
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		EngineHost.Step();
+
+		GUIScreenStageCommon.worldId = 5;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelectEndless", false);
+		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
+		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }	// the menu's slide-in
+
+		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
+		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		var rows = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList").ToArray();
+		Assert.Equal(2, rows.Length);
+		Assert.All(rows, r => Assert.NotNull(r.CallBackClass));	// choosable: each row's floor name stands
+
+		// the row as its touch sends it
+		GUIPartsEndless_DungeonList row = rows.First(r => r.DungeonID == ServerState.ENDLESS_STAGE_ID * 100 + 2);
+		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
+		Assert.Equal(row.DungeonID, GUIScreenStageSelectEndless.instance.DungeonID);
+		GUIViewEndlessPartySet party = GUIScreenStageCommon.commonInst.PartySetDialog.GetComponent<GUIViewEndlessPartySet>();
+		party.ShowGUI();	// the popup's prefab shows it
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		for (int i = 1; i <= 3; i++)
+			Assert.Equal(3, party.transform.Find("set_party" + i).GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("MonsterIcon_")));
+	}
+}
