@@ -291,6 +291,10 @@ namespace UnityEngine
 					if (arr != null && et0 == typeof(Material))
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
+					// and its array of serializable records holds each one, as Unity's reader leaves none empty (GameBattle2.bossAwakeSpUnitMatArray)
+					if (arr != null && et0 != null && et0.IsClass && et0.IsSerializable && et0.Assembly.GetName().Name == "Assembly-CSharp" && et0.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null) arr.SetValue(Activator.CreateInstance(et0, true), i);
 					var ft = f.FieldType;
 					// so is a prefab's single material or asset left empty (GameBattle2.skillHikariMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract)) && f.GetValue(c) == null)
