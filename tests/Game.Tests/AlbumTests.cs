@@ -53,17 +53,7 @@ public partial class ApiJobTests
 	[Fact]
 	public void TheBoxListIsSortedUpAndDownAsTheSortDialogsTabsSay()
 	{
-		// the scene's manager, with blank objects where the scene holds its icon prefabs (as the Player makes it)
-		var manager = new GameObject("MonsterManager");
-		manager.SetActive(false);
-		var monsters = manager.AddComponent<MonsterManager>();
-		foreach (string field in new[] { "monsterIcon", "removeIcon_" })
-		{
-			var blank = new GameObject(field);
-			Placeholder.Mark(blank);
-			typeof(MonsterManager).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(monsters, blank);
-		}
-		manager.SetActive(true);
+		SceneMonsterManager();
 		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_MONSTER));
 		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
 		Singleton<MonsterManager>.Instance.setMonsterManagerData();

@@ -57,6 +57,21 @@ public partial class ApiJobTests : IDisposable
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 	}
 
+	// the scene's MonsterManager, with blank objects where the scene holds its icon prefabs (as the Player makes it)
+	internal static void SceneMonsterManager()
+	{
+		var manager = new GameObject("MonsterManager");
+		manager.SetActive(false);
+		var monsters = manager.AddComponent<MonsterManager>();
+		foreach (string field in new[] { "monsterIcon", "removeIcon_" })
+		{
+			var blank = new GameObject(field);
+			Placeholder.Mark(blank);
+			typeof(MonsterManager).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(monsters, blank);
+		}
+		manager.SetActive(true);
+	}
+
 	// One access, as a screen makes it; frames run until the client is called back. tap: what the
 	// player does on a frame (closes the error dialog).
 	string Access(int id, APIAccessParameter param = null, Action tap = null)

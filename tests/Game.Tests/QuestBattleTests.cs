@@ -39,6 +39,7 @@ public partial class ApiJobTests
 		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
 		bar.SetActive(true);
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		SceneMonsterManager();
 		new GameObject("GUIMain").AddComponent<GUIMain>();
 		EngineHost.Step();
 
