@@ -10,6 +10,14 @@ public partial class ApiJobTests
 	[Fact]
 	public void TooLittleStaminaForADungeonShowsTheLifeDialog()
 	{
+		// the start scene's monster manager (its icon prefabs blank), which keeps the box the party panel counts
+		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+		GameObject manager = new GameObject("MonsterManager");
+		manager.SetActive(false);
+		MonsterManager monsters = manager.AddComponent<MonsterManager>();
+		typeof(MonsterManager).GetField("monsterIcon", field).SetValue(monsters, BlankPrefab.Create("MonsterIconParts", null));
+		typeof(MonsterManager).GetField("removeIcon_", field).SetValue(monsters, BlankPrefab.Create("RemoveIcon", null));
+		manager.SetActive(true);
 		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
 			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
 			Assert.Equal("ok", Access(master));
@@ -34,7 +42,6 @@ public partial class ApiJobTests
 		bar.SetActive(false);
 		GUIFaceIndicator indicator = bar.AddComponent<GUIFaceIndicator>();
 		indicator.guiTitle = new GameObject("Title").AddComponent<GUITitle>();
-		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
 		typeof(GUIFaceIndicator).GetField("goPartsTop", field).SetValue(indicator, new GameObject("PartsTop"));
 		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
 		bar.SetActive(true);
@@ -45,15 +52,22 @@ public partial class ApiJobTests
 		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
 		GUIScreenStageCommon.isFromWorld = true;
 		GUIMain.ReqScreen("UIStageSelect", false);
-		for (int frame = 0; frame < 700; frame++)
+		int chosen = -1;
+		for (int frame = 0; frame < 900 && (chosen < 0 || frame < chosen + 60); frame++)
 		{
 			EngineHost.Step();
 			System.Threading.Thread.Sleep(2);
 			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);
-			// the dungeon list (its view shown as the missing prefab would), then the dungeon's row tapped
+			// the dungeon list (its view shown as the missing prefab would, the stage's star tapped), then the dungeon's row
 			if (frame == 450) GUIScreenStageCommon.commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>().ShowGUI();
-			if (frame == 550) GUIScreenStageCommon.ListPartsSelected(masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.DUNGEON_ID + 2));
-			if (frame == 551) { GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowGUI"); GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowParty"); }
+			if (frame == 460) GameObject.Find("area" + ServerState.STAGE_ID).GetComponent<GUIStageCollider>().OnTouchEnded(new Touch(), Vector2.zero, true);
+			if (frame > 460 && chosen < 0 && GUIScreenStageCommon.commonInst.state == StageSelectState.DUNGEON_LIST && !GUIScreenStageCommon.isInTransition)
+			{
+				chosen = frame;
+				GUIScreenStageCommon.ListPartsSelected(masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.DUNGEON_ID + 2));
+				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowGUI");
+				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowParty");
+			}
 		}
 		GameObject button = GameObject.Find("StartBattleButtonNoEnergy");
 		Assert.NotNull(button);
