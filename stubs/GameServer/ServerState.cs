@@ -108,16 +108,16 @@ namespace GameServer
 		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", STAGE_ID + 1, "worldAreaId", AREA_ID, "priority", 2, "name", "森の奥", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID, "openTime", "", "closeTime", ""),
 			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", "") };
-		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く)
+		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く; けもの道ははじめから開いていて、スタミナ 18)
 		static readonly JObject FirstDungeon =
 			J("worldDungeonId", DUNGEON_ID, "worldStageId", STAGE_ID, "priority", 1, "name", "森の小道", "description", "", "level", "1", "type", 1,
 				"prerequisiteWorldDungeonId", 0, "needStamina", 5, "battleNum", 3, "attribute", "1", "tribe", "1", "minExp", 10, "maxExp", 20,
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
 				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 1, "puzzleRule", 0);
-		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 }, new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 } }
+		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 }, new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 } }
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
-				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "森の小道 その2", "森の奥の泉", "湖の主", "けもの道" }[i]; return o; })).ToArray();
+				o["needStamina"] = d[3]; o["priority"] = i + 2; o["name"] = new[] { "けもの道", "森の小道 その2", "森の奥の泉", "湖の主" }[i]; return o; })).ToArray();
 		// フロアごとの敵 (monsterId, level)
 		public static readonly int[][] DungeonFloorEnemies = { new[] { 3, 1 }, new[] { 3, 2, 1, 2 }, new[] { 2, 3 } };
 		public static readonly JObject[] WorldStarM = { J("worldStarId", 1, "name", "スター") };
