@@ -37,6 +37,8 @@ public static class RsGUIManager
 			go = UnityEngine.Object.Instantiate(prefab) as GameObject;
 		} else {
 			Type type = typeof(RsGUIManager).Assembly.GetType(name);
+			// a dialog with no class of its own (UIMultiPlayRoomDialog, which holds a UIMultiRoomDialog) stands as a blank UIDialog
+			if (type == null && path.StartsWith(DIALOG_PATH)) type = typeof(UIDialog);
 			if (type == null || !typeof(Component).IsAssignableFrom(type)) {
 				Debug.LogError("RsGUIManager: not found " + path);
 				return null;

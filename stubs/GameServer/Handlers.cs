@@ -196,7 +196,7 @@ namespace GameServer
 				"infoList", new JArray(Information().Select(i => J("linkCategoryType", i["linkCategoryType"], "infoViewPath", i["infoViewPath"], "title", i["title"], "openTime", i["openTime"]))),
 				"gachaInfo", J("gachaControlId", GACHA_THEME_ID, "timestamp", 0),
 				"panelMissionStatus", 0, "resumeDisabled", c.P.StartId == 0 ? 1 : 0,
-				"continuationLoginBonus", ContinuationLoginBonus(bonus), "multiPlayInfo", J("status", 0)); });
+				"continuationLoginBonus", ContinuationLoginBonus(bonus), "multiPlayInfo", J("status", 1)); });
 
 			// マスタ (管理マスタは resData の下の名前つき配列で、ローカルDBに入る)
 			On("990001", (c, q) => Masters("loginBonusM", LoginBonusM));

@@ -110,7 +110,7 @@ namespace GameServer
 			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", "") };
 		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く)
 		static readonly JObject FirstDungeon =
-			J("worldDungeonId", DUNGEON_ID, "worldStageId", STAGE_ID, "priority", 1, "name", "森の小道", "description", "", "level", "1", "type", 1,
+			J("worldDungeonId", DUNGEON_ID, "worldStageId", STAGE_ID, "priority", 1, "name", "森の小道", "description", "", "level", "初級", "type", 1,	// level: the class label (初級..究極級) the multi-play stage select matches
 				"prerequisiteWorldDungeonId", 0, "needStamina", 5, "battleNum", 3, "attribute", "1", "tribe", "1", "minExp", 10, "maxExp", 20,
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,

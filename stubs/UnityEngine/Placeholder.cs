@@ -314,6 +314,16 @@ namespace UnityEngine
 						f.SetValue(c, a);
 						continue;
 					}
+					// a [Serializable] group of the prefab's part objects (UIMultiPlayCreateRoomDialog.button): its empty ones blank children
+					if (objects && ft.IsClass && ft.IsSerializable && ft.Assembly == c.GetType().Assembly && !typeof(Object).IsAssignableFrom(ft) && !ft.IsArray
+						&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+					{
+						object group = f.GetValue(c) ?? Activator.CreateInstance(ft, true);
+						foreach (var g in ft.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(g => g.FieldType == typeof(GameObject) && g.GetValue(group) == null))
+							g.SetValue(group, BlankChild(c.transform, g.Name).gameObject);
+						f.SetValue(c, group);
+						continue;
+					}
 					if (f.GetValue(c) != null) continue;
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
