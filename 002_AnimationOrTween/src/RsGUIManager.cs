@@ -37,13 +37,17 @@ public static class RsGUIManager
 			go = UnityEngine.Object.Instantiate(prefab) as GameObject;
 		} else {
 			Type type = typeof(RsGUIManager).Assembly.GetType(name);
-			// a dialog with no class of its own (UIMultiPlayRoomDialog, which holds a UIMultiRoomDialog) stands as a blank UIDialog
+			// a dialog with no class of its own (UIMultiPlayRoomDialog, which holds a UIMultiRoomDialog) stands as a blank UIDialog,
+			// a part with none (Multiplay/UIMultiPlayPlayerRecruit) as a blank part
 			if (type == null && path.StartsWith(DIALOG_PATH)) type = typeof(UIDialog);
-			if (type == null || !typeof(Component).IsAssignableFrom(type)) {
+			if (type == null && !path.StartsWith(SCREEN_PATH)) {
+				go = BlankPrefab.Create(name, null);
+			} else if (type == null || !typeof(Component).IsAssignableFrom(type)) {
 				Debug.LogError("RsGUIManager: not found " + path);
 				return null;
+			} else {
+				go = BlankPrefab.Create(name, type);
 			}
-			go = BlankPrefab.Create(name, type);
 		}
 		go.name = name;
 		if (parent != null) {

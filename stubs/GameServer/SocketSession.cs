@@ -72,6 +72,9 @@ namespace GameServer
 			msgpack = req.QueryValue("transmethod") == "msgpack";
 			ws = new WsConnection(req);
 			server.Log("[socket] user " + me + " connected" + (msgpack ? " (msgpack)" : ""));
+			// the server's ping every 5 seconds, which keeps the client's idle timeout (APISocket, 10 s) from closing a waiting room:
+			// an empty text frame, which the client's WebSocket stand-in raises as OnPingRecv (ClientWebSocket keeps real pings to itself)
+			var ping = new System.Threading.Timer(_ => ws.Send(WsConnection.TEXT, new byte[0]), null, 5000, 5000);
 			try
 			{
 				while (ws.Open)
@@ -88,6 +91,7 @@ namespace GameServer
 				}
 			}
 			catch (Exception e) { server.Log("[socket] " + Player.UserId + " closed: " + e.GetBaseException().Message); }
+			ping.Dispose();
 			lock (server.Rooms.All) Leave();
 			ws.Close();
 		}

@@ -93,7 +93,16 @@ namespace HTTP
 						return;
 					}
 					byte[] bytes = message.ToArray();
-					if (result.MessageType == WebSocketMessageType.Text)
+					// an empty text frame is the server stand-in's ping (ClientWebSocket answers real pings itself and does not tell)
+					if (result.MessageType == WebSocketMessageType.Text && bytes.Length == 0)
+					{
+						WebSocketDispatcher.Post(() =>
+						{
+							OnPingRecvHandler handler = OnPingRecv;
+							if (handler != null) handler();
+						});
+					}
+					else if (result.MessageType == WebSocketMessageType.Text)
 					{
 						string text = Encoding.UTF8.GetString(bytes);
 						WebSocketDispatcher.Post(() =>
