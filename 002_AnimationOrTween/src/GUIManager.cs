@@ -180,6 +180,14 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		gui.ShowGUI ();
 		if (gui is GUIScreen) {
 			showGUI = gui;
+			// 次の画面が出たら、隠れた画面は消す (画面は開くたびに作り直す: Awake で初期化、OnDestroy で次回のために保存、
+			// IsLoadedGUI で今の画面を見る)。AddMultiScreen で覆われた画面は出たまま残る
+			foreach (KeyValuePair<string, GUIBase> pair in new List<KeyValuePair<string, GUIBase>> (guis)) {
+				if (pair.Value is GUIScreen && pair.Value != null && pair.Value != gui && !pair.Value.gameObject.activeSelf) {
+					guis.Remove (pair.Key);
+					Destroy (pair.Value.gameObject);
+				}
+			}
 		}
 		foreach (GUIGuageBar bar in GuageBarsUnder (gui)) {
 			bar.ShowGUI ();
