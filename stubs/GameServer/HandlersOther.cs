@@ -36,10 +36,11 @@ namespace GameServer
 			});
 			On("090007", (c, q) => J("worldWeekDungeonInfo", J(					// COMMON_WORLD_GET_DAILY_DUNGEON_INFO (TEST shares the label)
 				"worldWeekDungeon", (int)DateTime.Now.DayOfWeek, "worldWeekDungeonReal", (int)DateTime.Now.DayOfWeek,
-				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(),
+				"remainingTime", (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds, "normalDungeon", new JArray(110101, 110102),	// 今日の曜日ダンジョン
 				"dropEvolutionMaterial", new JArray(), "summonDungeon", J("status", 0, "worldDungeonId", 0, "summonMonsterId", 0))));
-			On("090101", (c, q) => J("worldEventId", 0, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントはない
-				"worldEventDungeonInfo", J("eventDungeon", new JArray(), "dropMonster", new JArray())));
+			On("090101", (c, q) => J("worldEventId", 1, "isMaintenanceFlg", 0,	// COMMON_WORLD_GET_EVENT_DUNGEON_INFO: イベントの浜のふたつのダンジョン
+				"worldEventDungeonInfo", J("eventDungeon", new JArray(J("stageId", 4101, "intrusionFlg", 0, "rank", 0, "score", 0, "knockdownRank", 0,
+					"knockdownTotalCount", 0, "dungeonList", new JArray(410101, 410102))), "dropMonster", new JArray())));
 			On("090010", (c, q) => J("starNum", c.P.ClearedDungeons.Count, "worldStarCollectionReward", new JArray(	// COMMON_WORLD_GET_STAR_REWARD_LIST
 				J("needStarNum", 1, "status", c.P.ClearedDungeons.Count >= 1 ? 1 : 0, "reward", new JArray(Asset(ASSET_STAR_PIECE, 0, 1))))));
 			On("090011", (c, q) => {												// WORLD_RECIEVE_STAR_REWARD
@@ -48,8 +49,8 @@ namespace GameServer
 				return new JObject();
 			});
 			On("090201", (c, q) => J("worldEndlessDungeonInfo", J(					// COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO: 2つの塔と、ともだちの到達階
-				"endlessDungeon", new JArray(J("worldStageId", STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", DUNGEON_ID, "startFloor", 1, "endFloor", 10),
-					J("worldDungeonId", DUNGEON_ID + 1, "startFloor", 11, "endFloor", 20)))),
+				"endlessDungeon", new JArray(J("worldStageId", ENDLESS_STAGE_ID, "dungeonList", new JArray(J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 1, "startFloor", 1, "endFloor", 10),
+					J("worldDungeonId", ENDLESS_STAGE_ID * 100 + 2, "startFloor", 11, "endFloor", 20)))),
 				"friendHistory", new JArray(c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P }).Select(p => J("nickname", p.Nickname,
 					"arrivalFloor", p.EndlessBestFloor.ToString(), "clearTime", "", "clearTimeSort", "0", "championFlg", 0, "monsterId", (int)Leader(p)["monsterId"]))),
 				"rank", 1, "score", c.P.EndlessBestFloor)));
@@ -111,7 +112,8 @@ namespace GameServer
 			// マルチ: WebSocket の接続先はこのサーバー (クライアントの宛先の書き換えでここに来る)
 			Func<Call, JObject, JToken> multiInfo = (c, q) => J(
 				"urlInfo", J("wsRootUrl", "ws://api.game.example/", "wsOauthUrl", "http://api.game.example/socket/Index"),
-				"dungeonList", new JArray(J("dungeonId", DUNGEON_ID, "status", 1, "lockMessage", "")),
+				"dungeonList", new JArray(J("dungeonId", DUNGEON_ID, "status", 3, "lockMessage", ""),	// status: MultiDungeonInfo.STATUS (1 LOCK, 3 UNLOCK)
+					J("dungeonId", DUNGEON_ID + 1, "status", 1, "lockMessage", "「森の小道」をクリアすると遊べます")),
 				"openInfo", J("openTerm", "いつでも"),
 				"settingInfo", J("puzzleMoveTime", 5, "battleLifeNum", 3, "continueMaxNum", 3, "roomUserMinNum", 2, "continueTimer", 10.0),
 				"dropMonsterMaterialList", new JArray(), "userInfo", J("dungeonLevel", 1), "newExchangeIds", new JArray(), "itemInfo", new JArray());
@@ -323,9 +325,15 @@ namespace GameServer
 				deck[0] = m.UserMonsterId;
 				return new JObject();
 			});
-			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
-			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),
-				"favoriteMonsterList", new JArray()));							// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+			On("020008", (c, q) => {												// PROFILE_GET_PLAY_DATA: 選択中のパーティの5体 (空きは 0)
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				var party = who.Decks[Math.Min(who.SelectDeckNum, who.Decks.Length - 1)].Select(id => who.Monsters.FirstOrDefault(m => m.UserMonsterId == id)).ToList();
+				return J("playData", J("level", who.Level, "clearDungeonCount", who.ClearedDungeons.Count, "shakeNum", who.Shakes.Count(s => s.Got),
+					"monsterMasterIds", new JArray(party.Select(m => m == null ? 0 : m.MonsterId)), "monsterLevels", new JArray(party.Select(m => m == null ? 0 : m.Level))));
+			});
+			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
+				"favoriteMonsterList", new JArray()));
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
 			On("020013", (c, q) => {
 				int target = Int(q, "targetUserId");
