@@ -56,14 +56,17 @@ public class GuiTests
 		EngineHost.Step();
 		GUIBase regulation = GUIManager.GetGUI("UIRegulation");
 		Assert.True(regulation.showFlag && regulation.gameObject.activeSelf);
-		Assert.False(helpTop.showFlag || helpTop.gameObject.activeSelf);
+		// The screen left is unloaded (the game's screens are made anew each time they open).
+		Assert.False(helpTop.showFlag || GUIManager.IsLoadedGUI("UIHelpTop"));
 		Assert.Equal("UIHelpTop", GUIMain.GetBeforeUIName());
 
 		GUIMain.BackScreen(false);
 		EngineHost.Step();
 		Assert.Equal("UIHelpTop", GUIMain.GetGUIScreenName());
-		Assert.True(helpTop.showFlag && helpTop.gameObject.activeSelf);
-		Assert.False(regulation.gameObject.activeSelf);
+		GUIBase helpTopAgain = GUIManager.GetGUI("UIHelpTop");
+		Assert.NotSame(helpTop, helpTopAgain);
+		Assert.True(helpTopAgain.showFlag && helpTopAgain.gameObject.activeSelf);
+		Assert.False(GUIManager.IsLoadedGUI("UIRegulation"));
 		// Going back does not push the screen it leaves.
 		Assert.Throws<InvalidOperationException>(() => GUIMain.GetBeforeUIName());
 	}
