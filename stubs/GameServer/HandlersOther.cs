@@ -323,7 +323,14 @@ namespace GameServer
 				deck[0] = m.UserMonsterId;
 				return new JObject();
 			});
-			On("020008", (c, q) => J("playData", J("clearDungeonCount", c.P.ClearedDungeons.Count)));	// PROFILE_GET_PLAY_DATA
+			On("020008", (c, q) => {												// PROFILE_GET_PLAY_DATA: targetUserId's play data, its party's five monsters
+				int target = Int(q, "targetUserId");
+				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
+				int[] deck = who.Decks[who.SelectDeckNum];
+				return J("playData", J("level", who.Level, "exp", who.Exp, "clearDungeonCount", who.ClearedDungeons.Count, "questStarNum", who.ClearedDungeons.Count, "puzzleTechnique", 1,
+					"monsterMasterIds", new JArray(deck.Select(id => who.Monsters.FirstOrDefault(m => m.UserMonsterId == id)?.MonsterId ?? 0)),
+					"monsterLevels", new JArray(deck.Select(id => who.Monsters.FirstOrDefault(m => m.UserMonsterId == id)?.Level ?? 0))));
+			});
 			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),
 				"favoriteMonsterList", new JArray()));							// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST
 			// PROFILE_GET_COMMENT_LIST: targetUserId のプロフィールに書かれたコメント
