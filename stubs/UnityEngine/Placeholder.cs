@@ -145,7 +145,7 @@ namespace UnityEngine
 			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
-				Fill(go.AddComponent(type));
+				OtherPage(go.AddComponent(type), name);
 				NamedChildren(go.transform, type);
 				foreach (var part in ChildParts(type))
 				{
@@ -158,6 +158,19 @@ namespace UnityEngine
 			if (type == null) foreach (var child in LoaderNames()) if (!go.transform.children.Any(c => c.name == child)) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a screen named ...Other (UIProfileOther, UICommentOther) is its class's page of another player's: its
+		// public page enum field holds the enum's OTHER_ member, as that prefab sets it; then it is filled as any
+		static void OtherPage(Component c, string name)
+		{
+			if (name.StartsWith("UI") && name.EndsWith("Other"))
+				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsEnum))
+				{
+					string other = Enum.GetNames(f.FieldType).FirstOrDefault(n => n.StartsWith("OTHER_"));
+					if (other != null) f.SetValue(c, Enum.Parse(f.FieldType, other));
+				}
+			Fill(c);
 		}
 
 		// a prefab of parts only stands with the children that the game's method loading it compares names
