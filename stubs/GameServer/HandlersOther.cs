@@ -293,7 +293,7 @@ namespace GameServer
 				int target = Int(q, "targetUserId");
 				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
 				return J("userData", UserData(who), "leaderMonster", Leader(who), "isFriend", c.P.Friends.Contains(who.UserId) ? 1 : 0,
-					"commentList", new JArray(), "commentNum", who.Comments.Count);
+					"isFavorite", c.P.FavoriteUsers.Contains(who.UserId) ? 1 : 0, "commentList", new JArray(), "commentNum", who.Comments.Count);
 			});
 			On("020004", (c, q) => { c.P.Description = (string)q["description"] ?? ""; return new JObject(); });	// PROFILE_SET_MESSAGE
 			// PROFILE_SEND_COMMENT: 相手のプロフィールにコメントを書く
