@@ -244,7 +244,7 @@ namespace UnityEngine
 			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
 			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
 			// holds their values, and a base that is no row gives way to it
-			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
@@ -492,6 +492,15 @@ namespace UnityEngine
 				{
 					try { if (m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)) == target) return true; } catch { }
 				}
+			return false;
+		}
+
+		// a list panel looked up by its own class (GUIScreenMultiView's GetComponent<GUISelectPanelMonster>) after a blank of
+		// its base was made for an earlier look-up (GUIScreenProfileMonster's GetComponent<GUISelectPanelParts>().SetParentListView)
+		// is the same one panel of the prefab: the new one holds the base's values (its parent list view), the base gives way
+		static bool IsPanel(Type t)
+		{
+			for (t = t.BaseType; t != null; t = t.BaseType) if (t.Name == "GUISelectPanelParts") return true;
 			return false;
 		}
 
