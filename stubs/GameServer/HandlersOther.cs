@@ -295,7 +295,7 @@ namespace GameServer
 				int target = Int(q, "targetUserId");
 				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
 				return J("userData", UserData(who), "leaderMonster", Leader(who), "isFriend", c.P.Friends.Contains(who.UserId) ? 1 : 0,
-					"commentList", new JArray(), "commentNum", who.Comments.Count);
+					"isFavorite", c.P.FavoriteUsers.Contains(who.UserId) ? 1 : 0, "commentList", new JArray(), "commentNum", who.Comments.Count);
 			});
 			On("020004", (c, q) => { c.P.Description = (string)q["description"] ?? ""; return new JObject(); });	// PROFILE_SET_MESSAGE
 			// PROFILE_SEND_COMMENT: 相手のプロフィールにコメントを書く
@@ -329,7 +329,7 @@ namespace GameServer
 				int target = Int(q, "targetUserId");
 				Player who = target == 0 || target == c.P.UserId ? c.P : Other(c, target);
 				var party = who.Decks[Math.Min(who.SelectDeckNum, who.Decks.Length - 1)].Select(id => who.Monsters.FirstOrDefault(m => m.UserMonsterId == id)).ToList();
-				return J("playData", J("level", who.Level, "clearDungeonCount", who.ClearedDungeons.Count, "shakeNum", who.Shakes.Count(s => s.Got),
+				return J("playData", J("level", who.Level, "exp", who.Exp, "clearDungeonCount", who.ClearedDungeons.Count, "questStarNum", who.ClearedDungeons.Count, "puzzleTechnique", 1, "shakeNum", who.Shakes.Count(s => s.Got),
 					"monsterMasterIds", new JArray(party.Select(m => m == null ? 0 : m.MonsterId)), "monsterLevels", new JArray(party.Select(m => m == null ? 0 : m.Level))));
 			});
 			On("020010", (c, q) => J("favoriteUserList", new JArray(c.P.FavoriteUsers.Select(id => Other(c, id)).Select(f => J("userData", UserData(f), "monsterData", Leader(f)))),	// PROFILE_GET_FAVORITE_LIST / _MONSTER_LIST

@@ -145,7 +145,7 @@ namespace UnityEngine
 			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
-				Fill(go.AddComponent(type));
+				OtherPage(go.AddComponent(type), name);
 				NamedChildren(go.transform, type);
 				foreach (var part in ChildParts(type))
 				{
@@ -158,6 +158,19 @@ namespace UnityEngine
 			if (type == null) foreach (var child in LoaderNames()) if (!go.transform.children.Any(c => c.name == child)) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a screen named ...Other (UIProfileOther, UICommentOther) is its class's page of another player's: its
+		// public page enum field holds the enum's OTHER_ member, as that prefab sets it; then it is filled as any
+		static void OtherPage(Component c, string name)
+		{
+			if (name.StartsWith("UI") && name.EndsWith("Other"))
+				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsEnum))
+				{
+					string other = Enum.GetNames(f.FieldType).FirstOrDefault(n => n.StartsWith("OTHER_"));
+					if (other != null) f.SetValue(c, Enum.Parse(f.FieldType, other));
+				}
+			Fill(c);
 		}
 
 		// a prefab of parts only stands with the children that the game's method loading it compares names
@@ -231,7 +244,7 @@ namespace UnityEngine
 			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
 			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
 			// holds their values, and a base that is no row gives way to it
-			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
@@ -496,6 +509,15 @@ namespace UnityEngine
 				{
 					try { if (m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)) == target) return true; } catch { }
 				}
+			return false;
+		}
+
+		// a list panel looked up by its own class (GUIScreenMultiView's GetComponent<GUISelectPanelMonster>) after a blank of
+		// its base was made for an earlier look-up (GUIScreenProfileMonster's GetComponent<GUISelectPanelParts>().SetParentListView)
+		// is the same one panel of the prefab: the new one holds the base's values (its parent list view), the base gives way
+		static bool IsPanel(Type t)
+		{
+			for (t = t.BaseType; t != null; t = t.BaseType) if (t.Name == "GUISelectPanelParts") return true;
 			return false;
 		}
 
