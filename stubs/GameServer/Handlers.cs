@@ -215,7 +215,11 @@ namespace GameServer
 			On("990106", (c, q) => Masters("monsterExperienceM", MonsterExperienceM));
 			On("990107", (c, q) => Masters("monsterScaleM", MonsterScaleM));
 			On("990108", (c, q) => Masters("monsterPuzzleSkillM", new JObject[0]));
-			On("990117", (c, q) => Masters("shakeQuest", new JObject[0]));
+			On("990117", (c, q) => Masters("shakeQuest", new[] {	// the reward list's quests (010511 gives their ids 1 and 2)
+				J("shakeQuestId", 1, "shakeQuestPriority", 1, "shakeQuestName", "1回シェイクする", "shakeQuestReleaseName", "はじめてのシェイク",
+					"shakeQuestReward", new JArray(J("assetCategoryId", ASSET_MONSTER, "assetValue", 4, "assetNum", 1), J("assetCategoryId", ASSET_STAR_PIECE, "assetValue", 0, "assetNum", 1))),
+				J("shakeQuestId", 2, "shakeQuestPriority", 2, "shakeQuestName", "3回シェイクする", "shakeQuestReleaseName", "1回シェイクする",
+					"shakeQuestReward", new JArray(J("assetCategoryId", ASSET_STAR_PIECE, "assetValue", 0, "assetNum", 3))) }));
 			On("990201", (c, q) => Masters("userEnhanceM", UserEnhanceM));
 			On("990202", (c, q) => Masters("userExperienceM", UserExperienceM));
 			On("990901", (c, q) => Masters("worldStarM", WorldStarM));
