@@ -99,7 +99,9 @@ public partial class ApiJobTests
 		Assert.Equal(4, shake.shakeMonsterHistoryListItems.Length);
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_USER_HISTORY_LIST));
 		Assert.Equal(3, shake.shakeMonsterUserHistoryListItems.Length);
+		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_SHAKE_MONSTER_QUEST));
 		Assert.Equal("ok", Access(APIAccessId.SHAKE_MONSTER_GET_REWARD_LIST));
 		Assert.Equal(2, shake.shakeMonsterRewardListItems.Length);
+		Assert.Equal(new[] { "1回シェイクする", "3回シェイクする" }, shake.shakeMonsterRewardListItems.Select(r => r.ShakeQuestName));	// the rows' names, from the quest master
 	}
 }
