@@ -211,7 +211,9 @@ namespace GameServer
 					return;
 				case 120116:		// MATHING_GET_ROOM_DETAIL
 					if (!rooms.All.TryGetValue(Int(p, "roomId"), out r)) { Error(id, "E-330", "ルームがありません"); return; }
-					Send(id, J("roomInfo", r.Summary(), "userList", new JArray(r.Members.Select(s => s.UserInfo()))));
+					JObject info = r.Summary();		// the client reads the members inside roomInfo
+					info["userList"] = new JArray(r.Members.Select(s => s.UserInfo()));
+					Send(id, J("roomInfo", info));
 					return;
 
 				// ---- multi-play: 部屋の全員へ中継 ----------------------------------------------------------

@@ -314,13 +314,16 @@ namespace UnityEngine
 						f.SetValue(c, a);
 						continue;
 					}
-					// a [Serializable] group of the prefab's part objects (UIMultiPlayCreateRoomDialog.button): its empty ones blank children
+					// a [Serializable] group of the prefab's part objects or parts (UIMultiPlayCreateRoomDialog.button): its empty ones blank children
 					if (objects && ft.IsClass && ft.IsSerializable && ft.Assembly == c.GetType().Assembly && !typeof(Object).IsAssignableFrom(ft) && !ft.IsArray
 						&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
 					{
 						object group = f.GetValue(c) ?? Activator.CreateInstance(ft, true);
-						foreach (var g in ft.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(g => g.FieldType == typeof(GameObject) && g.GetValue(group) == null))
-							g.SetValue(group, BlankChild(c.transform, g.Name).gameObject);
+						foreach (var g in ft.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(g => (g.FieldType == typeof(GameObject) || IsPart(g.FieldType)) && g.GetValue(group) == null))
+						{
+							var member = BlankChild(c.transform, g.Name).gameObject;
+							g.SetValue(group, g.FieldType == typeof(GameObject) ? (object)member : member.AddComponent(g.FieldType));
+						}
 						f.SetValue(c, group);
 						continue;
 					}
