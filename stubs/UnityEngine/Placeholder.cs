@@ -904,6 +904,7 @@ namespace UnityEngine
 			}
 			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
 				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			found.RemoveAll(t => t.Name.StartsWith("GUIScreen"));	// a screen's own class (GUIScreenHelpTopicList, asked for as UIHelpTopicList) is no common part's
 			return found.Count == 1 ? found[0] : null;
 		}
 
