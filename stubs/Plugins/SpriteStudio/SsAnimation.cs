@@ -10,7 +10,9 @@ public class SsImageFile
 public class SsAnimation : ScriptableObject
 {
 	public int FPS = 30;
-	public int EndFrame;
+	// (a blank animation, of a prefab or database that is not here, lasts two seconds: the battle waits for
+	// its floor number's frame 40, a drop's frame 55 and their ends)
+	public int EndFrame = 60;
 	public SsImageFile[] ImageList = new SsImageFile[0];
 }
 
@@ -19,11 +21,10 @@ public class SsAssetDatabase : ScriptableObject
 	public List<SsAnimation> animeList = new List<SsAnimation>();
 
 	// null when no animation has this name; an empty database (a scene's asset that is not here,
-	// GameBattle2._ssDatabase) answers a blank animation of the name, two seconds long (the battle
-	// waits for its floor number's frame 40 and for its end)
+	// GameBattle2._ssDatabase) answers a blank animation of the name
 	public SsAnimation GetAnime(string name)
 	{
-		if (animeList.Count == 0) return new SsAnimation { name = name, EndFrame = 60 };
+		if (animeList.Count == 0) return new SsAnimation { name = name };
 		return animeList.Find(a => a != null && a.name == name);
 	}
 }

@@ -12,7 +12,8 @@ public class SsPart
 
 public class SsSprite : MonoBehaviour
 {
-	SsAnimation animation_;
+	// a prefab's sprite holds its animation (a blank one where the prefab is not here: SsAnimation's two seconds)
+	[SerializeField] SsAnimation animation_;
 	float animFrame;
 	bool playing = true;
 	bool finished;
@@ -40,9 +41,10 @@ public class SsSprite : MonoBehaviour
 		set { animFrame = value; }
 	}
 
+	// (the prefab's own animation, never set through Animation, ends where it ends)
 	public float EndFrame
 	{
-		get { return _endAnimeFrame; }
+		get { return _endAnimeFrame == 0 && animation_ != null ? animation_.EndFrame : _endAnimeFrame; }
 	}
 
 	// plays on from the current frame; an animation that had ended plays again
