@@ -10,9 +10,10 @@ public class SsImageFile
 public class SsAnimation : ScriptableObject
 {
 	public int FPS = 30;
-	// (a blank animation, of a prefab or database that is not here, lasts two seconds: the battle waits for
-	// its floor number's frame 40, a drop's frame 55 and their ends)
-	public int EndFrame = 60;
+	// a blank animation (of a prefab or database that is not here) plays as many frames as the battle's code
+	// waits for: a floor number's frame 40, a drop's frame 55, the boss's intro's frame 95, and their ends
+	public const int BLANK_FRAMES = 100;
+	public int EndFrame = BLANK_FRAMES;
 	public SsImageFile[] ImageList = new SsImageFile[0];
 }
 

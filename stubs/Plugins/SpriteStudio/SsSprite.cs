@@ -12,7 +12,7 @@ public class SsPart
 
 public class SsSprite : MonoBehaviour
 {
-	// a prefab's sprite holds its animation (a blank one where the prefab is not here: SsAnimation's two seconds)
+	// a prefab's sprite holds its animation (a blank one where the prefab is not here: SsAnimation.BLANK_FRAMES)
 	[SerializeField] SsAnimation animation_;
 	float animFrame;
 	bool playing = true;
@@ -23,17 +23,14 @@ public class SsSprite : MonoBehaviour
 	// how many times the animation plays before it stops on its last frame; 0 repeats for ever
 	public int PlayCount;
 	public float Speed = 1f;
-	public int _endAnimeFrame = BLANK_FRAMES;
-	// an animation that is not here (a prefab's, or a name its database lacks) plays blank frames at the
-	// library's 30 a second, as many as the battle's code waits for (frame 95 of the boss's intro)
-	const int BLANK_FRAMES = 100;
+	public int _endAnimeFrame;
 
 	public SsAnimation Animation
 	{
 		get { return animation_; }
 		set {
 			animation_ = value;
-			_endAnimeFrame = value != null ? value.EndFrame : BLANK_FRAMES;
+			_endAnimeFrame = value != null ? value.EndFrame : SsAnimation.BLANK_FRAMES;
 			ResetAnimationStatus();
 		}
 	}
@@ -44,10 +41,11 @@ public class SsSprite : MonoBehaviour
 		set { animFrame = value; }
 	}
 
-	// (the prefab's own animation, never set through Animation, ends where it ends)
+	// (the prefab's own animation, never set through Animation, ends where it ends; an animation that is not here
+	// (a prefab's, or a name its database lacks) plays blank frames at the library's 30 a second)
 	public float EndFrame
 	{
-		get { return _endAnimeFrame == 0 && animation_ != null ? animation_.EndFrame : _endAnimeFrame; }
+		get { return _endAnimeFrame == 0 ? (animation_ != null ? animation_.EndFrame : SsAnimation.BLANK_FRAMES) : _endAnimeFrame; }
 	}
 
 	// plays on from the current frame; an animation that had ended plays again
@@ -91,7 +89,7 @@ public class SsSprite : MonoBehaviour
 	public void ReplaceAnimation(SsAnimation anime)
 	{
 		animation_ = anime;
-		_endAnimeFrame = anime != null ? anime.EndFrame : BLANK_FRAMES;
+		_endAnimeFrame = anime != null ? anime.EndFrame : SsAnimation.BLANK_FRAMES;
 	}
 
 	public SsPart[] GetParts()
