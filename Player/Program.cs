@@ -1,6 +1,6 @@
 // The start: does Unity's part as host (see shared/PLAN.md, "The start"). It tells the engine
 // stand-in where Resources/ and the save data are, points the game's server addresses at the
-// setting (Player/player.settings or GAME_SERVER, default 127.0.0.1:18080), loads the startup scene
+// setting (Player/player.settings or GAME_SERVER, default 127.0.0.1:18080; the save folder: GAME_SAVE), loads the startup scene
 // MEMain — its objects with their real classes, created by type name — and runs the frames until
 // Application.Quit, `--frames N` or the end of the typed input (TypedInput.cs), whose commands
 // stand in for the touch screen. Debug.Log goes to standard output.
@@ -23,7 +23,7 @@ static class Program
 		string repo = FindRepo();
 		Dictionary<string, string> settings = ReadSettings(Path.Combine(repo, "Player", "player.settings"));
 		string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? Setting(settings, "server", "127.0.0.1:18080");
-		string save = Setting(settings, "save", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GamePlayer"));
+		string save = Environment.GetEnvironmentVariable("GAME_SAVE") ?? Setting(settings, "save", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GamePlayer"));
 
 		// Unity loads the game's scripts before the scene; the scene's classes are found there by name.
 		try { Assembly.Load("Assembly-CSharp"); }
