@@ -10,45 +10,13 @@ public partial class ApiJobTests
 	[Fact]
 	public void TooLittleStaminaForADungeonShowsTheLifeDialog()
 	{
-		// the start scene's monster manager (its icon prefabs blank), which keeps the box the party panel counts
-		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
-		GameObject manager = new GameObject("MonsterManager");
-		manager.SetActive(false);
-		MonsterManager monsters = manager.AddComponent<MonsterManager>();
-		typeof(MonsterManager).GetField("monsterIcon", field).SetValue(monsters, BlankPrefab.Create("MonsterIconParts", null));
-		typeof(MonsterManager).GetField("removeIcon_", field).SetValue(monsters, BlankPrefab.Create("RemoveIcon", null));
-		manager.SetActive(true);
-		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
-			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
-			Assert.Equal("ok", Access(master));
-		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		WorldMasters();
 		Assert.Equal("ok", Access(APIAccessId.WORLD_DUNGEON_START, new APIAccessParameter { m_nWorldDungeonIdForStart = ServerState.DUNGEON_ID, m_nWorldDeckNoForStart = 1 }));
 		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
 		Assert.Equal(15, masterDataManager.Instance.userDataInfo.Stamina);
 
-		// the scene's GUI as in TheStageSelectShowsTheOpenStagesOfTheWorld
-		GuiTests.FreshGuiStatics();
-		GUIFace.instance = null;
-		GUIFaceIndicator.instance = null;
-		GUIMain.self = null;
-		GameObject gui = new GameObject("GUI");
-		gui.AddComponent<Camera>().orthographic = true;
-		gui.AddComponent<GUIManager>();
-		GUIFace face = new GameObject("FaceUI").AddComponent<GUIFace>();
-		face.baseBG = new GameObject("BaseBG");
-		face.baseBG2 = new GameObject("BaseBG2");
-		GameObject bar = new GameObject("FaceIndicatorUI");
-		bar.SetActive(false);
-		GUIFaceIndicator indicator = bar.AddComponent<GUIFaceIndicator>();
-		indicator.guiTitle = new GameObject("Title").AddComponent<GUITitle>();
-		typeof(GUIFaceIndicator).GetField("goPartsTop", field).SetValue(indicator, new GameObject("PartsTop"));
-		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
-		bar.SetActive(true);
-		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
-		SceneMonsterManager();
-		new GameObject("GUIMain").AddComponent<GUIMain>();
-		EngineHost.Step();
+		StageScene();
 
 		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
 		GUIScreenStageCommon.isFromWorld = true;

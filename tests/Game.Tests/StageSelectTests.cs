@@ -10,16 +10,44 @@ public partial class ApiJobTests
 	[Fact]
 	public void TheStageSelectShowsTheOpenStagesOfTheWorld()
 	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
+
+		StageScene();
+
+		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelect", false);
+		GameObject stage = null;
+		for (int frame = 0; frame < 600 && stage == null; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);	// the first area, as its tap picks it
+			if (frame > 300) stage = GameObject.Find("area" + ServerState.STAGE_ID);
+		}
+		Assert.Equal("UIStageSelect", GUIMain.GetGUIScreenName());
+		Assert.NotNull(stage);
+		Assert.Equal(ServerState.STAGE_ID, stage.GetComponent<GUIStageCollider>().stageId);
+	}
+
+	// the world's masters and the player, as the start reads them, into the scene's MonsterManager
+	void WorldMasters()
+	{
+		SceneMonsterManager();
 		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
 			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
 			Assert.Equal("ok", Access(master));
 		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
+	}
 
-		// the scene's GUI (as GuiTests' scene) with the sound manager
+	// the scene's GUI (as GuiTests' scene) with the sound manager
+	static void StageScene()
+	{
 		GuiTests.FreshGuiStatics();
 		GUIFace.instance = null;
 		GUIFaceIndicator.instance = null;
+		GUITitle.instance = null;
 		GUIMain.self = null;
 		GameObject gui = new GameObject("GUI");
 		gui.AddComponent<Camera>().orthographic = true;
@@ -38,20 +66,5 @@ public partial class ApiJobTests
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
 		new GameObject("GUIMain").AddComponent<GUIMain>();
 		EngineHost.Step();
-
-		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelect", false);
-		GameObject stage = null;
-		for (int frame = 0; frame < 600 && stage == null; frame++)
-		{
-			EngineHost.Step();
-			System.Threading.Thread.Sleep(2);
-			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);	// the first area, as its tap picks it
-			if (frame > 300) stage = GameObject.Find("area" + ServerState.STAGE_ID);
-		}
-		Assert.Equal("UIStageSelect", GUIMain.GetGUIScreenName());
-		Assert.NotNull(stage);
-		Assert.Equal(ServerState.STAGE_ID, stage.GetComponent<GUIStageCollider>().stageId);
 	}
 }
