@@ -145,7 +145,7 @@ namespace UnityEngine
 			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
-				Fill(go.AddComponent(type));
+				OtherPage(go.AddComponent(type), name);
 				NamedChildren(go.transform, type);
 				foreach (var part in ChildParts(type))
 				{
@@ -158,6 +158,19 @@ namespace UnityEngine
 			if (type == null) foreach (var child in LoaderNames()) if (!go.transform.children.Any(c => c.name == child)) BlankChild(go.transform, child);
 			go.SetActive(true);
 			return go;
+		}
+
+		// a screen named ...Other (UIProfileOther, UICommentOther) is its class's page of another player's: its
+		// public page enum field holds the enum's OTHER_ member, as that prefab sets it; then it is filled as any
+		static void OtherPage(Component c, string name)
+		{
+			if (name.StartsWith("UI") && name.EndsWith("Other"))
+				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsEnum))
+				{
+					string other = Enum.GetNames(f.FieldType).FirstOrDefault(n => n.StartsWith("OTHER_"));
+					if (other != null) f.SetValue(c, Enum.Parse(f.FieldType, other));
+				}
+			Fill(c);
 		}
 
 		// a prefab of parts only stands with the children that the game's method loading it compares names
@@ -231,7 +244,7 @@ namespace UnityEngine
 			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
 			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
 			// holds their values, and a base that is no row gives way to it
-			var bases = !IsRow(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
+			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
@@ -382,6 +395,10 @@ namespace UnityEngine
 					if (arr != null && et0 == typeof(Material))
 						for (int i = 0; i < arr.Length; i++)
 							if (arr.GetValue(i) == null) arr.SetValue(new Material(), i);
+					// and its array of serializable records holds each one, as Unity's reader leaves none empty (GameBattle2.bossAwakeSpUnitMatArray)
+					if (arr != null && et0 != null && et0.IsClass && et0.IsSerializable && et0.Assembly.GetName().Name == "Assembly-CSharp" && et0.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null) arr.SetValue(Activator.CreateInstance(et0, true), i);
 					var ft = f.FieldType;
 					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, GUIScreenMonsterShakeSSAnimation.particleMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
@@ -410,6 +427,19 @@ namespace UnityEngine
 						var a = Array.CreateInstance(ft.GetElementType(), 1);
 						a.SetValue(data, 0);
 						f.SetValue(c, a);
+						continue;
+					}
+					// a [Serializable] group of the prefab's part objects or parts (UIMultiPlayCreateRoomDialog.button): its empty ones blank children
+					if (objects && ft.IsClass && ft.IsSerializable && ft.Assembly == c.GetType().Assembly && !typeof(Object).IsAssignableFrom(ft) && !ft.IsArray
+						&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+					{
+						object group = f.GetValue(c) ?? Activator.CreateInstance(ft, true);
+						foreach (var g in ft.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(g => (g.FieldType == typeof(GameObject) || IsPart(g.FieldType)) && g.GetValue(group) == null))
+						{
+							var member = BlankChild(c.transform, g.Name).gameObject;
+							g.SetValue(group, g.FieldType == typeof(GameObject) ? (object)member : member.AddComponent(g.FieldType));
+						}
+						f.SetValue(c, group);
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
@@ -496,6 +526,15 @@ namespace UnityEngine
 				{
 					try { if (m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)) == target) return true; } catch { }
 				}
+			return false;
+		}
+
+		// a list panel looked up by its own class (GUIScreenMultiView's GetComponent<GUISelectPanelMonster>) after a blank of
+		// its base was made for an earlier look-up (GUIScreenProfileMonster's GetComponent<GUISelectPanelParts>().SetParentListView)
+		// is the same one panel of the prefab: the new one holds the base's values (its parent list view), the base gives way
+		static bool IsPanel(Type t)
+		{
+			for (t = t.BaseType; t != null; t = t.BaseType) if (t.Name == "GUISelectPanelParts") return true;
 			return false;
 		}
 
@@ -919,6 +958,7 @@ namespace UnityEngine
 			}
 			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
 				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
+			found.RemoveAll(t => t.Name.StartsWith("GUIScreen"));	// a screen's own class (GUIScreenHelpTopicList, asked for as UIHelpTopicList) is no common part's
 			return found.Count == 1 ? found[0] : null;
 		}
 
