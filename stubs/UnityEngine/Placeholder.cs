@@ -443,6 +443,7 @@ namespace UnityEngine
 						continue;
 					}
 					if (f.GetValue(c) != null) continue;
+					if (Ungiven(c, f)) continue;
 					// a scene's or prefab's asset (GameBattle2._ssDatabase) is a blank asset of its class
 					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
@@ -462,6 +463,67 @@ namespace UnityEngine
 					}
 					child.gameObject.SetActive(true);
 				}
+		}
+
+		// a part's object field whose part the code uses only together with the parts the screen gives it (a list panel's
+		// scroll bar, GUISelectPanelPartsLR._scrollBar: its Update reads parent, which only SetParentListView sets): where no
+		// class above the part calls such a setter (UIMonsterTop's party panel), its prefab holds none; the field stays empty
+		static readonly Dictionary<KeyValuePair<Type, FieldInfo>, List<List<MethodBase>>> giftSets = new Dictionary<KeyValuePair<Type, FieldInfo>, List<List<MethodBase>>>();
+		static bool Ungiven(Component c, FieldInfo f)
+		{
+			if (f.FieldType != typeof(GameObject)) return false;
+			List<List<MethodBase>> sets;
+			var key = new KeyValuePair<Type, FieldInfo>(c.GetType(), f);
+			if (!giftSets.TryGetValue(key, out sets)) giftSets[key] = sets = GiftSets(c.GetType(), f);
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (var gifts in sets)
+			{
+				// the classes of the objects above (and their coroutines and lambdas) never call a setter
+				bool called = false;
+				for (var p = c.transform.parentTransform; p != null && !called; p = p.parentTransform)
+					foreach (var above in p.owner.components.Where(x => x != null).Select(x => x.GetType()))
+						for (var t = above; t != null && t.Assembly.GetName().Name == "Assembly-CSharp" && !called; t = t.BaseType)
+							called = t.GetMethods(all).Concat(t.GetNestedTypes(BindingFlags.NonPublic).SelectMany(n => n.GetMethods(all)))
+								.Any(x => x.GetMethodBody() != null && Instructions(x).Any(y => gifts.Contains(Callee(x, y))));
+				if (!called) return true;
+			}
+			return false;
+		}
+
+		// per method that reads a part taken from the field and given parts: the setters of those given parts
+		static List<List<MethodBase>> GiftSets(Type type, FieldInfo f)
+		{
+			var sets = new List<List<MethodBase>>();
+			var types = new List<Type>();
+			for (var t = type; t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType) types.Add(t);
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			var methods = types.SelectMany(t => t.GetMethods(all).Cast<MethodBase>()).ToList();
+			var code = methods.ToDictionary(m => m, m => Instructions(m).ToList());
+			Func<KeyValuePair<OpCode, int>, MethodBase, FieldInfo> field = (x, m) =>
+			{
+				if (x.Key != OpCodes.Ldfld && x.Key != OpCodes.Stfld) return null;
+				try { return m.Module.ResolveField(x.Value); } catch (ArgumentException) { return null; }
+			};
+			// the parts the code takes from the field (scrollBarPart = _scrollBar.GetComponent<exSpriteBorder>())
+			var taken = new HashSet<FieldInfo>();
+			foreach (var m in methods)
+				for (int i = 0; i < code[m].Count; i++)
+					if (code[m][i].Key == OpCodes.Ldfld && field(code[m][i], m) == f)
+						for (int j = i + 1; j < Math.Min(i + 4, code[m].Count - 1); j++)
+							if (Callee(m as MethodInfo, code[m][j])?.Name == "GetComponent" && field(code[m][j + 1], m) is FieldInfo q && code[m][j + 1].Key == OpCodes.Stfld) taken.Add(q);
+			if (taken.Count == 0) return sets;
+			// given: a non-serialized part field that only public non-virtual methods set (SetParentListView, SetParentListView2)
+			Func<FieldInfo, List<MethodBase>> setters = g => methods.Where(m => code[m].Any(x => x.Key == OpCodes.Stfld && field(x, m) == g)).ToList();
+			Func<FieldInfo, bool> given = g => !g.IsPublic && !g.IsDefined(typeof(SerializeField), true) && typeof(Component).IsAssignableFrom(g.FieldType)
+				&& setters(g).Count > 0 && setters(g).All(m => m.IsPublic && !m.IsVirtual);
+			foreach (var m in methods)
+			{
+				var read = code[m].Where(x => x.Key == OpCodes.Ldfld).Select(x => field(x, m)).Where(x => x != null).Distinct().ToList();
+				if (!read.Any(taken.Contains)) continue;
+				var gifts = read.Where(given).SelectMany(setters).Distinct().ToList();
+				if (gifts.Count > 0) sets.Add(gifts);
+			}
+			return sets;
 		}
 
 		// the object above t holding a part whose class is the field's name without its "go" (any case)
