@@ -1004,6 +1004,18 @@ namespace UnityEngine
 		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
 		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
 		static Dictionary<Type, List<string>> paths;
+		// a class-less dialog whose caller sets a dialog class's texts through its static setters before it opens it
+		// (GUIScreenMonsterAlbumReward: CMDWindowAlert.SetAlertText, then ShowCommonDialog(null, "CMDAlbumReward1")) is a prefab of that class
+		public static Type CallerDialog(Type dialog)
+		{
+			var caller = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.DeclaringType != null
+				&& m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && m.DeclaringType.Name != "GUIManager" && m.DeclaringType.Name != "GUIMain") as MethodInfo;
+			if (caller == null) return null;
+			var classes = Instructions(caller).Select(x => Callee(caller, x)).Where(m => m != null && m.IsStatic && dialog.IsAssignableFrom(m.DeclaringType)
+				&& m.DeclaringType != dialog && !m.DeclaringType.IsAbstract).Select(m => m.DeclaringType).Distinct().ToList();
+			return classes.Count == 1 ? classes[0] : null;
+		}
+
 		public static Type PrefabClass(string path)
 		{
 			int slash = path.LastIndexOf('/');
