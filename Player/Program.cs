@@ -140,6 +140,8 @@ static class Program
 		battle.transform.Find("uiFrontMask").gameObject.SetActive(false);
 		// so is a unit's skill window until a unit's tap opens it
 		battle.transform.Find("skillWindowPrefabParent").gameObject.SetActive(false);
+		// and the result's score button until the result's drops have been shown
+		battle.transform.Find("resultScoreBtnObj").gameObject.SetActive(false);
 		// the dungeon's opening animation plays once
 		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");

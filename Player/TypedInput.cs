@@ -243,7 +243,7 @@ class TypedInput
 		var eggs = (Array)battle.GetField("pzl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Func<object, string, object> field = (o, f) => o.GetType().GetField(f).GetValue(o);
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
-		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
+		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
 		for (int y = 0; y < 6; y++)
 			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}

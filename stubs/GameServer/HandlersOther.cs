@@ -482,10 +482,11 @@ namespace GameServer
 			c.P.StartId = 0;
 			int stars = c.P.ClearedDungeons.Count;
 			JObject ranking = Ranking(c);
+			// scoreDetail: one score per DungeonStampData.SCORE_DETAIL (ten), the first carrying the score
 			return J("worldRankingList", ranking["all"], "friendRankingList", ranking["friend"], "clearType", clear, "clearBonus", bonus, "clearBonusList", bonusList,
 				"puzzleTechnique", J("beforePuzzleTechnique", 0, "afterPuzzleTechnique", 0),
 				"starCollection", J("beforeNeedStarNum", 1, "afterNeedStarNum", 1, "beforeStarNumDetail", new JArray(stars - (firstClear ? 1 : 0)), "afterStarNumDetail", new JArray(stars), "reward", new JArray()),
-				"score", score, "scoreDetail", new JArray(), "addGachaMonsterId", 0);
+				"score", score, "scoreDetail", new JArray(score, 0, 0, 0, 0, 0, 0, 0, 0, 0), "addGachaMonsterId", 0);
 		}
 
 		static bool InDeck(Player p, int userMonsterId)
