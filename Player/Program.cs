@@ -78,6 +78,10 @@ static class Program
 		Component guiFace = face.AddComponent("GUIFace");
 		SetField(guiFace, "baseBG", Child(face, "BaseBG"));
 		SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
+		// and its face icons' entrance (FaceIconStartAnimation, its art blank), played on the stage select's return
+		GameObject faceStart = Placeholder.Create("FaceIconStartAnimation", guiFace.GetType().Assembly.GetType("FaceIconStartAnimation"));
+		faceStart.transform.parent = face.transform;
+		SetField(guiFace, "faceIconStartAnime", faceStart.GetComponent("FaceIconStartAnimation"));
 		face.SetActive(true);
 		GameObject indicator = Child(gui, "FaceIndicatorUI");
 		indicator.SetActive(false);

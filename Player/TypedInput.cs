@@ -242,8 +242,9 @@ class TypedInput
 		var mas = (Array)battle.GetField("pzlMas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		var eggs = (Array)battle.GetField("pzl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Func<object, string, object> field = (o, f) => o.GetType().GetField(f).GetValue(o);
+		object score = battle.GetField("questScoreUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the result's score screen
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
-		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
+		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (score == null ? "" : " score " + score.GetType().GetProperty("SeqQuestScore").GetValue(score, null) + " " + score.GetType().GetProperty("SeqGetStarAnimation").GetValue(score, null)) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
 		for (int y = 0; y < 6; y++)
 			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}
