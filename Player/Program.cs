@@ -78,6 +78,10 @@ static class Program
 		Component guiFace = face.AddComponent("GUIFace");
 		SetField(guiFace, "baseBG", Child(face, "BaseBG"));
 		SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
+		// and its face icons' entrance (FaceIconStartAnimation, its art blank), played on the stage select's return
+		GameObject faceStart = Placeholder.Create("FaceIconStartAnimation", guiFace.GetType().Assembly.GetType("FaceIconStartAnimation"));
+		faceStart.transform.parent = face.transform;
+		SetField(guiFace, "faceIconStartAnime", faceStart.GetComponent("FaceIconStartAnimation"));
 		face.SetActive(true);
 		GameObject indicator = Child(gui, "FaceIndicatorUI");
 		indicator.SetActive(false);
@@ -140,6 +144,8 @@ static class Program
 		battle.transform.Find("uiFrontMask").gameObject.SetActive(false);
 		// so is a unit's skill window until a unit's tap opens it
 		battle.transform.Find("skillWindowPrefabParent").gameObject.SetActive(false);
+		// and the result's score button until the result's drops have been shown
+		battle.transform.Find("resultScoreBtnObj").gameObject.SetActive(false);
 		// the dungeon's opening animation plays once
 		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
