@@ -391,6 +391,15 @@ namespace UnityEngine
 								var slot = BlankChild(c.transform, f.Name + i);
 								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
 							}
+					// (as is each empty slot of an array of parts the class makes with its length: ChangePartyWindow.PartyStatusList)
+					if (arr != null && et0 != null && IsPart(et0))
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null)
+							{
+								var part = BlankChild(c.transform, f.Name + i).gameObject.AddComponent(et0);
+								Fill(part, objects);
+								arr.SetValue(part, i);
+							}
 					// a prefab's materials in an array the class makes with its length (GameBattle2.skillMonsterMaterial): blank ones
 					if (arr != null && et0 == typeof(Material))
 						for (int i = 0; i < arr.Length; i++)
