@@ -827,6 +827,11 @@ namespace UnityEngine
 					int index = Array.IndexOf(ldc, k.Key);
 					if (index < 0 && (k.Key == OpCodes.Ldc_I4_S || k.Key == OpCodes.Ldc_I4)) index = k.Value;
 					if (index >= 0 && (ins[i + 2].Key == OpCodes.Ldelem_Ref || ins[i + 2].Key == OpCodes.Stelem_Ref)) length = Math.Max(length, index + 1);
+					// (read at an enum's value kept in a field, GameBattle2.comOrBossStageNames[(int)stageInfoRight]: one per value of the enum)
+					FieldInfo at = null;
+					if (k.Key == OpCodes.Ldarg_0 && i + 3 < ins.Count && ins[i + 2].Key == OpCodes.Ldfld && ins[i + 3].Key == OpCodes.Ldelem_Ref)
+						try { at = m.Module.ResolveField(ins[i + 2].Value); } catch (ArgumentException) { }
+					if (at != null && at.FieldType.IsEnum) length = Math.Max(length, Enum.GetValues(at.FieldType).Cast<object>().Max(v => Convert.ToInt32(v)) + 1);
 				}
 			}
 			return length;
