@@ -1,5 +1,6 @@
 // The endless dungeon's dungeon list on the fixture of ApiJobTests.cs: a row of the tower is choosable (its floor
-// name child stands), and choosing it opens the party dialog with the three parties of the server's endless decks.
+// name child stands), and choosing it opens the party dialog with the three parties of the server's endless decks;
+// its battle start saves them and starts the endless run of that dungeon.
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -66,5 +67,14 @@ public partial class ApiJobTests
 		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
 		for (int i = 1; i <= 3; i++)
 			Assert.Equal(3, party.transform.Find("set_party" + i).GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("MonsterIcon_")));
+
+		// the battle from the dialog: the parties saved (090205), the endless start (090202) of the chosen dungeon, the battle scene asked for
+		string scene = null;
+		EngineHost.LoadLevelHandler = name => scene = name;
+		party.StartBattle();
+		for (int frame = 0; frame < 600 && scene == null; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		EngineHost.LoadLevelHandler = null;
+		Assert.Equal("GameBattle2", scene);
+		Assert.Equal(row.DungeonID, GameManager.instance.SelectDungeonId);
 	}
 }
