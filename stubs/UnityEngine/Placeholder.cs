@@ -391,6 +391,15 @@ namespace UnityEngine
 								var slot = BlankChild(c.transform, f.Name + i);
 								arr.SetValue(f.FieldType == typeof(GameObject[]) ? (object)slot.gameObject : slot, i);
 							}
+					// (as is each empty slot of an array of parts the class makes with its length: ChangePartyWindow.PartyStatusList)
+					if (arr != null && et0 != null && IsPart(et0))
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null)
+							{
+								var part = BlankChild(c.transform, f.Name + i).gameObject.AddComponent(et0);
+								Fill(part, objects);
+								arr.SetValue(part, i);
+							}
 					// a prefab's materials in an array the class makes with its length (GameBattle2.skillMonsterMaterial): blank ones
 					if (arr != null && et0 == typeof(Material))
 						for (int i = 0; i < arr.Length; i++)
@@ -880,6 +889,11 @@ namespace UnityEngine
 					int index = Array.IndexOf(ldc, k.Key);
 					if (index < 0 && (k.Key == OpCodes.Ldc_I4_S || k.Key == OpCodes.Ldc_I4)) index = k.Value;
 					if (index >= 0 && (ins[i + 2].Key == OpCodes.Ldelem_Ref || ins[i + 2].Key == OpCodes.Stelem_Ref)) length = Math.Max(length, index + 1);
+					// (read at an enum's value kept in a field, GameBattle2.comOrBossStageNames[(int)stageInfoRight]: one per value of the enum)
+					FieldInfo at = null;
+					if (k.Key == OpCodes.Ldarg_0 && i + 3 < ins.Count && ins[i + 2].Key == OpCodes.Ldfld && ins[i + 3].Key == OpCodes.Ldelem_Ref)
+						try { at = m.Module.ResolveField(ins[i + 2].Value); } catch (ArgumentException) { }
+					if (at != null && at.FieldType.IsEnum) length = Math.Max(length, Enum.GetValues(at.FieldType).Cast<object>().Max(v => Convert.ToInt32(v)) + 1);
 				}
 			}
 			return length;
