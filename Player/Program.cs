@@ -99,6 +99,7 @@ static class Program
 		socket.AddComponent("APISocket");
 		socket.AddComponent("APISocketMatching");
 		socket.AddComponent("APISocketMultiBattle");
+		socket.AddComponent("HoldObject");		// kept across scene loads, as the scene's HoldObject keeps it: the multi-play battle uses it after GameBattle2 loads
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
 		// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
 		Placeholder.Create("LifeIndicator", guiFace.GetType().Assembly.GetType("GUILifeIndicator")).transform.parent = indicator.transform;
