@@ -92,7 +92,8 @@ namespace GameServer
 			}
 			catch (Exception e) { server.Log("[socket] " + Player.UserId + " closed: " + e.GetBaseException().Message); }
 			ping.Dispose();
-			lock (server.Rooms.All) Leave();
+			// a started room keeps its member: the battle scene connects again and comes back with MULTI_RETURN_ROOM
+			lock (server.Rooms.All) if (room == null || room.Status != 5) Leave();
 			ws.Close();
 		}
 
@@ -223,8 +224,11 @@ namespace GameServer
 				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃
 					Gather(id, p, all => J("syncStatus", 1, "attackInfo", J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack")))))));
 					return;
-				case 120209:		// MULTI_START_TURN
-					Relay(id, J("syncStatus", 1, "activeUserIds", new JArray(room == null ? new int[0] : room.Members.Select(s => s.Player.UserId).ToArray()), "battleLife", 3, "requestParams", p));
+				case 120209:		// MULTI_START_TURN: the sender's turn, with the room's battle lives
+					JObject turnInfo = (JObject)((p["turnStartInfo"] as JObject) ?? new JObject()).DeepClone();
+					turnInfo["battleLife"] = 3;
+					Relay(id, J("syncStatus", 1, "activeUserIds", new JArray(room == null ? new int[0] : room.Members.Select(s => s.Player.UserId).ToArray()), "battleLife", 3, "requestParams", p,
+						"turnStartInfo", turnInfo));
 					return;
 				case 120204:		// MULTI_COMMAND
 				case 120210:		// MULTI_CONTINUE
@@ -235,8 +239,11 @@ namespace GameServer
 				case 120214:		// MULTI_DEAD_PLAYER
 					Relay(id, J("userId", Player.UserId));
 					return;
-				case 120211:		// MULTI_RETURN_ROOM
-					Send(id, J("isReconnected", 0));
+				case 120211:		// MULTI_RETURN_ROOM: 開始した部屋の古い接続と入れ替わり、全員に知らせる
+					if (!rooms.All.TryGetValue(Int(p, "roomId"), out r) || r.Status != 5 || !r.Members.Any(s => s.Player == Player)) { Send(id, J("userId", Player.UserId, "isReconnected", 0)); return; }
+					r.Members[r.Members.FindIndex(s => s.Player == Player)] = this;
+					room = r;
+					ToRoom(id, s => J("userId", Player.UserId, "isReconnected", 1));
 					return;
 				case 120212:		// MULTI_RESULT: 開始IDを閉じる
 					Player.StartId = 0;
