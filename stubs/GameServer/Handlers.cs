@@ -29,23 +29,11 @@ namespace GameServer
 			OtherHandlers();
 			FriendHandlers();
 			LeagueHandlers();
-			TutorialHandlers();
-			QuestHandlers();
-			EndlessHandlers();
-			MonsterHandlers();
-			AlbumHandlers();
-			ShopHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
 		static partial void FriendHandlers();
 		static partial void LeagueHandlers();
-		static partial void TutorialHandlers();
-		static partial void QuestHandlers();
-		static partial void EndlessHandlers();
-		static partial void MonsterHandlers();
-		static partial void AlbumHandlers();
-		static partial void ShopHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
