@@ -11,37 +11,12 @@ public partial class ApiJobTests
 	[Fact]
 	public void AnEndlessDungeonRowOpensThePartyDialogWithTheEndlessParties()
 	{
-		foreach (int master in new[] { APIAccessId.MASTER_GET_MONSTER, APIAccessId.MASTER_GET_WORLD, APIAccessId.MASTER_GET_WORLD_AREA,
-			APIAccessId.MASTER_GET_WORLD_STAGE, APIAccessId.MASTER_GET_WORLD_DUNGEON })
-			Assert.Equal("ok", Access(master));
-		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		WorldMasters();
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
 		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
 
-		// the scene's GUI (as EndlessTests' scene)
-		GuiTests.FreshGuiStatics();
-		GUIFace.instance = null;
-		GUIFaceIndicator.instance = null;
-		GUITitle.instance = null;
-		GUIMain.self = null;
-		GameObject gui = new GameObject("GUI");
-		gui.AddComponent<Camera>().orthographic = true;
-		gui.AddComponent<GUIManager>();
-		GUIFace face = new GameObject("FaceUI").AddComponent<GUIFace>();
-		face.baseBG = new GameObject("BaseBG");
-		face.baseBG2 = new GameObject("BaseBG2");
-		GameObject bar = new GameObject("FaceIndicatorUI");
-		bar.SetActive(false);
-		GUIFaceIndicator indicator = bar.AddComponent<GUIFaceIndicator>();
-		indicator.guiTitle = new GameObject("Title").AddComponent<GUITitle>();
-		const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
-		typeof(GUIFaceIndicator).GetField("goPartsTop", field).SetValue(indicator, new GameObject("PartsTop"));
-		typeof(GUIFaceIndicator).GetField("expWindow", field).SetValue(indicator, BlankPrefab.Create("ExpWindow", typeof(GUIExpWindow)).GetComponent<GUIExpWindow>());
-		bar.SetActive(true);
-		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
-		new GameObject("GUIMain").AddComponent<GUIMain>();
-		Placeholder.Create("MonsterManager", typeof(MonsterManager));	// with its prefab fields, as the scene holds it
+		StageScene();
 		Singleton<MonsterManager>.Instance.setMonsterManagerData();
 		EngineHost.Step();
 
