@@ -78,7 +78,7 @@ namespace GameServer
 			On("090402", start);													// WORLD_START_GUERRILLA_DUNGEON
 			On("090012", (c, q) => c.P.StartId == 0								// WORLD_RESUME_DUNGEON
 				? J("startId", 0, "deck", new JArray(), "dungeonFloor", new JArray())
-				: DungeonStart(c, c.P.StartDungeonId, c.P.SelectDeckNum, 0, c.P.StartId));
+				: DungeonStart(c, c.P.StartDungeonId, c.P.StartDeckNum, c.P.StartFellowUserId, c.P.StartId));
 
 			// 冒険終了
 			Func<Call, JObject, JToken> end = (c, q) => EndDungeon(c, Int(q, "clear"), Int(q, "score"));
@@ -399,6 +399,8 @@ namespace GameServer
 			c.P.Stamina -= need;
 			c.P.StartId = c.S.NewStartId();
 			c.P.StartDungeonId = dungeonId;
+			c.P.StartDeckNum = deckNum;
+			c.P.StartFellowUserId = fellowUserId;
 			return DungeonStart(c, dungeonId, deckNum, fellowUserId, c.P.StartId);
 		}
 

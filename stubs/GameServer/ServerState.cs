@@ -47,7 +47,7 @@ namespace GameServer
 		public HashSet<int> ClearedDungeons = new HashSet<int>();
 		public HashSet<int> SeenMonsters = new HashSet<int>();
 		public int StartId;									// 冒険中のダンジョン開始ID (0: なし)
-		public int StartDungeonId;
+		public int StartDungeonId, StartDeckNum, StartFellowUserId;	// その冒険のダンジョン、パーティ、冒険仲間 (再開で同じ顔ぶれ)
 		public List<JObject> GachaHistory = new List<JObject>();
 		public int LastSequenceId;
 		public string LastRequest, LastReply;
