@@ -54,27 +54,17 @@ public partial class ApiJobTests
 	[Fact]
 	public void SecondPlayerJoinsTheRoomOverTheSocketAndBothGetTheStart()
 	{
-		new GameObject("APISocket").AddComponent<APISocket>();
-		APISocketMatching matching = new GameObject("APISocketMatching").AddComponent<APISocketMatching>();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_MULTI_INFO, new APIAccessParameter()));
-		APISocketCallbackMatchingCreateRoom created = null;
-		matching.CreateRoom(GameServer.ServerState.DUNGEON_ID, 0, "ふたりで", MatchingRoomPolicyBit.ANYONE, MatchingRecruitmentPolicyBit.AUTO,
-			o => created = (APISocketCallbackMatchingCreateRoom)o, e => { });
-		Step(() => created != null);
+		APISocketCallbackMatchingCreateRoom created;
+		APISocketMatching matching = HostRoom("ふたりで", out created);
 		APISocketCallbackMatchingEnterRoom entered = null;
 		matching.SetInRoomCallback(e => entered = e, e => { }, e => { }, e => { }, e => { }, e => { }, e => { }, () => { });
 
 		GameServer.Player second;
-		lock (server.State.Lock) second = server.State.Players[server.State.SignIn("league-tests-second").UserId];
-		var ws = new System.Net.WebSockets.ClientWebSocket();
-		ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket?me=" + second.UserId), CancellationToken.None).Wait();
+		var ws = SecondSocket("league-tests-second", out second);
 		Func<int, string, JObject> send = (activity, args) => {
 			byte[] msg = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":" + activity + ",\"sequenceId\":1,\"params\":" + args + "}}");
 			ws.SendAsync(new ArraySegment<byte>(msg), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
-			var buf = new byte[65536];
-			var got = ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
-			Step(() => got.IsCompleted);
-			return JObject.Parse(Encoding.UTF8.GetString(buf, 0, got.Result.Count));
+			return Receive(ws);
 		};
 		JObject enter = send(120103, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
 		Assert.Equal(1, (int)enter["isSuccess"]);
@@ -84,14 +74,44 @@ public partial class ApiJobTests
 
 		object started = null;
 		matching.StartMulti(created.roomId, o => started = o, e => { });
-		var buf2 = new byte[65536];
-		var pushed = ws.ReceiveAsync(new ArraySegment<byte>(buf2), CancellationToken.None);
-		Step(() => started != null && pushed.IsCompleted);
-		JObject start = JObject.Parse(Encoding.UTF8.GetString(buf2, 0, pushed.Result.Count));
+		JObject start = Receive(ws);
+		Step(() => started != null);
 		Assert.Equal(120109, (int)start["activityId"]);
 		Assert.Equal(APISocketMultiCommon.startId, (int)start["startId"]);
 		Assert.Equal(player.StartId, second.StartId);
 		matching.Close();
+	}
+
+	// the host's room (this game's socket) on the server's multi-play dungeon
+	APISocketMatching HostRoom(string name, out APISocketCallbackMatchingCreateRoom created)
+	{
+		new GameObject("APISocket").AddComponent<APISocket>();
+		APISocketMatching matching = new GameObject("APISocketMatching").AddComponent<APISocketMatching>();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_MULTI_INFO, new APIAccessParameter()));
+		APISocketCallbackMatchingCreateRoom made = null;
+		matching.CreateRoom(GameServer.ServerState.DUNGEON_ID, 0, name, MatchingRoomPolicyBit.ANYONE, MatchingRecruitmentPolicyBit.AUTO,
+			o => made = (APISocketCallbackMatchingCreateRoom)o, e => { });
+		Step(() => made != null);
+		created = made;
+		return matching;
+	}
+
+	// a second player of the same server on its own WebSocket
+	System.Net.WebSockets.ClientWebSocket SecondSocket(string name, out GameServer.Player second)
+	{
+		lock (server.State.Lock) second = server.State.Players[server.State.SignIn(name).UserId];
+		var ws = new System.Net.WebSockets.ClientWebSocket();
+		ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket?me=" + second.UserId), CancellationToken.None).Wait();
+		return ws;
+	}
+
+	// the next message the second player's socket gets
+	JObject Receive(System.Net.WebSockets.ClientWebSocket ws)
+	{
+		var buf = new byte[65536];
+		var got = ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
+		Step(() => got.IsCompleted);
+		return JObject.Parse(Encoding.UTF8.GetString(buf, 0, got.Result.Count));
 	}
 
 	void Step(Func<bool> until)

@@ -14,24 +14,11 @@ public partial class ApiJobTests
 	[Fact]
 	public void BattleSocketComesBackIntoTheStartedRoom()
 	{
-		new GameObject("APISocket").AddComponent<APISocket>();
-		APISocketMatching matching = new GameObject("APISocketMatching").AddComponent<APISocketMatching>();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_MULTI_INFO, new APIAccessParameter()));
-		APISocketCallbackMatchingCreateRoom created = null;
-		matching.CreateRoom(GameServer.ServerState.DUNGEON_ID, 0, "バトルへ", MatchingRoomPolicyBit.ANYONE, MatchingRecruitmentPolicyBit.AUTO,
-			o => created = (APISocketCallbackMatchingCreateRoom)o, e => { });
-		Step(() => created != null);
-
+		APISocketCallbackMatchingCreateRoom created;
+		APISocketMatching matching = HostRoom("バトルへ", out created);
 		GameServer.Player second;
-		lock (server.State.Lock) second = server.State.Players[server.State.SignIn("multi-battle-second").UserId];
-		var ws = new System.Net.WebSockets.ClientWebSocket();
-		ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket?me=" + second.UserId), CancellationToken.None).Wait();
-		Func<JObject> receive = () => {
-			var buf = new byte[65536];
-			var got = ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None);
-			Step(() => got.IsCompleted);
-			return JObject.Parse(Encoding.UTF8.GetString(buf, 0, got.Result.Count));
-		};
+		var ws = SecondSocket("multi-battle-second", out second);
+		Func<JObject> receive = () => Receive(ws);
 		byte[] enter = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":120103,\"sequenceId\":1,\"params\":{\"roomId\":" + created.roomId + "}}}");
 		ws.SendAsync(new ArraySegment<byte>(enter), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
 		Assert.Equal(1, (int)receive()["isSuccess"]);

@@ -36,6 +36,28 @@ public class StoryTests : IDisposable
 		}
 	}
 
+	// the server stand-in, the game's API agent and master data, and a player signed in there
+	static GameServer.Server SignedIn()
+	{
+		var server = new GameServer.Server { Log = s => { } };
+		server.Start(0);
+		EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
+		NpLocalDbController.closeConnection();
+		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
+		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
+		EngineHost.Step();
+		NpOAuthController.clearInitialized();
+		Assert.True(NpOAuthController.oauthInitialize("story-tests-" + Guid.NewGuid().ToString("N")));
+		return server;
+	}
+
+	static void SignOut(GameServer.Server server)
+	{
+		server.Stop();
+		NpOAuthController.clearInitialized();
+		NpLocalDbController.closeConnection();
+	}
+
 	[Fact]
 	public void ScreenBgmAndSeReachTheAudioSources()
 	{
@@ -88,18 +110,9 @@ public class StoryTests : IDisposable
 	[Fact]
 	public void SupportFaqOpensTheAddressTheServerGives()
 	{
-		var server = new GameServer.Server { Log = s => { } };
-		server.Start(0);
+		var server = SignedIn();
 		try
 		{
-			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
-			NpLocalDbController.closeConnection();
-			new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
-			new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
-			EngineHost.Step();
-			NpOAuthController.clearInitialized();
-			Assert.True(NpOAuthController.oauthInitialize("story-tests-" + Guid.NewGuid().ToString("N")));
-
 			NPEtcetera.openedUrl = null;
 			UISupportDialog support = new GameObject("UISupportDialog").AddComponent<UISupportDialog>();
 			support.Button_FAQ();
@@ -107,12 +120,7 @@ public class StoryTests : IDisposable
 			Assert.Equal(masterDataManager.Instance.userTemporary.m_oStrCompassSupoortUrl, NPEtcetera.openedUrl);
 			Assert.StartsWith("http://", NPEtcetera.openedUrl);
 		}
-		finally
-		{
-			server.Stop();
-			NpOAuthController.clearInitialized();
-			NpLocalDbController.closeConnection();
-		}
+		finally { SignOut(server); }
 	}
 
 	[Fact]
@@ -130,18 +138,10 @@ public class StoryTests : IDisposable
 	[Fact]
 	public void HelpListShowsTheServersTopicsAndATopicOpensItsPage()
 	{
-		var server = new GameServer.Server { Log = s => { } };
-		server.Start(0);
+		var server = SignedIn();
 		try
 		{
-			EngineHost.ServerRedirect = "127.0.0.1:" + server.Port;
-			NpLocalDbController.closeConnection();
-			new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent<APIAgent>();
-			new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent<masterDataManager>();
 			new GameObject("GUI").AddComponent<GUIManager>();
-			EngineHost.Step();
-			NpOAuthController.clearInitialized();
-			Assert.True(NpOAuthController.oauthInitialize("help-tests-" + Guid.NewGuid().ToString("N")));
 
 			bool done = false;
 			var receiver = new GameObject("receiver").AddComponent<Receiver>();
@@ -168,12 +168,7 @@ public class StoryTests : IDisposable
 			Assert.Equal("はじめに", CMDWebWindow.title);
 			Assert.EndsWith("help/HelpView?helpId=1", CMDWebWindow.url);
 		}
-		finally
-		{
-			server.Stop();
-			NpOAuthController.clearInitialized();
-			NpLocalDbController.closeConnection();
-		}
+		finally { SignOut(server); }
 	}
 
 	class Receiver : MonoBehaviour
