@@ -194,7 +194,7 @@ namespace GameServer
 			var finish = J("user", new JArray(sides[0].Select(f => f.Finish())), "targetUser", new JArray(sides[1].Select(f => f.Finish())),
 				"userRank", c.P.LeagueRank, "userWinLeaguePoint", LEAGUE_WIN_POINT, "userLoseLeaguePoint", LEAGUE_LOSE_POINT,
 				"targetUserRank", o.LeagueRank, "targetUserWinLeaguePoint", LEAGUE_WIN_POINT, "targetUserLoseLeaguePoint", LEAGUE_LOSE_POINT);
-			var b = new LeagueBattle { Id = c.S.NewBattleHistoryId(), AttackerId = c.P.UserId, DefenderId = o.UserId, Status = status, AttackerMove = move,
+			var b = new LeagueBattle { Id = c.S.NewBattleHistoryId(), AttackerId = c.P.UserId, DefenderId = o.UserId, Status = status,
 				Detail = J("battleSetup", setup, "battleTurn", turns, "battleFinish", finish, "turn", turn) };
 			c.S.LeagueBattles.Add(b);
 			return J("battleSetup", setup, "battleTurn", turns, "battleFinish", finish, "turn", turn, "battleHistoryId", b.Id, "battleStatus", status,

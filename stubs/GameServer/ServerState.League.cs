@@ -11,7 +11,6 @@ namespace GameServer
 	public class LeagueBattle
 	{
 		public int Id, AttackerId, DefenderId, Status;		// Status: 攻めた側から見た結果 (1 勝ち, 2 負け, 0 引き分け)
-		public int AttackerMove, DefenderMove;				// リーグポイントの増減
 		public DateTime Date = DateTime.Now;
 		public bool Revenged;
 		public JObject Detail;								// battleSetup, battleTurn, battleFinish, turn (リプレイ用)
