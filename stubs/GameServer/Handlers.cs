@@ -29,11 +29,23 @@ namespace GameServer
 			OtherHandlers();
 			FriendHandlers();
 			LeagueHandlers();
+			BattleHandlers();
+			EndlessHandlers();
+			SelectHandlers();
+			GachaHandlers();
+			MonsterHandlers();
+			MultiHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
 		static partial void FriendHandlers();
 		static partial void LeagueHandlers();
+		static partial void BattleHandlers();
+		static partial void EndlessHandlers();
+		static partial void SelectHandlers();
+		static partial void GachaHandlers();
+		static partial void MonsterHandlers();
+		static partial void MultiHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
