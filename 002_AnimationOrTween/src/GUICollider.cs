@@ -107,9 +107,15 @@ public class GUICollider : GUIBase, ITouchEvent
 		GUIManager.DeleteCollider(this);
 	}
 
+	/// <summary>
+	/// 元の位置 (休む位置) を決め、そこに置く。呼び出し側の多くは先に localPosition を同じ値にしており、
+	/// 決めるだけの呼び出し (ダンジョン一覧の行 GUISelectPanelStageDungeon2.AllBuild、出撃ボタン
+	/// GUIViewStageParty.MakeBattleButton) はその位置に出るものとしている。
+	/// </summary>
 	public void SetOriginalPos(Vector3 pos)
 	{
 		originalPos = pos;
+		transform.localPosition = pos;
 	}
 
 	public Vector3 GetOriginalPos()
