@@ -333,6 +333,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		}
 		// 一覧の部品の prefab (Help/GUIViewHelp) は一覧のクラス (GUIViewHelpList)
 		names.Add (name + "List");
+		// 確認ダイアログの prefab "NoFriendConfirmDialog" は NoFriendDialog (はい で GUIViewStageFriend.StartNoFriend)
+		names.Add (name.Replace ("Confirm", ""));
 		foreach (string n in names) {
 			// 空の名前 (prefab の空のパス) に当たるクラスはない
 			Type type = n.Length > 0 ? typeof(GUIManager).Assembly.GetType (n) : null;

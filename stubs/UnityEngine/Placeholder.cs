@@ -228,7 +228,7 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
 		internal static Component Blank(GameObject go, Type type)
 		{
-			if (!IsPart(type)) return null;
+			if (!IsPart(type) || AddedByName(type)) return null;
 			type = CallerCast(type) ?? type;
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
@@ -979,6 +979,29 @@ namespace UnityEngine
 				records.SetValue(r, n);
 			}
 			return records;
+		}
+
+		// a part that the game's code adds by its name (GUIMain adds GUITutorialStageSelect to the tutorial's "UIStageSelect")
+		// is none of a prefab's: where the code has not added it (a stage select past the tutorial) it is not there
+		static HashSet<string> addedByName;
+		static bool AddedByName(Type t)
+		{
+			if (addedByName == null)
+			{
+				addedByName = new HashSet<string>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+					foreach (var m in type.GetMethods(all).Where(m => m.GetMethodBody() != null))
+					{
+						string last = null;
+						foreach (var ins in Instructions(m))
+							if (ins.Key == OpCodes.Ldstr) last = m.Module.ResolveString(ins.Value);
+							else if (last != null && Callee(m, ins) is MethodInfo c && c.Name == "AddComponent" && c.DeclaringType == typeof(GameObject)
+								&& c.GetParameters().Length == 1 && c.GetParameters()[0].ParameterType == typeof(string)) { addedByName.Add(last); last = null; }
+					}
+			}
+			return addedByName.Contains(t.Name);
 		}
 
 		// a concrete component class that is not a one-of-a-kind manager (one holding its own instance statically, that instance there)
