@@ -410,7 +410,7 @@ namespace GameServer
 			var deck = new JArray();
 			int[] ids = c.P.Decks[Math.Max(0, Math.Min(c.P.Decks.Length - 1, deckNum))];
 			foreach (int id in ids.Where(x => x != 0)) deck.Add(DeckMonster(c.P.Monsters.First(m => m.UserMonsterId == id), 0));
-			if (fellowUserId != 0)
+			if (fellowUserId > 0)	// 冒険仲間なし: クライアントは -1 (GUIScreenStageCommon.lastFriendId のはじめ) を送る
 			{
 				Player f = Other(c, fellowUserId);
 				deck.Add(DeckMonster(f.Monsters.First(), 1));
@@ -426,7 +426,7 @@ namespace GameServer
 			}
 			return J("fluke", d["fluke"], "panelDiffic", d["panelDiffic"], "lead1", d["lead1"], "lead2", d["lead2"], "lead3", d["lead3"],
 				"leadDownRate", d["leadDownRate"], "leadStopChain", d["leadStopChain"], "bombRate", d["bombRate"], "clearBorderTurn", d["clearBorderTurn"],
-				"addExp", d["maxExp"], "addMoney", d["maxMoney"], "addFriendDeckCost", fellowUserId != 0 ? 5 : 0, "startId", startId,
+				"addExp", d["maxExp"], "addMoney", d["maxMoney"], "addFriendDeckCost", fellowUserId > 0 ? 5 : 0, "startId", startId,
 				"recoveryPieceAppearRate", 0.1, "attackUpPieceAppearRate", 0.1, "recoveryPieceParameterRate", 1.0, "attackUpPieceParameterRate", 1.0,
 				"deck", deck, "dungeonFloor", floors);
 		}
