@@ -196,9 +196,8 @@ namespace GameServer
 				var seen = who.Monsters.Select(m => m.MonsterId).Concat(who.SeenMonsters).Distinct();
 				return J("userCollectionList", new JArray(seen.OrderBy(x => x).Select(id => J("monsterId", id, "collectionStatus", 2))));
 			});
-			On("010303", (c, q) => new JArray(MonsterM.Select(m => J("monsterId", m["monsterId"],	// MONSTER_GET_DROP_INFO
-				"worldDungeonList", DungeonFloorEnemies.Any(f => f.Where((x, i) => i % 2 == 0).Contains((int)m["monsterId"])) ? new JArray(DUNGEON_ID) : new JArray(),
-				"worldStageId", new JArray(STAGE_ID)))));
+			On("010303", (c, q) => new JArray(MonsterM.Select(m => { var d = DropDungeons((int)m["monsterId"]);	// MONSTER_GET_DROP_INFO
+				return J("monsterId", m["monsterId"], "worldDungeonList", new JArray(d), "worldStageId", new JArray(DropStages(d))); })));
 
 			// ---- gacha ----------------------------------------------------------------------------
 			On("050001", (c, q) => J("gachaData", new JArray(J("gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1, "gachaName", "レアガチャ",	// GACHA_GET_LIST

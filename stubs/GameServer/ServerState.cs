@@ -120,7 +120,7 @@ namespace GameServer
 		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", STAGE_ID + 1, "worldAreaId", AREA_ID, "priority", 2, "name", "森の奥", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID, "openTime", "", "closeTime", ""),
 			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", ""),
-			J("worldStageId", 1101, "worldAreaId", 11, "priority", 1, "name", "曜日の門", "description", "", "type", 2, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
+			J("worldStageId", 1101, "worldAreaId", 11, "priority", 1, "name", "曜日の門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),	// type 3: DAILY_MONDAY (090001's worldWeekDungeon 1)
 			J("worldStageId", 4101, "worldAreaId", 41, "priority", 1, "name", "イベントの門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", ENDLESS_STAGE_ID, "worldAreaId", 51, "priority", 1, "name", "塔の入口", "description", "", "type", 4, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", "") };
 		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く; けもの道ははじめから開いていて、スタミナ 18)

@@ -1030,11 +1030,27 @@ namespace UnityEngine
 			return classes.Count == 1 ? classes[0] : null;
 		}
 
+		// a class-less part whose caller first sets the static fields of a part class named after it (the monster
+		// information's evolution icon: GUIInfoEvolveMaterial.monsterData, then LoadCommonGUI("Info/EvolveMaterial"))
+		// is a prefab of that class, which reads them in its own Start
+		static Type StaticsGiven(string name)
+		{
+			var caller = new System.Diagnostics.StackTrace(2, false).GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.DeclaringType != null
+				&& m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && m.DeclaringType.Name != "GUIManager");
+			if (caller == null) return null;
+			var classes = Instructions(caller).Where(x => x.Key == OpCodes.Stsfld)
+				.Select(x => { try { return caller.Module.ResolveField(x.Value).DeclaringType; } catch (ArgumentException) { return null; } })
+				.Where(t => t != null && t.Name.EndsWith(name) && IsPart(t)).Distinct().ToList();
+			return classes.Count == 1 ? classes[0] : null;
+		}
+
 		public static Type PrefabClass(string path)
 		{
 			int slash = path.LastIndexOf('/');
 			if (slash <= 0) return null;
 			string folder = path.Substring(0, slash + 1);
+			Type given = StaticsGiven(path.Substring(slash + 1));
+			if (given != null) return given;
 			if (paths == null)
 			{
 				paths = new Dictionary<Type, List<string>>();
