@@ -82,6 +82,10 @@ public class GUISelectPanelMonster : GUISelectPanelParts
 			x += framWidth;
 		}
 		foreach (MonsterData item in items) {
+			// an icon that went with an unloaded screen's list is made anew, as MonsterManager makes a new monster's
+			if (item.MonsterPrefab == null) {
+				MonsterManager.RefreshMonsterPrefab(item);
+			}
 			GameObject obj = item.MonsterPrefab;
 			if (obj != null) {
 				obj.transform.parent = panel;
