@@ -232,6 +232,15 @@ namespace UnityEngine
 			type = CallerCast(type) ?? type;
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
+			// (one of several classes that the caller looks up in turn: the one the screen runs, on a child; Screened)
+			var screened = Screened(type);
+			if (screened == false) return null;
+			if (screened == true && go.transform.parent == null)
+			{
+				var held = go.GetComponentsInChildren(type, true).FirstOrDefault();
+				if (held != null) return held;
+				go = BlankChild(go.transform, type.Name).gameObject;
+			}
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -263,6 +272,35 @@ namespace UnityEngine
 			// the copy's parts: its own part looked up now awakes at once
 			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a blank object that the calling method looks up several part classes on in turn (GUIScreenAnimation.InitAnime:
+		// CSAnimation_ChoShinka, _Shinka, _Kyouka, _Gatcha; it runs the first one found) holds the one whose own code names
+		// the screen being shown (CSAnimation_Gatcha names UIGatchaAnimation and UIGatchaRareAnimation): true for it, false for
+		// the others, which it does not hold; null where the caller looks up no such set or no one class names the screen.
+		// The part stands on a child of the object (that child made here), as its code tells its end to transform.parent.parent,
+		// the screen that the caller puts the object under
+		static readonly Dictionary<KeyValuePair<MethodBase, string>, KeyValuePair<List<Type>, Type>> screenedParts = new Dictionary<KeyValuePair<MethodBase, string>, KeyValuePair<List<Type>, Type>>();
+		static bool? Screened(Type type)
+		{
+			var caller = new System.Diagnostics.StackTrace(false).GetFrames()?.Select(f => f.GetMethod())
+				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp") as MethodInfo;
+			var shown = EngineHost.FindType("GUIMain")?.GetMethod("GetGUIScreenName", BindingFlags.Public | BindingFlags.Static);
+			string screen = shown == null ? null : shown.Invoke(null, null) as string;
+			if (caller == null || string.IsNullOrEmpty(screen)) return null;
+			var key = new KeyValuePair<MethodBase, string>(caller, screen);
+			KeyValuePair<List<Type>, Type> set;
+			if (!screenedParts.TryGetValue(key, out set))
+			{
+				var looked = Instructions(caller).Select(x => Callee(caller, x)).OfType<MethodInfo>()
+					.Where(m => m.IsGenericMethod && m.Name == "GetComponentInChildren").Select(m => m.GetGenericArguments()[0]).Where(t => IsPart(t)).Distinct().ToList();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				var naming = looked.Count < 2 ? new List<Type>() : looked.Where(t => t.GetMethods(all).Concat(t.GetNestedTypes(BindingFlags.NonPublic).SelectMany(n => n.GetMethods(all)))
+					.SelectMany(Strings).Contains(screen)).ToList();
+				screenedParts[key] = set = new KeyValuePair<List<Type>, Type>(looked, naming.Count == 1 ? naming[0] : null);
+			}
+			if (set.Value == null || !set.Key.Contains(type)) return null;
+			return set.Value == type;
 		}
 
 		// a row of a list looked up by its base class (GUISelectPanelParts.AddBuidPart's GetComponent<GUIListPart>) is
@@ -789,7 +827,9 @@ namespace UnityEngine
 			List<string> names;
 			if (foundNames.TryGetValue(type, out names)) return names;
 			names = new List<string>();
-			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			// (and its coroutines': CSAnimation_Gatcha.animateThree's EggHakaiMatRef)
+			foreach (var m in type.GetMethods(all).Concat(type.GetNestedTypes(BindingFlags.NonPublic).SelectMany(n => n.GetMethods(all))))
 			{
 				var ins = Instructions(m).ToList();
 				for (int i = 0; i + 1 < ins.Count; i++)
