@@ -13,7 +13,8 @@
 // the same way, object references too. A message sent to a
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
 // children the code walks holds the children the walking method compares names with (Walked), and a sound
-// that is not here is a blank clip (IsSound, Sound). Every other object keeps the engine's answers.
+// that is not here is a blank clip (IsSound, Sound); of several part classes that the caller looks up in turn on one
+// blank, it holds only the one whose code names the screen shown, on a child (Screened). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
