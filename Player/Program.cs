@@ -149,6 +149,8 @@ static class Program
 		battle.transform.Find("resultScoreBtnObj").gameObject.SetActive(false);
 		// the dungeon's opening animation plays once
 		SetField(battle.transform.Find("dungeonStart/DungeonStartSpriteStudio").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
+		// and so does the endless dungeon's clear banner (GameBattle2.ClearPrefab)
+		SetField(battle.transform.Find("ClearPrefab").gameObject.GetComponent("SsSprite"), "PlayCount", 1);
 		Component tutorial = battle.transform.Find("guiTutorialQuestResult").GetComponent("GUITutorialQuestResult");
 		SetField(tutorial, "gameBattle2", battle.GetComponent("GameBattle2"));
 	}

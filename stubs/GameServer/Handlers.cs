@@ -228,7 +228,7 @@ namespace GameServer
 			On("990904", (c, q) => Masters("worldStageM", WorldStageM));
 			On("990905", (c, q) => Masters("worldDungeonM", WorldDungeonM));
 			On("990906", (c, q) => Masters("worldDungeonFloorMessageM", new JObject[0]));
-			On("990907", (c, q) => Masters("worldEndlessDungeonRewardM", new JObject[0]));
+			On("990907", (c, q) => Masters("worldEndlessDungeonRewardM", WorldEndlessDungeonRewardM));
 			On("990908", (c, q) => Masters("multiPlayItemM", new JObject[0]));
 
 			On("009901", (c, q) => J("sequence", c.P.LastSequenceId));			// DEBUG_SYNC

@@ -90,7 +90,9 @@ namespace GameServer
 					"deck", new JArray(c.P.EndlessDecks.Select((d, i) => J("deckNum", i, "hp", 0, "attack", 0, "magic", 0,
 						"monsterId", new JArray(d.Where(id => id != 0).Select(id => c.P.Monsters.First(m => m.UserMonsterId == id).MonsterId)))))));
 				c.P.EndlessBestFloor = Math.Max(c.P.EndlessBestFloor, Int(q, "score"));
-				return EndDungeon(c, 1, Int(q, "score"));
+				JObject end = EndDungeon(c, 1, Int(q, "score"));
+				end["reward"] = EndlessRewards(c, Int(q, "dungeonId"), Int(q, "score"));	// the floor rewards got in this run (Handlers.Endless.cs)
+				return end;
 			});
 			On("090303", end);														// WORLD_END_ADVENT_DUNGEON
 			On("090403", end);														// WORLD_END_GUERRILLA_DUNGEON
