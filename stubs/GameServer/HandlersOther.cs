@@ -416,13 +416,14 @@ namespace GameServer
 				deck.Add(DeckMonster(f.Monsters.First(), 1));
 			}
 			var floors = new JArray();
-			for (int i = 0; i < DungeonFloorEnemies.Length; i++)
+			int[][] floorEnemies = FloorEnemies(dungeonId);
+			for (int i = 0; i < floorEnemies.Length; i++)
 			{
-				int[] e = DungeonFloorEnemies[i];
+				int[] e = floorEnemies[i];
 				var enemies = new JArray();
 				for (int k = 0; k + 1 < e.Length; k += 2)
-					enemies.Add(Enemy(e[k], e[k + 1], i == DungeonFloorEnemies.Length - 1));
-				floors.Add(J("floorId", i + 1, "floorNum", i + 1, "floorType", i == DungeonFloorEnemies.Length - 1 ? 2 : 1, "exp", 5, "enemy", enemies));
+					enemies.Add(Enemy(e[k], e[k + 1], i == floorEnemies.Length - 1));
+				floors.Add(J("floorId", i + 1, "floorNum", i + 1, "floorType", i == floorEnemies.Length - 1 ? 2 : 1, "exp", 5, "enemy", enemies));
 			}
 			return J("fluke", d["fluke"], "panelDiffic", d["panelDiffic"], "lead1", d["lead1"], "lead2", d["lead2"], "lead3", d["lead3"],
 				"leadDownRate", d["leadDownRate"], "leadStopChain", d["leadStopChain"], "bombRate", d["bombRate"], "clearBorderTurn", d["clearBorderTurn"],
