@@ -10,7 +10,7 @@
 //   wait SECS [SCREEN]        frames run for SECS seconds, or until GUIMain's screen is SCREEN
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers; a list's row, its
-//                             place on the screen @x,y; in a battle, its sequence, tutorial step and board
+//                             place on the screen @x,y; in a battle, its sequence, tutorial step, the party's HP and board
 //                             of egg types, a line per row y 0..5; in the colosseum's battle, its sequences and turn)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 //   gps LAT LON               the device's location service on, with that place (it is off until then)
@@ -245,6 +245,8 @@ class TypedInput
 		object score = battle.GetField("questScoreUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the result's score screen
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (score == null ? "" : " score " + score.GetType().GetProperty("SeqQuestScore").GetValue(score, null) + " " + score.GetType().GetProperty("SeqGetStarAnimation").GetValue(score, null)) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
+		object party = battle.GetField("playerData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the party's HP
+		Console.WriteLine("[party] hp " + field(party, "hp") + "/" + field(party, "maxHp"));
 		for (int y = 0; y < 6; y++)
 			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}
