@@ -560,9 +560,9 @@ namespace UnityEngine
 						for (int j = i + 1; j < Math.Min(i + 4, code[m].Count - 1); j++)
 							if (Callee(m as MethodInfo, code[m][j])?.Name == "GetComponent" && field(code[m][j + 1], m) is FieldInfo q && code[m][j + 1].Key == OpCodes.Stfld) taken.Add(q);
 			if (taken.Count == 0) return sets;
-			// given: a non-serialized part field that only public non-virtual methods set (SetParentListView, SetParentListView2)
+			// given: a non-serialized part field, not one taken from the field, that only public non-virtual methods set (SetParentListView, SetParentListView2)
 			Func<FieldInfo, List<MethodBase>> setters = g => methods.Where(m => code[m].Any(x => x.Key == OpCodes.Stfld && field(x, m) == g)).ToList();
-			Func<FieldInfo, bool> given = g => !g.IsPublic && !g.IsDefined(typeof(SerializeField), true) && typeof(Component).IsAssignableFrom(g.FieldType)
+			Func<FieldInfo, bool> given = g => !taken.Contains(g) && !g.IsPublic && !g.IsDefined(typeof(SerializeField), true) && typeof(Component).IsAssignableFrom(g.FieldType)
 				&& setters(g).Count > 0 && setters(g).All(m => m.IsPublic && !m.IsVirtual);
 			foreach (var m in methods)
 			{
