@@ -1,6 +1,10 @@
-// The endless dungeon's screen on the fixture of ApiJobTests.cs: from the world's endless info, its main
-// menu lists the friends' deepest floors, and its ranking button opens the ranking dialog with the
-// server's ranking, a row a player.
+// The endless dungeon on the fixture of ApiJobTests.cs: from the world's endless info, its main menu lists the
+// friends' deepest floors, and its ranking button opens the ranking dialog with the server's ranking, a row a
+// player; a row of the tower is choosable (its floor name child stands), and choosing it opens the party dialog
+// with the three parties of the server's endless decks, whose battle start saves them and starts the endless run
+// of that dungeon; the end of a run (090203) brings the rewards of the floors reached for the first time, read
+// from the reward master into the result, given once (star pieces in the next user info), and the reward dialog
+// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards.
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -49,5 +53,85 @@ public partial class ApiJobTests
 		var rows = view.GetComponentsInChildren<GUIListPartsEndlessDungeonRanking>(true);
 		Assert.Equal(masterDataManager.Instance.worldQuestData.rankingEndlessListItemsForAll.Length, rows.Length);
 		Assert.True(rows.Length > 1);
+	}
+
+	[Fact]
+	public void AnEndlessDungeonRowOpensThePartyDialogWithTheEndlessParties()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
+
+		StageScene();
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		EngineHost.Step();
+
+		GUIScreenStageCommon.worldId = 5;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelectEndless", false);
+		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
+		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }	// the menu's slide-in
+
+		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
+		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		var rows = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList").ToArray();
+		Assert.Equal(2, rows.Length);
+		Assert.All(rows, r => Assert.NotNull(r.CallBackClass));	// choosable: each row's floor name stands
+
+		// the row as its touch sends it
+		GUIPartsEndless_DungeonList row = rows.First(r => r.DungeonID == ServerState.ENDLESS_STAGE_ID * 100 + 2);
+		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
+		Assert.Equal(row.DungeonID, GUIScreenStageSelectEndless.instance.DungeonID);
+		GUIViewEndlessPartySet party = GUIScreenStageCommon.commonInst.PartySetDialog.GetComponent<GUIViewEndlessPartySet>();
+		party.ShowGUI();	// the popup's prefab shows it
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		for (int i = 1; i <= 3; i++)
+			Assert.Equal(3, party.transform.Find("set_party" + i).GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("MonsterIcon_")));
+
+		// the battle from the dialog: the parties saved (090205), the endless start (090202) of the chosen dungeon, the battle scene asked for
+		string scene = null;
+		EngineHost.LoadLevelHandler = name => scene = name;
+		party.StartBattle();
+		for (int frame = 0; frame < 600 && scene == null; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		EngineHost.LoadLevelHandler = null;
+		Assert.Equal("GameBattle2", scene);
+		Assert.Equal(row.DungeonID, GameManager.instance.SelectDungeonId);
+	}
+
+	[Fact]
+	public void AnEndlessRunsFloorRewardsComeOnceAndTheRewardDialogListsThem()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		player.Stamina = player.StaminaMax;
+		int starPieces = masterDataManager.Instance.userDataInfo.StarPiece;
+		WorldQuestData world = masterDataManager.Instance.worldQuestData;
+
+		// a run of the tower's first dungeon to its third floor, as the battle's end sends it
+		GameManager.instance.SelectDungeonId = ServerState.ENDLESS_STAGE_ID * 100 + 1;
+		var run = new APIAccessParameter { m_nWorldDungeonIdForStart = GameManager.instance.SelectDungeonId, m_nWorldDungeonBattleFloorReached = 3 };
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_START, run));
+		Assert.Equal(3, world.endlessDungeonRewards.Length);		// the dungeon's rewards: floors 2, 3 and 5
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
+		Assert.Equal(new[] { 2, 3 }, world.dungeonResultData.EndlessRewards.Select(r => r.NeedFloorNum));
+		Assert.Equal(starPieces + 1 + 1, masterDataManager.Instance.userDataInfo.StarPiece);	// the floor 2 reward and the first clear's
+
+		// the reward dialog as the battle's end shows it, its view shown as its prefab shows it
+		StageScene();
+		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonReward");
+		EngineHost.Step();
+		GameObject view = GameObject.Find("GUI/CMDEndlessDungeonReward/View");
+		view.GetComponent<GUIViewEndless_Reward>().ShowGUI();
+		EngineHost.Step();
+		Assert.Equal(3, view.GetComponentsInChildren<GUIPartsEndless_Reward>(true).Count(p => p.name.StartsWith("RewardList_")));
+
+		// the same floors again: nothing more
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_START, run));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
+		Assert.Empty(world.dungeonResultData.EndlessRewards);
+		Assert.Equal(starPieces + 2, masterDataManager.Instance.userDataInfo.StarPiece);
 	}
 }
