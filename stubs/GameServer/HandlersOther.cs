@@ -90,7 +90,9 @@ namespace GameServer
 					"deck", new JArray(c.P.EndlessDecks.Select((d, i) => J("deckNum", i, "hp", 0, "attack", 0, "magic", 0,
 						"monsterId", new JArray(d.Where(id => id != 0).Select(id => c.P.Monsters.First(m => m.UserMonsterId == id).MonsterId)))))));
 				c.P.EndlessBestFloor = Math.Max(c.P.EndlessBestFloor, Int(q, "score"));
-				return EndDungeon(c, 1, Int(q, "score"));
+				JObject end = EndDungeon(c, 1, Int(q, "score"));
+				end["reward"] = EndlessRewards(c, Int(q, "dungeonId"), Int(q, "score"));	// the floor rewards got in this run (Handlers.Endless.cs)
+				return end;
 			});
 			On("090303", end);														// WORLD_END_ADVENT_DUNGEON
 			On("090403", end);														// WORLD_END_GUERRILLA_DUNGEON
@@ -196,9 +198,8 @@ namespace GameServer
 				var seen = who.Monsters.Select(m => m.MonsterId).Concat(who.SeenMonsters).Distinct();
 				return J("userCollectionList", new JArray(seen.OrderBy(x => x).Select(id => J("monsterId", id, "collectionStatus", 2))));
 			});
-			On("010303", (c, q) => new JArray(MonsterM.Select(m => J("monsterId", m["monsterId"],	// MONSTER_GET_DROP_INFO
-				"worldDungeonList", DungeonFloorEnemies.Any(f => f.Where((x, i) => i % 2 == 0).Contains((int)m["monsterId"])) ? new JArray(DUNGEON_ID) : new JArray(),
-				"worldStageId", new JArray(STAGE_ID)))));
+			On("010303", (c, q) => new JArray(MonsterM.Select(m => { var d = DropDungeons((int)m["monsterId"]);	// MONSTER_GET_DROP_INFO
+				return J("monsterId", m["monsterId"], "worldDungeonList", new JArray(d), "worldStageId", new JArray(DropStages(d))); })));
 
 			// ---- gacha ----------------------------------------------------------------------------
 			On("050001", (c, q) => J("gachaData", new JArray(J("gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1, "gachaName", "レアガチャ",	// GACHA_GET_LIST
@@ -416,13 +417,14 @@ namespace GameServer
 				deck.Add(DeckMonster(f.Monsters.First(), 1));
 			}
 			var floors = new JArray();
-			for (int i = 0; i < DungeonFloorEnemies.Length; i++)
+			int[][] floorEnemies = FloorEnemies(dungeonId);
+			for (int i = 0; i < floorEnemies.Length; i++)
 			{
-				int[] e = DungeonFloorEnemies[i];
+				int[] e = floorEnemies[i];
 				var enemies = new JArray();
 				for (int k = 0; k + 1 < e.Length; k += 2)
-					enemies.Add(Enemy(e[k], e[k + 1], i == DungeonFloorEnemies.Length - 1));
-				floors.Add(J("floorId", i + 1, "floorNum", i + 1, "floorType", i == DungeonFloorEnemies.Length - 1 ? 2 : 1, "exp", 5, "enemy", enemies));
+					enemies.Add(Enemy(e[k], e[k + 1], i == floorEnemies.Length - 1));
+				floors.Add(J("floorId", i + 1, "floorNum", i + 1, "floorType", i == floorEnemies.Length - 1 ? 2 : 1, "exp", 5, "enemy", enemies));
 			}
 			return J("fluke", d["fluke"], "panelDiffic", d["panelDiffic"], "lead1", d["lead1"], "lead2", d["lead2"], "lead3", d["lead3"],
 				"leadDownRate", d["leadDownRate"], "leadStopChain", d["leadStopChain"], "bombRate", d["bombRate"], "clearBorderTurn", d["clearBorderTurn"],
