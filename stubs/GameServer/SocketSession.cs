@@ -2,7 +2,8 @@
 // {"content":{"me","activityId","sequenceId","params"}} — as JSON text, or as MessagePack when the
 // client connected with transmethod=msgpack — is answered with {"activityId","status":1,...} in the
 // same form. Matching keeps rooms (create, enter, exit, destroy, permits, start); multi-play relays
-// each player's battle messages to the room and gathers READY and FINISH_PUZZLE from every member.
+// each player's battle messages to the room, keeps the enemies' lives less each player's damage, and
+// gathers READY, START_TURN, FINISH_PUZZLE and a clear's RESULT (Handlers.Multi.cs) from every member.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,9 @@ namespace GameServer
 		public string Message = "";
 		public List<SocketSession> Members = new List<SocketSession>();
 		public Dictionary<int, Dictionary<int, JToken>> Gathered = new Dictionary<int, Dictionary<int, JToken>>();
+		public int BattleLife;											// 戦闘中のバトルライフ
+		public int[] EnemyHp = new int[0];								// 全階の敵の体力 (enemyIndex の順)
+		public Dictionary<int, int> Damage = new Dictionary<int, int>();	// 各自の与ダメージ
 	}
 
 	public class Rooms
@@ -87,7 +91,7 @@ namespace GameServer
 					int activity = (int)(content["activityId"] ?? 0);
 					JObject p = (content["params"] as JObject) ?? new JObject();
 					server.Log("[socket] " + Player.UserId + " " + activity.ToString("D6"));
-					lock (server.Rooms.All) Handle(activity, p);
+					lock (server.State.Lock) lock (server.Rooms.All) Handle(activity, p);	// the HTTP handlers' order (090602 looks at the rooms)
 				}
 			}
 			catch (Exception e) { server.Log("[socket] " + Player.UserId + " closed: " + e.GetBaseException().Message); }
@@ -184,6 +188,9 @@ namespace GameServer
 				case 120109:		// MATHING_START_MULTI: 部屋の全員に開始ID
 					if (room == null) { Error(id, "E-330", "ルームがありません"); return; }
 					room.Status = 5;
+					room.EnemyHp = DungeonEnemyHp();
+					room.BattleLife = 3;	// 090601 settingInfo battleLifeNum
+					room.Damage.Clear();
 					int startId = server.State.NewStartId();
 					foreach (SocketSession s in room.Members) { s.Player.StartId = startId; s.Player.StartDungeonId = room.DungeonId; }
 					ToRoom(id, s => J("startId", startId));
@@ -224,16 +231,31 @@ namespace GameServer
 				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃
 					Gather(id, p, all => J("syncStatus", 1, "attackInfo", J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack")))))));
 					return;
-				case 120209:		// MULTI_START_TURN: the sender's turn, with the room's battle lives
-					JObject turnInfo = (JObject)((p["turnStartInfo"] as JObject) ?? new JObject()).DeepClone();
-					turnInfo["battleLife"] = 3;
-					Relay(id, J("syncStatus", 1, "activeUserIds", new JArray(room == null ? new int[0] : room.Members.Select(s => s.Player.UserId).ToArray()), "battleLife", 3, "requestParams", p,
-						"turnStartInfo", turnInfo));
+				case 120209:		// MULTI_START_TURN: 全員そろったら、各自の体力、その階の敵の体力 (与ダメージを引いて)、バトルライフ
+					JObject turn = (p["turnStartInfo"] as JObject) ?? new JObject();
+					TakeDamage(turn["damageList"]);
+					foreach (JToken u in (turn["user"] as JArray ?? new JArray()).Where(u => Int(u as JObject ?? new JObject(), "userId") == Player.UserId && Int((JObject)u, "deadFlg") == 1))
+						if (room != null) room.BattleLife = Math.Max(0, room.BattleLife - 1);
+					Gather(id, p, all => {
+						var users = room.Members.Select(s => ((all[s.Player.UserId]["turnStartInfo"] as JObject)?["user"] as JArray ?? new JArray())
+							.FirstOrDefault(u => Int(u as JObject ?? new JObject(), "userId") == s.Player.UserId)).Where(u => u != null);
+						var enemies = ((all[room.Members[0].Player.UserId]["turnStartInfo"] as JObject)?["enemyInfo"] as JArray ?? new JArray()).OfType<JObject>()
+							.Where(e => Int(e, "enemyIndex") < room.EnemyHp.Length).Select(e => J("enemyIndex", Int(e, "enemyIndex"), "hp", room.EnemyHp[Int(e, "enemyIndex")], "turn", Int(e, "turn")));
+						JObject body = J("syncStatus", 1, "activeUserIds", new JArray(room.Members.Select(s => s.Player.UserId).ToArray()),
+							"turnStartInfo", J("user", new JArray(users), "enemyInfo", new JArray(enemies), "battleLife", room.BattleLife));
+						server.Log("[socket] room " + room.Id + " enemies " + string.Join(",", room.EnemyHp) + " battle life " + room.BattleLife);
+						return body;
+					});
+					return;
+				case 120215:		// MULTI_START_ENEMY: 送り手の与ダメージを引いた敵の体力と、送り手の敵の行動
+					TakeDamage(p["damageList"]);
+					Send(id, J("syncStatus", 1, "enemyList", new JArray((p["damageList"] as JArray ?? new JArray()).OfType<JObject>().Where(d => room != null && Int(d, "enemyIndex") < room.EnemyHp.Length)
+						.Select(d => J("enemyIndex", Int(d, "enemyIndex"), "hp", room.EnemyHp[Int(d, "enemyIndex")]))),
+						"enemyAttackInfo", p["enemyAttackInfo"] ?? new JArray()));
 					return;
 				case 120204:		// MULTI_COMMAND
 				case 120210:		// MULTI_CONTINUE
 				case 120213:		// MULTI_DAMAGED
-				case 120215:		// MULTI_START_ENEMY
 					Relay(id, J("syncStatus", 1, "requestParams", p));
 					return;
 				case 120214:		// MULTI_DEAD_PLAYER
@@ -245,9 +267,16 @@ namespace GameServer
 					room = r;
 					ToRoom(id, s => J("userId", Player.UserId, "isReconnected", 1));
 					return;
-				case 120212:		// MULTI_RESULT: 開始IDを閉じる
-					Player.StartId = 0;
-					Send(id, J("syncStatus", 1, "worldResultInfo", J("clearType", Int(p, "clear")), "multiPlayInfo", J("rewardList", new JArray())));
+				case 120212:		// MULTI_RESULT: クリアは全員そろってから全員の結果、リタイア・失敗はその人だけ
+					if (room == null || Int(p, "clear") != 1)
+					{
+						Send(id, J("syncStatus", 1, "clearType", 0, "worldResultInfo", EndDungeonOf(Player, 0), "multiPlayInfo", new JObject()));
+						return;
+					}
+					Dictionary<int, JToken> done;
+					if (!room.Gathered.TryGetValue(id, out done)) room.Gathered[id] = done = new Dictionary<int, JToken>();
+					done[Player.UserId] = p;
+					if (room.Members.All(s => done.ContainsKey(s.Player.UserId))) { room.Gathered.Remove(id); MultiResult(server, room, 1); }
 					return;
 				case 120216:		// MULTI_END
 					Relay(id, new JObject());
@@ -258,6 +287,24 @@ namespace GameServer
 					return;
 			}
 			Error(id, "E-399", "不明なメッセージ " + id);
+		}
+
+		// 送り手の与ダメージ (enemyIndex, damage) を部屋の敵の体力から引く
+		void TakeDamage(JToken list)
+		{
+			if (room == null) return;
+			foreach (JObject d in (list as JArray ?? new JArray()).OfType<JObject>())
+			{
+				int i = Int(d, "enemyIndex"), damage = Int(d, "damage");
+				if (i < 0 || i >= room.EnemyHp.Length || damage <= 0) continue;
+				room.EnemyHp[i] = Math.Max(0, room.EnemyHp[i] - damage);
+				room.Damage[Player.UserId] = (room.Damage.ContainsKey(Player.UserId) ? room.Damage[Player.UserId] : 0) + damage;
+			}
+		}
+
+		JObject EndDungeonOf(Player p, int clear)
+		{
+			return p.StartId == 0 ? J("clearType", clear) : MultiEnd(server, p, clear);
 		}
 
 		void Relay(int id, JObject body)
