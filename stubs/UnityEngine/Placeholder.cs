@@ -457,6 +457,9 @@ namespace UnityEngine
 					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					// a field of the game's class of a part above (gb2MultiPlayQuestScore.ScriptGameBattle2: the battle whose result window
+					// it is) is that part, as the scene wires it
+					if (typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly == t.Assembly && PartAbove(c.transform, ft) is Component owner) { f.SetValue(c, owner); continue; }
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
 					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
 					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
@@ -536,6 +539,13 @@ namespace UnityEngine
 		}
 
 		// the object above t holding a part whose class is the field's name without its "go" (any case)
+		static Component PartAbove(Transform t, Type type)
+		{
+			for (var up = t.parent; up != null; up = up.parent)
+				if (up.gameObject.GetComponent(type) is Component part) return part;
+			return null;
+		}
+
 		static GameObject Above(Transform t, string field)
 		{
 			if (!field.StartsWith("go") || field.Length < 5) return null;
