@@ -245,13 +245,16 @@ class TypedInput
 		object score = battle.GetField("questScoreUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the result's score screen
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (score == null ? "" : " score " + score.GetType().GetProperty("SeqQuestScore").GetValue(score, null) + " " + score.GetType().GetProperty("SeqGetStarAnimation").GetValue(score, null)) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
-		// in multi-play, the floor, the player's life, the enemies' lives, the room's battle life and the other players' lives
+		// in multi-play, the floor, the player's life, the enemies' lives (enemyIndex:hp:state), the room's battle life, the other
+		// players' lives and the result window's rows (user:name:damage)
 		object multi = (bool)battle.GetProperty("IsMultiPlay").GetValue(game, null) ? member(game, "m_MultiPlayMain") : null;
 		Func<object, System.Collections.IEnumerable> items = o => ((System.Collections.IEnumerable)o ?? new object[0]);
 		if (multi != null)
 			Console.WriteLine("[multi] floor " + member(game, "stageNo") + " hp " + battle.GetMethod("GetPlayerHp").Invoke(game, null) + " enemies"
 				+ string.Concat(items(battle.GetProperty("EnemyList").GetValue(game, null)).Cast<object>().Select(e => " " + member(e, "indexInFloorEnemyList") + ":" + member(e, "hp") + ":" + member(e, "state"))) + " life " + member(multi, "m_BattleLife")
-				+ " members" + string.Concat(items(member(multi, "m_MultiPlayMemberList")).Cast<object>().Select(m => " " + m.GetType().GetProperty("UserId").GetValue(m, null) + ":" + m.GetType().GetMethod("GetHp").Invoke(m, null))));
+				+ " members" + string.Concat(items(member(multi, "m_MultiPlayMemberList")).Cast<object>().Select(m => " " + m.GetType().GetProperty("UserId").GetValue(m, null) + ":" + m.GetType().GetMethod("GetHp").Invoke(m, null)))
+				+ string.Concat(items(member(member(multi, "m_ResultScript"), "m_UserFriendList")).Cast<object>().Select(u => member(member(u, "PlayerParts"), "partsData"))
+					.Select(d => " result " + member(d, "UserId") + ":" + member(d, "UserName") + ":" + member(d, "TotalDamage"))));
 		for (int y = 0; y < 6; y++)
 			Console.WriteLine("[board] y" + y + ":" + string.Concat(Enumerable.Range(0, 8).Select(x => (int)field(((Array)mas.GetValue(x)).GetValue(y), "pzl")).Select(i => " " + (i < 0 ? "-" : ((int)field(eggs.GetValue(i), "type")).ToString()))));
 	}

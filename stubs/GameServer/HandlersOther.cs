@@ -113,7 +113,7 @@ namespace GameServer
 			Func<Call, JObject, JToken> multiInfo = (c, q) => J(
 				"urlInfo", J("wsRootUrl", "ws://api.game.example/", "wsOauthUrl", "http://api.game.example/socket/Index"),
 				"dungeonList", new JArray(J("dungeonId", DUNGEON_ID, "status", 3, "lockMessage", ""),	// status: MultiDungeonInfo.STATUS (1 LOCK, 3 UNLOCK)
-					J("dungeonId", DUNGEON_ID + 1, "status", 1, "lockMessage", "「森の小道」をクリアすると遊べます")),
+					J("dungeonId", DUNGEON_ID + 1, "status", c.P.ClearedDungeons.Contains(DUNGEON_ID) ? 3 : 1, "lockMessage", "「森の小道」をクリアすると遊べます")),
 				"openInfo", J("openTerm", "いつでも"),
 				"settingInfo", J("puzzleMoveTime", 5, "battleLifeNum", 3, "continueMaxNum", 3, "roomUserMinNum", 2, "continueTimer", 10.0),
 				"dropMonsterMaterialList", new JArray(), "userInfo", J("dungeonLevel", 1), "newExchangeIds", new JArray(), "itemInfo", new JArray());

@@ -217,8 +217,8 @@ namespace GameServer
 					room.RecruitmentPolicy = Int(p, "recruitmentPolicy");
 					ToRoom(id, s => J("requestParams", p));
 					return;
-				case 120116:		// MATHING_GET_ROOM_DETAIL
-					if (!rooms.All.TryGetValue(Int(p, "roomId"), out r)) { Error(id, "E-330", "ルームがありません"); return; }
+				case 120116:		// MATHING_GET_ROOM_DETAIL: 一覧の部屋 (roomId)、または入力された番号 (roomNumber) の部屋
+					if (!rooms.All.TryGetValue(Int(p, "roomId") != 0 ? Int(p, "roomId") : Int(p, "roomNumber"), out r)) { Error(id, "E-330", "ルームがありません"); return; }
 					JObject info = r.Summary();		// the client reads the members inside roomInfo
 					info["userList"] = new JArray(r.Members.Select(s => s.UserInfo()));
 					Send(id, J("roomInfo", info));
