@@ -36,7 +36,8 @@ public static class RsGUIManager
 		if (prefab != null) {
 			go = UnityEngine.Object.Instantiate(prefab) as GameObject;
 		} else {
-			Type type = typeof(RsGUIManager).Assembly.GetType(name);
+			// (the prefab UIMultiPlayNumberInputDialog holds UIMultiplayNumberInputDialog: its class is named in another letter case)
+			Type type = typeof(RsGUIManager).Assembly.GetType(name, false, true);
 			// a dialog with no class of its own (UIMultiPlayRoomDialog, which holds a UIMultiRoomDialog) stands as a blank UIDialog,
 			// a part with none (Multiplay/UIMultiPlayPlayerRecruit) as a blank part
 			if (type == null && path.StartsWith(DIALOG_PATH)) type = typeof(UIDialog);
