@@ -225,8 +225,8 @@ namespace GameServer
 					return;
 
 				// ---- multi-play: 部屋の全員へ中継 ----------------------------------------------------------
-				case 120201:		// MULTI_READY: 全員そろったら全員の体力
-					Gather(id, p, all => J("syncStatus", 1, "userList", new JArray(room.Members.Select(s => J("userId", s.Player.UserId, "hp", (int)s.UserInfo()["hp"])))));
+				case 120201:		// MULTI_READY: 全員そろったら全員の体力 (パーティの体力の合計、各自のバトルの体力と同じ)
+					Gather(id, p, all => J("syncStatus", 1, "userList", new JArray(room.Members.Select(s => J("userId", s.Player.UserId, "hp", s.UserInfo()["deckList"].Sum(m => (int)m["hp"]))))));
 					return;
 				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃
 					Gather(id, p, all => J("syncStatus", 1, "attackInfo", J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack")))))));
