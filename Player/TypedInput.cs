@@ -11,7 +11,8 @@
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers; a list's row, its
 //                             place on the screen @x,y; in a battle, its sequence, tutorial step and board
-//                             of egg types, a line per row y 0..5; in the colosseum's battle, its sequences and turn)
+//                             of egg types, a line per row y 0..5, in multi-play the floor, lives and result rows;
+//                             in the colosseum's battle, its sequences and turn)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 //   gps LAT LON               the device's location service on, with that place (it is off until then)
 //   shake                     the device shaken: a few frames of strong acceleration
