@@ -227,6 +227,7 @@ namespace UnityEngine
 		// prefab's own, its object fields its own children as a class's are)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> partsOnly = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component> blankRows = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, Component>();
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>> madeBlanks = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>>();
 		internal static Component Blank(GameObject go, Type type)
 		{
 			if (!IsPart(type) || AddedByName(type)) return null;
@@ -242,6 +243,9 @@ namespace UnityEngine
 				if (held != null) return held;
 				go = BlankChild(go.transform, type.Name).gameObject;
 			}
+			// a blank part that the game's code destroyed (GUITutorialQuestEnd with no script: Destroy(this)) is gone, as in Unity
+			List<Component> made;
+			if (madeBlanks.TryGetValue(go, out made) && made.Any(x => x.GetType() == type && !Object.Alive(x))) return null;
 			// a class-less blank standing alone (a template from a part's field that the code instantiated,
 			// helpBaseListPart(Clone)) holds the class looked up as its prefab's own: object references too
 			bool own = go.transform.parent == null && go.Live().All(x => x is Transform);
@@ -249,20 +253,21 @@ namespace UnityEngine
 			// (MonsterData's GUIListPartMonster on an album icon), gives way to the row part asked for now (GUIListPartMonsterA)
 			if (IsRow(type))
 				foreach (var other in go.Live().Where(x => blankRows.TryGetValue(x, out _) && !x.GetType().IsAssignableFrom(type) && !type.IsAssignableFrom(x.GetType())).ToList())
-					Object.DestroyImmediate(other);
+					{ Object.DestroyImmediate(other); made?.Remove(other); }
 			// and its parts of its base classes, made for earlier look-ups (the template's GUICollider that
 			// GUISelectPanelParts.GetSelectCollider sizes; GUIListPartsFriendBase with its row data set, then
 			// GUIListPartsFriendApproval by a message only it takes), are the same one part of the prefab: the new one
 			// holds their values, and a base that is no row gives way to it
 			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
+			madeBlanks.GetOrCreateValue(go).Add(c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
 			{
 				for (var t = old.GetType(); t != null && t.Assembly == type.Assembly; t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue(old) != null && !f.IsInitOnly) f.SetValue(c, f.GetValue(old));
-				if (!IsRow(old.GetType())) Object.DestroyImmediate(old);
+				if (!IsRow(old.GetType())) { Object.DestroyImmediate(old); made?.Remove(old); }
 			}
 			GameObject root;
 			Fill(c, own || !InDialog(go.transform) || partsOnly.TryGetValue(go, out root));
