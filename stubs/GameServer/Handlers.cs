@@ -29,23 +29,15 @@ namespace GameServer
 			OtherHandlers();
 			FriendHandlers();
 			LeagueHandlers();
-			BattleHandlers();
-			EndlessHandlers();
-			SelectHandlers();
-			GachaHandlers();
-			MonsterHandlers();
 			MultiHandlers();
+			PvpHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
 		static partial void FriendHandlers();
 		static partial void LeagueHandlers();
-		static partial void BattleHandlers();
-		static partial void EndlessHandlers();
-		static partial void SelectHandlers();
-		static partial void GachaHandlers();
-		static partial void MonsterHandlers();
 		static partial void MultiHandlers();
+		static partial void PvpHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
