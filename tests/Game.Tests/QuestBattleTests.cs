@@ -18,26 +18,7 @@ public partial class ApiJobTests
 
 		StageScene();
 
-		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelect", false);
-		int chosen = -1;
-		for (int frame = 0; frame < 900 && (chosen < 0 || frame < chosen + 60); frame++)
-		{
-			EngineHost.Step();
-			System.Threading.Thread.Sleep(2);
-			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);
-			// the dungeon list (its view shown as the missing prefab would, the stage's star tapped), then the dungeon's row
-			if (frame == 450) GUIScreenStageCommon.commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>().ShowGUI();
-			if (frame == 460) GameObject.Find("area" + ServerState.STAGE_ID).GetComponent<GUIStageCollider>().OnTouchEnded(new Touch(), Vector2.zero, true);
-			if (frame > 460 && chosen < 0 && GUIScreenStageCommon.commonInst.state == StageSelectState.DUNGEON_LIST && !GUIScreenStageCommon.isInTransition)
-			{
-				chosen = frame;
-				GUIScreenStageCommon.ListPartsSelected(masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.DUNGEON_ID + 2));
-				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowGUI");
-				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowParty");
-			}
-		}
+		DungeonParty(ServerState.DUNGEON_ID + 2);
 		GameObject button = GameObject.Find("StartBattleButtonNoEnergy");
 		Assert.NotNull(button);
 		Assert.Null(GameObject.Find("StartPickFriend"));

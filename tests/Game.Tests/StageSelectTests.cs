@@ -67,4 +67,29 @@ public partial class ApiJobTests
 		new GameObject("GUIMain").AddComponent<GUIMain>();
 		EngineHost.Step();
 	}
+
+	// the stage select from the world, as its own code runs it: the first area, the dungeon list (its view shown as the
+	// missing prefab would, the stage's star tapped), then a dungeon's row and its party panel
+	static void DungeonParty(int dungeonId)
+	{
+		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelect", false);
+		int chosen = -1;
+		for (int frame = 0; frame < 900 && (chosen < 0 || frame < chosen + 60); frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);
+			if (frame == 450) GUIScreenStageCommon.commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>().ShowGUI();
+			if (frame == 460) GameObject.Find("area" + ServerState.STAGE_ID).GetComponent<GUIStageCollider>().OnTouchEnded(new Touch(), Vector2.zero, true);
+			if (frame > 460 && chosen < 0 && GUIScreenStageCommon.commonInst.state == StageSelectState.DUNGEON_LIST && !GUIScreenStageCommon.isInTransition)
+			{
+				chosen = frame;
+				GUIScreenStageCommon.ListPartsSelected(masterDataManager.Instance.worldQuestData.GetUserDungeonData(dungeonId));
+				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowGUI");
+				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowParty");
+			}
+		}
+	}
 }
