@@ -30,14 +30,12 @@ namespace GameServer
 			FriendHandlers();
 			LeagueHandlers();
 			MultiHandlers();
-			PvpHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
 		static partial void FriendHandlers();
 		static partial void LeagueHandlers();
 		static partial void MultiHandlers();
-		static partial void PvpHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
