@@ -16,7 +16,8 @@ namespace GameServer
 		static partial void LeagueHandlers()
 		{
 			On("080101", (c, q) => LeagueHeader(c));								// COLOSSEUM_LEAGUE_GET_INFO
-			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(), "invalidAutoSkillIds", new JArray(),	// COLOSSEUM_GET_INFO
+			// この期のリーグではアクションスキル1が使えない (対戦前のパーティ確認 ColosseumPartyCheckView が一覧にする)
+			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(LEAGUE_INVALID_ACTION_SKILL), "invalidAutoSkillIds", new JArray(),	// COLOSSEUM_GET_INFO
 				"nextNeedLeaguePoints", new JArray(LEAGUE_REWARD_POINT, LEAGUE_REWARD_POINT * 2, LEAGUE_REWARD_POINT * 3),
 				"notificationInfo", J("winCount", c.P.DefenseWin, "loseCount", c.P.DefenseLose,
 					"defenseHistoryList", new JArray(DefenseHistory(c).Take(c.P.NewDefenseHistoryCount).Select(b => HistoryItem(c, b, false))))));
@@ -187,6 +188,8 @@ namespace GameServer
 			{
 				c.S.Give(c.P, ASSET_STAR_PIECE, 0, 1);
 				rewards.Add(Asset(ASSET_STAR_PIECE, 0, 1));
+				c.S.Give(c.P, ASSET_MONEY, 0, LEAGUE_REWARD_MONEY);		// 宝箱はスターピースとコイン
+				rewards.Add(Asset(ASSET_MONEY, 0, LEAGUE_REWARD_MONEY));
 			}
 			if (revenge != null) revenge.Revenged = true;
 			c.P.MatchedOpponents.Remove(o.UserId);

@@ -28,7 +28,7 @@ namespace GameServer
 
 	public partial class ServerState
 	{
-		public const int LEAGUE_BP_MAX = 5, LEAGUE_MAX_TURN = 5, LEAGUE_WIN_POINT = 30, LEAGUE_LOSE_POINT = 15, LEAGUE_REWARD_POINT = 30;
+		public const int LEAGUE_BP_MAX = 5, LEAGUE_MAX_TURN = 5, LEAGUE_WIN_POINT = 30, LEAGUE_LOSE_POINT = 15, LEAGUE_REWARD_POINT = 30, LEAGUE_INVALID_ACTION_SKILL = 1, LEAGUE_REWARD_MONEY = 100;
 		public const string LEAGUE_EVENT_NAME = "第1回 コロシアムリーグ", LEAGUE_PREVIOUS_EVENT_NAME = "プレシーズン";
 		public readonly DateTime LeagueStart = DateTime.Today.AddDays(-1), LeagueEnd = DateTime.Today.AddDays(13);
 
