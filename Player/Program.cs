@@ -107,6 +107,8 @@ static class Program
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
 		// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
 		Placeholder.Create("LifeIndicator", guiFace.GetType().Assembly.GetType("GUILifeIndicator")).transform.parent = indicator.transform;
+		// and the colosseum's battle points (GUIEventFaceIndicator_Colosseum, its art blank): the league confirm's start at 0 BP presses its recovery button
+		Placeholder.Create("ColosseumIndicator", guiFace.GetType().Assembly.GetType("GUIEventFaceIndicator_Colosseum")).transform.parent = indicator.transform;
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent("GameSoundManager");
 		// its prefab fields are set before its Awake, as the scene's values are
 		GameObject monsterManager = new GameObject("MonsterManager");
