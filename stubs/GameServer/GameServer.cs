@@ -201,7 +201,7 @@ namespace GameServer
 		}
 
 		// ゲームが WebView で開くページ (お知らせ・ヘルプ・規約など): 題だけの素のページ
-		// (the gacha pages from the player's own draws: Handlers.GachaPage)
+		// (the gacha pages from the player's own draws: Handlers.GachaPage; the league's rewards: Handlers.LeaguePage)
 		void Page(HttpRequest req)
 		{
 			var oauth = OAuthCheck.ParseHeader(req.Header("Authorization"));
@@ -210,7 +210,7 @@ namespace GameServer
 			lock (State.Lock)
 			{
 				if (oauth != null && oauth.TryGetValue("oauth_token", out token)) State.AccountsByToken.TryGetValue(token, out acc);
-				body = Handlers.GachaPage(acc == null ? null : State.Players[acc.UserId], req.Path, req.QueryValue);
+				body = Handlers.GachaPage(acc == null ? null : State.Players[acc.UserId], req.Path, req.QueryValue) ?? Handlers.LeaguePage(acc == null ? null : State.Players[acc.UserId], req.Path);
 			}
 			HttpRequest.Respond(req.Stream, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes("<html><body>" + (body ?? "<h1>" + WebUtility.HtmlEncode(req.Path) + "</h1>") + "</body></html>"));
 		}

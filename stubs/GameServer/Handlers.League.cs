@@ -90,6 +90,16 @@ namespace GameServer
 			});
 		}
 
+		// リーグの報酬一覧のページ (UIColosseumLeagueTop の報酬一覧ボタンが WebView で開く): 勝利ポイントの合計の節目ごとの宝箱と、
+		// 受け取り済みか (p は署名の無いときは null)
+		public static string LeaguePage(Player p, string path)
+		{
+			if (!path.EndsWith("/colosseum/ColosseumReward")) return null;
+			int sum = p == null ? 0 : p.SumWinLeaguePoint;
+			return "<h1>報酬一覧</h1><ul>" + string.Concat(Enumerable.Range(1, 3).Select(i => "<li>勝利ポイント合計 " + i * LEAGUE_REWARD_POINT + "pt: スターピース 1, コイン "
+				+ LEAGUE_REWARD_MONEY + (sum >= i * LEAGUE_REWARD_POINT ? " (受け取り済み)" : "") + "</li>")) + "</ul>";
+		}
+
 		static JObject LeagueHeader(Call c)
 		{
 			var s = c.S;
