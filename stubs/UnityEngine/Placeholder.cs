@@ -499,7 +499,7 @@ namespace UnityEngine
 					if (ft == typeof(GameObject) || ft == typeof(Transform) ? !objects : !IsPart(ft) && !(copy && IsPart(ft, anyInstance: true)) || CastsItself(ft)) continue;
 					// an object field named after the class of an object above (GUIGachaWebHeader.goGuiGachaWeb) is that object
 					if (ft == typeof(GameObject) && Above(c.transform, f.Name) is GameObject above) { f.SetValue(c, above); continue; }
-					var child = BlankChild(c.transform, f.Name);
+					var child = BlankChild(HeldAlone(t, f) ? BlankChild(c.transform, f.Name + "Holder") : c.transform, f.Name);
 					child.gameObject.SetActive(false);
 					if (ft == typeof(GameObject)) { f.SetValue(c, child.gameObject); if (objects) partsOnly.Add(child.gameObject, child.gameObject); }
 					else if (ft == typeof(Transform)) f.SetValue(c, child);
@@ -757,6 +757,25 @@ namespace UnityEngine
 					}
 				}
 			return nestedNames[type] = nested;
+		}
+
+		// a part field whose object the class shows and hides by its parent (GUIColosseumLeagueSelectListPart.profFont:
+		// profFont.gameObject.transform.parent.gameObject.SetActive): in its prefab it sits in a holder of its own, so its
+		// blank stands under a blank holder (not directly under the part, which the code would hide with it)
+		static readonly Dictionary<FieldInfo, bool> heldAlone = new Dictionary<FieldInfo, bool>();
+		static bool HeldAlone(Type type, FieldInfo f)
+		{
+			bool held;
+			if (heldAlone.TryGetValue(f, out held)) return held;
+			foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				var ins = Instructions(m).ToList();
+				for (int i = 0; i + 3 < ins.Count && !held; i++)
+					held = ins[i].Key == OpCodes.Ldfld && Field(m, ins[i]) == f.Name && Callee(m, ins[i + 1])?.Name == "get_gameObject"
+						&& Callee(m, ins[i + 2])?.Name == "get_transform" && Callee(m, ins[i + 3])?.Name == "get_parent";
+				if (held) break;
+			}
+			return heldAlone[f] = held;
 		}
 
 		// the name of the field an ldfld instruction reads
