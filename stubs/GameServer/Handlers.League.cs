@@ -249,7 +249,7 @@ namespace GameServer
 				if (t == null) break;
 				int before = t.Hp, damage = Math.Min(t.Hp, f.Attack);
 				t.Hp -= damage;
-				list.Add(J("turnUnitType", 0, "actionType", 1,	// 0: 攻める側の行動 (1 は守る側のオートスキル) "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,
+				list.Add(J("turnUnitType", 0, "actionType", 1, "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,	// turnUnitType 0: 攻める側の行動 (1 は守る側のオートスキル)
 					"monsterName", f.Master["monsterName"], "position", f.Position, "attack", f.Attack, "magic", f.Master["magic"], "attribute", f.Master["attribute"],
 					"actionSkillId", 0, "actionSkillName", "", "actionSkillChargeTime", 5, "actionSkillInitialChargeTime", 5,
 					"target", new JArray(J("userId", t.User.UserId, "user_monster_id", t.Monster.UserMonsterId, "monsterId", t.Monster.MonsterId,
