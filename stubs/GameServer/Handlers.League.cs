@@ -16,7 +16,8 @@ namespace GameServer
 		static partial void LeagueHandlers()
 		{
 			On("080101", (c, q) => LeagueHeader(c));								// COLOSSEUM_LEAGUE_GET_INFO
-			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(), "invalidAutoSkillIds", new JArray(),	// COLOSSEUM_GET_INFO
+			// この期のリーグではアクションスキル1が使えない (対戦前のパーティ確認 ColosseumPartyCheckView が一覧にする)
+			On("080001", (c, q) => J("invalidActionSkillIds", new JArray(LEAGUE_INVALID_ACTION_SKILL), "invalidAutoSkillIds", new JArray(),	// COLOSSEUM_GET_INFO
 				"nextNeedLeaguePoints", new JArray(LEAGUE_REWARD_POINT, LEAGUE_REWARD_POINT * 2, LEAGUE_REWARD_POINT * 3),
 				"notificationInfo", J("winCount", c.P.DefenseWin, "loseCount", c.P.DefenseLose,
 					"defenseHistoryList", new JArray(DefenseHistory(c).Take(c.P.NewDefenseHistoryCount).Select(b => HistoryItem(c, b, false))))));
@@ -87,6 +88,16 @@ namespace GameServer
 				if (o == null) throw new ApiError("E-CL04", "相手が見つかりません");
 				return J("deckMonsterList", new JArray(LeagueMonsters(o, false).Select(m => J("monsterId", m.MonsterId))));
 			});
+		}
+
+		// リーグの報酬一覧のページ (UIColosseumLeagueTop の報酬一覧ボタンが WebView で開く): 勝利ポイントの合計の節目ごとの宝箱と、
+		// 受け取り済みか (p は署名の無いときは null)
+		public static string LeaguePage(Player p, string path)
+		{
+			if (!path.EndsWith("/colosseum/ColosseumReward")) return null;
+			int sum = p == null ? 0 : p.SumWinLeaguePoint;
+			return "<h1>報酬一覧</h1><ul>" + string.Concat(Enumerable.Range(1, 3).Select(i => "<li>勝利ポイント合計 " + i * LEAGUE_REWARD_POINT + "pt: スターピース 1, コイン "
+				+ LEAGUE_REWARD_MONEY + (sum >= i * LEAGUE_REWARD_POINT ? " (受け取り済み)" : "") + "</li>")) + "</ul>";
 		}
 
 		static JObject LeagueHeader(Call c)
@@ -187,6 +198,8 @@ namespace GameServer
 			{
 				c.S.Give(c.P, ASSET_STAR_PIECE, 0, 1);
 				rewards.Add(Asset(ASSET_STAR_PIECE, 0, 1));
+				c.S.Give(c.P, ASSET_MONEY, 0, LEAGUE_REWARD_MONEY);		// 宝箱はスターピースとコイン
+				rewards.Add(Asset(ASSET_MONEY, 0, LEAGUE_REWARD_MONEY));
 			}
 			if (revenge != null) revenge.Revenged = true;
 			c.P.MatchedOpponents.Remove(o.UserId);
@@ -236,7 +249,7 @@ namespace GameServer
 				if (t == null) break;
 				int before = t.Hp, damage = Math.Min(t.Hp, f.Attack);
 				t.Hp -= damage;
-				list.Add(J("turnUnitType", 0, "actionType", 1,	// 0: 攻める側の行動 (1 は守る側のオートスキル) "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,
+				list.Add(J("turnUnitType", 0, "actionType", 1, "userId", f.User.UserId, "userMonsterId", f.Monster.UserMonsterId, "monsterId", f.Monster.MonsterId,	// turnUnitType 0: 攻める側の行動 (1 は守る側のオートスキル)
 					"monsterName", f.Master["monsterName"], "position", f.Position, "attack", f.Attack, "magic", f.Master["magic"], "attribute", f.Master["attribute"],
 					"actionSkillId", 0, "actionSkillName", "", "actionSkillChargeTime", 5, "actionSkillInitialChargeTime", 5,
 					"target", new JArray(J("userId", t.User.UserId, "user_monster_id", t.Monster.UserMonsterId, "monsterId", t.Monster.MonsterId,
