@@ -465,7 +465,7 @@ namespace UnityEngine
 						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
 						for (int n = ListLength(f), i = 0; i < n; i++)
 						{
-							var element = BlankChild(c.transform, n > 1 ? f.Name + i : f.Name);
+							var element = BlankChild(c.transform, TabName(c, i) ?? (n > 1 ? f.Name + i : f.Name));
 							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
 						}
 						f.SetValue(c, list);
@@ -937,6 +937,32 @@ namespace UnityEngine
 			}
 			return false;
 		}
+
+		// a blank tab of a tab bar (a part that sends its tab to a method its owner names in its MethodToInvoke): the
+		// name that method compares the tab's name with at the tab's place, as the prefab names its tabs
+		// (GUIViewColosseumLeagueHistorySelect.ActionTab: "tab1" the attack tab, any other the defence tab)
+		static string TabName(Component tabs, int i)
+		{
+			var invoke = tabs.GetType().GetField("MethodToInvoke");
+			var owner = tabs.transform.parent == null ? null : tabs.transform.parent.gameObject.Live().FirstOrDefault(o => o.GetType().Assembly == tabs.GetType().Assembly);
+			if (invoke == null || owner == null) return null;
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			string method = null;
+			foreach (var m in owner.GetType().GetMethods(all))
+			{
+				var ins = Instructions(m).ToList();
+				for (int k = 0; k + 1 < ins.Count && method == null; k++)
+					if (ins[k].Key == OpCodes.Ldstr && ins[k + 1].Key == OpCodes.Stfld && Field(m, ins[k + 1].Value) == invoke) method = m.Module.ResolveString(ins[k].Value);
+			}
+			var receiver = method == null ? null : owner.GetType().GetMethods(all).FirstOrDefault(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject));
+			if (receiver == null) return null;
+			var code = Instructions(receiver).ToList();
+			var names = new List<string>();
+			for (int k = 0; k + 1 < code.Count; k++)
+				if (code[k].Key == OpCodes.Ldstr && Callee(receiver, code[k + 1].Value)?.Name == "op_Equality") names.Add(receiver.Module.ResolveString(code[k].Value));
+			return i < names.Count ? names[i] : null;
+		}
+		static FieldInfo Field(MethodBase m, int token) { try { return m.Module.ResolveField(token); } catch (ArgumentException) { return null; } }
 
 		// a method's instructions without their offsets
 		static IEnumerable<KeyValuePair<OpCode, int>> Instructions(MethodBase m)
