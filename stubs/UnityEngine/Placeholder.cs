@@ -44,8 +44,21 @@ namespace UnityEngine
 		internal static GameObject Prefab(string name)
 		{
 			var go = new GameObject(name) { placeholder = true };
+			loadedPrefabs.Add(go, go);
 			Object.Destroy(go);
 			return go;
+		}
+
+		// a SpriteStudio sprite in a copy of such a prefab (the result's level-up, Quest/ResultLevelUp, whose end
+		// GameBattle2 waits for with IsAnimationFinished) plays its blank animation once, as a one-shot effect's prefab does
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject> loadedPrefabs = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, GameObject>();
+		static void PlayOnce(GameObject go, Component c)
+		{
+			GameObject original;
+			if (c.GetType().Name != "SsSprite") return;
+			for (var t = go.transform; t != null; t = t.parent)
+				if (Cloner.Copies.TryGetValue(t.gameObject, out original) && loadedPrefabs.TryGetValue(original, out original))
+					{ c.GetType().GetField("PlayCount").SetValue(c, 1); return; }
 		}
 
 		// whether the game's method that called Resources.Load(path) passes the result on to Object.Instantiate at once:
@@ -261,6 +274,7 @@ namespace UnityEngine
 			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			madeBlanks.GetOrCreateValue(go).Add(c);
+			PlayOnce(go, c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
 			{
