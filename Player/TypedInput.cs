@@ -11,7 +11,8 @@
 //   list                      the current screen's name and the active objects that take a tap (in a dialog
 //                             that answers by button number, the number a tap answers; a list's row, its
 //                             place on the screen @x,y; in a battle, its sequence, tutorial step, the party's HP and board
-//                             of egg types, a line per row y 0..5, in multi-play the floor, lives and result rows;
+//                             of egg types, a line per row y 0..5, the result's level-up info while it shows, in multi-play
+//                             the floor, lives and result rows;
 //                             in the colosseum's battle, its sequences and turn)
 //   type TEXT                 TEXT written on the on-screen keyboard that the game opened, which closes
 //   gps LAT LON               the device's location service on, with that place (it is off until then)
@@ -246,6 +247,11 @@ class TypedInput
 		object score = battle.GetField("questScoreUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the result's score screen
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (score == null ? "" : " score " + score.GetType().GetProperty("SeqQuestScore").GetValue(score, null) + " " + score.GetType().GetProperty("SeqGetStarAnimation").GetValue(score, null)) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
+		// the result's level-up info while it shows: the new level, the cost, stamina and friend caps before and after
+		Func<string, object> shown = f => { Component l = ((GameObject)battle.GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game)).GetComponent("UILabel"); return l.GetType().GetProperty("text").GetValue(l, null); };
+		var levelUp = battle.GetField("resultLevelUpInfoObj", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game) as GameObject;
+		if (levelUp != null && levelUp.activeInHierarchy)
+			Console.WriteLine("[levelup] level " + shown("resultLevelUpLevelObj") + " cost " + shown("resultLevelUpCostBeforeObj") + "->" + shown("resultLevelUpCostAfterObj") + " life " + shown("resultLevelUpLifeBeforeObj") + "->" + shown("resultLevelUpLifeAfterObj") + " friends " + shown("resultLevelUpFriendBeforeObj") + "->" + shown("resultLevelUpFriendAfterObj"));
 		object party = battle.GetField("playerData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the party's HP
 		Console.WriteLine("[party] hp " + field(party, "hp") + "/" + field(party, "maxHp"));
 		// in multi-play, the floor, the player's life, the enemies' lives (enemyIndex:hp:state), the room's battle life, the other
