@@ -247,10 +247,10 @@ class TypedInput
 		object score = battle.GetField("questScoreUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the result's score screen
 		object tutorial = battle.GetField("guiTutorialQuestResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
 		Console.WriteLine("[battle] " + battle.GetProperty("mSeq").GetValue(game, null) + " " + battle.GetField("mSubSeq").GetValue(game) + (score == null ? "" : " score " + score.GetType().GetProperty("SeqQuestScore").GetValue(score, null) + " " + score.GetType().GetProperty("SeqGetStarAnimation").GetValue(score, null)) + (tutorial == null ? "" : " " + field(tutorial, "pzlTutorial1Step")));
-		// the result's level-up info while it shows: the new level, the cost, stamina and friend caps before and after
+		// the result's level-up info while it shows (its level set): the new level, the cost, stamina and friend caps before and after
 		Func<string, object> shown = f => { Component l = ((GameObject)battle.GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game)).GetComponent("UILabel"); return l.GetType().GetProperty("text").GetValue(l, null); };
 		var levelUp = battle.GetField("resultLevelUpInfoObj", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game) as GameObject;
-		if (levelUp != null && levelUp.activeInHierarchy)
+		if (levelUp != null && levelUp.activeInHierarchy && !string.IsNullOrEmpty(shown("resultLevelUpLevelObj") as string))
 			Console.WriteLine("[levelup] level " + shown("resultLevelUpLevelObj") + " cost " + shown("resultLevelUpCostBeforeObj") + "->" + shown("resultLevelUpCostAfterObj") + " life " + shown("resultLevelUpLifeBeforeObj") + "->" + shown("resultLevelUpLifeAfterObj") + " friends " + shown("resultLevelUpFriendBeforeObj") + "->" + shown("resultLevelUpFriendAfterObj"));
 		object party = battle.GetField("playerData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the party's HP
 		Console.WriteLine("[party] hp " + field(party, "hp") + "/" + field(party, "maxHp"));
