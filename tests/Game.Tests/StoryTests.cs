@@ -76,7 +76,7 @@ public class StoryTests : IDisposable
 		Assert.True(bgm().loop);
 
 		sound.playSE(GameSoundManager._SOUND_SE._SOUND_SE_OK);
-		Frames(() => go.GetComponents<AudioSource>().Any(a => a.clip != null && a.clip.name.StartsWith("SE")), 30);
+		Frames(() => go.GetComponents<AudioSource>().Any(a => a.clip != null && a.clip.name == "SE001"));
 		Assert.Contains(go.GetComponents<AudioSource>(), a => a.clip != null && a.clip.name == "SE001");
 	}
 
