@@ -14,10 +14,6 @@ namespace GameServer
 	{
 		const int MULTI_NO_CONTINUE_MONEY = 100;	// コンティニューなしのクリア報酬 (全員)
 
-		static partial void MultiHandlers()
-		{
-		}
-
 		// 部屋の冒険の敵の体力: DungeonStart の階の敵を順に並べたもの (クライアントの enemyIndex は全階の敵の通し番号)
 		internal static int[] DungeonEnemyHp()
 		{

@@ -29,13 +29,11 @@ namespace GameServer
 			OtherHandlers();
 			FriendHandlers();
 			LeagueHandlers();
-			MultiHandlers();
 		}
 
 		// each job's handlers, in a file of its own (Handlers.<Job>.cs)
 		static partial void FriendHandlers();
 		static partial void LeagueHandlers();
-		static partial void MultiHandlers();
 
 		// ---- shared reply parts ------------------------------------------------------------------
 		public static JObject UserData(Player p)
