@@ -21,10 +21,10 @@ namespace GameServer
 				.Select(k => (int)Enemy(e[2 * k], e[2 * k + 1], floor == DungeonFloorEnemies.Length - 1)["hp"])).ToArray();
 		}
 
-		// リタイア・失敗した人の冒険の終わり
+		// 部屋の人の冒険の終わり (冒険中でなければ結果の種類だけ)
 		internal static JObject MultiEnd(Server server, Player p, int clear)
 		{
-			return EndDungeon(new Call { S = server.State, P = p, Server = server }, clear, 0);
+			return p.StartId == 0 ? J("clearType", clear) : EndDungeon(new Call { S = server.State, P = p, Server = server }, clear, 0);
 		}
 
 		// MULTI_RESULT: 全員のクリア (clear 1) の結果を各自へ。与ダメージのいちばん多い人が MVP
@@ -36,7 +36,7 @@ namespace GameServer
 			foreach (SocketSession s in room.Members)
 			{
 				bool first = clear == 1 && !s.Player.ClearedDungeons.Contains(room.DungeonId);
-				results[s] = s.Player.StartId == 0 ? J("clearType", clear) : MultiEnd(server, s.Player, clear);
+				results[s] = MultiEnd(server, s.Player, clear);
 				if (first && firstClearUser == 0) firstClearUser = s.Player.UserId;
 				if (clear != 1) continue;
 				server.State.Give(s.Player, ASSET_MONEY, 0, MULTI_NO_CONTINUE_MONEY);

@@ -270,7 +270,7 @@ namespace GameServer
 				case 120212:		// MULTI_RESULT: クリアは全員そろってから全員の結果、リタイア・失敗はその人だけ
 					if (room == null || Int(p, "clear") != 1)
 					{
-						Send(id, J("syncStatus", 1, "clearType", 0, "worldResultInfo", EndDungeonOf(Player, 0), "multiPlayInfo", new JObject()));
+						Send(id, J("syncStatus", 1, "clearType", 0, "worldResultInfo", MultiEnd(server, Player, 0), "multiPlayInfo", new JObject()));
 						return;
 					}
 					Dictionary<int, JToken> done;
@@ -302,10 +302,6 @@ namespace GameServer
 			}
 		}
 
-		JObject EndDungeonOf(Player p, int clear)
-		{
-			return p.StartId == 0 ? J("clearType", clear) : MultiEnd(server, p, clear);
-		}
 
 		void Relay(int id, JObject body)
 		{
