@@ -303,8 +303,7 @@ namespace UnityEngine
 		static readonly Dictionary<KeyValuePair<MethodBase, string>, KeyValuePair<List<Type>, Type>> screenedParts = new Dictionary<KeyValuePair<MethodBase, string>, KeyValuePair<List<Type>, Type>>();
 		static bool? Screened(Type type)
 		{
-			var caller = new System.Diagnostics.StackTrace(false).GetFrames()?.Select(f => f.GetMethod())
-				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp") as MethodInfo;
+			var caller = GameFrames().FirstOrDefault() as MethodInfo;
 			var shown = EngineHost.FindType("GUIMain")?.GetMethod("GetGUIScreenName", BindingFlags.Public | BindingFlags.Static);
 			string screen = shown == null ? null : shown.Invoke(null, null) as string;
 			if (caller == null || string.IsNullOrEmpty(screen)) return null;
@@ -623,8 +622,7 @@ namespace UnityEngine
 		internal static void Walked(Transform t)
 		{
 			if (Depth(t) >= DEPTH) return;
-			var frames = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod())
-				.Where(m => m != null && m.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp").ToList();
+			var frames = GameFrames().ToList();
 			var method = frames?.FirstOrDefault() as MethodInfo;
 			// a method that walks down a whole tree (calling itself on each child) looks for its names anywhere in it: none is added
 			if (method == null || Calls(method, method) || !walked.Add(new KeyValuePair<Transform, MethodBase>(t, method))) return;
@@ -1139,8 +1137,7 @@ namespace UnityEngine
 		static readonly Dictionary<KeyValuePair<MethodBase, Type>, Type> callerCasts = new Dictionary<KeyValuePair<MethodBase, Type>, Type>();
 		static Type CallerCast(Type type)
 		{
-			var caller = new System.Diagnostics.StackTrace().GetFrames()?.Select(f => f.GetMethod())
-				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+			var caller = GameFrames().FirstOrDefault();
 			if (caller == null) return null;
 			var key = new KeyValuePair<MethodBase, Type>(caller, type);
 			Type sub;
@@ -1152,6 +1149,13 @@ namespace UnityEngine
 			return callerCasts[key] = subs.Count == 1 ? subs.First() : null;
 		}
 
+		// the game's methods on the stack, innermost first
+		static IEnumerable<MethodBase> GameFrames()
+		{
+			return (new System.Diagnostics.StackTrace(false).GetFrames() ?? new System.Diagnostics.StackFrame[0]).Select(f => f.GetMethod())
+				.Where(m => m?.DeclaringType != null && m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp");
+		}
+
 		// the class of a class-less prefab loaded by its path (a dialog's view, "Stage/Dungeon/Endless/Dialog/History/View"):
 		// the one part class whose own code loads two or more prefabs beside it (History/Parts, History/SelectListPanel)
 		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
@@ -1160,8 +1164,7 @@ namespace UnityEngine
 		// (GUIScreenMonsterAlbumReward: CMDWindowAlert.SetAlertText, then ShowCommonDialog(null, "CMDAlbumReward1")) is a prefab of that class
 		public static Type CallerDialog(Type dialog)
 		{
-			var caller = new System.Diagnostics.StackTrace(1, false).GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.DeclaringType != null
-				&& m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && m.DeclaringType.Name != "GUIManager" && m.DeclaringType.Name != "GUIMain") as MethodInfo;
+			var caller = GameFrames().FirstOrDefault(m => m.DeclaringType.Name != "GUIManager" && m.DeclaringType.Name != "GUIMain") as MethodInfo;
 			if (caller == null) return null;
 			var classes = Instructions(caller).Select(x => Callee(caller, x)).Where(m => m != null && m.IsStatic && dialog.IsAssignableFrom(m.DeclaringType)
 				&& m.DeclaringType != dialog && !m.DeclaringType.IsAbstract).Select(m => m.DeclaringType).Distinct().ToList();
@@ -1173,8 +1176,7 @@ namespace UnityEngine
 		// is a prefab of that class, which reads them in its own Start
 		static Type StaticsGiven(string name)
 		{
-			var caller = new System.Diagnostics.StackTrace(2, false).GetFrames()?.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.DeclaringType != null
-				&& m.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && m.DeclaringType.Name != "GUIManager");
+			var caller = GameFrames().FirstOrDefault(m => m.DeclaringType.Name != "GUIManager");
 			if (caller == null) return null;
 			var classes = Instructions(caller).Where(x => x.Key == OpCodes.Stsfld)
 				.Select(x => { try { return caller.Module.ResolveField(x.Value).DeclaringType; } catch (ArgumentException) { return null; } })
