@@ -61,12 +61,8 @@ public partial class ApiJobTests
 
 		GameServer.Player second;
 		var ws = SecondSocket("league-tests-second", out second);
-		Func<int, string, JObject> send = (activity, args) => {
-			byte[] msg = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":" + activity + ",\"sequenceId\":1,\"params\":" + args + "}}");
-			ws.SendAsync(new ArraySegment<byte>(msg), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
-			return Receive(ws);
-		};
-		JObject enter = send(120103, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
+		SendAs(ws, second, 120103, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
+		JObject enter = Receive(ws);
 		Assert.Equal(1, (int)enter["isSuccess"]);
 		Step(() => entered != null);
 		Assert.Equal(2, entered.userList.Count);
@@ -103,6 +99,13 @@ public partial class ApiJobTests
 		var ws = new System.Net.WebSockets.ClientWebSocket();
 		ws.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket?me=" + second.UserId), CancellationToken.None).Wait();
 		return ws;
+	}
+
+	// a message of the second player's, as its client sends it
+	void SendAs(System.Net.WebSockets.ClientWebSocket ws, GameServer.Player who, int activity, string args)
+	{
+		byte[] msg = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + who.UserId + ",\"activityId\":" + activity + ",\"sequenceId\":1,\"params\":" + args + "}}");
+		ws.SendAsync(new ArraySegment<byte>(msg), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
 	}
 
 	// the next message the second player's socket gets

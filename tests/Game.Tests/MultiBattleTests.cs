@@ -2,8 +2,6 @@
 // again and comes back into the started room with MULTI_RETURN_ROOM (both members told), on the
 // fixture of ApiJobTests.cs.
 using System;
-using System.Text;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -19,8 +17,7 @@ public partial class ApiJobTests
 		GameServer.Player second;
 		var ws = SecondSocket("multi-battle-second", out second);
 		Func<JObject> receive = () => Receive(ws);
-		byte[] enter = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":120103,\"sequenceId\":1,\"params\":{\"roomId\":" + created.roomId + "}}}");
-		ws.SendAsync(new ArraySegment<byte>(enter), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+		SendAs(ws, second, 120103, "{\"roomId\":" + created.roomId + "}");
 		Assert.Equal(1, (int)receive()["isSuccess"]);
 
 		object started = null;

@@ -3,8 +3,6 @@
 // end, the members with their damage, the MVP and the rewards given, on the fixture of ApiJobTests.cs.
 using System;
 using System.Linq;
-using System.Text;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -19,8 +17,7 @@ public partial class ApiJobTests
 		GameServer.Player second;
 		var ws = SecondSocket("multi-result-second", out second);
 		Func<int, string, JObject> send = (activity, args) => {
-			byte[] msg = Encoding.UTF8.GetBytes("{\"content\":{\"me\":" + second.UserId + ",\"activityId\":" + activity + ",\"sequenceId\":1,\"params\":" + args + "}}");
-			ws.SendAsync(new ArraySegment<byte>(msg), System.Net.WebSockets.WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+			SendAs(ws, second, activity, args);
 			return activity == 120212 ? null : Receive(ws);
 		};
 		Assert.Equal(1, (int)send(120103, "{\"roomId\":" + created.roomId + "}")["isSuccess"]);
