@@ -40,10 +40,9 @@ public class NpTests
 		EngineHost.Configure(dir, dir);
 		new GameObject("APIAgent").AddComponent<APIAgent>();
 		PurchaseClient client = new GameObject("Shop").AddComponent<PurchaseClient>();
-		StoreBilling.Products["starpiece_6"] = "￥500";
 		APIAccessPurchase purchase = new APIAccessPurchase();
 
-		purchase.SetAccess("starpiece_6", client, "OnBought", "OnNotBought");
+		purchase.SetAccess("starpiece_005", client, "OnBought", "OnNotBought");
 		for (int frame = 0; frame < 20 && purchase.IsValid(); frame++) {
 			purchase.Update();
 			EngineHost.Step();
@@ -51,7 +50,6 @@ public class NpTests
 
 		Assert.False(purchase.IsValid());
 		Assert.Equal("not bought", client.answer);
-		StoreBilling.Products.Clear();
 		EngineHost.Reset();
 	}
 }

@@ -3,6 +3,7 @@
 // my-page status, WorldSelectMain's and GUIScreenPanelMission's 2100/2101) against the server
 // stand-in.
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public partial class ApiJobTests
@@ -37,6 +38,37 @@ public partial class ApiJobTests
 		ShopData shop = masterDataManager.Instance.shopData;
 		Assert.Equal(GameServer.ServerState.ShopProducts.Select(p => p.Item2), shop.shopStarPieceUserDataArray.Select(p => p.ProductId));
 		Assert.Equal(2, shop.shopGameMoneyUserDataArray.Length);	// the coin exchanges
+	}
+
+	// The shop screen (GUIScreenShop) shows the store's prices of the server's star pieces; each confirm
+	// dialog's yes goes to the store, which refuses it unpaid: the game ends it as a cancel (the next
+	// product can be chosen) and the next user info credits nothing.
+	[Fact]
+	public void StarPiecesBoughtInTheShopAreRefusedByTheStoreAsUnpaid()
+	{
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		int stars = player.StarPiece;
+		StageScene();
+		Camera camera = GameObject.Find("GUI").GetComponent<Camera>();
+		GUIMain.ConnectReqScreen("UIShop", APIAccessId.SHOP_GET_LIST, null, false);
+		for (int frame = 0; frame < 500 && GameObject.Find("ShopFirstDialog") == null; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
+		Tap(camera, GameObject.Find("ShopFirstDialog").transform.Find("Button1"));	// the first-purchase offer declined
+		Assert.Equal(new[] { "￥100", "￥500", "￥900" }, GUIScreenShop.instance.ListPageNow.GetComponentsInChildren<GameStringsFont>()
+			.Where(f => f.name == "V_PRICE" && f.transform.parent.gameObject.activeInHierarchy).Select(f => f.text));
+
+		foreach (string price in new[] { "￥500", "￥900" })
+		{
+			GUIScreenShop.instance.SendMessage(price == "￥500" ? "Button_PurchaseNow_1" : "Button_PurchaseNow_2");
+			for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
+			GameObject confirm = GameObject.Find("ShopConfirmDialog");
+			Assert.Equal(price, confirm.transform.Find("Item/V_PRICE").GetComponent<GameStringsFont>().text);
+			Tap(camera, confirm.transform.Find("Button0"));
+			for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
+			Assert.False(APIAgent.Instance.IsBlockUI());
+		}
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Assert.Equal(stars, masterDataManager.Instance.userDataInfo.StarPiece);
 	}
 
 	[Fact]

@@ -14,8 +14,11 @@ public static class StoreBilling
 	/// <summary>purchaseState of a purchase that was not paid (402, payment required).</summary>
 	public const int UNPAID = 402;
 
-	/// <summary>The products on sale in the store: product id -> price text (e.g. "￥120"). Empty unless a caller adds to it.</summary>
-	public static readonly Dictionary<string, string> Products = new Dictionary<string, string>();
+	/// <summary>The products on sale in the store: product id -> price text. They are the star pieces that the game server
+	/// stand-in's shop list (060001) offers: the first-purchase offer and its 1, 5 and 12 pieces.</summary>
+	public static readonly Dictionary<string, string> Products = new Dictionary<string, string> {
+		{ "starpiece_first", "￥100" }, { "starpiece_001", "￥100" }, { "starpiece_005", "￥500" }, { "starpiece_012", "￥900" },
+	};
 
 	private static readonly Queue<Action> answers = new Queue<Action>();
 	private static StoreBillingAnswers answerer;
@@ -58,6 +61,7 @@ public static class StoreBilling
 	/// <summary>Buys the product: always refused as UNPAID.</summary>
 	public static void Purchase(string productId, Action<string> success, Action<int, string> error)
 	{
+		Debug.Log("[store] purchase " + productId + ": not paid (" + UNPAID + ")");
 		Answer(() => error(UNPAID, string.Empty));
 	}
 
