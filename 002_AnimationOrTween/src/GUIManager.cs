@@ -335,6 +335,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		names.Add (name + "List");
 		// 確認ダイアログの prefab "NoFriendConfirmDialog" は NoFriendDialog (はい で GUIViewStageFriend.StartNoFriend)
 		names.Add (name.Replace ("Confirm", ""));
+		// 初回限定の購入ダイアログの prefab "ShopFirstDialog" は ShopFirstDialog_ex (価格と個数を出す)
+		names.Add (name + "_ex");
 		foreach (string n in names) {
 			// 空の名前 (prefab の空のパス) に当たるクラスはない
 			Type type = n.Length > 0 ? typeof(GUIManager).Assembly.GetType (n) : null;
