@@ -16,7 +16,8 @@ namespace GameServer
 
 	public partial class ServerState
 	{
-		// the shop: star pieces sold through the store (shopPurchaseId, the store's product id, star pieces), and
+		// the shop: star pieces sold through the store (shopPurchaseId, the store's product id, star pieces; the store
+		// stand-in, stubs/Plugins/Store, has the same ids and the first-purchase offer's on sale), and
 		// the exchanges for star pieces (shopExchangeId, title, star pieces needed, category and number given)
 		public static readonly Tuple<int, string, int>[] ShopProducts = {
 			Tuple.Create(1, "starpiece_001", 1), Tuple.Create(2, "starpiece_005", 5), Tuple.Create(3, "starpiece_012", 12),
