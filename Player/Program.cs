@@ -53,6 +53,7 @@ static class Program
 			double wait = 1.0 / rate - (clock.Elapsed.TotalSeconds - start);
 			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
 		}
+		EngineHost.Leave();
 		Console.WriteLine("[player] stopped after " + frame + " frames" + (EngineHost.QuitRequested ? " (Application.Quit)" : input.Done ? " (end of input)" : ""));
 		return 0;
 	}

@@ -253,11 +253,13 @@ class TypedInput
 		if (levelUp != null && levelUp.activeInHierarchy && !string.IsNullOrEmpty(shown("resultLevelUpLevelObj") as string))
 			Console.WriteLine("[levelup] level " + shown("resultLevelUpLevelObj") + " cost " + shown("resultLevelUpCostBeforeObj") + "->" + shown("resultLevelUpCostAfterObj") + " life " + shown("resultLevelUpLifeBeforeObj") + "->" + shown("resultLevelUpLifeAfterObj") + " friends " + shown("resultLevelUpFriendBeforeObj") + "->" + shown("resultLevelUpFriendAfterObj"));
 		object party = battle.GetField("playerData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);	// the party's HP
-		Console.WriteLine("[party] hp " + field(party, "hp") + "/" + field(party, "maxHp"));
+		Func<object, System.Collections.IEnumerable> items = o => ((System.Collections.IEnumerable)o ?? new object[0]);
+		// and the floor (from 0) and the enemies' lives on it
+		Console.WriteLine("[party] hp " + field(party, "hp") + "/" + field(party, "maxHp") + " floor " + member(game, "stageNo") + " enemies"
+			+ string.Concat(items(battle.GetProperty("EnemyList").GetValue(game, null)).Cast<object>().Select(e => " " + member(e, "hp"))));
 		// in multi-play, the floor, the player's life, the enemies' lives (enemyIndex:hp:state), the room's battle life, the other
 		// players' lives and the result window's rows (user:name:damage)
 		object multi = (bool)battle.GetProperty("IsMultiPlay").GetValue(game, null) ? member(game, "m_MultiPlayMain") : null;
-		Func<object, System.Collections.IEnumerable> items = o => ((System.Collections.IEnumerable)o ?? new object[0]);
 		if (multi != null)
 			Console.WriteLine("[multi] floor " + member(game, "stageNo") + " hp " + battle.GetMethod("GetPlayerHp").Invoke(game, null) + " enemies"
 				+ string.Concat(items(battle.GetProperty("EnemyList").GetValue(game, null)).Cast<object>().Select(e => " " + member(e, "indexInFloorEnemyList") + ":" + member(e, "hp") + ":" + member(e, "state"))) + " life " + member(multi, "m_BattleLife")

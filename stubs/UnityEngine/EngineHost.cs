@@ -102,11 +102,21 @@ namespace UnityEngine
 			if (pendingLevel != null) LoadPendingLevel();
 			foreach (var d in destroys.ToList())
 				if (d.due <= Time.time) { destroys.Remove(d); DestroyNow(d.target); }
-			if (QuitRequested && !quitSent)
-			{
-				quitSent = true;
-				foreach (var b in behaviours.ToList()) if (Object.Alive(b)) Messages.CallMagic(b, "OnApplicationQuit");
-			}
+			if (QuitRequested) SendQuit();
+		}
+
+		static void SendQuit()
+		{
+			if (quitSent) return;
+			quitSent = true;
+			foreach (var b in behaviours.ToList()) if (Object.Alive(b)) Messages.CallMagic(b, "OnApplicationQuit");
+		}
+
+		// the Player ends: the game is left and closed as on a phone, OnApplicationPause(true) and then OnApplicationQuit
+		public static void Leave()
+		{
+			foreach (var b in behaviours.ToList()) if (Object.Alive(b)) Messages.CallMagic(b, "OnApplicationPause", true);
+			SendQuit();
 		}
 
 		static void CallAll(string method)
@@ -371,11 +381,11 @@ namespace UnityEngine
 			return found;
 		}
 
-		// the engine's messages (Awake, Start, Update...): no argument
-		internal static object CallMagic(Object target, string name)
+		// the engine's messages (Awake, Start, Update...): no argument, or the one the engine gives (OnApplicationPause)
+		internal static object CallMagic(Object target, string name, object value = null)
 		{
-			var m = Find(target.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0);
-			return m == null ? null : Invoke(target, m, null);
+			var m = Find(target.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1));
+			return m == null ? null : Invoke(target, m, value);
 		}
 
 		// the method with this name taking no argument or one argument
