@@ -76,14 +76,16 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
 	}
 
-	// asset bundles: nothing is packed here, so a bundle holds no assets, but a sound bundle
-	// (Placeholder.IsSound) answers its sound as a blank clip, and a bundle of the game's downloads that is not
-	// here (read as a blank one) its prefab as a blank one
+	// asset bundles: nothing is packed here, so a bundle holds no assets, but a text of the bundle's folder that
+	// stands under Resources/ (FOLDER/NAME, as the game's loader asks Resources without bundles) is that text,
+	// a sound bundle (Placeholder.IsSound) answers its sound as a blank clip, and a bundle of the game's downloads
+	// that is not here (read as a blank one) its prefab as a blank one
 	public class AssetBundle : Object
 	{
 		internal bool sound, prefab;
+		internal string folder;
 		public Object mainAsset { get { return null; } }
-		public Object Load(string name) { return sound ? Placeholder.Sound(name) : prefab ? Placeholder.Prefab(name) : null; }
+		public Object Load(string name) { return Resources.Load(Path.Combine(folder ?? "", name), typeof(TextAsset)) ?? (sound ? Placeholder.Sound(name) : prefab ? Placeholder.Prefab(name) : null); }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { isDone = true, progress = 1f }; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }

@@ -122,7 +122,7 @@ namespace UnityEngine
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
-		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), sound = Placeholder.IsSound(new Uri(url).LocalPath), prefab = result != null && result.Length == 0 } : null; } }
+		public AssetBundle assetBundle { get { return done && failure == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url), folder = Path.GetFileName(Path.GetDirectoryName(new Uri(url).LocalPath)), sound = Placeholder.IsSound(new Uri(url).LocalPath), prefab = result != null && result.Length == 0 } : null; } }
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
