@@ -85,12 +85,12 @@ namespace GameServer
 			On("090003", end);														// WORLD_END_DUNGEON
 			On("910004", end);														// TUTORIAL_WORLD_END_DUNGEON
 			On("090103", end);														// WORLD_END_EVENT_DUNGEON
-			On("090203", (c, q) => {												// WORLD_END_ENDLESS_DUNGEON: score は到達階、履歴に残る
+			On("090203", (c, q) => {												// WORLD_END_ENDLESS_DUNGEON: score は到達階、履歴に残る; 最後の階まで行けばクリア
 				c.P.EndlessHistory.Insert(0, J("worldDungeonId", Int(q, "dungeonId"), "arrivalFloor", Int(q, "score"), "clearTime", Time(DateTime.Now),
 					"deck", new JArray(c.P.EndlessDecks.Select((d, i) => J("deckNum", i, "hp", 0, "attack", 0, "magic", 0,
 						"monsterId", new JArray(d.Where(id => id != 0).Select(id => c.P.Monsters.First(m => m.UserMonsterId == id).MonsterId)))))));
 				c.P.EndlessBestFloor = Math.Max(c.P.EndlessBestFloor, Int(q, "score"));
-				JObject end = EndDungeon(c, 1, Int(q, "score"));
+				JObject end = EndDungeon(c, Int(q, "score") >= EndlessLastFloor(Int(q, "dungeonId")) ? 1 : 0, Int(q, "score"));
 				end["reward"] = EndlessRewards(c, Int(q, "dungeonId"), Int(q, "score"));	// the floor rewards got in this run (Handlers.Endless.cs)
 				return end;
 			});
@@ -105,7 +105,7 @@ namespace GameServer
 
 			// ランキング (このサーバーの登録プレイヤーだけ)
 			On("090005", (c, q) => Ranking(c));									// WORLD_GET_RANKING_LIST
-			On("090206", (c, q) => Ranking(c));									// WORLD_GET_ENDLESS_RANKING_LIST
+			On("090206", (c, q) => Ranking(c, true));									// WORLD_GET_ENDLESS_RANKING_LIST
 			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(c.P.EndlessHistory),	// WORLD_GET_ENDLESS_HISTORY_LIST: 新しい順、いちばん深いのが最高記録
 				"worldEndlessDungeonBestScore", c.P.EndlessHistory.OrderByDescending(h => (int)h["arrivalFloor"]).FirstOrDefault()
 					?? J("worldDungeonId", 0, "arrivalFloor", 0, "clearTime", "", "deck", new JArray())));
@@ -377,16 +377,17 @@ namespace GameServer
 			return J("fellowUsed", 0, "fellowResetRemainingTime", 0, "userData", UserData(o), "monsterData", Leader(o));
 		}
 
-		// 全体 (このサーバーの登録プレイヤー) と、ともだちの中の順位
-		static JObject Ranking(Call c)
+		// 全体 (このサーバーの登録プレイヤー) と、ともだちの中の順位: クリアしたダンジョンの数、エンドレスは最高到達階で
+		static JObject Ranking(Call c, bool endless = false)
 		{
-			return J("all", RankingOf(c, c.S.Players.Values), "friend", RankingOf(c, c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P })));
+			Func<Player, int> score = p => endless ? p.EndlessBestFloor : p.ClearedDungeons.Count;
+			return J("all", RankingOf(c, c.S.Players.Values, score), "friend", RankingOf(c, c.P.Friends.Select(id => Other(c, id)).Concat(new[] { c.P }), score));
 		}
 
-		static JObject RankingOf(Call c, IEnumerable<Player> players)
+		static JObject RankingOf(Call c, IEnumerable<Player> players, Func<Player, int> score)
 		{
-			var list = players.OrderByDescending(p => p.ClearedDungeons.Count).ThenBy(p => p.UserId).ToList();
-			Func<Player, int, JObject> item = (p, i) => J("userId", p.UserId, "level", p.Level, "nickname", p.Nickname, "score", p.ClearedDungeons.Count,
+			var list = players.OrderByDescending(score).ThenBy(p => p.UserId).ToList();
+			Func<Player, int, JObject> item = (p, i) => J("userId", p.UserId, "level", p.Level, "nickname", p.Nickname, "score", score(p),
 				"rank", i + 1, "leaderMonsterId", (int)Leader(p)["monsterId"]);
 			return J("ranking", new JArray(list.Select((p, i) => item(p, i))), "myrank", item(c.P, list.IndexOf(c.P)));
 		}
@@ -485,7 +486,7 @@ namespace GameServer
 			}
 			c.P.StartId = 0;
 			int stars = c.P.ClearedDungeons.Count;
-			JObject ranking = Ranking(c);
+			JObject ranking = Ranking(c, c.P.StartDungeonId / 100 == ENDLESS_STAGE_ID);
 			// scoreDetail: one score per DungeonStampData.SCORE_DETAIL (ten), the first carrying the score
 			return J("worldRankingList", ranking["all"], "friendRankingList", ranking["friend"], "clearType", clear, "clearBonus", bonus, "clearBonusList", bonusList,
 				"puzzleTechnique", J("beforePuzzleTechnique", 0, "afterPuzzleTechnique", 0),
