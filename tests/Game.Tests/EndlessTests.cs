@@ -4,7 +4,8 @@
 // with the three parties of the server's endless decks, whose battle start saves them and starts the endless run
 // of that dungeon; the end of a run (090203) brings the rewards of the floors reached for the first time, read
 // from the reward master into the result, given once (star pieces in the next user info), and the reward dialog
-// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards.
+// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards. A first visit runs the
+// tutorial script shipped under Resources/ to its end, which opens the help window (closed, it opens the main menu).
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -53,6 +54,34 @@ public partial class ApiJobTests
 		var rows = view.GetComponentsInChildren<GUIListPartsEndlessDungeonRanking>(true);
 		Assert.Equal(masterDataManager.Instance.worldQuestData.rankingEndlessListItemsForAll.Length, rows.Length);
 		Assert.True(rows.Length > 1);
+	}
+
+	[Fact]
+	public void TheEndlessDungeonsFirstVisitRunsItsScriptToTheHelpWindow()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, false);
+		// the shipped script in the fixture's Resources folder
+		string repo = System.AppDomain.CurrentDomain.BaseDirectory;
+		while (!System.IO.File.Exists(System.IO.Path.Combine(repo, "Game.sln"))) repo = System.IO.Path.GetDirectoryName(repo.TrimEnd('/'));
+		System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "EndlessDungeon"));
+		System.IO.File.Copy(System.IO.Path.Combine(repo, "Resources/EndlessDungeon/EndlessDScript.txt"), System.IO.Path.Combine(dir, "EndlessDungeon/EndlessDScript.txt"));
+		StageScene();
+
+		GUIScreenStageCommon.worldId = 5;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelectEndless", false);
+		GameObject help = null;
+		for (int frame = 0; frame < 900 && help == null; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			help = GameObject.Find("GUI/CMDWebWindow/Button0");
+		}
+		Assert.NotNull(help);	// the script's end (OnFinished) opened the help
+		Assert.True(ClientDataMgr.CheckClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON));
+		Assert.Null(GUITutorialEvent.instance);
 	}
 
 	[Fact]
