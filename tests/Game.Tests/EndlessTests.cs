@@ -4,7 +4,8 @@
 // with the three parties of the server's endless decks, whose battle start saves them and starts the endless run
 // of that dungeon; the end of a run (090203) brings the rewards of the floors reached for the first time, read
 // from the reward master into the result, given once (star pieces in the next user info), and the reward dialog
-// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards. A first visit runs the
+// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards; a run that ends before
+// its dungeon's last floor is lost (no clear bonus) and the endless ranking shows its floor. A first visit runs the
 // tutorial script shipped under Resources/ to its end, which opens the help window (closed, it opens the main menu).
 using System.Linq;
 using GameServer;
@@ -162,5 +163,26 @@ public partial class ApiJobTests
 		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
 		Assert.Empty(world.dungeonResultData.EndlessRewards);
 		Assert.Equal(starPieces + 2, masterDataManager.Instance.userDataInfo.StarPiece);
+	}
+
+	[Fact]
+	public void AnEndlessRunLostOnItsSecondFloorEndsAsLostAndTheRankingShowsItsFloor()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_WORLD_ENDLESS_DUNGEON_REWARD));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		int starPieces = masterDataManager.Instance.userDataInfo.StarPiece, gold = masterDataManager.Instance.userDataInfo.Gamemoney;
+
+		// the parties fell on the tower's second floor: the first one reached, as the battle's end sends it
+		GameManager.instance.SelectDungeonId = ServerState.ENDLESS_STAGE_ID * 100 + 1;
+		var run = new APIAccessParameter { m_nWorldDungeonIdForStart = GameManager.instance.SelectDungeonId, m_nWorldDungeonBattleFloorReached = 1 };
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_START, run));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
+		Assert.Equal(DungeonResultData._QUEST_CLEAR_TYPE._QUEST_CLEAR_TYPE_NONE, masterDataManager.Instance.worldQuestData.dungeonResultData.ClearType);
+		Assert.Equal(starPieces, masterDataManager.Instance.userDataInfo.StarPiece);
+		Assert.Equal(gold, masterDataManager.Instance.userDataInfo.Gamemoney);
+
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_RANKING_LIST));
+		Assert.Equal(1, masterDataManager.Instance.worldQuestData.playerEndlessRankForAll.Score);
 	}
 }
