@@ -105,7 +105,7 @@ namespace GameServer
 
 			// ランキング (このサーバーの登録プレイヤーだけ)
 			On("090005", (c, q) => Ranking(c));									// WORLD_GET_RANKING_LIST
-			On("090206", (c, q) => Ranking(c, true));									// WORLD_GET_ENDLESS_RANKING_LIST
+			On("090206", (c, q) => Ranking(c, true));								// WORLD_GET_ENDLESS_RANKING_LIST
 			On("090207", (c, q) => J("worldEndlessDungeonHistory", new JArray(c.P.EndlessHistory),	// WORLD_GET_ENDLESS_HISTORY_LIST: 新しい順、いちばん深いのが最高記録
 				"worldEndlessDungeonBestScore", c.P.EndlessHistory.OrderByDescending(h => (int)h["arrivalFloor"]).FirstOrDefault()
 					?? J("worldDungeonId", 0, "arrivalFloor", 0, "clearTime", "", "deck", new JArray())));
