@@ -358,7 +358,7 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		float sizeX = 0f, float sizeY = 0f, float posX = -1f, float posY = -1f, float posZ = -1f)
 	{
 		GameObject go = CreateObject (DIALOG_PATH + dialogName, dialogName, typeof(CommonDialog), parent != null ? parent.transform : Root,
-			action != null ? typeof(CommonDialog) : Placeholder.CallerDialog (typeof(CommonDialog)));
+			Placeholder.CallerDialog (typeof(CommonDialog)) ?? (action != null ? typeof(CommonDialog) : null));
 		if (go == null) {
 			Debug.LogError ("ShowCommonDialog: no dialog " + dialogName);
 			return null;

@@ -1161,13 +1161,15 @@ namespace UnityEngine
 		// and never names the prefab itself (GUIVIewEndlesDungeonHistory); none where no such one class is
 		static Dictionary<Type, List<string>> paths;
 		// a class-less dialog whose caller sets a dialog class's texts through its static setters before it opens it
-		// (GUIScreenMonsterAlbumReward: CMDWindowAlert.SetAlertText, then ShowCommonDialog(null, "CMDAlbumReward1")) is a prefab of that class
+		// (GUIScreenMonsterAlbumReward: CMDWindowAlert.SetAlertText, then ShowCommonDialog(null, "CMDAlbumReward1")), or its
+		// static fields (GUIScreenColosseumLeagueTop: EndlessDialog.viewName, then "BattleColosseumRankingDialog"), is a prefab of that class
 		public static Type CallerDialog(Type dialog)
 		{
 			var caller = GameFrames().FirstOrDefault(m => m.DeclaringType.Name != "GUIManager" && m.DeclaringType.Name != "GUIMain") as MethodInfo;
 			if (caller == null) return null;
-			var classes = Instructions(caller).Select(x => Callee(caller, x)).Where(m => m != null && m.IsStatic && dialog.IsAssignableFrom(m.DeclaringType)
-				&& m.DeclaringType != dialog && !m.DeclaringType.IsAbstract).Select(m => m.DeclaringType).Distinct().ToList();
+			var classes = Instructions(caller).Select(x => Callee(caller, x)).Where(m => m != null && m.IsStatic).Select(m => m.DeclaringType)
+				.Concat(Instructions(caller).Where(x => x.Key == OpCodes.Stsfld).Select(x => Field(caller, x.Value)?.DeclaringType))
+				.Where(t => t != null && dialog.IsAssignableFrom(t) && t != dialog && !t.IsAbstract).Distinct().ToList();
 			return classes.Count == 1 ? classes[0] : null;
 		}
 
