@@ -136,13 +136,15 @@ namespace GameServer
 			return c.S.LeagueBattles.Where(b => b.DefenderId == c.P.UserId).OrderByDescending(b => b.Id);
 		}
 
-		static JObject UserHeader(Player o, string idKey)
+		static JObject UserHeader(Player o, string idKey, int[] before = null, int[] after = null)
 		{
+			before = before ?? new[] { o.LeagueRank, o.LeaguePoint };
+			after = after ?? before;
 			return J(idKey, o.UserId, "nickname", o.Nickname, "rank", o.LeagueRank, "winLeaguePoint", LEAGUE_WIN_POINT, "loseLeaguePoint", LEAGUE_LOSE_POINT,
 				"defenseWinCount", o.DefenseWin, "defenseLoseCount", o.DefenseLose, "comment", o.LeagueComment,
 				"leaderMonsterId", LeagueMonsters(o, false).Select(m => m.MonsterId).DefaultIfEmpty(1).First(),
 				"deckMonsterList", new JArray(LeagueMonsters(o, false).Select(m => J("monsterId", m.MonsterId, "hiddenFlg", 0, "deathFlg", 0))),
-				"beforeRank", o.LeagueRank, "afterRank", o.LeagueRank, "beforeLeaguePoint", o.LeaguePoint, "afterLeaguePoint", o.LeaguePoint);
+				"beforeRank", before[0], "afterRank", after[0], "beforeLeaguePoint", before[1], "afterLeaguePoint", after[1]);
 		}
 
 		static JObject HistoryItem(Call c, LeagueBattle b, bool attack)
@@ -152,7 +154,8 @@ namespace GameServer
 			int minutes = (int)(DateTime.Now - b.Date).TotalMinutes;
 			return J("battleStatus", status, "battleHistoryId", b.Id, "battleDate", Time(b.Date), "agoTime", minutes < 1 ? "たった今" : minutes + "分前",
 				"isRevengeEnabled", !attack && !b.Revenged ? 1 : 0, "isReplayEnabled", 1, "isWinBattle", status == 1 ? 1 : 0,
-				"user", UserHeader(me, "userId"), "targetUser", UserHeader(other, "targetUserId"));
+				"user", UserHeader(me, "userId", attack ? b.AttackerBefore : b.DefenderBefore, attack ? b.AttackerAfter : b.DefenderAfter),
+				"targetUser", UserHeader(other, "targetUserId", attack ? b.DefenderBefore : b.AttackerBefore, attack ? b.DefenderAfter : b.AttackerAfter));
 		}
 
 		// 対戦: 1 BP を使い、先攻 (自分) と後攻が順に先頭の相手を攻撃する。全滅か最大ターンで終わる。
@@ -186,6 +189,7 @@ namespace GameServer
 			Func<Fighter[], double> left = s => s.Sum(f => f.Hp) / (double)Math.Max(1, s.Sum(f => f.MaxHp));
 			int status = left(sides[0]) > left(sides[1]) ? 1 : left(sides[0]) < left(sides[1]) ? 2 : 0;
 
+			int[] attackerBefore = { c.P.LeagueRank, c.P.LeaguePoint }, defenderBefore = { o.LeagueRank, o.LeaguePoint };
 			int move = status == 1 ? LEAGUE_WIN_POINT : status == 2 ? -LEAGUE_LOSE_POINT : 0;
 			c.P.LeaguePoint += move;
 			o.LeaguePoint -= status == 1 ? LEAGUE_LOSE_POINT : status == 2 ? -LEAGUE_WIN_POINT : 0;
@@ -205,9 +209,10 @@ namespace GameServer
 			c.P.MatchedOpponents.Remove(o.UserId);
 
 			var finish = J("user", new JArray(sides[0].Select(f => f.Finish())), "targetUser", new JArray(sides[1].Select(f => f.Finish())),
-				"userRank", c.P.LeagueRank, "userWinLeaguePoint", LEAGUE_WIN_POINT, "userLoseLeaguePoint", LEAGUE_LOSE_POINT,
-				"targetUserRank", o.LeagueRank, "targetUserWinLeaguePoint", LEAGUE_WIN_POINT, "targetUserLoseLeaguePoint", LEAGUE_LOSE_POINT);
+				"userRank", c.P.LeagueRank, "userWinLeaguePoint", LEAGUE_WIN_POINT, "userLoseLeaguePoint", -LEAGUE_LOSE_POINT,
+				"targetUserRank", o.LeagueRank, "targetUserWinLeaguePoint", LEAGUE_WIN_POINT, "targetUserLoseLeaguePoint", -LEAGUE_LOSE_POINT);	// 負けの移動は負の数 (結果画面が前の点をこれから逆算する)
 			var b = new LeagueBattle { Id = c.S.NewBattleHistoryId(), AttackerId = c.P.UserId, DefenderId = o.UserId, Status = status,
+				AttackerBefore = attackerBefore, AttackerAfter = new[] { c.P.LeagueRank, c.P.LeaguePoint }, DefenderBefore = defenderBefore, DefenderAfter = new[] { o.LeagueRank, o.LeaguePoint },
 				Detail = J("battleSetup", setup, "battleTurn", turns, "battleFinish", finish, "turn", turn) };
 			c.S.LeagueBattles.Add(b);
 			return J("battleSetup", setup, "battleTurn", turns, "battleFinish", finish, "turn", turn, "battleHistoryId", b.Id, "battleStatus", status,

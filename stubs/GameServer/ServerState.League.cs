@@ -14,6 +14,7 @@ namespace GameServer
 		public DateTime Date = DateTime.Now;
 		public bool Revenged;
 		public JObject Detail;								// battleSetup, battleTurn, battleFinish, turn (リプレイ用)
+		public int[] AttackerBefore, AttackerAfter, DefenderBefore, DefenderAfter;	// 各側の対戦前後の { rank, point } (戦歴用)
 	}
 
 	public partial class Player

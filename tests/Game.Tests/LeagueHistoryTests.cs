@@ -1,6 +1,7 @@
 // The league's history view (GUIViewColosseumLeagueHistorySelect) after a league battle: it opens on
 // its attack tab (the tab bar's first tab), its list panel builds a row per attack from the history
-// (GUIColosseumLeagueHistorySelectPanel.AllBuild), and a row opens the battle's detail dialog.
+// (GUIColosseumLeagueHistorySelectPanel.AllBuild) with the battle's points before and after, and a row opens
+// the battle's detail dialog.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,9 @@ public partial class ApiJobTests
 		var param = new APIAccessParameter { m_nColosseumLeagueUserId = data.leagueSearchResult.Items[0].UserId, m_naColosseumMonsterDeck = new ColosseumLeagueDisplayMonsterDeck() };
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_START, param));
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_GET_HISTORY));
+		// the row's points are the battle's own move, as its result gave it
+		ColosseumLeagueUserDetail own = data.leagueSummaryHistory.AttackHistory.Items[0].DetailOwn;
+		Assert.Equal(new[] { data.leagueBattleResult.BeforeLeaguePoint, data.leagueBattleResult.LeaguePoint }, new[] { own.BeforeLeaguePoint, own.AfterLeaguePoint });
 
 		FieldInfo screen = typeof(GUIMain).GetField("gUIScreen_", BindingFlags.Static | BindingFlags.NonPublic);
 		screen.SetValue(null, "UIColosseumLeagueTop");	// the view stays on the league top only
