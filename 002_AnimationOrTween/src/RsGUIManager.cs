@@ -126,7 +126,9 @@ public static class RsGUIManager
 			return null;
 		}
 		UIDialog top = dialogs.Count > 0 ? dialogs[dialogs.Count - 1] : null;
-		if (switchBack && top != null) {
+		// the connecting indicator (UIConnectingDialog, a communication dialog that must make no move) stands over
+		// the dialog below it, which it neither hides nor shows again: the room select's OnShown asks for the list once
+		if (switchBack && top != null && !(dialog is UIConnectingDialog)) {
 			top.callbackOnHidden = null;
 			top.Hide(true);
 		}
@@ -156,7 +158,7 @@ public static class RsGUIManager
 		};
 		dialog.Hide(true);
 		dialogs.RemoveAll(x => x == null);
-		if (switchBack && dialogs.Count > 0) {
+		if (switchBack && dialogs.Count > 0 && !(dialog is UIConnectingDialog)) {
 			dialogs[dialogs.Count - 1].Show(true);
 		}
 		if (dialogs.Count == 0) {

@@ -54,4 +54,23 @@ public partial class ApiJobTests
 		Assert.False(called);
 		Assert.DoesNotContain(server.Rooms.All.Values, r => r.Message == "もう一度");
 	}
+
+	// A room search (UIMultiPlayTopDialog.ButtonRoomSearch): the select dialog's OnShown connects the socket and asks for
+	// the room list; the connecting indicator over it does not show it again, so the list is asked for once.
+	[Fact]
+	public void ARoomSearchAsksForTheRoomListOnce()
+	{
+		new GameObject("APISocket").AddComponent<APISocket>();
+		new GameObject("APISocketMatching").AddComponent<APISocketMatching>();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_MULTI_INFO, new APIAccessParameter()));
+		int asked = 0;
+		server.Log = s => { if (s.Contains("120401")) Interlocked.Increment(ref asked); };
+		RsGUIManager.ReqDialog<UIMultiPlayRoomSelectDialog>("UIMultiPlayRoomSelectDialog");
+		for (int frame = 0; frame < 300; frame++)
+		{
+			EngineHost.Step();
+			Thread.Sleep(2);
+		}
+		Assert.Equal(1, asked);
+	}
 }
