@@ -99,11 +99,17 @@ static class Program
 		indicator.SetActive(true);
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");
-		GameObject socket = new GameObject("APISocket");
-		socket.AddComponent("APISocket");
-		socket.AddComponent("APISocketMatching");
-		socket.AddComponent("APISocketMultiBattle");
-		socket.AddComponent("HoldObject");		// kept across scene loads, as the scene's HoldObject keeps it: the multi-play battle uses it after GameBattle2 loads
+		// kept across scene loads, as the scene's HoldObject keeps it: the multi-play battle uses it after GameBattle2 loads;
+		// made once, so that the kept one serves after MEMain loads again (a second's APISocketMatching.Awake took the instance,
+		// then its HoldObject destroyed it, and the lobby's room requests ended with it)
+		if (UnityEngine.Object.FindObjectOfType(Type.GetType("APISocket, Assembly-CSharp")) == null)
+		{
+			GameObject socket = new GameObject("APISocket");
+			socket.AddComponent("APISocket");
+			socket.AddComponent("APISocketMatching");
+			socket.AddComponent("APISocketMultiBattle");
+			socket.AddComponent("HoldObject");
+		}
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
 		// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
 		Placeholder.Create("LifeIndicator", guiFace.GetType().Assembly.GetType("GUILifeIndicator")).transform.parent = indicator.transform;
