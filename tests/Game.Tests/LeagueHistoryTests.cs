@@ -41,4 +41,28 @@ public partial class ApiJobTests
 		}
 		finally { screen.SetValue(null, string.Empty); }
 	}
+
+	// The league top's ranking button (ButtonWebRanking): its dialog is the EndlessDialog whose view its caller names,
+	// and the view, shown, lists a row per ranked player
+	[Fact]
+	public void TheLeagueRankingDialogListsARowPerPlayer()
+	{
+		SceneMonsterManager();
+		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_GET_INFO));
+		var top = Placeholder.Create("UIColosseumLeagueTop", typeof(GUIScreenColosseumLeagueTop)).GetComponent<GUIScreenColosseumLeagueTop>();
+		top.showFlag = true;	// the league top shown: its accesses wait for that
+		top.ButtonWebRanking();
+		GameObject view = null;
+		for (int frame = 0; frame < 500 && view == null; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			view = GameObject.Find("BattleColosseumRankingDialog/View");
+		}
+		Assert.NotNull(view.transform.parent.GetComponent<EndlessDialog>());
+		view.GetComponent<GUIVIewBattleColosseumRanking>().ShowGUI();	// a popup that its prefab shows
+		var rows = view.GetComponentsInChildren<GUIListPartsBattleColosseumRanking>(true);
+		Assert.Equal(masterDataManager.Instance.colosseumQuestData.leagueRankings[0].rankings.Length, rows.Length);
+		Assert.True(rows.Length > 1);
+	}
 }

@@ -30,7 +30,7 @@ public partial class ApiJobTests
 		ColosseumLeagueBattleResult result = data.leagueBattleResult;
 		Assert.NotEmpty(result.DetailBattle.Turns);
 		Assert.Equal(bp - 1, data.leagueBp.Bp);
-		Assert.Equal(Math.Abs(result.MovePoint), Math.Abs(data.leagueHeader.LeaguePoint - point));	// won or lost
+		Assert.Equal(result.MovePoint, data.leagueHeader.LeaguePoint - point);	// won (+30) or lost (-15)
 		Assert.Equal(player.LeaguePoint, data.leagueHeader.LeaguePoint);
 
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_GET_HISTORY));
