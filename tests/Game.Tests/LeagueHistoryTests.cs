@@ -1,7 +1,7 @@
 // The league's history view (GUIViewColosseumLeagueHistorySelect) after a league battle: it opens on
 // its attack tab (the tab bar's first tab), its list panel builds a row per attack from the history
 // (GUIColosseumLeagueHistorySelectPanel.AllBuild) with the battle's points before and after, and a row opens
-// the battle's detail dialog.
+// the battle's detail dialog; and the league's ranking dialog.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
