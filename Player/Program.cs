@@ -71,6 +71,8 @@ static class Program
 		gui.camera.orthographicSize = 480f;
 		gui.AddComponent("GUIMain");
 		gui.AddComponent("GUIManager");
+		// the transfer code's requests and answers (GUITransfer, found by its static instance from the title's and the support's transfer dialogs)
+		gui.AddComponent("GUITransfer");
 		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
 		// the GUIFaceIndicator with its GUITitle, its top parts and its exp window
 		GameObject face = Child(gui, "FaceUI");
