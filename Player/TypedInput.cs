@@ -182,13 +182,13 @@ class TypedInput
 		return button;
 	}
 
-	// the on-screen keyboard that the game opened: TEXT written and the keyboard closed with done
+	// the on-screen keyboard that the game opened: TEXT typed, shown for a frame, then the keyboard done and closed
 	static IEnumerator<bool> TypeText(string text)
 	{
 		TouchScreenKeyboard keyboard = TouchScreenKeyboard.current;
 		if (keyboard == null || !keyboard.active) { Console.WriteLine("[input] no keyboard open"); yield break; }
-		keyboard.text = text;
-		keyboard.done = true;
+		keyboard.Type(text);
+		yield return true;
 		yield return true;
 	}
 

@@ -64,7 +64,7 @@ namespace UnityEngine
 
 	public enum TouchScreenKeyboardType { Default = 0 }
 
-	// the keyboard opens with its text and stays open until the Player or a test sets active, done and text
+	// the keyboard opens with its text and stays open until the user types (Type) or a test sets active, done and text
 	public class TouchScreenKeyboard
 	{
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
@@ -73,8 +73,12 @@ namespace UnityEngine
 		}
 		public static TouchScreenKeyboard current { get; private set; }
 		public string text { get; set; }
-		public bool active { get; set; }
-		public bool done { get; set; }
+		bool isActive, isDone;
+		int typedFrame = int.MaxValue - 1;
+		// what the user types: as on a phone, the text stands in the open keyboard for the next frame, then the keyboard is done and closed
+		public void Type(string typed) { text = typed; typedFrame = Time.frameCount; }
+		public bool active { get { return isActive && Time.frameCount <= typedFrame + 1; } set { isActive = value; } }
+		public bool done { get { return isDone || Time.frameCount > typedFrame + 1; } set { isDone = value; } }
 		public bool wasCanceled { get; set; }
 	}
 
