@@ -117,6 +117,8 @@ namespace GameServer
 				lock (State.Lock) State.AccountsByToken.TryGetValue(token, out acc);
 			if (acc == null)
 				return Error("E-AU02", "ユーザーが見つかりません。｜アプリを再起動してください。");
+			if (acc.Moved)
+				return Error("E-AL99", "データは他の端末に引き継がれました。");
 			// 署名はフォームの値 (デコードしたもの) の上にある
 			if (!OAuthCheck.Verify("POST", OriginalUrl(req), oauth, form, acc.TokenSecret))
 				return Error("E-AU01", "認証に失敗しました。｜アプリを再起動してください。");

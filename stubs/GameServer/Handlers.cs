@@ -164,8 +164,21 @@ namespace GameServer
 				c.P.Stamina = Math.Max(c.P.Stamina, c.P.StaminaMax);
 				return new JObject();
 			});
-			On("000102", (c, q) => J("transferCode", "T" + c.P.UserCode, "limitTime", Time(DateTime.Now.AddDays(7))));	// GET_TRANSFER_CODE
-			On("000103", (c, q) => throw new ApiError("E-TR01", "引き継ぎコードが正しくありません"));	// SEND_TRANSFER_CODE: 他の端末のデータは無い
+			On("000102", (c, q) => {												// GET_TRANSFER_CODE: a new code for this player
+				c.P.TransferCode = (10000000 + c.S.Roll(90000000)).ToString();
+				return J("transferCode", c.P.TransferCode, "limitTime", Time(DateTime.Now.AddDays(7)));
+			});
+			// SEND_TRANSFER_CODE: the player of that user code, with the code issued to it, moves to this device's uuid;
+			// the device that had it is told so (E-AL99) at its next request
+			On("000103", (c, q) => {
+				Player from = c.S.Players.Values.FirstOrDefault(x => x.UserCode == (string)q["transferUserId"]);
+				if (from == null || from.TransferCode == null || from.TransferCode != (string)q["transferCode"])
+					throw new ApiError("E-TF01", "引き継ぎIDかコードが正しくありません");	// (E-TR is the client's party error, sent to support)
+				foreach (var old in c.S.AccountsByUuid.Where(a => a.Value.UserId == from.UserId).ToList()) { old.Value.Moved = true; c.S.AccountsByUuid.Remove(old.Key); }
+				c.S.AccountsByUuid[(string)q["uuid"]] = new Account { UserId = from.UserId };
+				from.TransferCode = null;
+				return new JObject();
+			});
 			On("020302", (c, q) => throw new ApiError("E-PR01", "事前登録コードが正しくありません"));	// SEND_PRE_REGISTER_CODE
 			// GET_HELP_LIST: 二つのカテゴリと、その項目
 			On("130001", (c, q) => J(

@@ -15,6 +15,7 @@ namespace GameServer
 		public int UserId;
 		public string TokenKey;
 		public string TokenSecret;
+		public bool Moved;									// its player went to another device with the transfer code
 	}
 
 	public class OwnedMonster
@@ -51,6 +52,7 @@ namespace GameServer
 		public List<JObject> GachaHistory = new List<JObject>();
 		public int LastSequenceId;
 		public string LastRequest, LastReply;
+		public string TransferCode;							// the transfer code last issued (000102), used once
 	}
 
 	public partial class ServerState
