@@ -120,8 +120,8 @@ public class CommonDialog : GUICommonSelectPartsDialog
 			returnVal = idx;
 			ClosePanel (true);
 		});
-		showFlag = true;
-		gameObject.SetActive (true);
+		// 出す (継承先の ShowGUI が自分の部品を作る: CMDEndlessDungeonResult)
+		ShowGUI ();
 
 		if (!showAfter) {
 			ShowAfter ();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -241,6 +242,8 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 
 	/// <summary>
 	/// 共通部品を CommonUI から読み、parent (省略時は GUI の下) に置く。無い時は null。
+	/// 読んだのがビュー (画面のクラスの部品) なら、次のフレームまでにゲームのコードが出していなければ ShowGUI で出す
+	/// (呼び出し元は読んだ直後に自分の値を渡し、ビューは ShowGUI で自分の一覧や部品を作る)。
 	/// </summary>
 	public static GameObject LoadCommonGUI (string path, GameObject parent = null)
 	{
@@ -248,8 +251,21 @@ public class GUIManager : Singleton<GUIManager>, GUIBaseNotification
 		GameObject go = CreateObject (COMMON_PATH + path, name, typeof(Component), parent != null ? parent.transform : Root, Placeholder.PrefabClass (path));
 		if (go == null) {
 			Debug.LogWarning ("LoadCommonGUI: not found " + path);
+			return null;
+		}
+		GUIScreen view = go.GetComponent (typeof(GUIScreen)) as GUIScreen;
+		if (view != null && go.activeInHierarchy) {
+			view.StartCoroutine (ShowLoadedView (view));
 		}
 		return go;
+	}
+
+	private static IEnumerator ShowLoadedView (GUIScreen view)
+	{
+		yield return null;
+		if (view != null && !view.showFlag) {
+			view.ShowGUI ();
+		}
 	}
 
 	/// <summary>

@@ -1203,7 +1203,36 @@ namespace UnityEngine
 			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
 				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
 			found.RemoveAll(t => t.Name.StartsWith("GUIScreen"));	// a screen's own class (GUIScreenHelpTopicList, asked for as UIHelpTopicList) is no common part's
+			// a class that no other class looks up (GUIViewStageDungeon, an unused copy beside GUIViewStageDungeon2) is no
+			// prefab's, and a view's class (a screen's) is only a prefab's named as a view (Stage/Dungeon/View, not the list
+			// panel that the view loads beside it)
+			found.RemoveAll(t => !LookedUp().Contains(t) || (IsView(t) && !path.Substring(slash + 1).Contains("View")));
 			return found.Count == 1 ? found[0] : null;
+		}
+
+		static bool IsView(Type t)
+		{
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIScreen") return true;
+			return false;
+		}
+
+		// the classes that the game's code looks up on an object (GetComponent<T>) from another class
+		static HashSet<Type> lookedUp;
+		static HashSet<Type> LookedUp()
+		{
+			if (lookedUp != null) return lookedUp;
+			lookedUp = new HashSet<Type>();
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+				foreach (var m in t.GetMethods(all))
+					foreach (var ins in Instructions(m))
+					{
+						var callee = Callee(m, ins);
+						if (callee != null && callee.IsGenericMethod && callee.Name.StartsWith("GetComponent"))
+							foreach (var arg in callee.GetGenericArguments()) if (arg != t && arg != t.DeclaringType) lookedUp.Add(arg);
+					}
+			return lookedUp;
 		}
 
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside

@@ -119,13 +119,12 @@ public partial class ApiJobTests
 		Assert.Equal(new[] { 2, 3 }, world.dungeonResultData.EndlessRewards.Select(r => r.NeedFloorNum));
 		Assert.Equal(starPieces + 1 + 1, masterDataManager.Instance.userDataInfo.StarPiece);	// the floor 2 reward and the first clear's
 
-		// the reward dialog as the battle's end shows it, its view shown as its prefab shows it
+		// the reward dialog as the battle's end shows it, with the view it loads
 		StageScene();
 		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonReward");
 		EngineHost.Step();
-		GameObject view = GameObject.Find("GUI/CMDEndlessDungeonReward/View");
-		view.GetComponent<GUIViewEndless_Reward>().ShowGUI();
 		EngineHost.Step();
+		GameObject view = GameObject.Find("GUI/CMDEndlessDungeonReward/View");
 		Assert.Equal(3, view.GetComponentsInChildren<GUIPartsEndless_Reward>(true).Count(p => p.name.StartsWith("RewardList_")));
 
 		// the same floors again: nothing more

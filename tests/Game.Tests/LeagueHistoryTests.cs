@@ -25,7 +25,6 @@ public partial class ApiJobTests
 			GameObject go = GUIManager.LoadCommonGUI("Colosseum/UIColosseumLeagueHistorySelectView", client.gameObject);
 			EngineHost.Step();		// the tab bar's Start selects its first tab
 			var view = go.GetComponent<GUIViewColosseumLeagueHistorySelect>();
-			view.ShowGUI();
 			view.FinishShow();		// the end of the opening, which the missing prefab's animation calls
 			Transform panel = go.transform.Find("UIColosseumLeagueHistorySelectListPanel");
 			Assert.Single(data.leagueSummaryHistory.AttackHistory.Items);

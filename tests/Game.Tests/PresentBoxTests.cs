@@ -13,8 +13,6 @@ public class PresentBoxTests
 	{
 		GameObject gui = GuiTests.Scene();
 		GameObject box = GUIManager.LoadCommonGUI("PresentBox/GUIViewPresentBox", gui);
-		EngineHost.Step();
-		box.GetComponent<GUIViewPresentBox>().ShowGUI();
 		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
 		Assert.Equal(-200f, box.transform.position.z);
 		int answer = -1;

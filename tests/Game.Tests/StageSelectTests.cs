@@ -68,8 +68,8 @@ public partial class ApiJobTests
 		EngineHost.Step();
 	}
 
-	// the stage select from the world, as its own code runs it: the first area, the dungeon list (its view shown as the
-	// missing prefab would, the stage's star tapped), then a dungeon's row and its party panel
+	// the stage select from the world, as its own code runs it: the first area, the dungeon list (the stage's star
+	// tapped), then a dungeon's row and its party panel
 	static void DungeonParty(int dungeonId)
 	{
 		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
@@ -81,14 +81,11 @@ public partial class ApiJobTests
 			EngineHost.Step();
 			System.Threading.Thread.Sleep(2);
 			if (frame == 300) GUIScreenStageSelect.instance.AutoMoveToArea(0);
-			if (frame == 450) GUIScreenStageCommon.commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>().ShowGUI();
 			if (frame == 460) GameObject.Find("area" + ServerState.STAGE_ID).GetComponent<GUIStageCollider>().OnTouchEnded(new Touch(), Vector2.zero, true);
 			if (frame > 460 && chosen < 0 && GUIScreenStageCommon.commonInst.state == StageSelectState.DUNGEON_LIST && !GUIScreenStageCommon.isInTransition)
 			{
 				chosen = frame;
 				GUIScreenStageCommon.ListPartsSelected(masterDataManager.Instance.worldQuestData.GetUserDungeonData(dungeonId));
-				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowGUI");
-				GUIScreenStageCommon.commonInst.viewDic["Party"].SendMessage("ShowParty");
 			}
 		}
 	}

@@ -150,13 +150,12 @@ public class StoryTests : IDisposable
 			Frames(() => done, 500);
 			Assert.Equal(2, masterDataManager.Instance.userEtcData.helpCategorys.Length);
 
-			// the option top's help button, then the view's ShowGUI (the prefab's part)
+			// the option top's help button: the view loaded is shown at the next frame
 			GUIManager.LoadGUI("UIOptionTop");
 			var top = (GUIScreenOptionTop)GUIManager.GetGUI("UIOptionTop");
 			top.gameObject.SetActive(true);
 			top.btnEventPushOption4();
 			EngineHost.Step();
-			GUIViewHelpList.instance.ShowGUI();
 			// the rows the list made from its template, one a category
 			var categories = GUIViewHelpList.instance.GetComponentsInChildren<GUIHelpBaseListPart>(true).Where(c => c.name.EndsWith("(Clone)")).ToArray();
 			Assert.Equal(2, categories.Length);
