@@ -120,13 +120,26 @@ public class CommonDialog : GUICommonSelectPartsDialog
 			returnVal = idx;
 			ClosePanel (true);
 		});
-		// 出す (継承先の ShowGUI が自分の部品を作る: CMDEndlessDungeonResult)
-		ShowGUI ();
+		showFlag = true;
+		gameObject.SetActive (true);
+		StartCoroutine (ShowNextFrame ());
 
 		if (!showAfter) {
 			ShowAfter ();
 		} else {
 			transform.localScale = new Vector3 (0f, 0f, showScale.z);
+		}
+	}
+
+	/// <summary>
+	/// 開いた次のフレーム、開いた側が値を渡し終えてから、継承先の ShowGUI で自分の部品を整える
+	/// (CMDEndlessDungeonResult: 開いた側が渡した最高点を出す)。
+	/// </summary>
+	private IEnumerator ShowNextFrame ()
+	{
+		yield return null;
+		if (showFlag) {
+			ShowGUI ();
 		}
 	}
 

@@ -1189,7 +1189,7 @@ namespace UnityEngine
 			int slash = path.LastIndexOf('/');
 			if (slash <= 0) return null;
 			string folder = path.Substring(0, slash + 1);
-			Type given = StaticsGiven(path.Substring(slash + 1));
+			Type given = StaticsGiven(path.Substring(slash + 1)) ?? KeptClass(path);
 			if (given != null) return given;
 			if (paths == null)
 			{
@@ -1216,8 +1216,10 @@ namespace UnityEngine
 			return false;
 		}
 
-		// the classes that the game's code looks up on an object (GetComponent<T>) from another class
+		// the classes that the game's code looks up on an object (GetComponent<T>) from another class, and those looked up
+		// on the object that a field holds (GUIScreenStageCommon.PartySetDialog: GUIViewEndlessPartySet)
 		static HashSet<Type> lookedUp;
+		static readonly Dictionary<FieldInfo, HashSet<Type>> lookedUpOnField = new Dictionary<FieldInfo, HashSet<Type>>();
 		static HashSet<Type> LookedUp()
 		{
 			if (lookedUp != null) return lookedUp;
@@ -1226,13 +1228,50 @@ namespace UnityEngine
 			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
 				foreach (var m in t.GetMethods(all))
+				{
+					FieldInfo read = null;
 					foreach (var ins in Instructions(m))
 					{
 						var callee = Callee(m, ins);
 						if (callee != null && callee.IsGenericMethod && callee.Name.StartsWith("GetComponent"))
-							foreach (var arg in callee.GetGenericArguments()) if (arg != t && arg != t.DeclaringType) lookedUp.Add(arg);
+							foreach (var arg in callee.GetGenericArguments())
+							{
+								if (arg != t && arg != t.DeclaringType) lookedUp.Add(arg);
+								if (read == null || callee.Name != "GetComponent") continue;
+								if (!lookedUpOnField.ContainsKey(read)) lookedUpOnField[read] = new HashSet<Type>();
+								lookedUpOnField[read].Add(arg);
+							}
+						read = ins.Key == OpCodes.Ldfld || ins.Key == OpCodes.Ldsfld ? Field(m, ins.Value) : null;
 					}
+				}
 			return lookedUp;
+		}
+
+		// a class-less prefab that its caller keeps in a field (GUIScreenStageCommon.ShowPartySetDialog: PartySetDialog =
+		// LoadCommonGUI("Stage/Endless/PartyView")) is of the one class that the code looks up on that field, where no
+		// other class derives from it (not the base GUICommonMultiViewAppend that a caller handles several views by)
+		static Type KeptClass(string path)
+		{
+			var caller = GameFrames().FirstOrDefault(m => m.DeclaringType.Name != "GUIManager");
+			if (caller == null) return null;
+			var ins = Instructions(caller).ToList();
+			for (int i = 0; i < ins.Count; i++)
+			{
+				if (ins[i].Key != OpCodes.Ldstr || caller.Module.ResolveString(ins[i].Value) != path) continue;
+				for (int j = i + 1; j < ins.Count && j < i + 8; j++)
+				{
+					if (ins[j].Key != OpCodes.Stfld && ins[j].Key != OpCodes.Stsfld) continue;
+					var kept = Field(caller, ins[j].Value);
+					HashSet<Type> found;
+					LookedUp();
+					if (kept == null || !lookedUpOnField.TryGetValue(kept, out found) || found.Count != 1) return null;
+					var type = found.First();
+					bool based = type.Assembly.GetTypes().Any(x => x != type && type.IsAssignableFrom(x));
+					return !based && IsPart(type, false, true) ? type : null;
+				}
+				return null;
+			}
+			return null;
 		}
 
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside

@@ -4,7 +4,8 @@
 // with the three parties of the server's endless decks, whose battle start saves them and starts the endless run
 // of that dungeon; the end of a run (090203) brings the rewards of the floors reached for the first time, read
 // from the reward master into the result, given once (star pieces in the next user info), and the reward dialog
-// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards.
+// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards; the result dialog
+// (CMDEndlessDungeonResult) shows the best score that the battle's end gives it after opening it.
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -132,5 +133,17 @@ public partial class ApiJobTests
 		Assert.Equal("ok", Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, run));
 		Assert.Empty(world.dungeonResultData.EndlessRewards);
 		Assert.Equal(starPieces + 2, masterDataManager.Instance.userDataInfo.StarPiece);
+	}
+
+	[Fact]
+	public void TheEndlessResultShowsTheBestScoreGivenAfterItOpens()
+	{
+		StageScene();
+		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonResult");
+		CMDEndlessDungeonResult.instance.oldMaxScore = 12;	// as GameBattle2.15 gives it, after the dialog opens
+		EngineHost.Step();
+		EngineHost.Step();
+		var best = (GameStringsFont)typeof(CMDEndlessDungeonResult).GetField("TEXT_MAX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(CMDEndlessDungeonResult.instance);
+		Assert.Equal("12", best.text);
 	}
 }
