@@ -1203,10 +1203,11 @@ namespace UnityEngine
 			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
 				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
 			found.RemoveAll(t => t.Name.StartsWith("GUIScreen"));	// a screen's own class (GUIScreenHelpTopicList, asked for as UIHelpTopicList) is no common part's
-			// a class that no other class looks up (GUIViewStageDungeon, an unused copy beside GUIViewStageDungeon2) is no
-			// prefab's, and a view's class (a screen's) is only a prefab's named as a view (Stage/Dungeon/View, not the list
-			// panel that the view loads beside it)
-			found.RemoveAll(t => !LookedUp().Contains(t) || (IsView(t) && !path.Substring(slash + 1).Contains("View")));
+			// a view's class (a screen's) is only a prefab's named as a view (Stage/Dungeon/View, not the list panel that the
+			// view loads beside it); of several, one that no other class looks up (GUIViewStageDungeon, an unused copy beside
+			// GUIViewStageDungeon2) is none
+			found.RemoveAll(t => IsView(t) && !path.Substring(slash + 1).Contains("View"));
+			if (found.Count > 1) found.RemoveAll(t => !LookedUp().Contains(t));
 			return found.Count == 1 ? found[0] : null;
 		}
 

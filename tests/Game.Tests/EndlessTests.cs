@@ -49,7 +49,6 @@ public partial class ApiJobTests
 			view = GameObject.Find("GUI/EndlessDialog/View");
 		}
 		Assert.NotNull(view);
-		view.GetComponent<GUIVIewEndlesDungeonRanking>().ShowGUI();	// a popup that its prefab shows
 		EngineHost.Step();
 		var rows = view.GetComponentsInChildren<GUIListPartsEndlessDungeonRanking>(true);
 		Assert.Equal(masterDataManager.Instance.worldQuestData.rankingEndlessListItemsForAll.Length, rows.Length);
@@ -86,7 +85,6 @@ public partial class ApiJobTests
 		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
 		Assert.Equal(row.DungeonID, GUIScreenStageSelectEndless.instance.DungeonID);
 		GUIViewEndlessPartySet party = GUIScreenStageCommon.commonInst.PartySetDialog.GetComponent<GUIViewEndlessPartySet>();
-		party.ShowGUI();	// the popup's prefab shows it
 		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
 		for (int i = 1; i <= 3; i++)
 			Assert.Equal(3, party.transform.Find("set_party" + i).GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("MonsterIcon_")));
