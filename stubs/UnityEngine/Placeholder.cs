@@ -1191,7 +1191,7 @@ namespace UnityEngine
 			int slash = path.LastIndexOf('/');
 			if (slash <= 0) return null;
 			string folder = path.Substring(0, slash + 1);
-			Type given = StaticsGiven(path.Substring(slash + 1));
+			Type given = StaticsGiven(path.Substring(slash + 1)) ?? KeptClass(path);
 			if (given != null) return given;
 			if (paths == null)
 			{
@@ -1205,7 +1205,76 @@ namespace UnityEngine
 			var found = paths.Where(kv => !kv.Value.Contains(path) && kv.Value.Count(x => x.StartsWith(folder) && x.IndexOf('/', folder.Length) < 0) >= 2)
 				.Select(kv => kv.Key).Where(t => IsPart(t)).ToList();
 			found.RemoveAll(t => t.Name.StartsWith("GUIScreen"));	// a screen's own class (GUIScreenHelpTopicList, asked for as UIHelpTopicList) is no common part's
+			// a view's class (a screen's) is only a prefab's named as a view (Stage/Dungeon/View, not the list panel that the
+			// view loads beside it); of several, one that no other class looks up (GUIViewStageDungeon, an unused copy beside
+			// GUIViewStageDungeon2) is none
+			found.RemoveAll(t => IsView(t) && !path.Substring(slash + 1).Contains("View"));
+			if (found.Count > 1) found.RemoveAll(t => !LookedUp().Contains(t));
 			return found.Count == 1 ? found[0] : null;
+		}
+
+		static bool IsView(Type t)
+		{
+			for (; t != null; t = t.BaseType) if (t.Name == "GUIScreen") return true;
+			return false;
+		}
+
+		// the classes that the game's code looks up on an object (GetComponent<T>) from another class, and those looked up
+		// on the object that a field holds (GUIScreenStageCommon.PartySetDialog: GUIViewEndlessPartySet)
+		static HashSet<Type> lookedUp;
+		static readonly Dictionary<FieldInfo, HashSet<Type>> lookedUpOnField = new Dictionary<FieldInfo, HashSet<Type>>();
+		static HashSet<Type> LookedUp()
+		{
+			if (lookedUp != null) return lookedUp;
+			lookedUp = new HashSet<Type>();
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp")
+				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } }))
+				foreach (var m in t.GetMethods(all))
+				{
+					FieldInfo read = null;
+					foreach (var ins in Instructions(m))
+					{
+						var callee = Callee(m, ins);
+						if (callee != null && callee.IsGenericMethod && callee.Name.StartsWith("GetComponent"))
+							foreach (var arg in callee.GetGenericArguments())
+							{
+								if (arg != t && arg != t.DeclaringType) lookedUp.Add(arg);
+								if (read == null || callee.Name != "GetComponent") continue;
+								if (!lookedUpOnField.ContainsKey(read)) lookedUpOnField[read] = new HashSet<Type>();
+								lookedUpOnField[read].Add(arg);
+							}
+						read = ins.Key == OpCodes.Ldfld || ins.Key == OpCodes.Ldsfld ? Field(m, ins.Value) : null;
+					}
+				}
+			return lookedUp;
+		}
+
+		// a class-less prefab that its caller keeps in a field (GUIScreenStageCommon.ShowPartySetDialog: PartySetDialog =
+		// LoadCommonGUI("Stage/Endless/PartyView")) is of the one class that the code looks up on that field, where no
+		// other class derives from it (not the base GUICommonMultiViewAppend that a caller handles several views by)
+		static Type KeptClass(string path)
+		{
+			var caller = GameFrames().FirstOrDefault(m => m.DeclaringType.Name != "GUIManager");
+			if (caller == null) return null;
+			var ins = Instructions(caller).ToList();
+			for (int i = 0; i < ins.Count; i++)
+			{
+				if (ins[i].Key != OpCodes.Ldstr || caller.Module.ResolveString(ins[i].Value) != path) continue;
+				for (int j = i + 1; j < ins.Count && j < i + 8; j++)
+				{
+					if (ins[j].Key != OpCodes.Stfld && ins[j].Key != OpCodes.Stsfld) continue;
+					var kept = Field(caller, ins[j].Value);
+					HashSet<Type> found;
+					LookedUp();
+					if (kept == null || !lookedUpOnField.TryGetValue(kept, out found) || found.Count != 1) return null;
+					var type = found.First();
+					bool based = type.Assembly.GetTypes().Any(x => x != type && type.IsAssignableFrom(x));
+					return !based && IsPart(type, false, true) ? type : null;
+				}
+				return null;
+			}
+			return null;
 		}
 
 		// a later copy of a one-of-a-kind that a screen's prefab holds (the endless screen's GUIEventFaceIndicator beside

@@ -4,7 +4,8 @@
 // with the three parties of the server's endless decks, whose battle start saves them and starts the endless run
 // of that dungeon; the end of a run (090203) brings the rewards of the floors reached for the first time, read
 // from the reward master into the result, given once (star pieces in the next user info), and the reward dialog
-// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards; a run that ends before
+// that the battle's end opens (CMDEndlessDungeonReward) lists the dungeon's floor rewards; the result dialog
+// (CMDEndlessDungeonResult) shows the best score that the battle's end gives it after opening it; a run that ends before
 // its dungeon's last floor is lost (no clear bonus) and the endless ranking shows its floor. A first visit runs the
 // tutorial script shipped under Resources/ to its end, which opens the help window (closed, it opens the main menu).
 using System.Linq;
@@ -50,7 +51,6 @@ public partial class ApiJobTests
 			view = GameObject.Find("GUI/EndlessDialog/View");
 		}
 		Assert.NotNull(view);
-		view.GetComponent<GUIVIewEndlesDungeonRanking>().ShowGUI();	// a popup that its prefab shows
 		EngineHost.Step();
 		var rows = view.GetComponentsInChildren<GUIListPartsEndlessDungeonRanking>(true);
 		Assert.Equal(masterDataManager.Instance.worldQuestData.rankingEndlessListItemsForAll.Length, rows.Length);
@@ -115,7 +115,6 @@ public partial class ApiJobTests
 		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
 		Assert.Equal(row.DungeonID, GUIScreenStageSelectEndless.instance.DungeonID);
 		GUIViewEndlessPartySet party = GUIScreenStageCommon.commonInst.PartySetDialog.GetComponent<GUIViewEndlessPartySet>();
-		party.ShowGUI();	// the popup's prefab shows it
 		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
 		for (int i = 1; i <= 3; i++)
 			Assert.Equal(3, party.transform.Find("set_party" + i).GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("MonsterIcon_")));
@@ -149,13 +148,12 @@ public partial class ApiJobTests
 		Assert.Equal(new[] { 2, 3 }, world.dungeonResultData.EndlessRewards.Select(r => r.NeedFloorNum));
 		Assert.Equal(starPieces + 1 + 1, masterDataManager.Instance.userDataInfo.StarPiece);	// the floor 2 reward and the first clear's
 
-		// the reward dialog as the battle's end shows it, its view shown as its prefab shows it
+		// the reward dialog as the battle's end shows it, with the view it loads
 		StageScene();
 		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonReward");
 		EngineHost.Step();
-		GameObject view = GameObject.Find("GUI/CMDEndlessDungeonReward/View");
-		view.GetComponent<GUIViewEndless_Reward>().ShowGUI();
 		EngineHost.Step();
+		GameObject view = GameObject.Find("GUI/CMDEndlessDungeonReward/View");
 		Assert.Equal(3, view.GetComponentsInChildren<GUIPartsEndless_Reward>(true).Count(p => p.name.StartsWith("RewardList_")));
 
 		// the same floors again: nothing more
@@ -184,5 +182,17 @@ public partial class ApiJobTests
 
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_RANKING_LIST));
 		Assert.Equal(1, masterDataManager.Instance.worldQuestData.playerEndlessRankForAll.Score);
+	}
+
+	[Fact]
+	public void TheEndlessResultShowsTheBestScoreGivenAfterItOpens()
+	{
+		StageScene();
+		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonResult");
+		CMDEndlessDungeonResult.instance.oldMaxScore = 12;	// as GameBattle2.15 gives it, after the dialog opens
+		EngineHost.Step();
+		EngineHost.Step();
+		var best = (GameStringsFont)typeof(CMDEndlessDungeonResult).GetField("TEXT_MAX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(CMDEndlessDungeonResult.instance);
+		Assert.Equal("12", best.text);
 	}
 }
