@@ -42,7 +42,7 @@ public partial class ApiJobTests
 	}
 
 	// The league top's ranking button (ButtonWebRanking): its dialog is the EndlessDialog whose view its caller names,
-	// and the view, shown, lists a row per ranked player
+	// and the view, shown by GUIManager, lists a row per ranked player
 	[Fact]
 	public void TheLeagueRankingDialogListsARowPerPlayer()
 	{
@@ -59,7 +59,7 @@ public partial class ApiJobTests
 			view = GameObject.Find("BattleColosseumRankingDialog/View");
 		}
 		Assert.NotNull(view.transform.parent.GetComponent<EndlessDialog>());
-		view.GetComponent<GUIVIewBattleColosseumRanking>().ShowGUI();	// a popup that its prefab shows
+		EngineHost.Step();	// the loaded view is shown at the next frame
 		var rows = view.GetComponentsInChildren<GUIListPartsBattleColosseumRanking>(true);
 		Assert.Equal(masterDataManager.Instance.colosseumQuestData.leagueRankings[0].rankings.Length, rows.Length);
 		Assert.True(rows.Length > 1);
