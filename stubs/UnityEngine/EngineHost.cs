@@ -400,7 +400,9 @@ namespace UnityEngine
 				var methods = Find(c.GetType(), name);
 				if (methods.Length == 0) continue;
 				any = true;
-				var m = methods.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)) ?? methods[0];
+				// (of overloads, the one whose parameter takes the value: GUITripleTab.SelectTab(GUICollider) beside SelectTab(int))
+				var m = methods.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+					?? methods.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)) ?? methods[0];
 				var r = Invoke(c, m, value) as IEnumerator;
 				if (r != null) c.StartCoroutine(r);
 			}

@@ -159,6 +159,7 @@ namespace UnityEngine
 			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
+				ownClass.Add(go, type);
 				OtherPage(go.AddComponent(type), name);
 				NamedChildren(go.transform, type);
 				foreach (var part in ChildParts(type))
@@ -243,7 +244,7 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>> madeBlanks = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>>();
 		internal static Component Blank(GameObject go, Type type)
 		{
-			if (!IsPart(type) || AddedByName(type)) return null;
+			if (!IsPart(type) || AddedByName(type) || OtherView(go, type)) return null;
 			type = CallerCast(type) ?? type;
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
@@ -292,6 +293,20 @@ namespace UnityEngine
 			// the copy's parts: its own part looked up now awakes at once
 			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a prefab made for a view class of its own (GUIViewNews) holds no other view of its kind (a class beside it under a
+		// common base below GUIBase: GUIViewHelpList, both GUICommonMultiView): GUIScreenOptionTop.OpenDialog looks that up
+		// on each popup it loads, and Unity answers null where the prefab holds none
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type> ownClass = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type>();
+		static bool OtherView(GameObject go, Type type)
+		{
+			Type own;
+			if (!ownClass.TryGetValue(go, out own) || own.IsAssignableFrom(type) || type.IsAssignableFrom(own)) return false;
+			var common = own.BaseType;
+			while (common != null && !common.IsAssignableFrom(type)) common = common.BaseType;
+			for (var t = common; t != null && t.Assembly == own.Assembly; t = t.BaseType) if (t.BaseType?.Name == "GUIBase") return true;
+			return false;
 		}
 
 		// a blank object that the calling method looks up several part classes on in turn (GUIScreenAnimation.InitAnime:
@@ -413,6 +428,16 @@ namespace UnityEngine
 			return d;
 		}
 
+		// a blank asset of the class, marked as one (IsBlank: a blank atlas holds each sprite asked for)
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Object, Object> blankAssets = new System.Runtime.CompilerServices.ConditionalWeakTable<Object, Object>();
+		static object BlankAsset(Type t)
+		{
+			var asset = (Object)Activator.CreateInstance(t);
+			blankAssets.Add(asset, asset);
+			return asset;
+		}
+		public static bool IsBlank(Object asset) { Object o; return asset != null && blankAssets.TryGetValue(asset, out o); }
+
 		// objects: GameObject and Transform fields too (not for a part made to answer a look-up: there they
 		// are references to other objects, which a prefab may leave empty)
 		static void Fill(Component c, bool objects = true)
@@ -423,7 +448,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
-						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+						f.SetValue(c, BlankAsset(f.FieldType));
 			if (Depth(c.transform) >= DEPTH) return;
 			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
@@ -468,7 +493,7 @@ namespace UnityEngine
 					var ft = f.FieldType;
 					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, GUIScreenMonsterShakeSSAnimation.particleMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
-						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
+						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : BlankAsset(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
@@ -478,7 +503,9 @@ namespace UnityEngine
 						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
 						for (int n = ListLength(f), i = 0; i < n; i++)
 						{
-							var element = BlankChild(c.transform, TabName(c, i) ?? (n > 1 ? f.Name + i : f.Name));
+							string tab = et == typeof(GameObject) ? TabName(c, i) : null;
+							var element = BlankChild(c.transform, tab ?? (n > 1 ? f.Name + i : f.Name));
+							if (tab != null) TabButton(c, element.gameObject);
 							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
 						}
 						f.SetValue(c, list);
@@ -511,7 +538,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					if (Ungiven(c, f)) continue;
 					// a scene's or prefab's asset (GameBattle2._ssDatabase) is a blank asset of its class
-					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, BlankAsset(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					// a field of the game's class of a part above (gb2MultiPlayQuestScore.ScriptGameBattle2: the battle whose result window
@@ -966,13 +993,30 @@ namespace UnityEngine
 				for (int k = 0; k + 1 < ins.Count && method == null; k++)
 					if (ins[k].Key == OpCodes.Ldstr && ins[k + 1].Key == OpCodes.Stfld && Field(m, ins[k + 1].Value) == invoke) method = m.Module.ResolveString(ins[k].Value);
 			}
-			var receiver = method == null ? null : owner.GetType().GetMethods(all).FirstOrDefault(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject));
-			if (receiver == null) return null;
-			var code = Instructions(receiver).ToList();
-			var names = new List<string>();
-			for (int k = 0; k + 1 < code.Count; k++)
-				if (code[k].Key == OpCodes.Ldstr && Callee(receiver, code[k + 1].Value)?.Name == "op_Equality") names.Add(receiver.Module.ResolveString(code[k].Value));
+			Func<MethodInfo, List<string>> compared = m => { var code = Instructions(m).ToList(); return Enumerable.Range(0, Math.Max(0, code.Count - 1))
+				.Where(k => code[k].Key == OpCodes.Ldstr && Callee(m, code[k + 1].Value)?.Name == "op_Equality").Select(k => m.Module.ResolveString(code[k].Value)).ToList(); };
+			var takers = owner.GetType().GetMethods(all).Where(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject) && (method != null ? m.Name == method : compared(m).Count > 1)).ToList();
+			if (takers.Count != 1) return null;
+			// (where the owner's code names no such method, GUIScreenFriend.ActionTab, the prefab names its one method that takes a
+			// tab and compares its name, and the tab bar calls it on the owner)
+			if (method == null && i == 0)
+			{
+				invoke.SetValue(tabs, takers[0].Name);
+				tabs.GetType().GetField("CallBackClass")?.SetValue(tabs, owner.gameObject);
+			}
+			var names = compared(takers[0]);
 			return i < names.Count ? names[i] : null;
+		}
+		// and each is a button of the bar (GUITripleTab.DisableCollider reads its GUICollider) that sends the bar its method
+		// taking the button (SelectTab(GUICollider)), as the prefab wires its tabs
+		static void TabButton(Component bar, GameObject tab)
+		{
+			Func<Type, bool> button = t => { for (; t != null; t = t.BaseType) if (t.Name == "GUICollider") return true; return false; };
+			var select = bar.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.GetParameters().Length == 1 && button(m.GetParameters()[0].ParameterType));
+			if (select == null) return;
+			var part = tab.AddComponent(select.GetParameters()[0].ParameterType);
+			part.GetType().GetField("CallBackClass")?.SetValue(part, bar.gameObject);
+			part.GetType().GetField("MethodToInvoke")?.SetValue(part, select.Name);
 		}
 		static FieldInfo Field(MethodBase m, int token) { try { return m.Module.ResolveField(token); } catch (ArgumentException) { return null; } }
 

@@ -18,13 +18,19 @@ public class exAtlas : ScriptableObject
 	public Material material;
 	public Texture2D texture;
 
-	// -1 when no element has this name
+	// -1 when no element has this name; a blank atlas (Placeholder.IsBlank, in place of a prefab's) holds each sprite
+	// the code names, one unit square as a blank plane is (GUIUtilButton.ChangeSpriteAndBoxCollider sizes its button by it)
 	public int GetIndexByName(string name)
 	{
 		for (int i = 0; i < elements.Length; ++i) {
 			if (elements[i] != null && elements[i].name == name) {
 				return i;
 			}
+		}
+		if (Placeholder.IsBlank(this)) {
+			System.Array.Resize(ref elements, elements.Length + 1);
+			elements[elements.Length - 1] = new Element { name = name, originalWidth = 1, originalHeight = 1, trimRect = new Rect(0f, 0f, 1f, 1f) };
+			return elements.Length - 1;
 		}
 		return -1;
 	}
