@@ -662,7 +662,8 @@ namespace UnityEngine
 					if (t.children.Any(c => c.name == n)) continue;
 					var child = BlankChild(t, n);
 					child.gameObject.SetActive(false);
-					foreach (var type in parts) Fill(child.gameObject.AddComponent(type));
+					// (with the children its row class's InitChild compares, as the template row holds them: GUIListPartsNewsDialog's title)
+					foreach (var type in parts) { Fill(child.gameObject.AddComponent(type)); NamedChildren(child, type); }
 					child.gameObject.SetActive(true);
 				}
 			}
