@@ -246,6 +246,8 @@ namespace UnityEngine
 		{
 			if (!IsPart(type) || AddedByName(type) || OtherView(go, type)) return null;
 			type = CallerCast(type) ?? type;
+			// (a GUI part's touch area is a box, as GUIManager and GUICollider read it: GUIHelpBaseListPart's collider.bounds)
+			if (type == typeof(Collider)) type = typeof(BoxCollider);
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
 			// (one of several classes that the caller looks up in turn: the one the screen runs, on a child; Screened)
@@ -275,6 +277,14 @@ namespace UnityEngine
 			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			madeBlanks.GetOrCreateValue(go).Add(c);
+			// a list's row or its row template (the panel's selectParts, whose collider GetSelectCollider takes) has the touch area of a row's art, whose size the list's
+			// layout reads for its rows' pitch (GUISelectPanelParts.selectCollider.height + verticalMargin): a blank one is a
+			// 64-unit square, so that rows stand apart on the screen and each takes its own taps
+			// (a row under another row, HELPTOPIC_TEXT with the help row's class, is none of a list's rows)
+			Func<Transform, bool> row = t => t.gameObject.Live().Any(x => IsRow(x.GetType()));
+			bool inRow = false;
+			for (var up = go.transform.parent; up != null && !inRow; up = up.parent) inRow = row(up);
+			if (c is BoxCollider box && !inRow && (row(go.transform) || GameFrames().Any(m => m.Name == "GetSelectCollider"))) box.size = new Vector3(64f, 64f, 1f);
 			PlayOnce(go, c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
@@ -553,6 +563,9 @@ namespace UnityEngine
 					else if (ft == typeof(Transform)) f.SetValue(c, child);
 					else
 					{
+						// (a list panel lays its rows out around its own place and reads its view's rectangle at the view's place,
+						// GUISelectPanel.SetParentListView: it stands at its parent's place, not off the screen)
+						for (var b = ft; b != null; b = b.BaseType) if (b.Name == "GUISelectPanel") child.localPosition = Vector3.zero;
 						var part = child.gameObject.AddComponent(ft);
 						Fill(part, objects);
 						f.SetValue(c, part);
