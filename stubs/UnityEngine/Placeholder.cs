@@ -417,13 +417,14 @@ namespace UnityEngine
 		}
 
 		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
+		// (72 units apart: a blank row's touch area is 64 wide)
 		static int blankChildren;
 		internal static Transform BlankChild(Transform parent, string name)
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
 			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
-			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			var at = new Vector3(1000f + 72f * blankChildren++, 0f, parent.position.z);
 			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
 			else child.transform.position = at;
 			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
