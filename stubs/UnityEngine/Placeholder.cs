@@ -14,7 +14,8 @@
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
 // children the code walks holds the children the walking method compares names with (Walked), and a sound
 // that is not here is a blank clip (IsSound, Sound); of several part classes that the caller looks up in turn on one
-// blank, it holds only the one whose code names the screen shown, on a child (Screened). Every other object keeps the engine's answers.
+// blank, it holds only the one whose code names the screen shown, on a child (Screened); a prefab of one view class holds
+// no other view of its kind (OtherView). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -246,8 +247,6 @@ namespace UnityEngine
 		{
 			if (!IsPart(type) || AddedByName(type) || OtherView(go, type)) return null;
 			type = CallerCast(type) ?? type;
-			// (a GUI part's touch area is a box, as GUIManager and GUICollider read it: GUIHelpBaseListPart's collider.bounds)
-			if (type == typeof(Collider)) type = typeof(BoxCollider);
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
 			// (one of several classes that the caller looks up in turn: the one the screen runs, on a child; Screened)

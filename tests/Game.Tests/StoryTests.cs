@@ -2,7 +2,7 @@
 // SE loads (sounds not here are blank clips) reaching the audio stand-in; the web view bridge
 // (NpWebViewController) loading a page from the server stand-in and reading its answer; the movie
 // bridge (NpMovieController) playing and reporting the end from its own thread; the URL bridge
-// (NpURLController) opening the support address that the server gives; the help list and a topic read.
+// (NpURLController) opening the support address that the server gives; the help list and a topic read; the news.
 using System;
 using System.IO;
 using System.Linq;
@@ -167,6 +167,38 @@ public class StoryTests : IDisposable
 			topics.Select(t => t.GetComponent<GUICollider>()).First(c => c.onTouchEnded != null).onTouchEnded(new Touch(), Vector2.zero, true);
 			Assert.Equal("はじめに", CMDWebWindow.title);
 			Assert.EndsWith("help/HelpView?helpId=1", CMDWebWindow.url);
+		}
+		finally { SignOut(server); }
+	}
+
+	// the options' news: the server's news list read, the option top's news button opening GUIViewNews (no help list
+	// on it), a row per item with its title, and a row's button opening its page in the web window
+	[Fact]
+	public void NewsListShowsTheServersItemsAndAnItemOpensItsPage()
+	{
+		var server = SignedIn();
+		try
+		{
+			new GameObject("GUI").AddComponent<GUIManager>();
+			GUIManager.LoadGUI("UIOptionTop");
+			var top = (GUIScreenOptionTop)GUIManager.GetGUI("UIOptionTop");
+			top.gameObject.SetActive(true);
+			// (the news button's access answered, then its success callback as the API agent sends it)
+			bool done = false;
+			var receiver = new GameObject("receiver").AddComponent<Receiver>();
+			receiver.done = () => done = true;
+			APIAgent.Instance.Access(509, receiver, "Ok", "Ok");
+			Frames(() => done, 500);
+			top.SendMessage("GetInformationListSuccess");
+			EngineHost.Step();
+			Assert.Null(GUIViewNews.instance.GetComponent<GUIViewHelpList>());
+			GUIViewNews.instance.ShowGUI();
+
+			var rows = GUIViewNews.instance.GetComponentsInChildren<GUIListPartsNewsDialog>().Where(r => r.messageData != null).ToArray();
+			Assert.Equal(new[] { "サービス開始のお知らせ", "フレンド機能のご案内" }, rows.Select(r => r.GetComponentsInChildren<GameStringsFont>().Single(f => f.name == "OptionMessageFontTitle").text));
+			rows[1].pushInfoBtn();
+			Assert.Equal("フレンド機能のご案内", CMDWebWindow.title);
+			Assert.EndsWith("InformationView?userInfoIds=2", CMDWebWindow.url);
 		}
 		finally { SignOut(server); }
 	}
