@@ -276,14 +276,10 @@ namespace UnityEngine
 			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			madeBlanks.GetOrCreateValue(go).Add(c);
-			// a list's row or its row template (the panel's selectParts, whose collider GetSelectCollider takes) has the touch area of a row's art, whose size the list's
-			// layout reads for its rows' pitch (GUISelectPanelParts.selectCollider.height + verticalMargin): a blank one is a
-			// 64-unit square, so that rows stand apart on the screen and each takes its own taps
-			// (a row under another row, HELPTOPIC_TEXT with the help row's class, is none of a list's rows)
-			Func<Transform, bool> row = t => t.gameObject.Live().Any(x => IsRow(x.GetType()));
-			bool inRow = false;
-			for (var up = go.transform.parent; up != null && !inRow; up = up.parent) inRow = row(up);
-			if (c is BoxCollider box && !inRow && (row(go.transform) || GameFrames().Any(m => m.Name == "GetSelectCollider"))) box.size = new Vector3(64f, 64f, 1f);
+			// a list's row template (the panel's selectParts, whose collider GetSelectCollider takes) has the touch area of a row's
+			// art, whose size the list's layout reads for its rows' pitch (selectCollider.height + verticalMargin): a blank one is a
+			// 64-unit square, so that the rows copied from it stand apart on the screen and each takes its own taps
+			if (c is BoxCollider box && GameFrames().Any(m => m.Name == "GetSelectCollider")) box.size = new Vector3(64f, 64f, 1f);
 			PlayOnce(go, c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
