@@ -278,8 +278,14 @@ namespace UnityEngine
 			madeBlanks.GetOrCreateValue(go).Add(c);
 			// a list's row template (the panel's selectParts, whose collider GetSelectCollider takes) has the touch area of a row's
 			// art, whose size the list's layout reads for its rows' pitch (selectCollider.height + verticalMargin): a blank one is a
-			// 64-unit square, so that the rows copied from it stand apart on the screen and each takes its own taps
-			if (c is BoxCollider box && GameFrames().Any(m => m.Name == "GetSelectCollider")) box.size = new Vector3(64f, 64f, 1f);
+			// 64-unit square, so that the rows copied from it stand apart on the screen and each takes its own taps; so is a list's
+			// row made without it (the help rows, GUIListPartsNewsDialog's NewsList), not a row in a row (HELPTOPIC_TEXT) nor a copy of a
+			// blank that a scene's root manager keeps (MonsterManager.monsterIcon, whose copies it parks at the screen's centre in front of all)
+			GameObject original;
+			Func<Transform, bool> row = t => t != null && t.gameObject.Live().Any(x => IsRow(x.GetType()));
+			bool parked = Cloner.Copies.TryGetValue(go, out original) && original.transform.parent != null && original.transform.parent.parent == null;
+			if (c is BoxCollider box && (row(go.transform) && !row(go.transform.parent) && !parked || GameFrames().Any(m => m.Name == "GetSelectCollider")))
+				box.size = new Vector3(64f, 64f, 1f);
 			PlayOnce(go, c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
