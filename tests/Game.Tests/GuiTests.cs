@@ -107,4 +107,23 @@ public class GuiTests
 		Input.SetTouches();
 		Assert.True(tapped);
 	}
+
+	// The friend list's tab bar (GUITripleTab, its prefab's tabs): a touch on the request tab switches the list to it,
+	// and it stays there at the next frames (its tabs stood as goTabList0-2, which ActionTab reads as the approval tab)
+	[Fact]
+	public void ATouchOnTheFriendListsRequestTabSwitchesToItAndItStays()
+	{
+		GameObject gui = Scene();
+		GUIMain.ReqScreen("UIFriendList", false);
+		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
+		Transform tab = GUIManager.GetGUI("UIFriendList").transform.Find("tripleTab/request");
+		Vector3 at = gui.GetComponent<Camera>().WorldToScreenPoint(tab.position);
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+		EngineHost.Step();
+		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
+		EngineHost.Step();
+		Input.SetTouches();
+		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
+		Assert.Equal("request", GUIScreenFriend.tabname);
+	}
 }
