@@ -14,7 +14,8 @@
 // placeholder that none of its parts takes finds the blank part that takes it (Receiver), a placeholder whose
 // children the code walks holds the children the walking method compares names with (Walked), and a sound
 // that is not here is a blank clip (IsSound, Sound); of several part classes that the caller looks up in turn on one
-// blank, it holds only the one whose code names the screen shown, on a child (Screened). Every other object keeps the engine's answers.
+// blank, it holds only the one whose code names the screen shown, on a child (Screened); a prefab of one view class holds
+// no other view of its kind (OtherView). Every other object keeps the engine's answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -159,6 +160,7 @@ namespace UnityEngine
 			if (type == null) partsOnly.Add(go, go);
 			if (type != null)	// null: a prefab of parts only, no class of its own
 			{
+				ownClass.Add(go, type);
 				OtherPage(go.AddComponent(type), name);
 				NamedChildren(go.transform, type);
 				foreach (var part in ChildParts(type))
@@ -243,7 +245,7 @@ namespace UnityEngine
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>> madeBlanks = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, List<Component>>();
 		internal static Component Blank(GameObject go, Type type)
 		{
-			if (!IsPart(type) || AddedByName(type)) return null;
+			if (!IsPart(type) || AddedByName(type) || OtherView(go, type)) return null;
 			type = CallerCast(type) ?? type;
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
@@ -274,6 +276,16 @@ namespace UnityEngine
 			var bases = !IsRow(type) && !IsPanel(type) ? new List<Component>() : go.Live().Where(o => o.GetType() != type && o.GetType().IsAssignableFrom(type) && o.GetType().Assembly == type.Assembly).ToList();
 			var c = EngineHost.CreateComponent(go, type);
 			madeBlanks.GetOrCreateValue(go).Add(c);
+			// a list's row template (the panel's selectParts, whose collider GetSelectCollider takes) has the touch area of a row's
+			// art, whose size the list's layout reads for its rows' pitch (selectCollider.height + verticalMargin): a blank one is a
+			// 64-unit square, so that the rows copied from it stand apart on the screen and each takes its own taps; so is a list's
+			// row made without it (the help rows, GUIListPartsNewsDialog's NewsList), not a row in a row (HELPTOPIC_TEXT) nor a copy of a
+			// blank that a scene's root manager keeps (MonsterManager.monsterIcon, whose copies it parks at the screen's centre in front of all)
+			GameObject original;
+			Func<Transform, bool> row = t => t != null && t.gameObject.Live().Any(x => IsRow(x.GetType()));
+			bool parked = Cloner.Copies.TryGetValue(go, out original) && original.transform.parent != null && original.transform.parent.parent == null;
+			if (c is BoxCollider box && (row(go.transform) && !row(go.transform.parent) && !parked || GameFrames().Any(m => m.Name == "GetSelectCollider")))
+				box.size = new Vector3(64f, 64f, 1f);
 			PlayOnce(go, c);
 			if (IsRow(type)) blankRows.Add(c, c);
 			foreach (var old in bases)
@@ -292,6 +304,20 @@ namespace UnityEngine
 			// the copy's parts: its own part looked up now awakes at once
 			else if (c is Behaviour r && go.activeSelf && Cloner.Copies.TryGetValue(go, out root)) EngineHost.Activate(r);
 			return c;
+		}
+
+		// a prefab made for a view class of its own (GUIViewNews) holds no other view of its kind (a class beside it under a
+		// common base below GUIBase: GUIViewHelpList, both GUICommonMultiView): GUIScreenOptionTop.OpenDialog looks that up
+		// on each popup it loads, and Unity answers null where the prefab holds none
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type> ownClass = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type>();
+		static bool OtherView(GameObject go, Type type)
+		{
+			Type own;
+			if (!ownClass.TryGetValue(go, out own) || own.IsAssignableFrom(type) || type.IsAssignableFrom(own)) return false;
+			var common = own.BaseType;
+			while (common != null && !common.IsAssignableFrom(type)) common = common.BaseType;
+			for (var t = common; t != null && t.Assembly == own.Assembly; t = t.BaseType) if (t.BaseType?.Name == "GUIBase") return true;
+			return false;
 		}
 
 		// a blank object that the calling method looks up several part classes on in turn (GUIScreenAnimation.InitAnime:
@@ -392,13 +418,14 @@ namespace UnityEngine
 		}
 
 		// each blank child stands at a place of its own (right of the screen), so that a tap on it hits it alone
+		// (72 units apart: a blank row's touch area is 64 wide)
 		static int blankChildren;
 		internal static Transform BlankChild(Transform parent, string name)
 		{
 			var child = new GameObject(name) { placeholder = true };
 			child.transform.parent = parent;
 			// (under a part scaled to 0, a dialog zooming in from nothing, its place is set in the part's own space)
-			var at = new Vector3(1000f + 4f * blankChildren++, 0f, parent.position.z);
+			var at = new Vector3(1000f + 72f * blankChildren++, 0f, parent.position.z);
 			if (parent.lossyScale.x == 0f) child.transform.localPosition = new Vector3(at.x, 0f, 0f);
 			else child.transform.position = at;
 			child.transform.localScale = Vector3.one;	// a prefab's child has its own scale
@@ -413,6 +440,16 @@ namespace UnityEngine
 			return d;
 		}
 
+		// a blank asset of the class, marked as one (IsBlank: a blank atlas holds each sprite asked for)
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Object, Object> blankAssets = new System.Runtime.CompilerServices.ConditionalWeakTable<Object, Object>();
+		static object BlankAsset(Type t)
+		{
+			var asset = (Object)Activator.CreateInstance(t);
+			blankAssets.Add(asset, asset);
+			return asset;
+		}
+		public static bool IsBlank(Object asset) { Object o; return asset != null && blankAssets.TryGetValue(asset, out o); }
+
 		// objects: GameObject and Transform fields too (not for a part made to answer a look-up: there they
 		// are references to other objects, which a prefab may leave empty)
 		static void Fill(Component c, bool objects = true)
@@ -423,7 +460,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && typeof(ScriptableObject).IsAssignableFrom(f.FieldType)
 						&& !f.FieldType.IsAbstract && f.GetValue(c) == null)
-						f.SetValue(c, Activator.CreateInstance(f.FieldType));
+						f.SetValue(c, BlankAsset(f.FieldType));
 			if (Depth(c.transform) >= DEPTH) return;
 			bool copy = LaterCopy(c.GetType());
 			for (var t = c.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
@@ -468,7 +505,7 @@ namespace UnityEngine
 					var ft = f.FieldType;
 					// a prefab's own material or library asset (GUIScreenEvolveSSAnimation.baseBg1, GameBattle2.skillHikariMaterial, GUIScreenMonsterShakeSSAnimation.particleMaterial, _ssDatabase): a blank one
 					if ((ft == typeof(Material) || typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract && ft.Assembly != t.Assembly)
-						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : Activator.CreateInstance(ft)); continue; }
+						&& f.GetValue(c) == null) { f.SetValue(c, ft == typeof(Material) ? new Material() : BlankAsset(ft)); continue; }
 					// a serialized list of parts holds the one blank element its code reads at [0] (GUICommonMultiView.multilistViewObject)
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (f.GetValue(c) == null || ((System.Collections.IList)f.GetValue(c)).Count == 0))
 					{
@@ -478,7 +515,9 @@ namespace UnityEngine
 						// (as many as the highest index that the game stores in the field its class reads it at: GUITripleTab.goTabList[startTabId])
 						for (int n = ListLength(f), i = 0; i < n; i++)
 						{
-							var element = BlankChild(c.transform, TabName(c, i) ?? (n > 1 ? f.Name + i : f.Name));
+							string tab = et == typeof(GameObject) ? TabName(c, i) : null;
+							var element = BlankChild(c.transform, tab ?? (n > 1 ? f.Name + i : f.Name));
+							if (tab != null) TabButton(c, element.gameObject);
 							list.Add(et == typeof(GameObject) ? (object)element.gameObject : element.gameObject.AddComponent(et));
 						}
 						f.SetValue(c, list);
@@ -511,7 +550,7 @@ namespace UnityEngine
 					if (f.GetValue(c) != null) continue;
 					if (Ungiven(c, f)) continue;
 					// a scene's or prefab's asset (GameBattle2._ssDatabase) is a blank asset of its class
-					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+					if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) { f.SetValue(c, BlankAsset(ft)); continue; }
 					// a serialized array is never null after a prefab is read: an empty one
 					if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					// a field of the game's class of a part above (gb2MultiPlayQuestScore.ScriptGameBattle2: the battle whose result window
@@ -526,6 +565,9 @@ namespace UnityEngine
 					else if (ft == typeof(Transform)) f.SetValue(c, child);
 					else
 					{
+						// (a list panel lays its rows out around its own place and reads its view's rectangle at the view's place,
+						// GUISelectPanel.SetParentListView: it stands at its parent's place, not off the screen)
+						for (var b = ft; b != null; b = b.BaseType) if (b.Name == "GUISelectPanel") child.localPosition = Vector3.zero;
 						var part = child.gameObject.AddComponent(ft);
 						Fill(part, objects);
 						f.SetValue(c, part);
@@ -635,7 +677,8 @@ namespace UnityEngine
 					if (t.children.Any(c => c.name == n)) continue;
 					var child = BlankChild(t, n);
 					child.gameObject.SetActive(false);
-					foreach (var type in parts) Fill(child.gameObject.AddComponent(type));
+					// (with the children its row class's InitChild compares, as the template row holds them: GUIListPartsNewsDialog's title)
+					foreach (var type in parts) { Fill(child.gameObject.AddComponent(type)); NamedChildren(child, type); }
 					child.gameObject.SetActive(true);
 				}
 			}
@@ -966,13 +1009,30 @@ namespace UnityEngine
 				for (int k = 0; k + 1 < ins.Count && method == null; k++)
 					if (ins[k].Key == OpCodes.Ldstr && ins[k + 1].Key == OpCodes.Stfld && Field(m, ins[k + 1].Value) == invoke) method = m.Module.ResolveString(ins[k].Value);
 			}
-			var receiver = method == null ? null : owner.GetType().GetMethods(all).FirstOrDefault(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject));
-			if (receiver == null) return null;
-			var code = Instructions(receiver).ToList();
-			var names = new List<string>();
-			for (int k = 0; k + 1 < code.Count; k++)
-				if (code[k].Key == OpCodes.Ldstr && Callee(receiver, code[k + 1].Value)?.Name == "op_Equality") names.Add(receiver.Module.ResolveString(code[k].Value));
+			Func<MethodInfo, List<string>> compared = m => { var code = Instructions(m).ToList(); return Enumerable.Range(0, Math.Max(0, code.Count - 1))
+				.Where(k => code[k].Key == OpCodes.Ldstr && Callee(m, code[k + 1].Value)?.Name == "op_Equality").Select(k => m.Module.ResolveString(code[k].Value)).ToList(); };
+			var takers = owner.GetType().GetMethods(all).Where(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject) && (method != null ? m.Name == method : compared(m).Count > 1)).ToList();
+			if (takers.Count != 1) return null;
+			// (where the owner's code names no such method, GUIScreenFriend.ActionTab, the prefab names its one method that takes a
+			// tab and compares its name, and the tab bar calls it on the owner)
+			if (method == null && i == 0)
+			{
+				invoke.SetValue(tabs, takers[0].Name);
+				tabs.GetType().GetField("CallBackClass")?.SetValue(tabs, owner.gameObject);
+			}
+			var names = compared(takers[0]);
 			return i < names.Count ? names[i] : null;
+		}
+		// and each is a button of the bar (GUITripleTab.DisableCollider reads its GUICollider) that sends the bar its method
+		// taking the button (SelectTab(GUICollider)), as the prefab wires its tabs
+		static void TabButton(Component bar, GameObject tab)
+		{
+			Func<Type, bool> button = t => { for (; t != null; t = t.BaseType) if (t.Name == "GUICollider") return true; return false; };
+			var select = bar.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.GetParameters().Length == 1 && button(m.GetParameters()[0].ParameterType));
+			if (select == null) return;
+			var part = tab.AddComponent(select.GetParameters()[0].ParameterType);
+			part.GetType().GetField("CallBackClass")?.SetValue(part, bar.gameObject);
+			part.GetType().GetField("MethodToInvoke")?.SetValue(part, select.Name);
 		}
 		static FieldInfo Field(MethodBase m, int token) { try { return m.Module.ResolveField(token); } catch (ArgumentException) { return null; } }
 
