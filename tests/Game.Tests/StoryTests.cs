@@ -189,9 +189,8 @@ public class StoryTests : IDisposable
 			APIAgent.Instance.Access(509, receiver, "Ok", "Ok");
 			Frames(() => done, 500);
 			top.SendMessage("GetInformationListSuccess");
-			EngineHost.Step();
+			EngineHost.Step();	// the news view, loaded, is shown at the next frame
 			Assert.Null(GUIViewNews.instance.GetComponent<GUIViewHelpList>());
-			GUIViewNews.instance.ShowGUI();
 
 			var rows = GUIViewNews.instance.GetComponentsInChildren<GUIListPartsNewsDialog>().Where(r => r.messageData != null).ToArray();
 			Assert.Equal(new[] { "サービス開始のお知らせ", "フレンド機能のご案内" }, rows.Select(r => r.GetComponentsInChildren<GameStringsFont>().Single(f => f.name == "OptionMessageFontTitle").text));
