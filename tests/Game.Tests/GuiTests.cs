@@ -116,13 +116,7 @@ public class GuiTests
 		GameObject gui = Scene();
 		GUIMain.ReqScreen("UIFriendList", false);
 		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
-		Transform tab = GUIManager.GetGUI("UIFriendList").transform.Find("tripleTab/request");
-		Vector3 at = gui.GetComponent<Camera>().WorldToScreenPoint(tab.position);
-		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
-		EngineHost.Step();
-		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
-		EngineHost.Step();
-		Input.SetTouches();
+		ApiJobTests.Tap(gui.GetComponent<Camera>(), GUIManager.GetGUI("UIFriendList").transform.Find("tripleTab/request"));
 		for (int i = 0; i < 10; i++) EngineHost.Step(0.1f);
 		Assert.Equal("request", GUIScreenFriend.tabname);
 	}

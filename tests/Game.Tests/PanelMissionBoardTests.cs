@@ -8,7 +8,7 @@ using Xunit;
 
 public partial class ApiJobTests
 {
-	void Tap(Camera camera, Transform target)
+	internal static void Tap(Camera camera, Transform target)
 	{
 		Vector3 at = camera.WorldToScreenPoint(target.position);
 		Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
