@@ -65,38 +65,47 @@ static class Program
 	{
 		Camera("Main Camera").tag = "MainCamera";
 		Camera("GUI Camera");
-		// the GUI's orthographic camera shows the 640 x 960 design, one unit a point
-		GameObject gui = Camera("GUI");
-		gui.camera.orthographic = true;
-		gui.camera.orthographicSize = 480f;
-		gui.AddComponent("GUIMain");
-		gui.AddComponent("GUIManager");
-		// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
-		// the GUIFaceIndicator with its GUITitle, its top parts and its exp window
-		GameObject face = Child(gui, "FaceUI");
-		face.SetActive(false);
-		Component guiFace = face.AddComponent("GUIFace");
-		SetField(guiFace, "baseBG", Child(face, "BaseBG"));
-		SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
-		// and its face icons' entrance (FaceIconStartAnimation, its art blank), played on the stage select's return
-		GameObject faceStart = Placeholder.Create("FaceIconStartAnimation", guiFace.GetType().Assembly.GetType("FaceIconStartAnimation"));
-		faceStart.transform.parent = face.transform;
-		SetField(guiFace, "faceIconStartAnime", faceStart.GetComponent("FaceIconStartAnimation"));
-		face.SetActive(true);
-		GameObject indicator = Child(gui, "FaceIndicatorUI");
-		indicator.SetActive(false);
-		Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
-		Component title = Child(indicator, "Title").AddComponent("GUITitle");
-		SetField(guiFaceIndicator, "guiTitle", title);
-		SetField(title, "gsfTitleText", Child(title.gameObject, "TitleText").AddComponent("GameStringsFont"));
-		// the top bar and the exp window are the scene's art: blank
-		SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
-		GameObject expWindow = Blank("ExpWindow");
-		expWindow.transform.parent = indicator.transform;
-		SetField(guiFaceIndicator, "expWindow", expWindow.GetComponent("GUIExpWindow"));
-		// the top bar's coin counter (GoldAnimeControl) that the game finds by its instance, its art blank
-		Placeholder.Create("GoldAnimeControl", guiFace.GetType().Assembly.GetType("GoldAnimeControl")).transform.parent = indicator.transform;
-		indicator.SetActive(true);
+		// the GUI root is held across scene loads (HoldObject), as the game's code keeps it: GUIMain.LoadScene
+		// hides its face bars before a load, the Awakes of GUIMain and the face bars let a later copy go, and
+		// the tutorial base that GUIMain.CreateTutorialObject puts under it is deleted after the battle. When
+		// MEMain loads again, the held root stays and its copy is not built (HoldObject would destroy it).
+		GameObject gui = GameObject.Find("GUI");
+		GameObject indicator = null;
+		if (gui == null) {
+			// the GUI's orthographic camera shows the 640 x 960 design, one unit a point
+			gui = Camera("GUI");
+			gui.AddComponent("HoldObject");
+			gui.camera.orthographic = true;
+			gui.camera.orthographicSize = 480f;
+			gui.AddComponent("GUIMain");
+			gui.AddComponent("GUIManager");
+			// the face bars over every screen: the GUIFace "FaceUI" with its two base backgrounds, and
+			// the GUIFaceIndicator with its GUITitle, its top parts and its exp window
+			GameObject face = Child(gui, "FaceUI");
+			face.SetActive(false);
+			Component guiFace = face.AddComponent("GUIFace");
+			SetField(guiFace, "baseBG", Child(face, "BaseBG"));
+			SetField(guiFace, "baseBG2", Child(face, "BaseBG2"));
+			// and its face icons' entrance (FaceIconStartAnimation, its art blank), played on the stage select's return
+			GameObject faceStart = Placeholder.Create("FaceIconStartAnimation", guiFace.GetType().Assembly.GetType("FaceIconStartAnimation"));
+			faceStart.transform.parent = face.transform;
+			SetField(guiFace, "faceIconStartAnime", faceStart.GetComponent("FaceIconStartAnimation"));
+			face.SetActive(true);
+			indicator = Child(gui, "FaceIndicatorUI");
+			indicator.SetActive(false);
+			Component guiFaceIndicator = indicator.AddComponent("GUIFaceIndicator");
+			Component title = Child(indicator, "Title").AddComponent("GUITitle");
+			SetField(guiFaceIndicator, "guiTitle", title);
+			SetField(title, "gsfTitleText", Child(title.gameObject, "TitleText").AddComponent("GameStringsFont"));
+			// the top bar and the exp window are the scene's art: blank
+			SetField(guiFaceIndicator, "goPartsTop", Child(indicator, "PartsTop"));
+			GameObject expWindow = Blank("ExpWindow");
+			expWindow.transform.parent = indicator.transform;
+			SetField(guiFaceIndicator, "expWindow", expWindow.GetComponent("GUIExpWindow"));
+			// the top bar's coin counter (GoldAnimeControl) that the game finds by its instance, its art blank
+			Placeholder.Create("GoldAnimeControl", guiFace.GetType().Assembly.GetType("GoldAnimeControl")).transform.parent = indicator.transform;
+			indicator.SetActive(true);
+		}
 
 		new GameObject("APIAgent") { tag = "APIAgent" }.AddComponent("APIAgent");
 		GameObject socket = new GameObject("APISocket");
@@ -105,10 +114,12 @@ static class Program
 		socket.AddComponent("APISocketMultiBattle");
 		socket.AddComponent("HoldObject");		// kept across scene loads, as the scene's HoldObject keeps it: the multi-play battle uses it after GameBattle2 loads
 		new GameObject("masterDataManager") { tag = "MasterDataManager" }.AddComponent("masterDataManager");
-		// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
-		Placeholder.Create("LifeIndicator", guiFace.GetType().Assembly.GetType("GUILifeIndicator")).transform.parent = indicator.transform;
-		// and the colosseum's battle points (GUIEventFaceIndicator_Colosseum, its art blank): the league confirm's start at 0 BP presses its recovery button
-		Placeholder.Create("ColosseumIndicator", guiFace.GetType().Assembly.GetType("GUIEventFaceIndicator_Colosseum")).transform.parent = indicator.transform;
+		if (indicator != null) {
+			// the face indicator's life gauge (GUILifeIndicator, its art blank), made after masterDataManager, which its Awake reads
+			Placeholder.Create("LifeIndicator", Type.GetType("GUILifeIndicator, Assembly-CSharp")).transform.parent = indicator.transform;
+			// and the colosseum's battle points (GUIEventFaceIndicator_Colosseum, its art blank): the league confirm's start at 0 BP presses its recovery button
+			Placeholder.Create("ColosseumIndicator", Type.GetType("GUIEventFaceIndicator_Colosseum, Assembly-CSharp")).transform.parent = indicator.transform;
+		}
 		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent("GameSoundManager");
 		// its prefab fields are set before its Awake, as the scene's values are
 		GameObject monsterManager = new GameObject("MonsterManager");
@@ -125,17 +136,12 @@ static class Program
 	}
 
 	// The scene GameBattle2 (the puzzle battle): its main camera (one unit a point of the 640 x 1136
-	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, the
-	// GUI root whose GUIManager hands touches to the tutorial's base (GUITutorialBase, which the
-	// tutorial battle finds at its start), and GameBattle2 with its prefab fields blank, its board
-	// (eggPanel) at the centre.
+	// screen, the origin at its centre), EasyTouch that turns touches into the board's gestures, and
+	// GameBattle2 with its prefab fields blank, its board (eggPanel) at the centre. Its GUI root is
+	// MEMain's, held across the load: its GUIManager hands touches to the tutorial's base that
+	// GUIMain.CreateTutorialObject put under it (GUITutorialBase, which the tutorial battle finds at its start).
 	static void LoadBattleScene()
 	{
-		GameObject gui = Camera("GUI");
-		gui.camera.orthographic = true;
-		gui.camera.orthographicSize = 480f;
-		gui.AddComponent("GUIManager");
-		Placeholder.Create("TutorialBase", Type.GetType("GUITutorialBase, Assembly-CSharp")).transform.parent = gui.transform;
 		GameObject cam = Camera("Main Camera");
 		cam.tag = "MainCamera";
 		cam.camera.orthographic = true;
