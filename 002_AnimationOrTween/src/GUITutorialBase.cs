@@ -62,6 +62,7 @@ public class GUITutorialBase : MonoBehaviour
 	private GameObject goSpica;
 	private GameObject goWindow;
 	private GameObject goNameWindow;
+	private GameStringsFont gsfName;
 	private GameObject pickupBorder;
 	private GameObject pickupHLBorder;
 	private GameObject goPickup;
@@ -121,10 +122,20 @@ public class GUITutorialBase : MonoBehaviour
 		if (ok != null) {
 			ok.onTouchEnded += (Touch touch, Vector2 pos, bool flag) => {
 				if (flag) {
-					CloseNameWindow();
+					SendName();
 				}
 			};
 		}
+		// 名前の欄を触るとキーボードを開く
+		GUICollider field = Child("NameWindow/NameField").GetComponent<GUICollider>();
+		if (field != null) {
+			field.onTouchEnded += (Touch touch, Vector2 pos, bool flag) => {
+				if (flag) {
+					InputAssist.OpenKeyBoard();
+				}
+			};
+		}
+		gsfName = Font("NameWindow/NameField/Text", null);
 		goNameWindow.SetActive(false);
 
 		GUICollider col = goBarrier.GetComponent<GUICollider>();
@@ -386,6 +397,9 @@ public class GUITutorialBase : MonoBehaviour
 
 	private void Update()
 	{
+		if (goNameWindow.activeSelf) {
+			gsfName.text = InputAssist.UpdateKeyBoard();
+		}
 		if (talkIndex < talks.Count && !fukidashiScaling && FukidashiScale > 0f) {
 			string text = talks[talkIndex].text ?? string.Empty;
 			if (shownChars < text.Length) {
@@ -604,11 +618,21 @@ public class GUITutorialBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 名前を入れる窓を開く。OK で閉じると actionSpEndCallBack を呼ぶ。
+	/// 名前を入れる窓を開く。OK で名前が受け付けられて閉じると actionSpEndCallBack を呼ぶ。
 	/// </summary>
 	public void OpenNameWindow()
 	{
 		goNameWindow.SetActive(true);
+	}
+
+	/// <summary>
+	/// 入れた名前をサーバーへ送る (SYSTEM_SET_USER_NAME)。受け付けられたら窓を閉じる。
+	/// </summary>
+	private void SendName()
+	{
+		APIAccessParameter param = new APIAccessParameter();
+		param.m_oStrNewPlayerName = InputAssist.GetKeyBoardText();
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_USER_NAME, this, "CloseNameWindow", null, param);
 	}
 
 	private void CloseNameWindow()
