@@ -624,7 +624,12 @@ namespace UnityEngine
 			if (Depth(t) >= DEPTH) return;
 			var frames = GameFrames().ToList();
 			var method = frames?.FirstOrDefault() as MethodInfo;
-			// a method that walks down a whole tree (calling itself on each child) looks for its names anywhere in it: none is added
+			// a method that walks down a whole tree (calling itself on each child) looks for its names anywhere in it: none is
+			// added, but at the walk's top a name it looks for that stands nowhere in the tree names the blank child that a
+			// part's field of that name holds (the globe that GUITutorialWorldSelect.SetWorldObject finds as "Earth" is
+			// WorldSelectMain's earthObj)
+			if (method != null && Calls(method, method) && frames.Skip(1).FirstOrDefault() != method && walked.Add(new KeyValuePair<Transform, MethodBase>(t, method)))
+				NameFieldChildren(t, method);
 			if (method == null || Calls(method, method) || !walked.Add(new KeyValuePair<Transform, MethodBase>(t, method))) return;
 			var parts = t.owner.GetComponents<Component>().Select(c => c?.GetType()).Where(c => c != null && IsPart(c) && IsRow(c)).ToList();
 			foreach (var name in Names(method).Concat(Prefixes(method, frames.Skip(1).FirstOrDefault() as MethodInfo)))
@@ -638,6 +643,22 @@ namespace UnityEngine
 					foreach (var type in parts) Fill(child.gameObject.AddComponent(type));
 					child.gameObject.SetActive(true);
 				}
+			}
+		}
+
+		static void NameFieldChildren(Transform top, MethodInfo method)
+		{
+			var tree = new List<Transform>();
+			for (int i = -1; i < tree.Count; i++) tree.AddRange(i < 0 ? new[] { top } : tree[i].children.ToArray());
+			var ins = Instructions(method).ToList();
+			for (int i = 0; i < ins.Count; i++)
+			{
+				if (ins[i].Key != OpCodes.Ldstr || !ins.Skip(i + 1).Take(3).Select(x => Callee(method, x)).Any(x => x != null && x.DeclaringType == typeof(string) && x.Name == "op_Equality")) continue;
+				string name = method.Module.ResolveString(ins[i].Value);
+				if (tree.Any(c => c.name == name)) continue;
+				var held = tree.FirstOrDefault(c => c.parent != null && c.name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0
+					&& c.parent.gameObject.GetComponents<Component>().Any(p => p != null && p.GetType().GetField(c.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(p) as GameObject == c.gameObject));
+				if (held != null) held.name = name;
 			}
 		}
 
