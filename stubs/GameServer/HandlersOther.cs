@@ -83,7 +83,11 @@ namespace GameServer
 			// 冒険終了
 			Func<Call, JObject, JToken> end = (c, q) => EndDungeon(c, Int(q, "clear"), Int(q, "score"));
 			On("090003", end);														// WORLD_END_DUNGEON
-			On("910004", end);														// TUTORIAL_WORLD_END_DUNGEON
+			On("910004", (c, q) => {												// TUTORIAL_WORLD_END_DUNGEON: no star reward pending, as the
+				JObject r = (JObject)end(c, q);										// tutorial's score screen steps on only without the reward window
+				r["starCollection"]["beforeNeedStarNum"] = 0;
+				return r;
+			});
 			On("090103", end);														// WORLD_END_EVENT_DUNGEON
 			On("090203", (c, q) => {												// WORLD_END_ENDLESS_DUNGEON: score は到達階、履歴に残る
 				c.P.EndlessHistory.Insert(0, J("worldDungeonId", Int(q, "dungeonId"), "arrivalFloor", Int(q, "score"), "clearTime", Time(DateTime.Now),
