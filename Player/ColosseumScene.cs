@@ -1,6 +1,6 @@
 // The scene BattleColosseumMain (the colosseum league's battle, played from the server's battle
-// detail), built the way Program.LoadBattleScene builds GameBattle2: the GUI root with its
-// GUIManager, the map's camera and its rotating root, the blank scene objects that the battle finds
+// detail), built the way Program.LoadBattleScene builds GameBattle2: MEMain's GUI root held across
+// the load (with its GUIManager), the map's camera and its rotating root, the blank scene objects that the battle finds
 // by name (the header with its turn gauge, the enemy header's anchor, the centre panel, the fence),
 // and BattleColosseumMain with its prefab fields blank. Its opening (BattleColosseumOpening) is the
 // scene's one object that points back at the battle and at the map's camera.
@@ -12,11 +12,15 @@ static class ColosseumScene
 {
 	public static void Load()
 	{
-		var gui = new GameObject("GUI");
-		gui.AddComponent<Camera>();
-		gui.camera.orthographic = true;
-		gui.camera.orthographicSize = 480f;
-		gui.AddComponent("GUIManager");
+		// the GUI root is MEMain's, held across the load; one is built only where none is held
+		if (GameObject.Find("GUI") == null)
+		{
+			var gui = new GameObject("GUI");
+			gui.AddComponent<Camera>();
+			gui.camera.orthographic = true;
+			gui.camera.orthographicSize = 480f;
+			gui.AddComponent("GUIManager");
+		}
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
 		cam.AddComponent<Camera>();
 		// EasyTouch turns touches into the taps that the opening's skill panels wait for
