@@ -307,8 +307,9 @@ namespace UnityEngine
 		}
 
 		// a prefab made for a view class of its own (GUIViewNews) holds no other view of its kind (a class beside it under a
-		// common base below GUIBase: GUIViewHelpList, both GUICommonMultiView): GUIScreenOptionTop.OpenDialog looks that up
-		// on each popup it loads, and Unity answers null where the prefab holds none
+		// common base below GUIScreen: GUIViewHelpList, both GUICommonMultiView): GUIScreenOptionTop.OpenDialog looks that up
+		// on each popup it loads, and Unity answers null where the prefab holds none; GUIScreen alone in common is no kind
+		// (GUIViewStageParty's own GUIScreenListViewLR, that its party list's SetParentListView reads)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type> ownClass = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, Type>();
 		static bool OtherView(GameObject go, Type type)
 		{
@@ -316,6 +317,7 @@ namespace UnityEngine
 			if (!ownClass.TryGetValue(go, out own) || own.IsAssignableFrom(type) || type.IsAssignableFrom(own)) return false;
 			var common = own.BaseType;
 			while (common != null && !common.IsAssignableFrom(type)) common = common.BaseType;
+			if (common?.Name == "GUIScreen") return false;
 			for (var t = common; t != null && t.Assembly == own.Assembly; t = t.BaseType) if (t.BaseType?.Name == "GUIBase") return true;
 			return false;
 		}
