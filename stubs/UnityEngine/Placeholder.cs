@@ -249,6 +249,10 @@ namespace UnityEngine
 			type = CallerCast(type) ?? type;
 			if (CastsItself(type) || type.Name == "iTween") return null;		// a tween is added by code while it runs, never a prefab's part (GUIListPartsFriend.DeleteButton waits for none)
 			type = RowClass(go, type);
+			// a part whose Awake takes its holder from its parent (GUIScrollPopUpBtn's GUISelectPanel) is no part of a child that another
+			// class's InitChild names (GUISLPanelGameRanking's ScrollPopUpBtn, a GUISelectPanelBSUD's): that prefab holds none there
+			var up = go.transform.parent; var holder = up == null ? null : Holder(type);
+			if (holder != null && !up.gameObject.Live().Any(holder.IsInstanceOfType) && up.gameObject.Live().Any(x => x != null && ChildNames(x.GetType()).Contains(go.name))) return null;
 			// (one of several classes that the caller looks up in turn: the one the screen runs, on a child; Screened)
 			var screened = Screened(type);
 			if (screened == false) return null;
@@ -994,6 +998,17 @@ namespace UnityEngine
 				}
 			}
 			return childParts[type] = parts;
+		}
+
+		// the class that a part's Awake finds its holder as (transform.parent.gameObject.GetComponent<T>())
+		static Type Holder(Type t)
+		{
+			var awake = t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			var ins = awake == null ? new List<KeyValuePair<OpCode, int>>() : Instructions(awake).ToList();
+			for (int i = 2; i < ins.Count; i++)
+				if (Callee(awake, ins[i]) is MethodInfo c && c.Name == "GetComponent" && c.IsGenericMethod && Callee(awake, ins[i - 1])?.Name == "get_gameObject" && Callee(awake, ins[i - 2])?.Name == "get_parent")
+					return c.GetGenericArguments()[0];
+			return null;
 		}
 
 		static bool IsButton(Type t)
