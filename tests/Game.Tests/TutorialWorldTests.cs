@@ -43,7 +43,7 @@ public partial class ApiJobTests
 		GUIManager.GetCurrentGUI().SendMessage("EndGatcha");
 		int frames = 0;
 		Run(() => {
-			if (++frames % 60 == 0) GameObject.Find("UIMonsterInformationDLG").SendMessage("OnClose");
+			if (++frames % 60 == 0) GameObject.Find("UIMonsterInformationDLG")?.SendMessage("OnClose");
 			return GUIMain.GetGUIScreenName() == "UIMonsterInformation";
 		});
 		Run(() => {
@@ -52,7 +52,7 @@ public partial class ApiJobTests
 		});
 		// the script's last step lets the world be chosen once the globe has turned
 		Run(() => {
-			if (++frames % 60 == 0 && GUITutorialWorldSelect.scriptCounterWorld == 4) GameObject.Find("WorldSelectMain").SendMessage("selectWorld", "2");
+			if (++frames % 60 == 0 && GUITutorialWorldSelect.scriptCounterWorld == 4) GameObject.Find("WorldSelectMain")?.SendMessage("selectWorld", "2");
 			return GUIMain.GetGUIScreenName() == "UIStageSelect";
 		});
 		Assert.NotNull(GUIManager.GetCurrentGUI().GetComponent<GUITutorialStageSelect>());
