@@ -117,7 +117,7 @@ class TypedInput
 		// the finger stays on the object (a part that sinks when pressed moves under it) and is
 		// lifted there; a list's part takes a tap only after the touch has moved (GUIListPart); a list's row
 		// is not followed: its list may still be scrolling, and a row ends a tap only within 20 units of where it began
-		bool row = go.GetComponent(Type.GetType("GUIListPart, Assembly-CSharp")) != null;
+		bool row = go != null && go.GetComponent(Type.GetType("GUIListPart, Assembly-CSharp")) != null;
 		if (go != null && !row) at = ScreenPosition(go);
 		Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Moved, deltaTime = Time.deltaTime });
 		yield return true;
