@@ -135,8 +135,8 @@ public class NpAndroidSQLite {
             k_value.l = k;
 
             // Only an exact byte[] is sent as a blob, and every other value is sent as its string
-            // form. A null value throws here, because GetType is called on it.
-            if (kvp.Value.GetType().ToString() != "System.Byte[]")
+            // form. A null value is sent as an empty string.
+            if (!(kvp.Value is byte[]))
             {
                 IntPtr v = AndroidJNI.NewStringUTF(System.Convert.ToString(kvp.Value));
                 v_value.l = v;
@@ -231,8 +231,9 @@ public class NpAndroidSQLite {
             cursor = plugin.CallStatic<AndroidJavaObject>("selectRow", query, null, "json");
         }
         
-        // An early return here leaves the pushed local frame unpopped.
+        // An early return here pops the pushed local frame first.
         if (cursor == null) {
+            AndroidJNI.PopLocalFrame(IntPtr.Zero);
             return null;
         }
 

@@ -7,6 +7,20 @@ using Xunit;
 public class LocalDbTests
 {
 	[Fact]
+	public void ARowWithANullValueIsStored()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+		NpLocalDbController.closeConnection();
+
+		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS name_t( id int primary key, name text )");
+		Assert.True(NpLocalDbController.insertOrReplace("name_t", new Dictionary<string, object> { { "id", 1 }, { "name", null } }) > 0);
+		Assert.Single(NpLocalDbController.selectRows("name_t", new List<string> { "id" }));
+		NpLocalDbController.closeConnection();
+	}
+
+	[Fact]
 	public void StoredRowReadsBackFromTheDatabaseFile()
 	{
 		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
