@@ -40,6 +40,7 @@ public class NpAssetBundleLoadController : MonoBehaviour
 		private string[]				m_ObjectName;
 		
 		private WWW 					m_WWW			= null;
+		private AssetBundle				m_AssetBundle	= null;
 		private AssetBundleRequest[] 	m_AsyncObjRequest = null;
 		
 		private bool					m_IsCache;
@@ -155,6 +156,10 @@ public class NpAssetBundleLoadController : MonoBehaviour
 			if( m_WWW != null && m_WWW.assetBundle != null ){
 				m_WWW.assetBundle.Unload( false );
 			}
+			if( m_AssetBundle != null ){
+				m_AssetBundle.Unload( false );
+				m_AssetBundle = null;
+			}
 		}
 		
 		/// <summary>
@@ -222,6 +227,7 @@ public class NpAssetBundleLoadController : MonoBehaviour
 		/// These setters are called only by the controller's coroutines.
 		/// </summary>
 		public void		_SetWWW( WWW www )								{ m_WWW = www;				} 
+		public void		_SetAssetBundle( AssetBundle asset )			{ m_AssetBundle = asset;	} 
 		public void		_SetState( eState state )						{ m_State = state;			} 
 		public void		_SetAllData( Object[] allData )					{ m_AllData = allData;		}
 		public string[]	_GetObjectName()								{ return m_ObjectName;		}
@@ -568,6 +574,8 @@ public class NpAssetBundleLoadController : MonoBehaviour
 			
 			if( isUnload ) {
 				asset.Unload( false );
+			} else {
+				data._SetAssetBundle( asset );
 			}
 		} else {
 			Debug.LogError( "NpAssetBundleLoadController::CreateCroutine() : asset == null");
