@@ -123,7 +123,7 @@ public class NpDebugDisplayController : MonoBehaviour
                     m_StrQueue.Dequeue();
                 }
             }
-            if (isStop)
+            if (isStop && m_StrQueue != null)
             {
                 StopApplication();
             }
