@@ -186,6 +186,7 @@ public class NpDeviceInfoController : MonoBehaviour {
 		// 1 (OK) leaves isPushBackKey set, so the popup does not reopen. 2 (cancel) clears it so
 		// the back key can show the popup again. Resetting the flag to 0 afterwards keeps the next
 		// popup from seeing this result.
+		AndroidJNI.AttachCurrentThread();
 		while( true ){
 			int frag = plugin.CallStatic<int>("getIsCancelKey");
 			if( frag == 1 ){ // OK
@@ -199,6 +200,7 @@ public class NpDeviceInfoController : MonoBehaviour {
 		
 		// 取ったら0に戻す
 		plugin.CallStatic("setIsCancelKey", 0);
+		AndroidJNI.DetachCurrentThread();
 
 	}
 	
