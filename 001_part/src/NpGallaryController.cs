@@ -32,6 +32,7 @@ public class NpGallaryController
     public static void SaveScreenShot(string fileName, Action<bool> callback)
     {
         savePath = Application.persistentDataPath + "/" + fileName;
+        screenshotSaveFlg = false;
         Application.CaptureScreenshot(fileName);
 
         NpDebugLogController.Log (savePath);
