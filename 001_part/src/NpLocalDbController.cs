@@ -300,12 +300,12 @@ public class NpLocalDbController {
         }
 
         string primaryKeyName = getPrimaryKeyName(tableName);
-        if (orderby == ORDER_BY_ASC) {
+        if (primaryKeyName != null && orderby == ORDER_BY_ASC) {
             query.Append(" ORDER BY ");
             query.Append(primaryKeyName);
             query.Append(" ASC ");
         }
-        else if (orderby == ORDER_BY_DESC) {
+        else if (primaryKeyName != null && orderby == ORDER_BY_DESC) {
             query.Append(" ORDER BY ");
             query.Append(primaryKeyName);
             query.Append(" DESC ");

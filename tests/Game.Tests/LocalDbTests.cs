@@ -41,4 +41,19 @@ public class LocalDbTests
 		NpLocalDbController.closeConnection();
 		Assert.True(File.Exists(Path.Combine(dir, "neptune.db")));
 	}
+
+	[Fact]
+	public void RowsOfATableWithoutPrimaryKeyAreListed()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+		NpLocalDbController.closeConnection();
+
+		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS log_t( name text, type int )");
+		NpLocalDbController.insertOrReplace("log_t", new Dictionary<string, object> { { "name", "a" }, { "type", 1 } });
+		NpLocalDbController.insertOrReplace("log_t", new Dictionary<string, object> { { "name", "b" }, { "type", 2 } });
+		Assert.Equal(2, NpLocalDbController.selectRows("log_t", new List<string> { "name", "type" }).Count);
+		NpLocalDbController.closeConnection();
+	}
 }
