@@ -6,6 +6,7 @@ using UnityEngine;
 public class NpMovieController {
 	
 	static finishMovie finish;
+	static System.Threading.SynchronizationContext mainContext;
 	public delegate void finishMovie();
 
 	static AndroidJavaClass plugin;
@@ -26,6 +27,7 @@ public class NpMovieController {
 		
 		// Each Play call replaces the finish method.
 		finish = finishMethod;
+		mainContext = System.Threading.SynchronizationContext.Current;
 		player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
 		plugin = new AndroidJavaClass("jp.fennedor.neptune.plugin.video.NPVideoView");
@@ -51,8 +53,10 @@ public class NpMovieController {
 			bool isFinish = plugin.CallStatic<bool>("getIsPlayFinished");
 			if(isFinish){
 				
-				// finish runs on this worker thread, not on Unity's main thread.
-				finish();
+				// finish is posted to Unity's main thread when its context is available.
+				finishMovie cb = finish;
+				System.Threading.SynchronizationContext ctx = mainContext;
+				if (ctx != null) ctx.Post(_ => cb(), null); else cb();
 				break;
 				
 			}
