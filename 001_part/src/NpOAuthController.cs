@@ -455,7 +455,7 @@ public class NpOAuthController {
 		
 		WWWForm form = new WWWForm();
 		foreach(KeyValuePair<string, object> pair in postData) {
-            form.AddField(pair.Key, (string)pair.Value);
+            form.AddField(pair.Key, Convert.ToString(pair.Value));
         }
 		urlEncodedBytes = form.data;
 		
@@ -499,7 +499,7 @@ public class NpOAuthController {
 			if(pair.Value.GetType().ToString() == "System.Int32"){
 				form.AddField(pair.Key, (int)pair.Value);
 			}else{
-				form.AddField(pair.Key, (string)pair.Value);
+				form.AddField(pair.Key, Convert.ToString(pair.Value));
 			}
 		}
 		NpWWWPlus npWWW = new NpWWWPlus (url, form, NpOAuthController.genereateOAuthRequestHeader("POST", url, postData));
@@ -544,8 +544,8 @@ public class NpOAuthController {
 			throw new Exception("OAuth with empty post data is unsupported.");
 		}
 		
-		HMACSHA1 hmac = new HMACSHA1();
-		string computed = Convert.ToBase64String(hmac.ComputeHash(bytes));
+		SHA1 sha1 = SHA1.Create();
+		string computed = Convert.ToBase64String(sha1.ComputeHash(bytes));
 
 		
 		Dictionary<string,object> parameters = new Dictionary<string, object>();
