@@ -40,6 +40,7 @@ public class NpSendMailController{
 		player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		currentActivity = player.GetStatic<AndroidJavaObject>("currentActivity");
 		
+		sendMailFinish = callbackMethod;
 		plugin.CallStatic("getMailer", currentActivity, addres, mailTitle, message);
 	}
 
