@@ -60,7 +60,7 @@ public class NpWWWPlus
 
     public IEnumerator send()
     {
-        this.request.timeout = 0;
+        this.request.timeout = this.timeout;
         this.request.Send();
         // Polls once per frame until the request completes.
         while (!this.request.isDone)
