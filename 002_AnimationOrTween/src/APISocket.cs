@@ -340,7 +340,7 @@ public class APISocket : MonoBehaviour
 		m_ws.Connect(url);
 		
 		float connectingStartTime = Time.realtimeSinceStartup;
-		while ( m_ws.isDone == false ) {
+		while ( m_ws != null && m_ws.isDone == false ) {
 			yield return null;
 
 			//タイムアウト判定
@@ -352,12 +352,16 @@ public class APISocket : MonoBehaviour
 					// A timeout ends here without any close callback, so callers must read the
 					// state.
 					connectionState = CONNECTION_STATE.CONNECTING_TIMEOUT;
+					SendCloseMessage();
 					m_ws = null;
 					yield break;
 				}
 			}
 		}
 
+		if ( m_ws == null ) {
+			yield break;
+		}
 		if ( m_ws.connected ) {
 			connectionState = CONNECTION_STATE.CONNECTED;
 			// Starting the idle clock at connect gives the first message a full idolingTimeout to
