@@ -56,8 +56,8 @@ public class APISocketCallbackMultiCommand : APISocketCallbackBase
 	}
 
 	/// <summary>
-	/// Rebuilds commands from requestParams; the warning on a missing requestParams does not stop
-	/// the reads that follow it.
+	/// Rebuilds commands from requestParams; a missing requestParams is logged as a warning and
+	/// nothing further is read.
 	/// </summary>
 	public override void GetResponse(JSONObject json)
     {
@@ -68,6 +68,7 @@ public class APISocketCallbackMultiCommand : APISocketCallbackBase
 		if (requestParams == null)
 		{
 			Debug.LogWarning("no exist requestParams");
+			return;
 		}
 
 		userId = requestParams.GetInt(KEY_USER_ID);
