@@ -51,6 +51,7 @@ public class APISocketCallbackMultiContinue : APISocketCallbackBase
 		if (requestParams == null)
 		{
 			Debug.LogWarning("no exist requestParams");
+			return;
 		}
 
 		// Any status above zero means the player continued.
