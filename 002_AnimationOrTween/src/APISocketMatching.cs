@@ -318,6 +318,10 @@ public class APISocketMatching : MonoBehaviour
         if (m_sendCoroutine != null)
         {
             StopCoroutine(m_sendCoroutine);
+            if (m_sendParam != null)
+            {
+                socket.Exit(m_sendParam.socketId);
+            }
             m_sendCoroutine = null;
         }
         StopCoroutine("SendWithTimeOut");
@@ -325,6 +329,7 @@ public class APISocketMatching : MonoBehaviour
 
         //エラーを返す
         if (callback != null
+             && m_sendParam != null
              && m_sendParam.socketId != callback.id)
         {
             APISocketError error = new APISocketError();
@@ -357,6 +362,10 @@ public class APISocketMatching : MonoBehaviour
         if (m_sendCoroutine != null)
         {
             StopCoroutine(m_sendCoroutine);
+            if (m_sendParam != null)
+            {
+                socket.Exit(m_sendParam.socketId);
+            }
             m_sendCoroutine = null;
         }
         StopCoroutine("SendWithTimeOut");
