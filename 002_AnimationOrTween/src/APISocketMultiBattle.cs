@@ -358,6 +358,8 @@ public class APISocketMultiBattle : MonoBehaviour
         m_ErrorCallbackDelegate     = null;
 
         m_ReconnectFlag     = false;
+        m_ReconnectRetryId    = 0;
+        m_ReconnectRetryParam = null;
     }
 
     public void Disconnect()
