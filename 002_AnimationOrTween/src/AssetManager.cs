@@ -223,10 +223,14 @@ public class AssetManager {
             if (www.error != null)
             {
                 Debug.LogError("fileloadSyncErr:"+fname+" / "+oname+" / "+www.error);
+                act( null );
+                yield break;
             }
             if (null == www.assetBundle)
             {
                 Debug.LogError("fileloadSyncEnd1_none1:" + fname + " / " + oname);
+                act( null );
+                yield break;
             }
             UnityEngine.Object objAsync = www.assetBundle.Load(oname);
             if (null == objAsync)
