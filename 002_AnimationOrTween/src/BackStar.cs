@@ -105,7 +105,7 @@ public class BackStar : MonoBehaviour
 		gameObject.transform.localScale = scalePolar;
 
 		// x 軸を中心に 90度回転、中心点で 0 or 180 回転する。
-		gameObject.transform.eulerAngles.Set(90,(PatternIndex / 4) * 180,0);
+		gameObject.transform.eulerAngles = new Vector3(90,(PatternIndex / 4) * 180,0);
 		// PatternIndex grows without bound; only % 4 and / 4 read it.
 		PatternIndex++;
 	}
