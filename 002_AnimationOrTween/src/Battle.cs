@@ -871,10 +871,12 @@ public class response_BATTLE_DETAIL_TURN_END : responseBase
 			this.users = new response_BATTLE_DETAIL_TURN_END_USER[0];
 		}
 		JSONObject userAutoSkillObject = json.GetJSONObject ("userAutoSkill");
-		// A missing auto-skill object leaves the field null, which Create dereferences, so the
-		// turn-end JSON must include userAutoSkill and targetUserAutoSkill.
+		// A missing auto-skill object falls back to the default auto-skill object, so Create
+		// never sees null for userAutoSkill or targetUserAutoSkill.
 		if (userAutoSkillObject != null) {
 			this.user_auto_skill = new response_BATTLE_DETAIL_TURN_END_USER_AUTO_SKILL (userAutoSkillObject);
+		} else {
+			this.user_auto_skill = new response_BATTLE_DETAIL_TURN_END_USER_AUTO_SKILL ();
 		}
 		JSONObject targetUserObject = json.GetJSONObject ("targetUser");
 		int targetUserCount = targetUserObject != null ? targetUserObject.Count : 0;
@@ -889,6 +891,8 @@ public class response_BATTLE_DETAIL_TURN_END : responseBase
 		JSONObject targetUserAutoSkillObject = json.GetJSONObject ("targetUserAutoSkill");
 		if (targetUserAutoSkillObject != null) {
 			this.target_user_auto_skill = new response_BATTLE_DETAIL_TURN_END_USER_AUTO_SKILL (targetUserAutoSkillObject);
+		} else {
+			this.target_user_auto_skill = new response_BATTLE_DETAIL_TURN_END_USER_AUTO_SKILL ();
 		}
 
 	}

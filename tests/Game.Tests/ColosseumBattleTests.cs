@@ -51,4 +51,13 @@ public partial class ApiJobTests
 		Assert.Contains("POINT", seen);
 		Assert.Contains("REWARD", seen);
 	}
+
+	// a turn whose end has no auto-skill object for either side (no skill fired) is still built
+	[Fact]
+	public void ATurnEndWithNoAutoSkillObjectIsBuiltWithNoSkill()
+	{
+		ColosseumLeagueBattleDetailTurn turn = new response_BATTLE_DETAIL_TURN(new JSONObject("{\"first\":[],\"post\":[],\"end\":{\"user\":[],\"targetUser\":[]}}")).Create();
+		Assert.Equal(0, turn.End.User.AutoSkill.AutoSkillId);
+		Assert.Equal(0, turn.End.TargetUser.AutoSkill.AutoSkillId);
+	}
 }
