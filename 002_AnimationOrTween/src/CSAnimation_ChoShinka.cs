@@ -186,6 +186,7 @@ public class CSAnimation_ChoShinka : MonoBehaviour{
 	IEnumerator animateFour() {
 		// fadeShow takes about 0.45s, so three flashes spaced 0.7s apart never overlap.
 		changeRootCard.transform.localScale = new Vector3(2f,2f,2f);
+		hideShowObject(EffectWhite,true);
 		changeRootCard.transform.localPosition = new Vector3(1.2f,1f,1.4f);
 		StartCoroutine(fadeShow());
 		yield return new WaitForSeconds(0.7f);
