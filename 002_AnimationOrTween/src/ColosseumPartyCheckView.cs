@@ -95,9 +95,12 @@ public class ColosseumPartyCheckView : GUICommonMultiView
 					continue;
 				}
 				
-				// This runs before the null check below, so a missing user monster is dereferenced
-				// first when its skill id is read.
+				// A missing user monster is skipped here, before its skill id is read.
 				UMonData = MonsterManager.GetUserMonsterDataByUnique(Mondata.uniqueID);
+				if( UMonData == null )
+				{
+					continue;
+				}
 				
 				switch( SkillType )
 				{
