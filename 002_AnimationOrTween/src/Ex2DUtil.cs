@@ -79,11 +79,16 @@ public class Ex2DUtil : MonoBehaviour
         exGUIBorder border = exspb.guiBorder;
 
         exAtlas  atlas     = exspb.atlas;
-        // Returns false only when the sprite has no atlas.
+        // Returns false when the sprite has no atlas or sprName is not in it.
         if( atlas != null )
         {
             // 文字からID取得
             int id = atlas.GetIndexByName( sprName );
+            if( id == -1 )
+            {
+                Debug.LogError("non sprite "+sprName);
+                return false;
+            }
 
             // BorderにUVを反映
             exspb.SetBorder( border, atlas,id );
@@ -245,6 +250,7 @@ public class Ex2DUtil : MonoBehaviour
 
             // 切り取ったテクスチャ登録
             LoadImage( srcTex, srcX,srcY,dstTex, dstX,dstY, w,h);
+            dstTex.Apply();
 
         }
     }
@@ -276,6 +282,7 @@ public class Ex2DUtil : MonoBehaviour
 
             // 切り取ったテクスチャ登録
             LoadImage( srcTex, srcX,srcY,dstTex, dstX,dstY, w,h);
+            dstTex.Apply();
 
         }
     }

@@ -88,7 +88,7 @@ namespace UnityEngine
 		public TextureFormat format { get; private set; }
 		public Color GetPixel(int x, int y) { int i = y * width + x; return i >= 0 && i < pixels.Length ? pixels[i] : Color.clear; }
 		public void SetPixel(int x, int y, Color color) { int i = y * width + x; if (i >= 0 && i < pixels.Length) pixels[i] = color; }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
+		public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
 		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
