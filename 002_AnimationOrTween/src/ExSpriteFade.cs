@@ -45,7 +45,7 @@ public class ExSpriteFade : MonoBehaviour {
 			TimeCount		+= Time.deltaTime;
 			TimeCount		 = Mathf.Clamp(TimeCount, 0.0f, Data[phase].TimeCount);
 			// The fraction of the step elapsed, e.g. 0.5 s into a 2 s step gives halfway.
-			sp.color	 = Color.Lerp(BaseColor, Data[phase].TargetColor, TimeCount* 1.0f/Data[phase].TimeCount);
+			sp.color	 = Color.Lerp(BaseColor, Data[phase].TargetColor, Data[phase].TimeCount > 0.0f ? TimeCount* 1.0f/Data[phase].TimeCount : 1.0f);
 			if( TimeCount >= Data[phase].TimeCount )
 			{
 				phase ++;
