@@ -55,7 +55,7 @@ public class FlareController : MonoBehaviour {
     System.Action<int> returnCallBack;
     
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 	    stateFade   = _STATE_FADE._NONE;
 	    stateRotate = _STATE_ROTATE._NONE;
 	}
