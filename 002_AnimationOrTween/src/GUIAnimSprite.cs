@@ -82,7 +82,7 @@ public class GUIAnimSprite : MonoBehaviour {
 				}
 			}
 			// Nothing is drawn when no texture loaded.
-			if( m_pTexList.Count > 0 )
+			if( m_sFrameNow < m_pTexList.Count )
 			{
 				renderer.material.mainTexture =  m_pTexList[ m_sFrameNow ];
 			}
