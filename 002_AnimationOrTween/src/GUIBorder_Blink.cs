@@ -191,6 +191,7 @@ public class GUIBorder_Blink: MonoBehaviour {
 			m_sWaitCounter ++;
 			if( m_sWaitCounter >= waitForBase )
 			{
+				m_sWaitCounter = 0;
 				m_eFlow = eFLOW.BASE2BLINK;
 			}
 		}else if( m_eFlow == eFLOW.STOP ){
