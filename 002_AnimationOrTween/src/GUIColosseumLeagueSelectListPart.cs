@@ -74,11 +74,14 @@ public class GUIColosseumLeagueSelectListPart : GUIListPart
 		}
 		
 		if (profButton != null) {
-			profButton.onTouchEnded += delegate(Touch touch, Vector2 pos, bool f) {
-				if(profFont != null) {
-					profFont.gameObject.transform.parent.gameObject.SetActive(!profFont.gameObject.transform.parent.gameObject.activeSelf);				
-				}
-			};	
+			profButton.onTouchEnded -= OnProfTouchEnded;
+			profButton.onTouchEnded += OnProfTouchEnded;
+		}
+	}
+
+	private void OnProfTouchEnded(Touch touch, Vector2 pos, bool f) {
+		if(profFont != null) {
+			profFont.gameObject.transform.parent.gameObject.SetActive(!profFont.gameObject.transform.parent.gameObject.activeSelf);
 		}
 	}
 
