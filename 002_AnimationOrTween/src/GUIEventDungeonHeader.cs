@@ -156,8 +156,12 @@ public class GUIEventDungeonHeader: GUICommon
 		}
 		else
 		{
-			// Without a tween the position jumps to the target and _setActive is ignored.
+			// Without a tween the position jumps to the target and _setActive is applied at once.
 			transform.localPosition	= _to;
+			if( _setActive.HasValue )
+			{
+				gameObject.SetActive( _setActive.Value );
+			}
 		}
 	}
 	/// <summary>
