@@ -422,7 +422,7 @@ public class GUIGB2QuestScore : MonoBehaviour
 				}
 				// The reward window opens when the new stars cover what was still needed, e.g.
 				// need 2 and got 3.
-				if( ( _StarData.BeforeNeedStarNum - _GotStarNum ) <= 0 ) {
+				if( _StarData.BeforeNeedStarNum > 0 && ( _StarData.BeforeNeedStarNum - _GotStarNum ) <= 0 ) {
 					_GotStarAnimationWaitTime = 0.5f;
 					_SeqGetStarAnimation = SEQ_GET_STAR_ANIMATION.REWARD_WINDOW_OPEN;
 				}
