@@ -218,7 +218,7 @@ public class GUIGachaMain : GUIScreen
 	private void InUpdate(float value)
 	{
 		iconCol.a = value;
-		spPT_SHORT_ICO.color = iconCol_off;
+		spPT_SHORT_ICO.color = iconCol;
 		if (value == 1f) {
 			iTween.ValueTo(gameObject, iTween.Hash("from", 1D, "to", 0D, "time", 0.4D, "onupdate", "OutUpdate"));
 		}
@@ -226,7 +226,7 @@ public class GUIGachaMain : GUIScreen
 	private void OutUpdate(float value)
 	{
 		iconCol.a = value;
-		spPT_SHORT_ICO.color = iconCol_off;
+		spPT_SHORT_ICO.color = iconCol;
 		if (value == 0f) {
 			iTween.ValueTo(gameObject, iTween.Hash("from", 0D, "to", 1D, "time", 0.4D, "onupdate", "InUpdate"));
 		}
