@@ -94,7 +94,6 @@ public class GUIImageSelectPanel :  GUIVerticalListView {
 	/// </summary>
 	public override void HideGUI()
 	{
-		base.ShowGUI();
 		foreach(GameObject obj in this.partsList)
 		{
 			foreach(Transform child in obj.transform)
@@ -109,5 +108,7 @@ public class GUIImageSelectPanel :  GUIVerticalListView {
 			Destroy(obj);
 		}
 		this.partsList = new System.Collections.Generic.List<GameObject>();		
+		this.image.Clear();
+		base.HideGUI();
 	}
 }
