@@ -27,9 +27,11 @@ public class GUIListPartStarCollect : GUIListPart
 
     private GameStringsFont V_NUM;
     private GameStringsFont V_NUM2;
+    private GameStringsFont V_NUM3;
 
     private GameStringsFont V_INFO;
     private GameStringsFont V_INFO2;
+    private GameStringsFont V_INFO3;
 
     protected override void Awake()
     {
@@ -55,12 +57,10 @@ public class GUIListPartStarCollect : GUIListPart
             }
             else if (t.name == "_OBTAINED")
             {
-                // This overwrites the labels found under _UNLOCK, so V_INFO and V_NUM belong to
-                // whichever of the two roots comes later among the children.
                 goRootObtained = t.gameObject;
 
-                V_INFO = t.FindChild("V_INFO").GetComponent<GameStringsFont>();
-                V_NUM = t.FindChild("V_NUM").GetComponent<GameStringsFont>();
+                V_INFO3 = t.FindChild("V_INFO").GetComponent<GameStringsFont>();
+                V_NUM3 = t.FindChild("V_NUM").GetComponent<GameStringsFont>();
                 continue;
             }
         }
@@ -90,6 +90,10 @@ public class GUIListPartStarCollect : GUIListPart
             V_INFO2.text = "クエストスターを" + DatData.NeedNum + "個集めよう";
 
         }
+        if (V_INFO3 != null)
+        {
+            V_INFO3.text = "クエストスターを" + DatData.NeedNum + "個集めよう";
+        }
 
         string rewardSTR = string.Empty;
         if (DatData.Assets[0].AssetCategoryId == AssetData.CATEGORY.STAR_PIECE)
@@ -108,6 +112,10 @@ public class GUIListPartStarCollect : GUIListPart
         if (V_NUM2 != null)
         {
             V_NUM2.text = rewardSTR + DatData.Assets[0].AssetNum + "個";
+        }
+        if (V_NUM3 != null)
+        {
+            V_NUM3.text = rewardSTR + DatData.Assets[0].AssetNum + "個";
         }   
 
         // A status other than ENABLE, LOCKED or DONE leaves the roots as they were.
