@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Album reward row. It draws a title, a claim button and one icon per asset. A touch on the button
@@ -27,6 +28,7 @@ public class GUIListPartsAlbumReward : GUIListPart
     private GameStringsFont sprfTitle;
 
     private GameObject goPartsReward;
+    private List<GameObject> rewardObjs = new List<GameObject>();
 
     private exSprite spFade;
     #endregion
@@ -162,8 +164,12 @@ public class GUIListPartsAlbumReward : GUIListPart
         }
 
         // Icons are laid out from x=-75 in steps of 97. For example, the third asset (i=2) sits at
-        // x=119. Every call creates new copies, so calling ShowGUI again adds another set of
-        // icons.
+        // x=119. Every call removes the copies made by the previous call before creating new ones.
+        foreach (GameObject old in rewardObjs)
+        {
+            Destroy(old);
+        }
+        rewardObjs.Clear();
         string rewardSTR = string.Empty;
         for (int i = 0; i < APData.AssetList.Length; i++)
         {
@@ -180,6 +186,8 @@ public class GUIListPartsAlbumReward : GUIListPart
                 float ofsPosX = 97f;
 
                 GameObject obj = Instantiate(goPartsReward) as GameObject;
+                obj.SetActive(true);
+                rewardObjs.Add(obj);
                 obj.transform.parent = this.gameObject.transform;
                 obj.transform.localPosition = new Vector3(stPosX + ofsPosX * i, -22f, -5f);
 
