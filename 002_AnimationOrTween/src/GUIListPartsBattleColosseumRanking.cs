@@ -188,7 +188,7 @@ public class GUIListPartsBattleColosseumRanking : GUIListPart
 	private void UpdateBackLight() 
 	{
 		// The back light starts pulsing only after the slide has begun.
-		if (UseSlideEfc && isPlayedSlideEfc) {
+		if (UseSlideEfc && isPlayedSlideEfc && spBackLight != null) {
 			switch (BackLightSeq)
 			{
 			case 0:
