@@ -160,7 +160,7 @@ public class GUIListPartsEndlessDungeonRanking : GUIListPart
 	{
 		if( UseSlideEfc )
 		{
-			if( isPlayedSlideEfc == true )
+			if( isPlayedSlideEfc == true && spBackLight != null )
 			{
 				// Alternates the back light between alpha 1.0 and 0.5 over 0.5 s; the next tween
 				// starts only once the alpha exactly reaches the current end value.
@@ -168,8 +168,8 @@ public class GUIListPartsEndlessDungeonRanking : GUIListPart
 				{
 				case 0:
 				{
-					// spBackLight is never assigned in this class, so this path needs it set
-					// elsewhere or it throws.
+					// spBackLight is never assigned in this class, so this path is skipped
+					// unless it is set elsewhere.
 					if( spBackLight.color.a == backLightAlphaHigh )
 					{
 						iTween.ValueTo( base.gameObject, iTween.Hash("from", backLightAlphaHigh,
