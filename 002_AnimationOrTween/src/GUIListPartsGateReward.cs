@@ -48,15 +48,19 @@ public class GUIListPartsGateReward : GUIListPart {
 	}
 
 	private void RefreshData() {
-		// Each branch only turns on its own pair of children. The other pair stays as it was left
-		// by InitChild or an earlier assignment.
+		// Each branch turns on its own pair of children and hides the other pair, whatever was
+		// left by InitChild or an earlier assignment.
 		if(_rewardData.clear) {
 			bgpanel1.gameObject.SetActive(true);
 			clear.gameObject.SetActive(true);
+			bgpanel2.gameObject.SetActive(false);
+			rlock.gameObject.SetActive(false);
 		}
 		else {
 			bgpanel2.gameObject.SetActive(true);
 			rlock.gameObject.SetActive(true);
+			bgpanel1.gameObject.SetActive(false);
+			clear.gameObject.SetActive(false);
 		}
 
 		//攻略メッセージ
