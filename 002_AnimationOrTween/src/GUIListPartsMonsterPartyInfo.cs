@@ -207,35 +207,40 @@ public class GUIListPartsMonsterPartyInfo : GUIListPart {
         {
             RACE_ICON[param.race - 1].gameObject.SetActive(true);
         }
-        // Every element icon is hidden here, and none of the branches turns one back on.
+        // Every element icon is hidden here, and only the one matching the monster's element is turned back on.
         if(RED_ICON != null) {
 			RED_ICON.SetActive(false);
             if (param.attr == 1)
             {
+				RED_ICON.SetActive(true);
 			}
 		}
 		if(GREEN_ICON != null) {
 			GREEN_ICON.SetActive(false);
             if (param.attr == 3)
             {
+				GREEN_ICON.SetActive(true);
             }
         }
         if(BLUE_ICON != null) {
 			BLUE_ICON.SetActive(false);
             if (param.attr == 2)
             {			
+				BLUE_ICON.SetActive(true);
 			}
         }
         if(YELLOW_ICON != null) {
 			YELLOW_ICON.SetActive(false);
             if (param.attr == 4)
             {
+				YELLOW_ICON.SetActive(true);
 			}
         }
         if(PURPLE_ICON != null) {
 			PURPLE_ICON.SetActive(false);
             if (param.attr == 5)
             {
+				PURPLE_ICON.SetActive(true);
 			}
 		}
 		// The name is written a second time with the same value.
