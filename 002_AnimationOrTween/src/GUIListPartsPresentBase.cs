@@ -20,6 +20,12 @@ public class GUIListPartsPresentBase : GUIListPart {
 	public exSprite RecieveButton;
 	public GUICollider RecieveButtonCollider;
 	public GameStringsFont T_RECIEVE;
+
+	private GameObject _monsterIcon;
+	private bool _recieveLookSaved;
+	private Color _recieveButtonColor;
+	private Color _recieveTextColor;
+	private bool _recieveColliderActive;
 	
 	/// <summary>
 	/// Assigning a row re-renders it at once, so the item must be set after InitChild has bound the
@@ -153,6 +159,11 @@ public class GUIListPartsPresentBase : GUIListPart {
                 if (ICON_MONSTER != null)
                 {
                     ICON_MONSTER.SetActive(true);
+                    if (_monsterIcon != null)
+                    {
+                        Destroy(_monsterIcon);
+                        _monsterIcon = null;
+                    }
    	                MonsterData monsterData = new MonsterData();
 	                monsterData.monsterId = item.AssetValue;
                     // The icon is created under the placeholder's parent, moved to its position,
@@ -160,6 +171,7 @@ public class GUIListPartsPresentBase : GUIListPart {
                     monsterData = MonsterManager.CreateMonsterIcon(monsterData, ICON_MONSTER.transform.parent, true, true, true);
                     monsterData.MonsterPrefab.transform.localPosition = ICON_MONSTER.transform.localPosition;
                     monsterData.MonsterPrefab.transform.parent = ICON_MONSTER.transform;
+                    _monsterIcon = monsterData.MonsterPrefab.transform.gameObject;
                     monsterData.MonsterPrefab.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 
                     Vector3 pos = monsterData.MonsterPrefab.transform.localPosition;
@@ -279,15 +291,28 @@ public class GUIListPartsPresentBase : GUIListPart {
 				NewMark.SetActive(false);
 			}
 		}
-		// Only greys out; a row that is not blocked keeps whatever look the button already had, so
-		// a reused row is not reset here.
+		// Greys out a blocked row; a reused row that is not blocked gets back the look the button
+		// had before it was first greyed.
 		if(item.IsBlocked)
 		{
+			if(!_recieveLookSaved)
+			{
+				_recieveButtonColor = RecieveButton.color;
+				_recieveColliderActive = RecieveButtonCollider.activeCollider;
+				_recieveTextColor = T_RECIEVE.color;
+				_recieveLookSaved = true;
+			}
 			// Unlike the checks above, this path uses the button, its collider and its label
 			// without null checks.
 			RecieveButton.color = new Color(0.5f, 0.5f, 0.5f, 1f);
 			RecieveButtonCollider.activeCollider = false;
 			T_RECIEVE.color = new Color(0.5f, 0.5f, 0.5f, 1f);
+		}
+		else if(_recieveLookSaved)
+		{
+			RecieveButton.color = _recieveButtonColor;
+			RecieveButtonCollider.activeCollider = _recieveColliderActive;
+			T_RECIEVE.color = _recieveTextColor;
 		}
 	}
 
