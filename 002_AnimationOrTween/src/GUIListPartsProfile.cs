@@ -46,6 +46,7 @@ public class GUIListPartsProfile : GUIListPart
 	GameObject				spriteNew		= null;
 	GameObject				spriteNew_S		= null;
 	ePROFILETYPE			m_eType 		= ePROFILETYPE.NORMAL;
+	bool					m_isHandlerSet	= false;
 	
 	protected Vector2		nowPostion;
 	protected Vector2		beganPostion;
@@ -153,7 +154,7 @@ public class GUIListPartsProfile : GUIListPart
 			MonsterManager.SetMonsterIconTexture( this.monsterIcon.renderer.material, this._commentData.LeaderMonsterMasterId );
 
 			GUICollider iconCollider = monsterIcon.GetComponent<GUICollider>();
-			if ( null != iconCollider )
+			if ( null != iconCollider && !m_isHandlerSet )
 			{
 				// A tap on the icon opens the author's profile. The other-profile flag is checked
 				// first, then the profile screen, then the comment screen.
@@ -229,7 +230,7 @@ public class GUIListPartsProfile : GUIListPart
 		
 		// DELETE BUTTON
 		GUICollider deleteCollider = deleteButton.GetComponent<GUICollider>();
-		if ( null != deleteCollider )
+		if ( null != deleteCollider && !m_isHandlerSet )
 		{
 			// Deleting goes through the comment screen, so GUIScreenComment.instance must exist
 			// when this is tapped.
@@ -246,7 +247,7 @@ public class GUIListPartsProfile : GUIListPart
 			MonsterManager.SetMonsterIconTexture( this.monsterIcon_S.renderer.material, this._commentData.LeaderMonsterMasterId );
 
 			GUICollider iconCollider = monsterIcon_S.GetComponent<GUICollider>();
-			if ( null != iconCollider )
+			if ( null != iconCollider && !m_isHandlerSet )
 			{
 				iconCollider.onTouchEnded += delegate( Touch touch, Vector2 pos, bool flag )
 				{
@@ -309,6 +310,7 @@ public class GUIListPartsProfile : GUIListPart
 		{
 			spriteNew_S.SetActive( false );
 		}
+		m_isHandlerSet = true;
 	}
 	
 	/// <summary>
