@@ -70,18 +70,22 @@ public class GUIListPartsPvPRevenge : GUIListPartLR
 				GUICollider collider = (GUICollider)(tran.GetComponent< GUICollider >());
 				if ( collider != null )
 				{
-					collider.onTouchEnded += delegate( Touch touch, Vector2 pos, bool flag ) {
-						// Acts only when the base collider reports the release as a valid touch.
-						if(flag == true)
-						{
-							// The battle top screen is disposed before GoScreen is called with the
-							// same name.
-							GUIMain.DisposeScreen("UIBattleTop");
-							GUIMain.GoScreen("UIBattleTop", true);
-						}
-					};
+					collider.onTouchEnded -= OnRevengeTouchEnded;
+					collider.onTouchEnded += OnRevengeTouchEnded;
 				}
 			}
+		}
+	}
+
+	private void OnRevengeTouchEnded( Touch touch, Vector2 pos, bool flag )
+	{
+		// Acts only when the base collider reports the release as a valid touch.
+		if(flag == true)
+		{
+			// The battle top screen is disposed before GoScreen is called with the
+			// same name.
+			GUIMain.DisposeScreen("UIBattleTop");
+			GUIMain.GoScreen("UIBattleTop", true);
 		}
 	}
 
