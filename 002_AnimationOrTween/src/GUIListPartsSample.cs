@@ -152,7 +152,7 @@ public class GUIListPartsSample : GUIListPart
 	/// </summary>
 	public override void OnTouchEnded( Touch touch, Vector2 pos, bool flag )
 	{
-		if ( !activeCollider ) return;
+		if ( !activeCollider && !this.dragFlag ) return;
 		
         if( this.dragFlag == true )
 		{
@@ -230,6 +230,18 @@ public class GUIListPartsSample : GUIListPart
 	{
 		//フラッシュを解除
 		LeaveCardSelect();
+		
+		if ( this.dragFlag )
+		{
+			dragMode = false;
+			this.dragFlag = false;
+		}
+		
+		if ( dragCard != null )
+		{
+			Destroy(dragCard);
+			dragCard = null;
+		}
 		
 		base.OnDestroy();
 	}
