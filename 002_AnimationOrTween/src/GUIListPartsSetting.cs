@@ -139,7 +139,7 @@ public class GUIListPartsSetting : GUIListPart
 	/// Reads every stored flag fresh, so the cached m_bFlag_* fields reflect what the toggle
 	/// handlers will invert next.
 	/// </summary>
-	public virtual void ShowGUI()
+	public override void ShowGUI()
 	{
 		base.ShowGUI();
 		
