@@ -40,10 +40,12 @@ public class GUIListPartsSkillMixer : GUIListPart
 		base.ShowGUI();
 
 		int cnt = 0;
+		int idx = -1;
 		foreach( MonsterData md in listData )
 		{
-			// Skipped entries do not advance cnt, so IDX counts shown thumbnails only and can
-			// differ from the position in listData once anything is skipped.
+			idx++;
+			// Skipped entries do not advance cnt, so the grid has no gaps; IDX keeps the
+			// position in listData.
 			if(md==null || md.uniqueID <= 0 || md.MonsterPrefab==null) continue;
 
 			GameObject mobj = Instantiate(md.MonsterPrefab) as GameObject;
@@ -51,7 +53,7 @@ public class GUIListPartsSkillMixer : GUIListPart
 
 
 			mobj.GetComponent<GUIListPartMonster>().monster = md;
-			mobj.GetComponent<GUIListPartMonster>().IDX = cnt;
+			mobj.GetComponent<GUIListPartMonster>().IDX = idx;
 
 			if(InitialThumb!=null)
 			{
@@ -464,12 +466,15 @@ public class GUIListPartsSkillMixer : GUIListPart
 
 
 	/// <summary>
-	/// Assumes the flag list has at least one entry per thumbnail, in thumbnail order.
+	/// Assumes the flag list is indexed in parallel with EX_listMonsterData_ORIGINAL.
 	/// </summary>
 	public	void ReselectMonsterBySKillRank(int sActionSkillID)
 	{
 		List<bool> bSkillSelectedList = masterDataManager.Instance.getSkillMixerSelectedMaterialMonsterStatusList(
 			GUIMonsterConfirmationBasePanel.EX_monsterBase.uniqueID, sActionSkillID );
+		if( bSkillSelectedList==null )
+			bSkillSelectedList = masterDataManager.Instance.getSkillMixerSelectedMaterialMonsterStatusList2( 
+				GUIMonsterConfirmationBasePanel.EX_monsterBase.uniqueID, sActionSkillID );
 		if(listSelectPrefab.Count>0)listSelectPrefab.Clear();
 
 
@@ -478,7 +483,7 @@ public class GUIListPartsSkillMixer : GUIListPart
 		foreach(GameObject go in listMonsterPrefab)
 		{
 			GUIListPartMonster gc = go.GetComponent<GUIListPartMonster>();
-			gc.useMonster = bSkillSelectedList[cnt1++];
+			gc.useMonster = bSkillSelectedList[GUIMonsterConfirmationBasePanel.EX_listMonsterData_ORIGINAL.IndexOf( gc.monster )];
 			if( gc.useMonster==true )
 			{
 				listSelectPrefab.Add( gc.gameObject );		// THIS IS LOCAL LIST
