@@ -64,6 +64,7 @@ public class GUIListPartsStageDungeon2: GUICollider {
     public bool isTransition = false;    //自動遷移中フラグ
 
 	bool isEventTutorial = false;
+	bool touchHandlerAdded = false;
 
     int[] _r_st_t = new int[] { 0, 236, 239, 229, 235, 239, 239, 239 };
     int[] _g_st_t = new int[] { 0, 229, 231, 239, 239, 239, 236, 236 };
@@ -246,8 +247,10 @@ public class GUIListPartsStageDungeon2: GUICollider {
 		base.ShowGUI();
 
 		GUICollider collider = gameObject.GetComponent<GUICollider>();
-		// This handler is added on every ShowGUI call, and the stageData setter calls ShowGUI.
-		// Setting stageData twice therefore fires the selection and tutorial logic twice per tap.
+		// This handler is added only on the first ShowGUI call, so setting stageData again
+		// does not fire the selection and tutorial logic more than once per tap.
+		if(touchHandlerAdded) return;
+		touchHandlerAdded = true;
 		collider.onTouchEnded += (_touch, _adjustPosition, flg) => {
 			//ロックされていなければ
 			if(flg && !stageData.IsLocked && !GUIScreenStageCommon.isInTransition)
@@ -566,6 +569,10 @@ public class GUIListPartsStageDungeon2: GUICollider {
 		if(NEW_BG != null)
 			NEW_BG.gameObject.SetActive(false);
 
+		foreach(exSprite star in STAR_ON) {
+			if(star != null) star.gameObject.SetActive(false);
+		}
+
 		if (stageData.IsClear)
         {
             if(isEvent) {
@@ -604,6 +611,7 @@ public class GUIListPartsStageDungeon2: GUICollider {
 			if(!isEvent) {
 				if (RANK_NUMBER != null && stageData.RankAll > 0)
 				{
+					RANK_NUMBER.gameObject.SetActive(true);
 					// Ranks above 9999 show as "圏外" instead of a number. A rank of 0 or less hides
 					// the rank text.
 					if(stageData.RankAll <= 9999) {
