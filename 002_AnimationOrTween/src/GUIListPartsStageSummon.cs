@@ -68,7 +68,7 @@ public class GUIListPartsStageSummon : GUIListPart
 		if(_dungeonData==null)return;
 		// Each call to ShowGUI starts another copy of this coroutine; setting SummonDungeonInfo
 		// more than once leaves several running.
-		StartCoroutine(UpdateTime());
+		StartCoroutine("UpdateTime");
 
 		LIFE_0.SetActive(false);
 		if(_summonDungeonInfo.FirstChallenge == 1){
@@ -302,7 +302,7 @@ public class GUIListPartsStageSummon : GUIListPart
             if (!GUIScreenStageCommon.isInTransition)
             {
                 // StopCoroutine by name stops only coroutines that were started by name.
-                // UpdateTime is started from an IEnumerator, so this call may leave it running.
+                // UpdateTime is started by name, so this call stops every running copy.
                 StopCoroutine("UpdateTime");
                 GUIScreenStageCommon.ListPartsSelected(_dungeonData, _summonDungeonInfo, null);
             }
