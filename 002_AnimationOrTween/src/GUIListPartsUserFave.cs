@@ -14,6 +14,8 @@ public class GUIListPartsUserFave : GUIListPart
     private GameObject butProfile;
     private GameObject butProfileOff;
     private GameObject deleteButton;
+    private bool iconTouchAdded;
+    private bool deleteTouchAdded;
 	
 	protected Vector2 nowPostion;
 	protected Vector2 beganPostion;
@@ -22,8 +24,8 @@ public class GUIListPartsUserFave : GUIListPart
 		get{ return _faveData;}
 		set{
 			_faveData = value;
-		    // Each assignment runs ShowGUI again, and ShowGUI adds its touch handlers again, so
-		    // the handlers pile up and fire once for each assignment.
+		    // Each assignment runs ShowGUI again to refresh the shown values; the touch handlers
+		    // read _faveData when fired, so they are added only once.
 		    ShowGUI();
 		}
 	}
@@ -68,7 +70,8 @@ public class GUIListPartsUserFave : GUIListPart
 		if (null != monsterIcon) {
             MonsterManager.SetMonsterIconTexture(monsterIcon.renderer.material, _faveData.LeaderMonster.MonsterId);
             GUICollider col = monsterIcon.GetComponent<GUICollider>();
-            if (col != null) {
+            if (col != null && !iconTouchAdded) {
+                iconTouchAdded = true;
                 // Tapping the monster icon builds a MonsterData from the favourite's leader
                 // monster and opens the monster information screen.
                 col.onTouchEnded += (touch, pos, flag) => {
@@ -113,8 +116,9 @@ public class GUIListPartsUserFave : GUIListPart
 
         // deleteButton must exist here; a layout with no "Delete" child throws.
         GUICollider col2 = deleteButton.GetComponent<GUICollider>();
-        if (col2 != null)
+        if (col2 != null && !deleteTouchAdded)
         {
+            deleteTouchAdded = true;
             col2.onTouchEnded += (touch, pos, flag) => {
                 // Deletion is handed off along with this row's GameObject, so the removal is
                 // handled by the caller.
