@@ -169,10 +169,9 @@ public class GUIListView : GUICollider
                 }
             }
             else if (selectLoc < minLocate_) {
-                // Here rate is negative, so subtracting it raises selectLoc toward minLocate; the
-                // +1 term works against that and adds 1 per frame.
-                float rate = (selectLoc - minLocate_) / verticalMoveBorder_;
-                selectLoc -= rate * 40 + 1;
+                // The pull-up grows with the undershoot and, as above, adds 1 per frame.
+                float rate = (minLocate_ - selectLoc) / verticalMoveBorder_;
+                selectLoc += rate * 40 + 1;
                 
                 if (selectLoc <= borderMinLocate) {
                     scrollSpeed = 0;
@@ -197,7 +196,7 @@ public class GUIListView : GUICollider
     /// </summary>
     ///-----------------------------------------------------------------
     public virtual float GetVerticalScrollPer() {
-        return (gameObject.transform.localPosition.y +  minLocate) / (height);
+        return (gameObject.transform.localPosition.y -  minLocate) / (maxLocate - minLocate);
     }
     public virtual float GetHorizontalScrollPer() {
         return (gameObject.transform.localPosition.x +  minLocate) / (width);
