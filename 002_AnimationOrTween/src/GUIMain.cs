@@ -696,6 +696,7 @@ public class GUIMain : Singleton<GUIMain>
 		} else {
 			ReqScreen ("UIMapSelect", true);
 		}
+		backMode_ = true;
 
 	}
 	
