@@ -741,7 +741,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 					// The running loop is stopped by name before a new one starts, so that only
 					// one timer loop runs.
 					base.StopCoroutine("LoopUpdateEmergencyTime");
-					base.StartCoroutine(this.LoopUpdateEmergencyTime());
+					base.StartCoroutine("LoopUpdateEmergencyTime");
 					for (int n = 0; n < this.EggSpr_e.Length; n++)
 					{
 						this.EggSpr_e[n].gameObject.SetActive(false);
@@ -819,12 +819,12 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 				this.LIFE_0.SetActive(true);
 			}
 			base.StopCoroutine("LoopUpdateAdventTime");
-			base.StartCoroutine(this.LoopUpdateAdventTime());
+			base.StartCoroutine("LoopUpdateAdventTime");
 		}
 		// The stamina loop is restarted on every refresh in all modes. The stop by name keeps a
 		// single instance running.
 		base.StopCoroutine("LoopUpdateStaminaTime");
-		base.StartCoroutine(this.LoopUpdateStaminaTime());
+		base.StartCoroutine("LoopUpdateStaminaTime");
 	}
 
 	private IEnumerator LoopUpdateAdventTime()
