@@ -89,6 +89,8 @@ public class GUIQuestTreasureIcon : MonoBehaviour {
 		alpha.Add("delay",				this.m_OpenAlphaDelay);
 		alpha.Add("time",				this.m_OpenAlphaTime);
 		alpha.Add("onupdate",			"UpdateAlpha");
+		alpha.Add("oncomplete",			"OnCompleteiTween");
+		alpha.Add("oncompleteparams",	"open");
 		iTween.ValueTo(this.gameObject, alpha);
 	}
 }
