@@ -90,11 +90,12 @@ public class GUIScreenBattleHistory : GUIScreenMultiView
 	//=========================================================================================
 	private void SetCommonUI()
 	{
-		// SetCommonUI runs on every ShowGUI, so each show appends two more parts and replaces view
-		// slot 0 again.
+		// SetCommonUI runs on every ShowGUI, but the parts and view slot 0 are only loaded on the
+		// first show.
 		if(GUIManager.IsLoadedGUI("UIBattleHistory"))
 		{
 			colosseumList = PVPManager.autoHistoryColosseumList;
+			if(partTabs.Count > 0) return;
 
 			partTabs.Add(GUIManager.LoadCommonGUI("BattleHistory/HistoryAutoParts", this.gameObject));
 			partTabs.Add(GUIManager.LoadCommonGUI("BattleHistory/HistorySearchParts", this.gameObject));
