@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 public class GUIScreenColosseumLeagueSelect : GUIScreenStageCommon
 {
     GUIViewColosseumLeagueSelect cView;
+    GUIColosseumHeader cHeader;
 
     public static GUIScreenColosseumLeagueSelect instance;
     public GUIScreenColosseumLeagueSelect()
@@ -46,8 +47,13 @@ public class GUIScreenColosseumLeagueSelect : GUIScreenStageCommon
             var obj = GUIManager.LoadCommonGUI("Colosseum/UIColosseumLeagueSelectView", this.gameObject);
             cView = obj.GetComponent<GUIViewColosseumLeagueSelect>();
 
+            if (cHeader != null)
+            {
+                UnityEngine.Object.Destroy(cHeader.gameObject);
+            }
+
             var obj1 = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", this.gameObject);
-            GUIColosseumHeader cHeader = obj1.GetComponent<GUIColosseumHeader>();
+            cHeader = obj1.GetComponent<GUIColosseumHeader>();
             cHeader.SetTitle("ランキング戦");
             cHeader.SetActiveResult(true);
             cHeader.SetActiveBG(true);
