@@ -37,6 +37,7 @@ public class GUIScreenColosseumShakeTop : GUIScreenStageCommon
 
 	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		instance = null;
 	}
 
@@ -246,6 +247,11 @@ public class GUIScreenColosseumShakeTop : GUIScreenStageCommon
 		//==================================================================================================
 		//==============================================
 		//=================================
+
+		if (SelectPanelMonsterParty == null)
+		{
+			return;
+		}
 
 		partyCursor = SelectPanelMonsterParty.GetSelectedIdxRev() - 1;
 
