@@ -61,6 +61,7 @@ public class GUIScreenDownload : GUIScreen
 	private int CoroutineCntWorking;
 	private int CoroutineCntWaiting;
 	private bool CoroutineError;
+	private int downloadRunId;
 	private bool bUpdate;
 	private GUIScreenDownload.DL_TYPE DlType = GUIScreenDownload.DL_TYPE.PARALLEL;
 	private int DL_PARALLEL_COUNT_BIG = 1;
@@ -428,6 +429,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void cbErrorForAssetBundleUpdate()
 	{
+		this.isCheckAssetBundleNum = false;
 		this.NextAction();
 	}
 	private void StartAssetDownload()
@@ -451,6 +453,7 @@ public class GUIScreenDownload : GUIScreen
 	{
 		Debug.Log("(o_o)v ConnectDownload() start");
 		float sTime = Time.realtimeSinceStartup;
+		int runId = ++this.downloadRunId;
 		yield return null;
 		if (this.DlType == GUIScreenDownload.DL_TYPE.SINGLE)
 		{
@@ -477,6 +480,10 @@ public class GUIScreenDownload : GUIScreen
 				yield return routine;
 			}
 		}
+		if (runId != this.downloadRunId)
+		{
+			yield break;
+		}
 		GC.Collect();
 		Debug.Log("all download");
 		int parentVersion = masterDataManager.Instance.userTemporary.m_nAssetBundleVersion;
@@ -493,6 +500,7 @@ public class GUIScreenDownload : GUIScreen
         UnityEngine.Debug.Log("(o_o)v ParallelDownloadCoroutine(" + size + ", " + offset + ") start");
         float sTime = UnityEngine.Time.realtimeSinceStartup;
         this.CoroutineCntWorking++;
+        int runId = this.downloadRunId;
         int i = 0;
         for (; i < this.downloadList.Count; i++)
         {
@@ -509,6 +517,10 @@ public class GUIScreenDownload : GUIScreen
             if (__waiting)
             {
                 this.CoroutineCntWaiting--;
+            }
+            if (runId != this.downloadRunId)
+            {
+                break;
             }
             if (size == GUIScreenDownload.DL_SIZE.MIDDLE)
             {
@@ -752,6 +764,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void ErrorDialog(AssetManager.ErrorType type)
 	{
+		this.downloadRunId++;
 		switch (type)
 		{
 		case AssetManager.ErrorType.FILE_SIZE:
