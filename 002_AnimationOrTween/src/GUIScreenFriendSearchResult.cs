@@ -251,9 +251,10 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 
 		if (checkUserIds.Count == 0){ return; }
 
-		// The dialog gets this same list object, not a copy. A later Clear on checkUserIds, in
-		// PanelSet or RequestFriendEX, also empties what the dialog holds.
-		UIFriendRequestDialogEX.s_FriendList = checkUserIds;
+		// The dialog gets a copy, so checkUserIds stays empty until RequestFriendEX collects the
+		// ticked users again.
+		UIFriendRequestDialogEX.s_FriendList = new List<userFriendData>(checkUserIds);
+		checkUserIds.Clear();
 		GUIMain.ShowCommonDialog(null,"UIFriendRequestDialog", true);
 	}
 
@@ -334,7 +335,7 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 	private void PanelSet(bool reset)
 	{
 		// Every call drops the users held in checkUserIds from the list and then empties it. Users
-		// collected by RequestButton therefore also leave the list on the next sort or rebuild.
+		// collected by RequestButton are not held there, so they stay in the list.
 		friendSearchList.RemoveAll(x => checkUserIds.Contains(x));
 		checkUserIds.Clear();
 
