@@ -41,8 +41,8 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
     float RotateTargetAngle;
     bool bConnecting = false;    
     /// <summary>
-    /// Once the local timeout fires, this stays true for the life of the screen and every later
-    /// poll callback is ignored.
+    /// Once the local timeout fires, this stays true until the next request is accepted and every
+    /// poll callback until then is ignored.
     /// </summary>
     bool bCanecel = false;
 
@@ -205,6 +205,7 @@ public class GUIScreenFriendSearchShakeResult : GUIScreenMultiView
     private void RequestSuccess()
 	{
 		bMatching = false;
+		bCanecel = false;
 		// Starting the interval at its full value makes the first poll go out on the next Update.
 		pollingInterval = _POLLING_INTERVAL_TIME;
     }
