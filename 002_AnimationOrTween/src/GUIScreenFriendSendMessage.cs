@@ -81,6 +81,7 @@ public class GUIScreenFriendSendMessage : GUIScreenMultiView
             selectListPanel.GetComponent<GUISelectPanelFriendSendMessage>().SetParentListView(this.gameObject);
 
             GameObject friendlist = (GameObject)Instantiate(Resources.Load("Screen/UIFriendList"));
+            Destroy(friendlist);
             foreach (Transform child in partsObj.transform)
             {
                 if (child.gameObject.name == "FriendSendMessageParts")
