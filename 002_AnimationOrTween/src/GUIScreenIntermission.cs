@@ -78,14 +78,15 @@ public class GUIScreenIntermission : GUIScreen
 
 		while(true)
 		{
-			if(evolutionHints.Length > 0){
+			int eligible = evolutionHints.Length - (masterDataManager.Instance.IsEvolutionReleased ? 0 : 1);
+			if(eligible > 0){
 				
 				int rnd = 0;
 
 				
 				// Redraws until the index differs from the previous one. When evolution is not
-				// released, index 0 becomes oldRnd and forces another draw. With one hint this
-				// loop never ends.
+				// released, index 0 becomes oldRnd and forces another draw. With only one eligible
+				// hint, that hint is shown again.
 				do {
 					rnd = Random.Range(0, evolutionHints.Length);
 					
@@ -93,7 +94,7 @@ public class GUIScreenIntermission : GUIScreen
 						rnd = oldRnd;
 					}
 					
-				} while(oldRnd == rnd);
+				} while(rnd < 0 || (oldRnd == rnd && eligible > 1));
 				
 				oldRnd = rnd;
 				
