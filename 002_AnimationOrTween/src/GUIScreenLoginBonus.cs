@@ -601,7 +601,7 @@ public class GUIScreenLoginBonusTemp : GUIScreen
 			Icons[ i ].transform.parent = IconPos[ i ].transform;
 		}
 		for( int i = 0; i < masterDataManager.Instance.userEtcData.loginBonusItems.Length; i++ ) {
-
+			if( i >= 8 ) break;
 			IconPos[ i ].SetActive( true );
 
 			// 本日受け取れるアイテムはアクション対象としてインスタンス生成しておく
