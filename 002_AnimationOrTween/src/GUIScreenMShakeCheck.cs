@@ -161,6 +161,7 @@ public class GUIScreenMShakeCheck : GUIScreen
 		APIAgent.Instance.SetIndicatorOff (false);
 		// Location updates stop when the screen goes away, including when it goes away mid-fix.
 		LocationManager.Instance.stopLocation ();
+		AccelerationManager.Instance.accelerationEnd();
 		base.OnDestroy();
 		// The static instance is cleared so no one reaches a destroyed screen.
 		instance = null;
