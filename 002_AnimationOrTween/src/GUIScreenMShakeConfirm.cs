@@ -31,7 +31,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
 	public static GUIScreenMShakeConfirm instance = null;
 
 	/// <summary>
-	/// Only Update and the API callbacks move m_seq forward; the buttons check it so a second tap
+	/// Only Update, the API callbacks and the back button move m_seq forward; the buttons check it so a second tap
 	/// while a request is in flight does nothing.
 	/// </summary>
 	_SEQ_MSHAKE_CONFIRM     m_seq;
@@ -208,9 +208,14 @@ public class GUIScreenMShakeConfirm : GUIScreen
     {
         // From SELECT_CONNECT onward a request may already be registered with the server, so
         // backing out sends a cancel first and leaves on its success.
+        if(bBtn)
+        {
+            return;
+        }
         if(m_seq >= _SEQ_MSHAKE_CONFIRM._SEQ_MSHAKE_CONFIRM_SELECT_CONNECT)
         {
             bBtn = true;
+            m_seq = _SEQ_MSHAKE_CONFIRM._SEQ_MSHAKE_CONFIRM_MATCHING_POLLING_TIME_OUT;
 
 		    APIAgent.Instance.Access(
                 APIAccessId.SHAKE_MONSTER_CANCEL,
@@ -233,6 +238,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
 
         if(bBtn)
         {
+            bBtn = false;
 		    GUIMain.BackScreen();
         }
     }
@@ -242,6 +248,7 @@ public class GUIScreenMShakeConfirm : GUIScreen
     /// </summary>
     void shakeCancelError()
     {
+        bBtn = false;
     }
 
 	private void UIHelp(){
