@@ -88,15 +88,15 @@ public class GUIScreenMShakeTop : GUIScreen
 	{
 		if(GUIManager.IsLoadedGUI("UIMShakeTop"))
 		{
-			// Both objects are looked up once per show and hidden until history arrives; the
-			// history callback later dereferences them without a null check.
-			noFriendWindow = GameObject.Find("BG_NO_FRIEND_WINDOW");
+			// Both objects are looked up on the first show (Find skips them once hidden) and hidden
+			// until history arrives; the history callback later dereferences them without a null check.
+			if(noFriendWindow == null) noFriendWindow = GameObject.Find("BG_NO_FRIEND_WINDOW");
 			if(noFriendWindow != null)
 			{
 				noFriendWindow.SetActive(false) ;
 			}
 			
-			btnShakeUserLogObject = GameObject.Find("Btn_ShakeUserLog") ;
+			if(btnShakeUserLogObject == null) btnShakeUserLogObject = GameObject.Find("Btn_ShakeUserLog") ;
 			if(btnShakeUserLogObject != null)
 			{
 				btnShakeUserLogObject.SetActive(false) ;
@@ -112,6 +112,8 @@ public class GUIScreenMShakeTop : GUIScreen
 			ShakeUserCountNum.text = masterDataManager.Instance.shakeData.shakeMonsterTopInfo.ShakePartnerCount.ToString();
 		}
 		
+		foreach(GameObject oldTutorial in listTutorialObj) { Destroy(oldTutorial); }
+		ssTutorial = null;
 		listTutorialObj.Clear();
 		// Restart the tutorial loading: START makes SeqLoadSSTutorial build the prefabs on the
 		// next Update, and index -1 makes UpdateSSTutorial sort and start playback once all are
@@ -131,6 +133,7 @@ public class GUIScreenMShakeTop : GUIScreen
 		userListNum = masterDataManager.Instance.shakeData.shakeMonsterUserHistoryListItems.Length;
 		Debug.Log("userListNum : " + userListNum);
 		userHistoryListItemData = masterDataManager.Instance.shakeData.shakeMonsterUserHistoryListItems;
+		foreach(GameObject oldItem in userListItemObje) { Destroy(oldItem); }
 		userListItemObje.Clear();
 		
 		int listLayoutArray;
