@@ -101,7 +101,7 @@ public class GUIScreenMShakeUserStatus : MonoBehaviour {
 			// 拡張スプライトの変更
 			if( WindowBG.Length >= 3 ) {
 				// A selected entry gets its own background. The other states use WindowBG 1 and 2.
-				if( ListInfo.IsSelected ) {
+				if( ListInfo.IsSelected && WindowBG.Length > 3 ) {
 					Ex2DUtil.ChangeSpriteExSprite( this.gameObject.GetComponent<exSprite>(), this.WindowBG[3] );
 				}
 				else {
