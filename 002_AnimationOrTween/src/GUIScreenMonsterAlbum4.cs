@@ -126,17 +126,18 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 				// it.
 				this.goSWITCH_BASE.transform.localPosition	= new Vector3(0f, 0f, 10000f);
 			}
-			if (this.goBtnReward != null) {
+			if (this.goBtnReward != null && !this.isBtnRaised) {
 				Vector3 wkPos	= this.goBtnReward.transform.localPosition;
 				// The buttons are raised by 45 to take up the space left by the hidden switch.
 				wkPos.y			+= 45.0f;
 				this.goBtnReward.transform.localPosition	= wkPos;
 			}
-			if (this.goBtnRet != null) {
+			if (this.goBtnRet != null && !this.isBtnRaised) {
 				Vector3 wkPos	= this.goBtnRet.transform.localPosition;
 				wkPos.y			+= 45.0f;
 				this.goBtnRet.transform.localPosition	= wkPos;
 			}
+			this.isBtnRaised	= true;
 		}
 	}
 	private void OnSwRight() {
@@ -297,7 +298,9 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 							// プレハブを作成するカウントをする
 							while(IsFirst() == true)
 							{
-								BuildAlbumList(true);
+								if(BuildAlbumList(true) == 8000) {
+									break;
+								}
 							}
 							BuildAlbumList(IsMine);
 
@@ -499,14 +502,14 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 		// matches are missed.
 		for(int i = 0; i < MPList.Count ; i++) {
 			// Clamps encIdx to the last encounter entry once all encounters are consumed, so the
-			// comparison below keeps hitting that last entry. An empty maList would make this -1,
-			// but the caller returns early when the player's own album list is empty.
+			// comparison below keeps hitting that last entry. An empty maList makes this -1, which
+			// the comparison below treats as no match.
 			if(encIdx > maList.Count - 1) {
 				encIdx	= maList.Count - 1;
 			}
 			// The comparison runs before the isFirst skip, so encIdx stays in step with i even for
 			// entries already built on earlier passes.
-			if(MPList[i].monsterCollectionId == maList[encIdx].CollectionId) {
+			if(encIdx >= 0 && MPList[i].monsterCollectionId == maList[encIdx].CollectionId) {
 				encIdx ++;
 				isEnc	= true;
 			}
@@ -925,5 +928,6 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 	private static GameObject	ALBAM_PARTS_BAK_ROOT;			// アルバム用パーツアイコン倉庫
 
 	private bool				isReturn;
+	private bool				isBtnRaised;
 
 }

@@ -86,4 +86,18 @@ public partial class ApiJobTests
 			m_nProfileFavoriteSetType = 1, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.FAVORITE_LIST }));
 		Assert.Equal(new[] { faves[0].UserId }, masterDataManager.Instance.profileData.favoriteUserListItems.Select(f => f.UserId));
 	}
+
+	// 他人の図鑑 (GUIScreenMonsterAlbum4 の BuildAlbumList): 出会いが一つも無い相手の図鑑も、自分の図鑑があれば組み立てられる
+	[Fact]
+	public void AnotherPlayersAlbumWithNoEncounterIsBuilt()
+	{
+		SceneMonsterManager();
+		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_MONSTER));
+		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		UserMonster album = masterDataManager.Instance.userMonster;
+		album.addMonsterAlbumData(new monsterAlbumData(player.Monsters[0].MonsterId, (int)monsterAlbumData.STATUS.GET));
+		album.clearMonsterAlbumListForOther();
+		Assert.NotEqual(8000, GUIScreenMonsterAlbum4.BuildAlbumList(false));
+	}
 }
