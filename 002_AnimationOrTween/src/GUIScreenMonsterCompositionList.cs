@@ -401,7 +401,7 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 					monster.numberSelect = -1;
 					foreach (MonsterData monsterData2 in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 					{
-						if (monsterData2.numberSelect >= 0)
+						if (monsterData2.numberSelect > 0)
 						{
 							MonsterManager.numNumberSelect++;
 						}
