@@ -562,7 +562,7 @@ public class GUIScreenMonsterCompositionListDLG : CommonDialog
                                  MonsterManager.numNumberSelect = 2;
 
                                  if(!GUIScreenMonsterCompositionListDLG.extendMode){
-                                     OnClose();
+                                     DoOnClose();
                                  }
                              }
                              else
@@ -631,7 +631,7 @@ public class GUIScreenMonsterCompositionListDLG : CommonDialog
 								    MonsterManager.SetAllMonsterDataStateFlagDimmNoSelectedWithDisIcon();
 							
                                     if(! GUIScreenMonsterCompositionListDLG.extendMode){
-                                        OnClose();
+                                        DoOnClose();
                                     }
 							    }else{
 								    this.InitMonsterDataState();
