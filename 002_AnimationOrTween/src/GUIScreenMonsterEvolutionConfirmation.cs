@@ -2001,6 +2001,8 @@ public class GUIScreenMonsterEvolutionConfirmation : GUIScreen
 							{
 								MonsterData mdPartner = MonsterManager.GetMonsterDataByUniqueID( npm );
 								setUltEvoMonsterParam( mdPartner );
+								foodMonsters.Clear();
+								foodMonsters.Add( mdPartner );
 
 							}else
 							{
