@@ -135,6 +135,7 @@ public class GUIScreenMonsterPartyMonsterListDLG : GUIScreenMonsterSelectViewDLG
 
         List<MonsterData> monsters = tmp[partyNum].monsterData;
         List<MonsterData> selectMonsters = MonsterManager.GetSelectMonsterList();
+        List<MonsterData> prevMonsters = new List<MonsterData>(monsters);
         for (int i = 0; i < monsters.Count; i++)
         {
             if (i < selectMonsters.Count)
@@ -161,6 +162,10 @@ public class GUIScreenMonsterPartyMonsterListDLG : GUIScreenMonsterSelectViewDLG
                 onCancel: () =>
                 {
                     m_PartyCheckObj = null;
+                    for (int i = 0; i < monsters.Count && i < prevMonsters.Count; i++)
+                    {
+                        monsters[i] = prevMonsters[i];
+                    }
                 }
             );
             _view.CheckMonsterList(ColosseumPartyCheckView.TYPE.CHANGE, monsters);
