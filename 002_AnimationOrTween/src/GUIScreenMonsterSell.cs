@@ -335,15 +335,15 @@ public class GUIScreenMonsterSell : GUIScreenMultiView
 				{
 					// Deselecting clears this monster's number and shifts every higher number down
 					// by one. For example, numbers 1, 2, 3 with 2 removed become 1 and 2. The
-					// selected count is then recounted; a monster counts when its number is 0 or
-					// more.
+					// selected count is then recounted; a monster counts when its number is above
+					// 0.
 					MonsterManager.numNumberSelect = 0;
 					int number = monster.numberSelect;
 					monster.numberSelect = -1;
 					List<MonsterData> monsterList = MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false);
 					foreach(MonsterData tmpMonster in monsterList)
 					{
-						if(tmpMonster.numberSelect >= 0) 
+						if(tmpMonster.numberSelect > 0) 
 						{
 							MonsterManager.numNumberSelect++;
 						}
