@@ -195,22 +195,25 @@ public class GUIScreenMonsterShakeSSAnimation : GUIScreen {
 		case _SEQ_SSANIME_MONSTER_SHAKE._SEQ_SSANIME_MONSTER_SHAKE_ANIME:
 			
 			// Effects fire on a one-frame window, [40,41) and so on. If AnimFrame ever advances by
-			// a fractional step, the same prefab can be instantiated on more than one Update. If
+			// a fractional step, the window is still used only once, as its hit flag blocks a repeat. If
 			// it steps past the window, the effect is never spawned.
-			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 40 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 41)
+			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 40 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 41 && fxEffectHit1 == false)
 			{
+				fxEffectHit1 = true;
 				GameObject temp = (GameObject)Instantiate(fxPrefab_update);
 				temp.transform.parent = this.gameObject.transform;
 				effectObject.Add(temp);
 			}
-			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 70 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 71)
+			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 70 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 71 && fxEffectHit2 == false)
 			{
+				fxEffectHit2 = true;
 				GameObject temp = (GameObject)Instantiate(fxPrefab_end);
 				temp.transform.parent = this.gameObject.transform;
 				effectObject.Add(temp);
 			}
-			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 129 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 130)
+			if( animationMonsterObject.GetComponent<SsSprite>().AnimFrame >= 129 && animationMonsterObject.GetComponent<SsSprite>().AnimFrame < 130 && fxEffectHit3 == false)
 			{
+				fxEffectHit3 = true;
 				GameObject temp = (GameObject)Instantiate(particleObject);
 				temp.transform.parent = this.gameObject.transform;
 				effectObject.Add(temp);
