@@ -100,6 +100,7 @@ public class GUIScreenMultiPlayDeckSettings : GUICommonMultiView
 	protected override void Awake()
 	{
 		base.Awake();
+		instance = this;
 		StartCoroutine(AsyncInit());
 	}
 	/// <summary>
