@@ -17,6 +17,7 @@ public class GUIScreenPanelMission : CommonDialog
     private GameObject m_LastPanelBarrierObj;
     private int m_CompletePanelNum = 0;
     private int m_panel_id = 0;
+    private bool m_GetRewardRetried = false;
     
     // 選択パネルオブジェクト(onTouchEndタイミングセット)
     private GameObject m_SelectPanelObj     = null;
@@ -441,6 +442,7 @@ public class GUIScreenPanelMission : CommonDialog
         // The panel ID is stored because the error callback resends the same request without
         // access to the arguments.
         m_panel_id = panel_id; //記録を残す
+        m_GetRewardRetried = false;
         
         string reward_text = AssetData.GetAssetNameAndNum( (int)reward.AssetCategoryId, reward.AssetValue, reward.AssetNum);
         
@@ -480,10 +482,15 @@ public class GUIScreenPanelMission : CommonDialog
     }
     
     /// <summary>
-    /// Any failure resends the identical request. There is no retry limit, so a claim that keeps
-    /// failing keeps retrying.
+    /// The first failure resends the identical request once. A further failure stops, and the
+    /// panel can be tapped again to claim.
     /// </summary>
     private void cbErrorForGetReward(){
+        if(m_GetRewardRetried){
+            Debug.LogWarning("get reward failed : panel_id = " + m_panel_id);
+            return;
+        }
+        m_GetRewardRetried = true;
         APIAccessParameter param = new APIAccessParameter();
         param.m_nPanelMissionId = m_panel_id;
         APIAgent.Instance.Access(2101,
