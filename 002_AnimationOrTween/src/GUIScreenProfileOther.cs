@@ -429,7 +429,7 @@ public class GUIScreenProfileOther : GUIScreen
 			}
 			if(m_pButtonPlaydata!=null)
 			{
-				Vector3 vPos=m_pButtonPlaydata.transform.localPosition;
+				Vector3 vPos=m_vButPlaydataPos;
 				m_pButtonPlaydata.transform.localPosition = vPos;
 			}
 		}
