@@ -21,6 +21,7 @@ public class GUIScreenSettingNewEX : GUICommonMultiView
 
 	GameObject goFakeWin;
 	private bool m_bShowFakeWin = false;
+	private bool m_bSetOptionRetried = false;
 	public static int startTab = 1;
 	private int tabId = 1;
 	private float offsetZ = -150.0f;
@@ -223,6 +224,7 @@ public class GUIScreenSettingNewEX : GUICommonMultiView
 	public void Button_Close()
 	{
 		Debug.Log("SETTINGNEW CLOSE!!");
+		m_bSetOptionRetried = false;
 		APIAgent.Instance.Access(504, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
 
 	}
@@ -242,9 +244,13 @@ public class GUIScreenSettingNewEX : GUICommonMultiView
 	private void cdErrorSystemSetOption()
 	{
 		Debug.Log("Error SystemSetOption!!");
-		// Any error resends the same request, so the view stays open and the retry repeats for as
-		// long as the call keeps failing.
-		APIAgent.Instance.Access(504, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
+		// An error resends the same request once; if that also fails the view stays open so the
+		// close button can send it again.
+		if( !m_bSetOptionRetried )
+		{
+			m_bSetOptionRetried = true;
+			APIAgent.Instance.Access(504, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
+		}
 
 	}
 }
