@@ -810,6 +810,22 @@ public class GUIScreenStageSelectEndless : GUIScreenStageCommon
             {
                 ApiAccess();
             }
+            else if (event_name.CompareTo("ReturnMenu") == 0)
+            {
+                if (FakeDialog.s_Instance != null)
+                {
+                    FakeDialog.s_Instance.ClosePanel(true);
+                }
+                if (_Parent.MiddleMask != null)
+                {
+                    _Parent.MiddleMask.SetActive(true);
+                }
+                _Parent.Face.ShowLocator(true);
+                _Parent.Ranking.Tween(_Parent.AnimeTime, true);
+                _Parent.BackButton.Tween(_Parent.AnimeTime, true);
+                GUIScreenStageCommon.isDialogOpen = false;
+                _NextState = (int)State.DungeonList;
+            }
         }
 
         /// <summary>

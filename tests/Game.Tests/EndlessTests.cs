@@ -129,6 +129,45 @@ public partial class ApiJobTests
 		Assert.Equal(row.DungeonID, GameManager.instance.SelectDungeonId);
 	}
 
+	// a battle start that the server refuses (too little stamina): the error dialog closed, the dungeon list takes touches again
+	[Fact]
+	public void AnEndlessBattleStartTheServerRefusesGoesBackToTheDungeonList()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
+		StageScene();
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		EngineHost.Step();
+
+		GUIScreenStageCommon.worldId = 5;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelectEndless", false);
+		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
+		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
+		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		GUIPartsEndless_DungeonList row = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true)
+			.First(r => r.name == "DungeonList" && r.DungeonID == ServerState.ENDLESS_STAGE_ID * 100 + 2);
+		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+
+		player.Stamina = 0;
+		string scene = null;
+		EngineHost.LoadLevelHandler = name => scene = name;
+		GUIScreenStageCommon.commonInst.PartySetDialog.GetComponent<GUIViewEndlessPartySet>().StartBattle();
+		for (int frame = 0; frame < 600 && CMDConnectAlert.instance == null; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		Assert.NotNull(CMDConnectAlert.instance);	// E-WD02
+		CMDConnectAlert.instance.SendMessage("CommonBtnCallBack");
+		for (int frame = 0; frame < 300 && GUIScreenStageCommon.isDialogOpen; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		EngineHost.LoadLevelHandler = null;
+		Assert.Null(scene);
+		Assert.False(GUIScreenStageCommon.isDialogOpen);
+		Assert.Null(FakeDialog.s_Instance);
+	}
+
 	[Fact]
 	public void AnEndlessRunsFloorRewardsComeOnceAndTheRewardDialogListsThem()
 	{
