@@ -323,8 +323,8 @@ public class GUISelectPanel : GUICollider
 				}
 				else if (selectLoc < minLocate_)
 				{
-					float RateInScrollView = (selectLoc - minLocate_) / verticalMoveBorder_;
-					selectLoc -= (RateInScrollView * 40f + 1f);
+					float RateInScrollView = (minLocate_ - selectLoc) / verticalMoveBorder_;
+					selectLoc += (RateInScrollView * 40f + 1f);
 					if (selectLoc <= borderMinLocate)
 						scrollSpeed = 0f;
 				}
