@@ -30,10 +30,9 @@ public class GUISelectPanelEndless_DungeonList : GUISelectPanelEndlessBase
 		// Parts are laid out bottom to top here, starting half a part above the lower border.
 		float _startPosY		= (-_viewHeight / 2) + verticalBorder + (_partHeight / 2);
 
-		for(int i = 0; i < partsCount; ++i)
+		for(int i = 0, _built = 0; i < datas.Count; ++i)
 		{
-			// The loop runs over partsCount but indexes datas directly, so locked entries are
-			// skipped without being replaced and fewer parts than the count may be built.
+			// The loop runs over all datas; locked entries are skipped and _built counts the parts made.
 			if(i >= datas.Count)
 				break;
 
@@ -49,11 +48,12 @@ public class GUISelectPanelEndless_DungeonList : GUISelectPanelEndlessBase
 			if(_sprite != null){
 				_sprite.CallBackClass	= Parent;
 				_sprite.MethodToInvoke	= "OnTouch";
-				// The last flag is true only for index partsCount - 1.
-				_sprite.SetDungeonData(datas[i], (i >= (partsCount-1)), stage_id);
+				// The last flag is true only for the part built at position partsCount - 1.
+				_sprite.SetDungeonData(datas[i], (_built >= (partsCount-1)), stage_id);
 				Util.SetLocalZ(_sprite.transform, -10.0f);
 			}
 			_startPosY			+= _partHeight;
+			++_built;
 		}
 		height			= _viewHeight;
 		listViewRect	= boundingRect;

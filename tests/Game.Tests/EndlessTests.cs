@@ -169,6 +169,31 @@ public partial class ApiJobTests
 	}
 
 	[Fact]
+	public void AnEndlessDungeonListBuildsTheOpenFloorAfterALockedOne()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
+		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
+		masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.ENDLESS_STAGE_ID * 100 + 1).IsLocked = true;	// the tower's first dungeon not open
+
+		StageScene();
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		EngineHost.Step();
+		GUIScreenStageCommon.worldId = 5;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelectEndless", false);
+		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
+		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+
+		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
+		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+		var rows = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList");
+		Assert.Equal(new[] { ServerState.ENDLESS_STAGE_ID * 100 + 2 }, rows.Select(r => r.DungeonID));
+	}
+
+	[Fact]
 	public void AnEndlessRunsFloorRewardsComeOnceAndTheRewardDialogListsThem()
 	{
 		WorldMasters();
