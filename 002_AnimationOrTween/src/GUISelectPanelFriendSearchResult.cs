@@ -78,7 +78,6 @@ public class GUISelectPanelFriendSearchResult : GUISelectPanelParts {
                 // not advance. Part names and indices therefore stay contiguous.
                 if (sortWark.ContainsKey(user.UserId)) {
                     Debug.Log("--[FriendSearchResult] DUPLICATE DATA EXISTS!!!!!!!!!");
-                    locationY += itemHeight;
                 }
                 else {
                     GameObject part = AddBuidPart(false);
