@@ -123,6 +123,7 @@ public class GUISelectPanelHelp : GUISelectPanelParts
     /// </summary>
     private void OnDestroy()
     {
+        base.OnDestroy();
         MonsterManager.HideIcon();
     }
 }
