@@ -462,7 +462,7 @@ public class GUISelectPanelLR : GUICollider
 			}else
 			if(selectLoc < minLocate_){
 				float pow = (selectLoc-minLocate_)/ horizonMoveBorder_;
-				selectLoc -=  (pow*40f + 1);
+				selectLoc -=  (pow*40f - 1);
 				if(selectLoc <= borderMinLocate){
 					scrollSpeed = 0;
 				}
