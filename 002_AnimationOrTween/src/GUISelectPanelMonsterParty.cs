@@ -303,8 +303,8 @@ public class GUISelectPanelMonsterParty : GUISelectPanelPartsLR
 
 	public GameObject GetCurrentFriendButton(int partyID)
 	{
-		// Party IDs map to parts in reverse order, so partyID 0 is the last entry in partObjs.
-		int id = partObjs.Count - 1 - partyID;
+		// Party IDs map to parts in reverse order, so partyID 0 is the second-to-last entry in partObjs.
+		int id = partObjs.Count - 2 - partyID;
 		GUIListPartsMonsterParty obj = (GUIListPartsMonsterParty)partObjs[id] ;
 		return obj.GetCurrentFriendButton();
 	}
