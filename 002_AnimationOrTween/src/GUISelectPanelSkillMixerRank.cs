@@ -27,9 +27,9 @@ public class GUISelectPanelSkillMixerRank : GUISelectPanelParts
 			float yPos = height / 2f - verticalBorder - size / 2f;
 			int index = 0;
 			for (int i = 0; i < partsCount; i++) {
-				// Every pass fetches part 0, so only that part gets positioned and shown, and it
-				// ends at the last slot's y.
-				var go = GetOnePart(0);
+				// Every pass fetches the part for its own slot, then positions and shows it at
+				// that slot's y.
+				var go = GetOnePart(i);
 				go.transform.localPosition = new Vector3(0,yPos,-1f);
 				go.transform.localScale = Vector3.one;
 
