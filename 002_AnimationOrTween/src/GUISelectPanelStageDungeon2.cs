@@ -181,11 +181,11 @@ public class GUISelectPanelStageDungeon2 : GUICollider
 			List<int> lstPriority = new List<int>();
 			List<UserDungeonData> sortDatas = new List<UserDungeonData>();
 			foreach (var dt in datas) {
-				lstPriority.Add(dt.Priority);
+				if (!lstPriority.Contains(dt.Priority)) lstPriority.Add(dt.Priority);
 			}
 			
-			// Sorting by duplicated priorities and then collecting every match repeats entries.
-			// Two dungeons sharing priority 3 would each be added twice.
+			// Each priority is kept once, so dungeons sharing a priority are added once each,
+			// in their input order.
 			lstPriority.Sort();
 			
 			foreach (var no in lstPriority )
