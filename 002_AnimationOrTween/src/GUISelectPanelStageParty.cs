@@ -36,6 +36,11 @@ public class GUISelectPanelStageParty : GUISelectPanelPartsLR
 
         float span = maxLocate - minLocate; //WIDTH スケール値 
         int listcnt = partObjs.Count;
+        if (listcnt <= 1)
+        {
+            selectedIndex = 0;
+            return;
+        }
         float pspan = span / (listcnt - 1); //WIDTH1周サイズ
         float evalPermit = pspan * 0.3f; //計測マージン
         // Converts the scroll offset into the lineup under the view. Example: a span of 300 with 4
