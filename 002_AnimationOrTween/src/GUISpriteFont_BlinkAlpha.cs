@@ -41,7 +41,8 @@ public class GUISpriteFont_BlinkAlpha : MonoBehaviour {
 		// ProcessLink runs first, so the linker's IsPlay takes effect in this same frame.
 		if( IsPlay ){
 			if( m_eFlow == eFLOW.STOP ){	//처음으로 초기화
-				// The wait counter is reset only here, on leaving STOP.
+				// The wait counter starts full on leaving STOP, so the first blink starts at once;
+				// it is reset when each wait ends.
 				m_sWaitCounter = waitForBase;
 				m_eFlow = eFLOW.WAIT;		//대기하면서 대기전 외곽선 컬러 표시
 			}
@@ -119,6 +120,7 @@ public class GUISpriteFont_BlinkAlpha : MonoBehaviour {
 			m_ColorNow.a = alpha_base;
 			m_sWaitCounter++;
 			if( m_sWaitCounter >= waitForBase ){
+				m_sWaitCounter = 0;
 				m_eFlow = eFLOW.BASE2BLINK;
 			}
 		}
