@@ -40,7 +40,8 @@ public class GUISprite_Blink : MonoBehaviour
 		//Processing
 		if( IsPlay ){
 			if( m_eFlow == eFLOW.STOP ){	//처음으로 초기화
-				// The wait counter is reset only here, on leaving STOP.
+				// The wait counter starts full on leaving STOP, so the first blink starts at once;
+				// it is reset at the end of each wait.
 				m_sWaitCounter = waitForBase;
 				m_eFlow = eFLOW.WAIT;		//대기하면서 대기전 외곽선 컬러 표시
 			}
@@ -200,6 +201,7 @@ public class GUISprite_Blink : MonoBehaviour
 			m_ColorNow = color_base;
 			m_sWaitCounter++;
 			if( m_sWaitCounter >= waitForBase ){
+				m_sWaitCounter = 0;
 				m_eFlow = eFLOW.BASE2BLINK;
 			}
 		}
