@@ -39,7 +39,7 @@ public class GUISprite_BlinkAlpha : MonoBehaviour {
 		ProcessLink();
 		if( IsPlay ){
 			if( m_eFlow == eFLOW.STOP ){	//처음으로 초기화
-				// The counter is reset only when leaving STOP.
+				// Leaving STOP fills the counter so the first blink starts at once.
 				m_sWaitCounter = waitForBase;
 				m_eFlow = eFLOW.WAIT;		//대기하면서 대기전 외곽선 컬러 표시
 			}
@@ -112,6 +112,7 @@ public class GUISprite_BlinkAlpha : MonoBehaviour {
 			m_ColorNow.a = alpha_base;
 			m_sWaitCounter++;
 			if( m_sWaitCounter >= waitForBase ){
+				m_sWaitCounter = 0;
 				m_eFlow = eFLOW.BASE2BLINK;
 			}
 		}
