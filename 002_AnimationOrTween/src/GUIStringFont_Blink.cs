@@ -156,7 +156,10 @@ public class GUIStringFont_Blink : MonoBehaviour
 			}
 			
 			if( sEnd >= 3 )
+			{
+				m_sWaitCounter	= 0;
 				m_eFlow	= eFLOW.WAIT;
+			}
 		}
 		else if( m_eFlow == eFLOW.WAIT )
 		{
