@@ -3317,14 +3317,14 @@ public class GUITutorialQuestResult : MonoBehaviour
         		}
 	            else
     	        {
+                    uiFrontMask.SetActive(false);
                     seqResultTutorial = GUITutorialQuestResult._SEQ_RESUT_TUTORIAL.BOMB_TUTORIAL_5;
                 }
             }   break;
 
 			case GUITutorialQuestResult._SEQ_RESUT_TUTORIAL.BOMB_TUTORIAL_5:
 			{
-                // Restarts the battle turn after the window closes. The mask is left active at
-                // about zero alpha.
+                // Restarts the battle turn after the window closes. The mask is already hidden.
                 gameBattle2.mSeq = GameBattle2._SEQ_PUZZLE._SEQ_PUZZLE_TURN_START;
                 seqResultTutorial = GUITutorialQuestResult._SEQ_RESUT_TUTORIAL.PUZZLE_TUTORIAL_WAIT;
 			}	break;
