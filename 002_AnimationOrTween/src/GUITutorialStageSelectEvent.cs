@@ -410,7 +410,7 @@ public class GUITutorialStageSelectEvent : GUITutorialScriptBase
 	
 	#region MoveAndZoom
 	/// <summary>
-	/// Only moves the background: the scale argument is not used here.
+	/// Moves the background and scales it to the given size over the same time.
 	/// </summary>
 	protected bool MoveZoomMethod(Vector3 pos , float sc , float time)
 	{
@@ -426,6 +426,10 @@ public class GUITutorialStageSelectEvent : GUITutorialScriptBase
 		}
 		
 		iTween.MoveTo(_BgObject.gameObject , args);
+		Hashtable scaleArgs = new Hashtable();
+		scaleArgs.Add("scale" , new Vector3(sc , sc , sc));
+		scaleArgs.Add("time" , time);
+		iTween.ScaleTo(_BgObject.gameObject , scaleArgs);
 		return !_WaitMove;
 	}
 	#endregion
