@@ -117,9 +117,12 @@ public class GUITutorialWeeklyEvolve : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On error the state stays NULL, so the mask stays and the tutorial never finishes.
+	/// On error the tutorial ends without the popup, clearing the mask.
 	/// </summary>
 	void cbError ()
 	{
+		seq = WEEKLYEVO_TUT_SEQ.FADEOUT;
+		seqwrk = 0;
+		elapsed = 0;
 	}
 }

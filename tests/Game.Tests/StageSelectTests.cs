@@ -31,6 +31,29 @@ public partial class ApiJobTests
 		Assert.Equal(ServerState.STAGE_ID, stage.GetComponent<GUIStageCollider>().stageId);
 	}
 
+	// the weekly-event popup's tutorial (GUIScreenStageSelect waits for it to end) ends when its status request is refused
+	[Fact]
+	public void TheWeeklyEventTutorialEndsWhenItsStatusRequestFails()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
+		StageScene();
+		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelect", false);
+		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(2); }
+
+		server.State.Maintenance = true;
+		GUITutorialWeeklyEvolve tutorial = GUIScreenStageSelect.instance.gameObject.AddComponent<GUITutorialWeeklyEvolve>();
+		for (int frame = 0; frame < 600 && tutorial != null; frame++)
+		{
+			EngineHost.Step();
+			System.Threading.Thread.Sleep(2);
+			UnityEngine.Object.FindObjectOfType<CMDMaintenance1>()?.ClosePanel(false);
+		}
+		Assert.True(tutorial == null);
+	}
+
 	// the world's masters and the player, as the start reads them, into the scene's MonsterManager
 	void WorldMasters()
 	{
