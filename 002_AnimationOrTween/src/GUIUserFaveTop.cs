@@ -152,9 +152,9 @@ public class GUIUserFaveTop : Singleton<GUIMonsterTop>
             // the panel.
             Vector3 ve = new Vector3(tr.position.x, tr.position.y, tr.position.z - 1000);
 
-            // The pull-down only records the chosen index here; Update then copies
-            // MonsterManager.sortBehaviour over it whenever the two differ.
-            obj.Show(new System.Action<int>(x => { sortItemNum = x; }), ve, sortPullDownItems, 0, sortBehaviourTextFont);
+            // The pull-down records the chosen index here and in MonsterManager.sortBehaviour,
+            // which Update copies back whenever the two differ.
+            obj.Show(new System.Action<int>(x => { sortItemNum = x; MonsterManager.sortBehaviour = x; }), ve, sortPullDownItems, 0, sortBehaviourTextFont);
         }
     }
         
