@@ -353,7 +353,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
     public void FinishHide(int i)
     {
         // Move-back and per-entry cleanup are keyed to the entry index passed in oncompleteparams.
-        if (i == stageDungeonPanel.stageParts.Count - 1)
+        if (i == 0)
         {
             GUIScreenStageCommon.MoveBackAfterSelection();
         }
