@@ -438,9 +438,9 @@ public class GUIViewStageDungeon2 : GUICommonMultiView
 					iTween.ValueTo(gameObject, arg1);
 				}
 			}
+			// New-item highlights stay off while a stage dialog is open.
+			ToggleNewStarEffect(!GUIScreenStageCommon.isDialogOpen);
 		}
-		// New-item highlights stay off while a stage dialog is open.
-		ToggleNewStarEffect(!GUIScreenStageCommon.isDialogOpen);
 	}
 
 
@@ -489,7 +489,7 @@ public class GUIViewStageDungeon2 : GUICommonMultiView
 
     public void FinishHide(int i)
     {
-		if (i == stageDungeonPanel.stageParts.Count - 1)
+		if (i == 0)
 		{
 			GUIScreenStageCommon.MoveBackAfterSelection();
 		}
