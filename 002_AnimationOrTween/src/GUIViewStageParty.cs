@@ -922,6 +922,7 @@ public class GUIViewStageParty : GUICommonMultiViewLR {
 			// the SetActive(true) that follows.
 			if(showNoLifeButton){
 				if(ud.Stamina >= NeedLife){
+					checkPartyFirstTime = true;
 					MakeBattleButton();
 					StageConfirmDungeon.UpdateStamina();
 					startBattleBtn.SetActive(true);
@@ -929,6 +930,7 @@ public class GUIViewStageParty : GUICommonMultiViewLR {
 
 			}else{
 				if(ud.Stamina < NeedLife){
+					checkPartyFirstTime = true;
 					MakeBattleButton();
 					StageConfirmDungeon.UpdateStamina();
 					startBattleBtn.SetActive(true);				
