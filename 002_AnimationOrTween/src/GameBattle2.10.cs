@@ -522,14 +522,18 @@ public partial class GameBattle2 : MonoBehaviour {
 	private int getAutoSkillRevivalRecover() {
 		// This returns the largest revival point among flagged units, or 0 if no unit is flagged.
 		int res = 0;
+		int resIndex = -1;
 
 		for (int i = 0; i < unitData.Length; ++i) {
 			if (unitData[i].skillData.autoRevival) {
 				if (unitData[i].skillData.autoRevivalPoint > res) {
 					res = unitData[i].skillData.autoRevivalPoint;
-					unitData[i].skillData.autoRevivalNum--; // 回数を消費
+					resIndex = i;
 				}
 			}
+		}
+		if (resIndex >= 0) {
+			unitData[resIndex].skillData.autoRevivalNum--; // 回数を消費
 		}
 
 		return res;

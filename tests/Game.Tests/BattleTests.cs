@@ -149,4 +149,29 @@ public class BattleTests
 		}
 		Assert.Equal(gb.PzlMas[3][1].y, pzl[untouched].getLocalPos().y);
 	}
+
+	// two units whose auto skill revives the party, at 30% and then 50%: the party revives once, at
+	// 50%, and only that unit's revival is used up
+	[Fact]
+	public void ARevivalUsesUpOnlyTheUnitWhoseRateIsTaken()
+	{
+		EngineHost.Reset();
+		var root = new GameObject("GameBattle2");
+		root.SetActive(false);
+		var gb = root.AddComponent<GameBattle2>();
+		var units = new gb2PlayerUnit[2];
+		for (int i = 0; i < 2; i++)
+		{
+			units[i] = (gb2PlayerUnit)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(gb2PlayerUnit));
+			units[i].skillData = (gb2PlayerUnitSkillData)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(gb2PlayerUnitSkillData));
+			units[i].skillData.autoRevivalPoint = i == 0 ? 30 : 50;
+			units[i].skillData.autoRevivalNum = 1;
+		}
+		Set(gb, "unitData", units);
+
+		Assert.True((bool)Call(gb, "checkAutoSkillRevival"));
+		Assert.Equal(50, (int)Call(gb, "getAutoSkillRevivalRecover"));
+		Assert.Equal(1, units[0].skillData.autoRevivalNum);
+		Assert.Equal(0, units[1].skillData.autoRevivalNum);
+	}
 }
