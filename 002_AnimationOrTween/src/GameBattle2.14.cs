@@ -442,13 +442,14 @@ public partial class GameBattle2 : MonoBehaviour
                             // パーティスキルを反映
                             if (enemyList.Count > 1 && uData.skillData.autoAllAttack > 0)
                             {
-                                // The ratio is cast to int before multiplying, so any fraction is
-                                // dropped: a ratio of 1.5 multiplies by 1 and a ratio below 1
-                                // multiplies by 0, which the floor of 1 below then catches.
-                                uData.totalAttack *= (int)(uData.skillData.autoAllAttack / _ENEMY_MIDDLE_SIZE);
-                                // The per-hit damage is scaled the same way so the value sent in
-                                // multiplayer matches what was added to the running total.
-                                tmp_attackDamage *= (int)(uData.skillData.autoAllAttack / _ENEMY_MIDDLE_SIZE);
+                                // The ratio is applied to this cell's damage only, keeping the
+                                // fraction until the final cast; a very small result can still
+                                // become 0, which the floor of 1 below then catches.
+                                uData.totalAttack -= tmp_attackDamage;
+                                // The scaled per-hit damage replaces the unscaled one in the running
+                                // total, so the value sent in multiplayer matches what was added.
+                                tmp_attackDamage = (int)(tmp_attackDamage * (float)uData.skillData.autoAllAttack / _ENEMY_MIDDLE_SIZE);
+                                uData.totalAttack += tmp_attackDamage;
                             }
                             // Attack never shows or sends less than 1 once a unit has attacking
                             // pieces, even after the scaling above truncated it to 0.
