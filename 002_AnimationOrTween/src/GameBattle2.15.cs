@@ -1150,7 +1150,7 @@ public partial class GameBattle2 : MonoBehaviour
                 {
                     GameObject anim = monsterDropAnimationObjectList[i];
                     ParticleSystem particle = anim.GetComponent<ParticleSystem>();
-                    if (!particle.isPlaying)
+                    if (anim.activeSelf && !particle.isPlaying)
                     {
                         anim.SetActive(false);
                         ++resultDropMonsterNum;
