@@ -436,7 +436,7 @@ Debug.Log( "JUDGE:[" + x + "][" + y + "]=" + this.setBomMas[ x][ y]);
 							// The scan starts again after each blast, so bombs hit by this blast
 							// are found in the same call.
 							x = 0;
-							y = 0;
+							y = -1;
 						playerData.bomAttack = true;
 						this.crossBomDeleteSe = true;
 					}
