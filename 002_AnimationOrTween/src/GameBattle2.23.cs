@@ -246,10 +246,13 @@ public partial class GameBattle2 : MonoBehaviour
 			if (checkChangeEggBlock (_lot.indexX, _lot.indexY)) {
 					_targetIndex = pzlMas [_lot.indexX] [_lot.indexY].pzl;
 					if (pzl [_targetIndex].state == gb2Puzzle._PZL_STATE._PZL_STATE_LIVE) {
-							// Skips a cell holding a bomb when _notBom is set. This continue
-							// happens before _loopCount++, so if every live cell has a bomb the
-							// loop never ends.
+							// Skips a cell holding a bomb when _notBom is set. Each skip counts
+							// toward the 100-try limit.
 							if (_notBom && pzl [_targetIndex].bomType != gb2Puzzle._PZL_BOM_TYPE.NONE) {
+									_loopCount++;
+									if (_loopCount > 100) {
+											break;
+									}
 									continue;		
 							}
 							_return.indexX = _lot.indexX;
@@ -259,7 +262,7 @@ public partial class GameBattle2 : MonoBehaviour
 							} else if (equalAttribute (pzl [_targetIndex].type, (monsterMasterData.MONSTER_ATTRIBUTE)_attribute)) {
 									return _return;	
 							}
-							// Only live, non-bomb cells that fail the attribute test are counted,
+							// Only live cells that hold a skipped bomb or fail the attribute test are counted,
 							// so the 100-try limit never fires while no cell passes
 							// checkChangeEggBlock.
 							_loopCount++;
