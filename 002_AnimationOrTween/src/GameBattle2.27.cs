@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class GameBattle2 : MonoBehaviour
 {
+	private bool eventBossEnemySet = false;
+
 	/// <summary>
 	/// Called once per frame while the battle is in the next-stage step. It advances one sub-state
 	/// per call, so every timer and animation-frame check below is polled and never awaited.
@@ -458,15 +460,16 @@ public partial class GameBattle2 : MonoBehaviour
 				
 				// ！
 				eventBossWarnigExclamationSSAnim.gameObject.SetActive(true);
+				eventBossEnemySet = false;
 				subSeqNextStageCheck = _SUBSEQ_NEXT_STAGE_CHECK.TRESPASSING_END;
 			}
 			break;
 
 		case _SUBSEQ_NEXT_STAGE_CHECK.TRESPASSING_END:
-			// Once frame 290 is reached, this condition stays true on every frame until the
-			// animation finishes, so this block repeats on each of those frames.
-			if(eventBossWarnigSSAnim.GetComponent<SsSprite>().AnimFrame >= 290)
+			// Once frame 290 is reached, the stage enemies are set up a single time.
+			if(!eventBossEnemySet && eventBossWarnigSSAnim.GetComponent<SsSprite>().AnimFrame >= 290)
 			{
+				eventBossEnemySet = true;
 				setStageEnemy(stageNo, null);
 				
 				for(int i = 0; i < enemyList.Count; i++)
