@@ -118,6 +118,7 @@ public partial class GameBattle2 : MonoBehaviour
                         }
                         else
                         {
+                            unitData[skillSelectUnit].unitAtkSkillEffect = null;
                             mSubSeqSkillAnim = _SEQ_SUB_SKILL_ANIM._SEQ_SUB_SKILL_ANIM_1;
                         }
                     }
@@ -372,7 +373,8 @@ public partial class GameBattle2 : MonoBehaviour
             //スキルアタック演出開始
             case _SEQ_SUB_SKILL_ANIM._SEQ_SUB_SKILL_EFFECT_START:
 
-                if (unitData[skillSelectUnit].skillData.actionSkillData.AttackEffect > 0)
+                if (unitData[skillSelectUnit].skillData.actionSkillData.AttackEffect > 0
+                    && unitData[skillSelectUnit].unitAtkSkillEffect != null)
                 {
                     //2つ持ってたらだめだOmniParticle_Parentだめ
                     //エフェクト有効化
