@@ -304,7 +304,7 @@ public partial class GameBattle2 : MonoBehaviour
 
         // Other targeted players get a block effect aimed at their avatar. -1 means there is no
         // board piece for it.
-        if (m_IsMultiPlay) {
+        if (m_IsMultiPlay && enemyList [actEnemy].targetUserIds != null) {
           foreach (int userId in enemyList[actEnemy].targetUserIds) {
             if (APIAgent.Instance.userId != userId) {
               gb2MultiPlayer player = m_MultiPlayMain.GetMultiPlayerByUserId(userId);
@@ -593,7 +593,7 @@ public partial class GameBattle2 : MonoBehaviour
         }
 
         // Bind effects aimed at other targeted players' avatars. -1 means no own unit.
-        if (m_IsMultiPlay) {
+        if (m_IsMultiPlay && enemyList [actEnemy].targetUserIds != null) {
           foreach (int userId in enemyList[actEnemy].targetUserIds) {
             if (APIAgent.Instance.userId != userId) {
               gb2MultiPlayer player = m_MultiPlayMain.GetMultiPlayerByUserId(userId);
@@ -694,7 +694,7 @@ public partial class GameBattle2 : MonoBehaviour
           }
         }
         
-        if (m_IsMultiPlay) {
+        if (m_IsMultiPlay && enemyList [actEnemy].targetUserIds != null) {
           foreach (int userId in enemyList[actEnemy].targetUserIds) {
             if (APIAgent.Instance.userId != userId) {
               gb2MultiPlayer player = m_MultiPlayMain.GetMultiPlayerByUserId(userId);
@@ -936,7 +936,7 @@ public partial class GameBattle2 : MonoBehaviour
           }
         }
         
-        if (m_IsMultiPlay) {
+        if (m_IsMultiPlay && enemyList [actEnemy].targetUserIds != null) {
           foreach (int userId in enemyList[actEnemy].targetUserIds) {
             if (APIAgent.Instance.userId != userId) {
               gb2MultiPlayer player = m_MultiPlayMain.GetMultiPlayerByUserId(userId);
