@@ -19,7 +19,7 @@ public class GameBehaviour : MonoBehaviour
 
         foreach (MonoBehaviour monoBehaviour in monoBehaviours)
         {
-            I  _Object = monoBehaviour.GetComponent(typeof(I)) as I;
+            I  _Object = monoBehaviour as I;
             if ( _Object != null )
             {
                 InterfaceComponent.Add(_Object);
