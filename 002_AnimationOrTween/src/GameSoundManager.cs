@@ -1138,7 +1138,10 @@ public class GameSoundManager : MonoBehaviour
             playSetWait[i] = 0;
             loadingSe[i] = false;
         }
-        bgmVolDown = false;
+        if ( !channelSe[( int )_SOUND_SE_CHANNEL._SE_CHANNEL_FANFARE].isPlaying )
+        {
+            restoreBgmVolDown ();
+        }
     }
 
     /// <summary>
@@ -1160,7 +1163,29 @@ public class GameSoundManager : MonoBehaviour
             playSetWait[i] = 0;
             loadingSe[i] = false;
         }
+        restoreBgmVolDown ();
+    }
+
+    private void restoreBgmVolDown ()
+    {
+        if ( bgmVolDown && !bgmMute )
+        {
+            channelBgmIntro.volume = bgmVol;
+            channelBgmMain.volume = bgmVol;
+        }
         bgmVolDown = false;
+    }
+
+    private bool isSeLoadedOnOtherChannel ( _SOUND_SE _se, int _channel )
+    {
+        for ( int ch = 0; ch < channelSe.Length; ch++ )
+        {
+            if ( ch != _channel && loadSeId[ch] == _se )
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
@@ -2250,6 +2275,11 @@ public class GameSoundManager : MonoBehaviour
                 {
                     if ( !channelSe[ch].isPlaying && !loadingSe[ch] )
                     {
+                        // A clip still held by another channel stays loaded.
+                        if ( isSeLoadedOnOtherChannel ( loadSeId[ch], ch ) )
+                        {
+                            loadSeId[ch] = _SOUND_SE._SOUND_SE_NONE;
+                        }
                         stopSeChannel ( ch );
                         // This is set before the asynchronous load starts. A second playSE in the
                         // same frame, which also sees isPlaying as false, then skips this channel
@@ -2305,9 +2335,8 @@ public class GameSoundManager : MonoBehaviour
        {
            if ( seClip[( int )_se] != null )
            {
-               // The loading flag is cleared only when a clip arrived. With a null clip nothing
-               // plays, and the channel stays marked as loading until one of the stop methods
-               // resets it.
+               // The loading flag is cleared whether or not a clip arrived. With a null clip
+               // nothing plays.
                loadingSe[( int )_channcel] = false;
                channelSe[( int )_channcel].loop = false;
                if ( _loop )
@@ -2326,6 +2355,10 @@ public class GameSoundManager : MonoBehaviour
                {
                    bgmVolDown = true;
                }
+           }
+           else
+           {
+               loadingSe[( int )_channcel] = false;
            }
        } );
     }
