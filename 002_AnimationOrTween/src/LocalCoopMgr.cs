@@ -99,7 +99,7 @@ public class LocalCoopTeamData : LocalBaseData
 			m_naUserId[nTarget-1] = m_naUserId[nTarget];
 		}
 		m_naUserId[m_naUserId.Length-1] = 0;
-		return false;
+		return true;
 	}
 
 	public int GetMemberMax()
