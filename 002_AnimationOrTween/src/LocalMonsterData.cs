@@ -180,6 +180,7 @@ public class LocalMonsterData : LocalBaseData
 		int nOrgActionSkillId = m_oMaster.ActionSkillId;
 		monsterMasterData monsterMaster = masterDataManager.Instance.getMonsterMasterData(monsterId);
 		m_oMaster = monsterMaster;
+		m_nMasterId = monsterId;
 		m_nLevel = 1;
 		m_nExp = 0;
 		if (nOrgActionSkillId != m_oMaster.ActionSkillId)
