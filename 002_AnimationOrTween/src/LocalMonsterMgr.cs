@@ -518,7 +518,8 @@ public class LocalMonsterMgr
                 return false;
             }
 
-            // Materials are removed only from the user master, not from the local list.
+            // Materials are removed from the local list and from the user master.
+            RemoveMonster(nUmId);
             masterDataManager.Instance.userMonster.removeMonsterData(nUmId);
         }
         
