@@ -63,18 +63,33 @@ public class Log : MonoBehaviour
 	/// <summary>1行表示のログを上書きするログをキューに登録</summary>
 	public	static	void	Text( string _key, params object[] _message )
 	{
+		if( _message != null && _message.Length == 0 )
+		{
+			_Push( null, Level.Text, _key );
+			return;
+		}
 		_Push( _key, Level.Text, _message );
 	}
 
 	/// <summary>1行表示の警告ログを上書きするログをキューに登録</summary>
 	public	static	void	Warning( string _key, params object[] _message )
 	{
+		if( _message != null && _message.Length == 0 )
+		{
+			_Push( null, Level.Warning, _key );
+			return;
+		}
 		_Push( _key, Level.Warning, _message );
 	}
 
 	/// <summary>1行表示のエラーログを上書きするログをキューに登録</summary>
 	public	static	void	Error( string _key, params object[] _message )
 	{
+		if( _message != null && _message.Length == 0 )
+		{
+			_Push( null, Level.Error, _key );
+			return;
+		}
 		_Push( _key, Level.Error, _message );
 	}
 
