@@ -44,11 +44,13 @@ public class MessageWindow : MonoBehaviour
         {
             m_DoubleButtonObj.transform.FindChild("OkButton/BodyText").GetComponent<UILabel>().text = OkButtonText;
             m_DoubleButtonObj.transform.FindChild("CancelButton/BodyText").GetComponent<UILabel>().text = CancelButtonText;
+            m_DoubleButtonObj.SetActive(true);
             m_SingleButtonObj.SetActive(false);
         }
         else
         {
             m_SingleButtonObj.transform.FindChild("OkButton/BodyText").GetComponent<UILabel>().text = OkButtonText;
+            m_SingleButtonObj.SetActive(true);
             m_DoubleButtonObj.SetActive(false);
         }
 
