@@ -354,6 +354,9 @@ public class MonsterInfoDialog : CommonDialog
 		float _xBuff = panelXSize;
 		// Places panels at once, without animation: panel i goes to (i - p)*700.
 		float _xP = (float)p * _xBuff * -1f;
+		panelXPos = _xP;
+		indexPanel = p;
+		isMoved = false;
 		for(int i = 0; i < multilistViewObject.Count; i++)
 		{
 			multilistViewObject[i].transform.localPosition = new Vector3(_xP + _xBuff * i, multilistViewObject[i].transform.localPosition.y, multilistViewObject[i].transform.localPosition.z);
