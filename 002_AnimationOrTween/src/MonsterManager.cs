@@ -218,6 +218,7 @@ public class MonsterManager : Singleton<MonsterManager>
 		newMonsterData.encountedStatus     = md.encountedStatus;
 		newMonsterData.price               = md.price;
 		newMonsterData.plus                = md.plus;
+		newMonsterData.numNeed             = md.numNeed;
 		if (Singleton<MonsterManager>.Instance == null) /// コレクション用
 		{
 			if (m_PrefabMonsterIconParts == null)
@@ -5048,9 +5049,8 @@ public class MonsterManager : Singleton<MonsterManager>
 	}
 
 	/// <summary>
-	/// Units found in no normal party, in list order. Dictionary.Add throws if the same MonsterData
-	/// object sits in two slots or in two parties. It also throws if a party's monsterData list is
-	/// null.
+	/// Units found in no normal party, in list order. A MonsterData object that sits in two slots
+	/// or in two parties is counted once. It throws if a party's monsterData list is null.
 	/// </summary>
 	public static List<MonsterData> NotPartyMonsters()
 	{
@@ -5062,7 +5062,7 @@ public class MonsterManager : Singleton<MonsterManager>
 			{
 				if (md != null)
 				{
-					partyMonsters.Add(md, true);
+					partyMonsters[md] = true;
 				}
 			}                
 		}
