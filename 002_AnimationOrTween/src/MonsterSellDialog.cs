@@ -68,8 +68,9 @@ public class MonsterSellDialog : CommonDialog
 		// panel would still list it until then.
 		foreach (var objList in panelParts)
 		{
-			foreach (Transform obj in objList.transform)
+			for (int k = objList.transform.childCount - 1; k >= 0; k--)
 			{
+				Transform obj = objList.transform.GetChild(k);
 				if (null != obj)
 				{
 					obj.parent = null;
