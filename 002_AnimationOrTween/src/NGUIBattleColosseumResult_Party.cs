@@ -23,6 +23,12 @@ public class NGUIBattleColosseumResult_Party : NGUICommonUI {
 	{
 		// Jumping straight to EXIT still runs ANIM_OnExit when leaving ANIM, which marks every
 		// knocked-out slot without particle effects.
+		if( sm.CurrentState == State.INIT ) {
+			// Drops the move to ANIM queued by INIT_OnEnter, so the reveal does not play after the skip.
+			sm.Next( State.EXIT );
+			MyParty.Finish ();
+			RivalParty.Finish ();
+		}
 		sm.SetState( State.EXIT );
 	}
 	

@@ -60,4 +60,25 @@ public partial class ApiJobTests
 		Assert.Equal(0, turn.End.User.AutoSkill.AutoSkillId);
 		Assert.Equal(0, turn.End.TargetUser.AutoSkill.AutoSkillId);
 	}
+
+	// a tap in the party panel's first second (INIT) skips its reveal: the knocked-out slots are marked at once, and it stays finished
+	[Fact]
+	public void ASkipBeforeThePartyRevealStartsMarksTheKnockedOutSlots()
+	{
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		var party = Placeholder.Create("Party", typeof(NGUIBattleColosseumResult_Party)).GetComponent<NGUIBattleColosseumResult_Party>();
+		party.SetDummyData();
+		party.StartAnim();
+		EngineHost.Step(0.05f);
+		party.DoShortcut();
+		var rival = (NGUIBattleColosseumResult_PartyItem2)typeof(NGUIBattleColosseumResult_Party).GetField("RivalParty", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(party);
+		var marks = (List<UISprite>)typeof(NGUIBattleColosseumResult_PartyItem2).GetField("sprNockouts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rival);
+		Assert.NotEmpty(marks);
+		Assert.All(marks, m => Assert.True(m.enabled));
+		for (int frame = 0; frame < 40; frame++)
+		{
+			EngineHost.Step(0.05f);
+			Assert.True(party.IsFinished);
+		}
+	}
 }
