@@ -251,7 +251,7 @@ public class NGUIBattleColosseumResult_Point2 : NGUICommonUI {
 		colosseumPt_TotalPoint.SetNum(nTotalPointBefore);
 		colosseumPt_TotalPointRest.SetNum(nTotalPointRest);
 		Util.SetLocalY (goScoreBoardPanel.transform, 0f);
-		goAlreadyGetAll.SetActive(false);
+		goAlreadyGetAll.SetActive(nAchiveBefore <= 0);
 		
 		goColosseumTreasure.SetActive(false);
 		goColosseumTreasureOpen.SetActive(false);
