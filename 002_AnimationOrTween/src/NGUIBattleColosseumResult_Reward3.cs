@@ -51,6 +51,7 @@ public class NGUIBattleColosseumResult_Reward3 : NGUICommonUI
 	public void Clear()
 	{
 		foreach( var reward in rewardList ){
+			reward.transform.parent = null;
 			Destroy( reward.gameObject );
 		}
 		rewardList.Clear();
