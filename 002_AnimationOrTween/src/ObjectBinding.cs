@@ -93,7 +93,10 @@ public class ObjectBinding
 		}
 
 		foreach(var v in this.gameObjectBinder){
-			// Unlike the other members, this loop does not skip null entries.
+			// Like the other members, this loop skips null entries.
+			if(v == null){
+				continue;
+			}
 			T component = v.GetComponent<T>();
 			if(component != null){
 				return component;
@@ -113,6 +116,9 @@ public class ObjectBinding
 		
 		List<T> components = new List<T>();
 		foreach(var v in this.gameObjectBinder){
+			if(v == null){
+				continue;
+			}
 			var com = v.GetComponents<T>();
 			foreach(var c in com){
 				components.Add(c);
