@@ -5,8 +5,8 @@ public class OrbitalRotation : MonoBehaviour {
 	public float angularVelocity = 180f;
 	
 	void Update () {
-		// Rotates by the sine of the per-frame angle, so the result depends on frame rate, not
-		// just angularVelocity.
-		transform.RotateAround (transform.up, Mathf.Sin(angularVelocity*Time.deltaTime));
+		// Rotates by angularVelocity degrees per second around the up axis, converted to
+		// radians per frame.
+		transform.RotateAround (transform.up, angularVelocity*Time.deltaTime*Mathf.Deg2Rad);
 	}
 }
