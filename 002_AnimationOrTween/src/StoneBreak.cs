@@ -118,7 +118,7 @@ public class StoneBreak : MonoBehaviour {
 			{
 				if(curSpeed > dropSpeed)
 				{
-					curSpeed += dropAccel;
+					curSpeed -= dropAccel;
 				}
 				else
 				{
