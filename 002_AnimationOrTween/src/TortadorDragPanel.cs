@@ -126,8 +126,8 @@ public class TortadorDragPanel
 	/// <param name="fDistance">F distance.</param>
 	private float GetPanelSpeedByDistance(float fDistance)
 	{
-		// Halves distances up to 200, then takes 30%: 100 gives 15, 400 gives 120, and anything
-		// below 2 is raised to 2.
+		// Halves distances up to 200, then applies the speed-per-distance multiplier (default 30%):
+		// 100 gives 15, 400 gives 120, and anything below 2 is raised to 2.
 		float fPanelSpeed = fDistance;
 		//リミットを超えると移動方法が変化。倍率をかける。
 		if (fPanelSpeed <= fDISTANCE_LIMIT_FOR_GETSPEED)
@@ -135,7 +135,7 @@ public class TortadorDragPanel
 			fPanelSpeed *= 0.5f;
 		}
 		//残り距離に倍率を掛けて最終結果を決定。
-		float fSpeed = fPanelSpeed * 0.3f;
+		float fSpeed = fPanelSpeed * m_fParam_SpeedPerDistance;
 
 		//最終的な速度に技術的な最小速度を指定
 		if (fSpeed <= 2)
