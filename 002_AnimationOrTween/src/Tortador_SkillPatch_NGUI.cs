@@ -44,6 +44,7 @@ public class Tortador_SkillPatch_NGUI : MonoBehaviour {
 			if(goIcon != null){
 				Destroy(goIcon);				//!< GameObject Icon
 				goIcon = null;
+				m_sCodePrev = -1;
 			}
 		}else{
 			// skillCodeが正の値、または先頭が空白(全角/半角)ならアイコンを表示する
@@ -81,6 +82,7 @@ public class Tortador_SkillPatch_NGUI : MonoBehaviour {
 				if(goIcon != null){
 					Destroy(goIcon);
 					goIcon = null;
+					m_sCodePrev = -1;
 				}
 			}
 			
