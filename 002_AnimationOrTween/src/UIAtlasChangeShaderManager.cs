@@ -7,6 +7,8 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 	public Shader _shader;
 
 	private List<UIAtlasChangeShaderItem> items;
+
+	private List<GameObject> rootObjects;
 	
 	/// <summary>
 	/// Clones live only as long as this manager.
@@ -33,6 +35,7 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 		}
 
 		items = new List<UIAtlasChangeShaderItem> ();
+		rootObjects = roots != null ? new List<GameObject> (roots) : new List<GameObject> { gameObject };
 		if(roots != null) {
 			foreach(GameObject obj in roots){
 				ChangeRoot(obj, isReflexvive, shader);
@@ -70,12 +73,12 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 				go = Instantiate (sprite.atlas.gameObject) as GameObject;
 				UIAtlasChangeShaderItem item = new UIAtlasChangeShaderItem (go, key, sprite.atlas);
 				items.Add (item);
+				Material mat = new Material(sprite.material);
+				mat.shader = shader;
+				go.GetComponent<UIAtlas>().spriteMaterial = mat;
 			}
 
 			UIAtlas atlas = go.GetComponent<UIAtlas>();
-			Material mat = new Material(sprite.material);
-			mat.shader = shader;
-			atlas.spriteMaterial = mat;
 			// Renamed to the key so the switched sprite still yields it. Instantiate appends
 			// "(Clone)" to the name, and RevertReference would then find no item.
 			atlas.name = key;
@@ -87,6 +90,7 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 	{
 		UILabel[] labels = tm.gameObject.GetComponentsInChildren<UILabel> (true);
 		foreach (UILabel label in labels) {
+			if (label.bitmapFont == null) continue;
 			string key = GetKey(label);		
 			GameObject go = GetGameObject (key);
 			if (go == null) {
@@ -141,18 +145,33 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 		foreach (UIAtlasChangeShaderItem item in items) {
 			GameObject go = item.Object;
 			if (go != null) {
+				UIAtlas clonedAtlas = go.GetComponent<UIAtlas> ();
+				if (clonedAtlas != null && clonedAtlas.spriteMaterial != null) {
+					Destroy (clonedAtlas.spriteMaterial);
+				}
 				Destroy (go);
 			}
 		}
 		items = null;
+		rootObjects = null;
+	}
+
+	private T[] CollectFromRoots<T> () where T : Component {
+		List<T> found = new List<T> ();
+		foreach (GameObject root in rootObjects) {
+			if (root != null) {
+				found.AddRange (root.GetComponentsInChildren<T> (true));
+			}
+		}
+		return found.ToArray ();
 	}
 
 	/// <summary>
-	/// Walks only this object's children, inactive ones included. It restores the atlas or font
+	/// Walks the roots given to Change, inactive children included. It restores the atlas or font
 	/// recorded when each clone was made.
 	/// </summary>
 	private void RevertReference(){
-		UISprite[] sprites = gameObject.transform.gameObject.GetComponentsInChildren<UISprite> (true);
+		UISprite[] sprites = CollectFromRoots<UISprite> ();
 		foreach (UISprite sprite in sprites) {
 			string key = GetKey(sprite);		
 			
@@ -169,8 +188,9 @@ public class UIAtlasChangeShaderManager : MonoBehaviour
 				Debug.LogWarning("not found item by key name = " + key + " : " + sprite.name);
 			}
 		}
-		UILabel[] labels = gameObject.transform.gameObject.GetComponentsInChildren<UILabel> (true);
+		UILabel[] labels = CollectFromRoots<UILabel> ();
 		foreach (UILabel label in labels) {
+			if (label.bitmapFont == null) continue;
 			string key = GetKey(label);		
 			UIAtlasChangeShaderItem item = GetItem (key);
 			if (item != null) {
