@@ -17,7 +17,7 @@ public class UIBase : MonoBehaviour {
 
 	#region SortOrder
 	/// <summary>
-	/// Written as an int into sortingOrder of the child panels.
+	/// Written as an int into sortingOrder of the child panels; Auto takes the parent panel's order.
 	/// </summary>
 	public PanelSortOrder panelSortOrder = PanelSortOrder.Auto;
 	public enum PanelSortOrder{
@@ -43,11 +43,16 @@ public class UIBase : MonoBehaviour {
 	/// <param name="_preset">Preset</param>
 	public void SetPanelSortOrderPreset( PanelSortOrder _preset ){
 		panelSortOrder = _preset;
+		int order = (int)this.panelSortOrder;
+		if( this.panelSortOrder == PanelSortOrder.Auto ){
+			UIPanel parentPanel = transform.parent != null ? transform.parent.GetComponentInParent<UIPanel>() : null;
+			order = parentPanel != null ? parentPanel.sortingOrder : 0;
+		}
 
 		// Inactive child panels are not returned here and keep their old order.
 		foreach( var panel in GetComponentsInChildren<UIPanel>() ){
 			panel.renderQueue = UIPanel.RenderQueue.Automatic;
-			panel.sortingOrder = (int)this.panelSortOrder;
+			panel.sortingOrder = order;
 		}
 	}
 	#endregion
