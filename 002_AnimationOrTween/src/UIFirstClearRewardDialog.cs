@@ -84,9 +84,11 @@ public class UIFirstClearRewardDialog : MonoBehaviour {
 	/// <param name="delayFrameNum">再生するアニメのフレーム数.</param>
 	private IEnumerator PlayStampSoundCoroutine(float delayFrameNum)
 	{ 			
-		// The comparison is evaluated once and yielded as a plain bool. Unity resumes after one
-		// frame whatever its value, so the sound plays on the next frame.
-		yield return m_ClearStumpSSAnim.GetComponent<SsSprite>().AnimFrame >= delayFrameNum;
+		// Wait frame by frame until the animation reaches the given frame.
+		SsSprite stampSprite = m_ClearStumpSSAnim.GetComponent<SsSprite>();
+		while( stampSprite.AnimFrame < delayFrameNum ) {
+			yield return null;
+		}
 		
 		//	スタンプの効果音。
 		GameSoundManager.Instance.playSE( GameSoundManager._SOUND_SE._SOUND_SE_LOGIN_SPECIAL_GET_ITEM );
