@@ -153,7 +153,7 @@ public class UIMultiPlayRoomSelectConditionsView : GUICommonMultiView
 			this.GetObject(event_id).SetActive(is_enable);
 		}
 
-		this.m_now.m_isShowClearedQuest = (_quest == SWITCH_QUEST.OFF) ? true : false;
+		this.m_now.m_isShowClearedQuest = (_quest == SWITCH_QUEST.ON) ? true : false;
 	}
 
 	//--------- 条件コントロール メソッド @ここまで ----------
