@@ -124,6 +124,7 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
     /// </summary>
     void OnDestroy()
     {
+        base.OnDestroy();
         instance = null;
 
         if (goGrayButton != null) {
