@@ -12,6 +12,7 @@ public class GUIScreenColosseumSelect : GUIScreenStageCommon
 	
 	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		instance = null;
 	}
 	
