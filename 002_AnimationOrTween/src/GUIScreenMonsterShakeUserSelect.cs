@@ -49,6 +49,7 @@ public class GUIScreenMonsterShakeUserSelect : GUIScreenMultiView
 		// Location updates are stopped whenever this screen is destroyed, whatever state it was
 		// in.
 		LocationManager.Instance.stopLocation();
+		AccelerationManager.Instance.accelerationEnd();
 	}
 	
 	//----------------------------update------------------------------
