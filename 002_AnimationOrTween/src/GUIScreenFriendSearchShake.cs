@@ -69,6 +69,7 @@ public class GUIScreenFriendSearchShake : GUIScreen
         // Location updates are stopped here, so leaving the screen in any state ends the location
         // request.
         LocationManager.Instance.stopLocation();
+        AccelerationManager.Instance.accelerationEnd();
     }
 
     protected override void Start()
