@@ -77,6 +77,7 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 		instance = null;
 		APIAgent.Instance.SetIndicatorOff(false);
 		LocationManager.Instance.stopLocation();
+		AccelerationManager.Instance.accelerationEnd();
 	}
 
 	protected override void Start()
