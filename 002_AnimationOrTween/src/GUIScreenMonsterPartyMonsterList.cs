@@ -136,9 +136,10 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		}
 		// Writes the selection into the party in selection order and nulls any trailing slots.
 		// Selecting fewer monsters than the party holds empties the rest. This mutates the stored
-		// party before the check dialog confirms.
+		// party before the check dialog confirms; a cancel puts the earlier members back.
 		List<MonsterData> monsterData = list[partyNum].monsterData;
 		List<MonsterData> selectMonsterList = MonsterManager.GetSelectMonsterList();
+		List<MonsterData> prevMonsterData = new List<MonsterData>(monsterData);
 		for (int i = 0; i < monsterData.Count; i++)
 		{
 			if (i < selectMonsterList.Count)
@@ -153,7 +154,7 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		m_PartyCheckObj = GUIManager.LoadCommonGUI("Colosseum/UIColosseumPartyCheckView", base.gameObject);
 		ColosseumPartyCheckView checkView = m_PartyCheckObj.GetComponent<ColosseumPartyCheckView>();
 		// The first action runs on confirm and leaves the screen with partyChanged set. The second
-		// action only drops the dialog reference.
+		// action drops the dialog reference and restores the party.
 		checkView.GetComponent<ColosseumPartyCheckView>().SetButtonAction(delegate
 		{
 			m_PartyCheckObj = null;
@@ -162,6 +163,10 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		}, delegate
 		{
 			m_PartyCheckObj = null;
+			for (int i = 0; i < monsterData.Count && i < prevMonsterData.Count; i++)
+			{
+				monsterData[i] = prevMonsterData[i];
+			}
 		});
 		checkView.CheckMonsterList(ColosseumPartyCheckView.TYPE.CHANGE, monsterData);
 	}
