@@ -338,10 +338,10 @@ public class GUISelectPanelBSUD : GUICollider
 				}
 				else if (selectLoc < minLocate_)
 				{
-					// Here t is negative, so the step raises selectLoc. At 80 below minLocate, t
-					// is -0.5 and the step is 19 up.
-					float t = (selectLoc - minLocate_) / verticalMoveBorder_;
-					selectLoc -= t * 40.0f + 1f;
+					// The push-up grows with the undershoot. At 80 below minLocate, t is 0.5 and
+					// the step is 21 up.
+					float t = (minLocate_ - selectLoc) / verticalMoveBorder_;
+					selectLoc += t * 40.0f + 1f;
 					if (selectLoc <= borderMinLocate)
 					{
 						scrollSpeed = 0.0f;
