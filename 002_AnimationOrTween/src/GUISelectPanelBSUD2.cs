@@ -276,15 +276,15 @@ public class GUISelectPanelBSUD2 : GUICollider
 			if (EnableScroll) {
 				if(selectLoc > maxLocate_){
 					// At 80 past maxLocate with a border of 160, a is 0.5 and selectLoc steps 21
-					// back. Below minLocate, a is negative and the step goes up.
+					// back. Below minLocate, the same step goes up.
 					float a = (selectLoc - maxLocate_) / verticalMoveBorder_;
 					selectLoc -= a * 40 + 1;
 					if (selectLoc >= borderMaxLocate){
 						scrollSpeed = 0;
 					}
 				}else if(selectLoc < minLocate_){
-					float a = (selectLoc - minLocate_) / verticalMoveBorder_;
-					selectLoc -= a * 40 + 1;
+					float a = (minLocate_ - selectLoc) / verticalMoveBorder_;
+					selectLoc += a * 40 + 1;
 					if (selectLoc <= borderMinLocate){
 						scrollSpeed = 0;
 					}
