@@ -17,6 +17,10 @@ public class GUIScreenFriendMessage : GUIScreenMultiView
   /// </summary>
   private static List<userFriendData> friendList; 
 
+  private GameObject loadedParts;
+
+  private GameObject loadedPanel;
+
   protected override void Awake()
   {
 
@@ -31,8 +35,12 @@ public class GUIScreenFriendMessage : GUIScreenMultiView
   {
     if (GUIManager.IsLoadedGUI("UIFriendMessage"))
     {
+      if (loadedParts != null) Destroy(loadedParts);
+      if (loadedPanel != null) Destroy(loadedPanel);
       GameObject parts = GUIManager.LoadCommonGUI("FriendMessage/Parts", this.gameObject);
       GameObject selectPanel = GUIManager.LoadCommonGUI("FriendMessage/SelectListPanel", this.gameObject);
+      loadedParts = parts;
+      loadedPanel = selectPanel;
       GUISelectPanelFriendMessage fsPanel = selectPanel.GetComponent<GUISelectPanelFriendMessage>();
       selectPanel.GetComponent<GUISelectPanelFriendMessage>().SetParentListView(this.gameObject);
 
