@@ -128,6 +128,8 @@ public class GUIScreenHelpTopicList : GUIScreenMultiViewLR{
 	{
 		// Polling each frame keeps helpCursor and the indicator in step with page changes made in
 		// the panel.
+		if (selectPanelHelpTopic == null)
+			return;
 		helpCursor = selectPanelHelpTopic.GetSelectedIdxRev();
 		if (csIndicator != null)
 			{
