@@ -212,13 +212,16 @@ public class GUITextPullDown : GUICollider
 		// the pull-down again.
 		if(selectNum > -1)
 		{
+			int index = selectNum;
+			string[] strs = itemStrs;
+			GameStringsFont font = this.itemFont;
 			if (this.pullDownSelectAction != null)
 			{
-				this.pullDownSelectAction.Invoke(selectNum);
+				this.pullDownSelectAction.Invoke(index);
 			}
-			if (this.itemFont != null)
+			if (font != null)
 			{
-				this.itemFont.text = itemStrs[selectNum];
+				font.text = strs[index];
 			}
 		}
 	}
