@@ -13,6 +13,7 @@ public class GUIViewFriendBonus : GUICommonMultiView {
 	
 	//SelectPanelクラス指定.
 	private GUISelectPanelFriendBonus friendBonusPanel;
+	private GameObject friendBonusParts;
 	
 	//背景
 	[SerializeField]
@@ -80,7 +81,14 @@ public class GUIViewFriendBonus : GUICommonMultiView {
 		Debug.Log( "Friend SetCommonUI" );
 		
 		//パーツ
+		if ( null != friendBonusParts ) {
+			Destroy( friendBonusParts );
+		}
+		if ( null != friendBonusPanel ) {
+			Destroy( friendBonusPanel.gameObject );
+		}
 		GameObject parts = GUIManager.LoadCommonGUI("World/FriendBonus/Parts", gameObject);
+		friendBonusParts = parts;
 
 		//フレンドリスト
 		GameObject newSelectPanel;
