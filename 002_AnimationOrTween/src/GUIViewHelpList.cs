@@ -42,6 +42,7 @@ public class GUIViewHelpList : GUICommonMultiView
 	[SerializeField]
 	private GameObject helpBaseListPart = null;
 	private List<GUIHelpBaseListPart> helpBasePart = new List<GUIHelpBaseListPart>();
+	private GameObject commonListPanel = null;
 	[SerializeField]
 	private HelpIconTable[] helpIconTable = null;
 
@@ -412,6 +413,11 @@ public class GUIViewHelpList : GUICommonMultiView
 			col.SetOriginalPos(pos);
 
 			listPanelPrefab.GetComponent<GUISelectPanelParts>().SetParentListView2(this.gameObject);
+			if (commonListPanel != null && commonListPanel != listPanelPrefab)
+			{
+				Destroy(commonListPanel);
+			}
+			commonListPanel = listPanelPrefab;
 			// リストビューにプレハブを登録
 			if (multilistViewObject.Count <= 0)
 			{
@@ -432,6 +438,15 @@ public class GUIViewHelpList : GUICommonMultiView
 
 	void BuildHelpList()
 	{
+		foreach (GUIHelpBaseListPart oldPart in this.helpBasePart)
+		{
+			if (oldPart != null)
+			{
+				Destroy(oldPart.gameObject);
+			}
+		}
+		this.helpBasePart.Clear();
+
 		foreach (IDictionary group in this.helpList)
 		{
 			// Each JSON group becomes one category part; Build runs even if the component is
