@@ -51,4 +51,34 @@ public partial class ApiJobTests
 		Assert.Contains("POINT", seen);
 		Assert.Contains("REWARD", seen);
 	}
+
+	// a turn whose end has no auto-skill object for either side (no skill fired) is still built
+	[Fact]
+	public void ATurnEndWithNoAutoSkillObjectIsBuiltWithNoSkill()
+	{
+		ColosseumLeagueBattleDetailTurn turn = new response_BATTLE_DETAIL_TURN(new JSONObject("{\"first\":[],\"post\":[],\"end\":{\"user\":[],\"targetUser\":[]}}")).Create();
+		Assert.Equal(0, turn.End.User.AutoSkill.AutoSkillId);
+		Assert.Equal(0, turn.End.TargetUser.AutoSkill.AutoSkillId);
+	}
+
+	// a tap in the party panel's first second (INIT) skips its reveal: the knocked-out slots are marked at once, and it stays finished
+	[Fact]
+	public void ASkipBeforeThePartyRevealStartsMarksTheKnockedOutSlots()
+	{
+		new GameObject("GameSoundManager") { tag = "SoundManager" }.AddComponent<GameSoundManager>();
+		var party = Placeholder.Create("Party", typeof(NGUIBattleColosseumResult_Party)).GetComponent<NGUIBattleColosseumResult_Party>();
+		party.SetDummyData();
+		party.StartAnim();
+		EngineHost.Step(0.05f);
+		party.DoShortcut();
+		var rival = (NGUIBattleColosseumResult_PartyItem2)typeof(NGUIBattleColosseumResult_Party).GetField("RivalParty", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(party);
+		var marks = (List<UISprite>)typeof(NGUIBattleColosseumResult_PartyItem2).GetField("sprNockouts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rival);
+		Assert.NotEmpty(marks);
+		Assert.All(marks, m => Assert.True(m.enabled));
+		for (int frame = 0; frame < 40; frame++)
+		{
+			EngineHost.Step(0.05f);
+			Assert.True(party.IsFinished);
+		}
+	}
 }
