@@ -85,28 +85,32 @@ public partial class ApiJobTests
 		Assert.Null(GUITutorialEvent.instance);
 	}
 
-	[Fact]
-	public void AnEndlessDungeonRowOpensThePartyDialogWithTheEndlessParties()
+	// the endless world's stage select with its dungeon list opened by the enter button (after the menu's slide-in): the list's rows
+	GUIPartsEndless_DungeonList[] OpenEndlessDungeonList(System.Action afterWorldInfo = null)
 	{
 		WorldMasters();
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
 		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
 		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
-
+		if (afterWorldInfo != null) afterWorldInfo();
 		StageScene();
 		Singleton<MonsterManager>.Instance.setMonsterManagerData();
 		EngineHost.Step();
-
 		GUIScreenStageCommon.worldId = 5;
 		GUIScreenStageCommon.isFromWorld = true;
 		GUIMain.ReqScreen("UIStageSelectEndless", false);
 		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
 		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
-		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }	// the menu's slide-in
-
+		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
 		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
 		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
-		var rows = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList").ToArray();
+		return GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList").ToArray();
+	}
+
+	[Fact]
+	public void AnEndlessDungeonRowOpensThePartyDialogWithTheEndlessParties()
+	{
+		var rows = OpenEndlessDungeonList();
 		Assert.Equal(2, rows.Length);
 		Assert.All(rows, r => Assert.NotNull(r.CallBackClass));	// choosable: each row's floor name stands
 
@@ -133,24 +137,7 @@ public partial class ApiJobTests
 	[Fact]
 	public void AnEndlessBattleStartTheServerRefusesGoesBackToTheDungeonList()
 	{
-		WorldMasters();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
-		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
-		StageScene();
-		Singleton<MonsterManager>.Instance.setMonsterManagerData();
-		EngineHost.Step();
-
-		GUIScreenStageCommon.worldId = 5;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelectEndless", false);
-		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
-		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
-		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
-		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
-		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
-		GUIPartsEndless_DungeonList row = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true)
-			.First(r => r.name == "DungeonList" && r.DungeonID == ServerState.ENDLESS_STAGE_ID * 100 + 2);
+		GUIPartsEndless_DungeonList row = OpenEndlessDungeonList().First(r => r.DungeonID == ServerState.ENDLESS_STAGE_ID * 100 + 2);
 		row.CallBackClass.SendMessage(row.MethodToInvoke, row);
 		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
 
@@ -171,25 +158,8 @@ public partial class ApiJobTests
 	[Fact]
 	public void AnEndlessDungeonListBuildsTheOpenFloorAfterALockedOne()
 	{
-		WorldMasters();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = 5 }));
-		ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.TUTORIAL_EVENT_ENDLESS_DUNGEON, true);
-		masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.ENDLESS_STAGE_ID * 100 + 1).IsLocked = true;	// the tower's first dungeon not open
-
-		StageScene();
-		Singleton<MonsterManager>.Instance.setMonsterManagerData();
-		EngineHost.Step();
-		GUIScreenStageCommon.worldId = 5;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelectEndless", false);
-		for (int frame = 0; frame < 900 && (GUIScreenStageSelectEndless.instance == null || GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_MainMenu>().Length == 0); frame++)
-		{ EngineHost.Step(); System.Threading.Thread.Sleep(2); }
-		for (int frame = 0; frame < 60; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
-
-		GUIScreenStageSelectEndless.instance.OnTouch(new GameObject("DungeonEnterButton").AddComponent<GUICollider>());
-		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
-		var rows = GUIScreenStageSelectEndless.instance.GetComponentsInChildren<GUIPartsEndless_DungeonList>(true).Where(r => r.name == "DungeonList");
+		// the tower's first dungeon not open
+		var rows = OpenEndlessDungeonList(() => masterDataManager.Instance.worldQuestData.GetUserDungeonData(ServerState.ENDLESS_STAGE_ID * 100 + 1).IsLocked = true);
 		Assert.Equal(new[] { ServerState.ENDLESS_STAGE_ID * 100 + 2 }, rows.Select(r => r.DungeonID));
 	}
 

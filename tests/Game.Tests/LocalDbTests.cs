@@ -9,10 +9,7 @@ public class LocalDbTests
 	[Fact]
 	public void ARowWithANullValueIsStored()
 	{
-		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
-		EngineHost.Reset();
-		EngineHost.Configure(dir, dir);
-		NpLocalDbController.closeConnection();
+		NewSaveFolder();
 
 		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS name_t( id int primary key, name text )");
 		Assert.True(NpLocalDbController.insertOrReplace("name_t", new Dictionary<string, object> { { "id", 1 }, { "name", null } }) > 0);
@@ -23,10 +20,7 @@ public class LocalDbTests
 	[Fact]
 	public void StoredRowReadsBackFromTheDatabaseFile()
 	{
-		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
-		EngineHost.Reset();
-		EngineHost.Configure(dir, dir);
-		NpLocalDbController.closeConnection();
+		string dir = NewSaveFolder();
 
 		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS battle_t( id text primary key, type int, game blob )");
 		Assert.True(NpLocalDbController.tableExists("battle_t"));
@@ -45,15 +39,22 @@ public class LocalDbTests
 	[Fact]
 	public void RowsOfATableWithoutPrimaryKeyAreListed()
 	{
-		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
-		EngineHost.Reset();
-		EngineHost.Configure(dir, dir);
-		NpLocalDbController.closeConnection();
+		NewSaveFolder();
 
 		NpLocalDbController.executeSql("CREATE TABLE IF NOT EXISTS log_t( name text, type int )");
 		NpLocalDbController.insertOrReplace("log_t", new Dictionary<string, object> { { "name", "a" }, { "type", 1 } });
 		NpLocalDbController.insertOrReplace("log_t", new Dictionary<string, object> { { "name", "b" }, { "type", 2 } });
 		Assert.Equal(2, NpLocalDbController.selectRows("log_t", new List<string> { "name", "type" }).Count);
 		NpLocalDbController.closeConnection();
+	}
+
+	// an empty save folder for the engine, with no database connection open
+	static string NewSaveFolder()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "localdb-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+		EngineHost.Reset();
+		EngineHost.Configure(dir, dir);
+		NpLocalDbController.closeConnection();
+		return dir;
 	}
 }

@@ -10,14 +10,7 @@ public partial class ApiJobTests
 	[Fact]
 	public void TheStageSelectShowsTheOpenStagesOfTheWorld()
 	{
-		WorldMasters();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
-
-		StageScene();
-
-		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelect", false);
+		AskForTheStageSelect();
 		GameObject stage = null;
 		for (int frame = 0; frame < 600 && stage == null; frame++)
 		{
@@ -35,12 +28,7 @@ public partial class ApiJobTests
 	[Fact]
 	public void TheWeeklyEventTutorialEndsWhenItsStatusRequestFails()
 	{
-		WorldMasters();
-		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
-		StageScene();
-		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
-		GUIScreenStageCommon.isFromWorld = true;
-		GUIMain.ReqScreen("UIStageSelect", false);
+		AskForTheStageSelect();
 		for (int frame = 0; frame < 300; frame++) { EngineHost.Step(); System.Threading.Thread.Sleep(2); }
 
 		server.State.Maintenance = true;
@@ -52,6 +40,17 @@ public partial class ApiJobTests
 			UnityEngine.Object.FindObjectOfType<CMDMaintenance1>()?.ClosePanel(false);
 		}
 		Assert.True(tutorial == null);
+	}
+
+	// the world's dungeon info read, then the stage select of the world asked for as the world select asks for it
+	void AskForTheStageSelect()
+	{
+		WorldMasters();
+		Assert.Equal("ok", Access(APIAccessId.WORLD_GET_DUNGEON_INFO, new APIAccessParameter { m_nWorldId = ServerState.WORLD_ID }));
+		StageScene();
+		GUIScreenStageCommon.worldId = ServerState.WORLD_ID;
+		GUIScreenStageCommon.isFromWorld = true;
+		GUIMain.ReqScreen("UIStageSelect", false);
 	}
 
 	// the world's masters and the player, as the start reads them, into the scene's MonsterManager
