@@ -34,8 +34,8 @@ public class UIMultiPlayRoomSelectViewRoom
         {
             isFriendRoomMaster = false;
         }
-        // The friend flag sits at bit 16, above every order key, so friend rooms always group at
-        // one end whatever the sort order.
+        // The friend flag sits at bit 16, above every order key; the sort also compares it first,
+        // so with friend priority on, friend rooms come first whatever the sort order.
         int value = (isFriendRoomMaster ? 1 : 0) << 16;
         int sortValue = 0;
         switch (order)
@@ -294,6 +294,15 @@ public class UIMultiPlayRoomSelectDialog : UIDialog
         // 優先度で評価して、ソート
         m_roomInfo.Sort(delegate (UIMultiPlayRoomSelectViewRoom x, UIMultiPlayRoomSelectViewRoom y)
         {
+            if (isPriorityFriend)
+            {
+                bool xFriend = x.m_roomInfo.IsFriendRoomMaster();
+                bool yFriend = y.m_roomInfo.IsFriendRoomMaster();
+                if (xFriend != yFriend)
+                {
+                    return xFriend ? -1 : 1;
+                }
+            }
             if (ascendingOrder) {
                 // Subtracting the keys is safe here because they stay small, well below int
                 // overflow.
