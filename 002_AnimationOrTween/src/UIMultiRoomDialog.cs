@@ -287,7 +287,7 @@ public class UIMultiRoomDialog : UIDialog
 	}
 
 	// ========================================================================
-	protected void OnDestory()
+	protected void OnDestroy()
 	{
 		APISocket.Instance.Exit((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST);
 		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_TIMER);
