@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Resources;
+using System.Collections.Generic;
 
 /// <summary>
 /// Drives the world-map top navigation: icons fly in from and out past the base object, the whole
@@ -71,6 +72,8 @@ public class UIWorldTopNavi : MonoBehaviour
 	private GameObject BlackMask			= null;
 	[SerializeField]
 	private Vector3 MascotBasePosition		= new Vector3(0.0f, 0.0f, 0.0f);
+	private float MascotBaseLocalZ			= 0.0f;
+	private Dictionary<string, GameObject> BadgeBaseObj = new Dictionary<string, GameObject>();
 	/// <summary>
 	/// True from the start of FadeIn or FadeOut until the first icon move finishes and FadeEnd
 	/// runs.
@@ -118,6 +121,7 @@ public class UIWorldTopNavi : MonoBehaviour
 		MascotBasePosition = new Vector3(Mascot.transform.position.x,
 		                                 Mascot.transform.position.y - GUIMain.VerticalSpaceSize,
 		                                 Mascot.transform.position.z);
+		MascotBaseLocalZ = Mascot.transform.localPosition.z;
 	}
 
 	void Start()
@@ -189,7 +193,7 @@ public class UIWorldTopNavi : MonoBehaviour
 		// マスコット移動.
 		Mascot.transform.localPosition = new Vector3(Mascot.transform.localPosition.x,
 		                                             Mascot.transform.localPosition.y,
-		                                             Mascot.transform.localPosition.z - 2000.0f );
+		                                             MascotBaseLocalZ - 2000.0f );
 
 
 		// 黒マスク.
@@ -318,10 +322,18 @@ public class UIWorldTopNavi : MonoBehaviour
 	{
 		// An empty string or "0" hides the badge base; any other text is written as-is, so the
 		// caller passes the count already formatted.
+		GameObject GameBadgeBase = null;
+		if( !BadgeBaseObj.TryGetValue(InBadgeBase, out GameBadgeBase) || null == GameBadgeBase )
+		{
+			GameBadgeBase = GameObject.Find(InBadgeBase);
+			if( null != GameBadgeBase )
+			{
+				BadgeBaseObj[InBadgeBase] = GameBadgeBase;
+			}
+		}
 		if(InBadgeNum == string.Empty || InBadgeNum == "0")
 		{
 			// 通知数0ならバッジを消す.
-			GameObject GameBadgeBase = GameObject.Find(InBadgeBase);
 			if( null != GameBadgeBase )
 			{
 				GameBadgeBase.SetActive(false);
@@ -329,8 +341,12 @@ public class UIWorldTopNavi : MonoBehaviour
 			return;
 		}
 
-		// GameObject.Find only finds active objects, so a badge base hidden earlier stays hidden
-		// and its number is not found through it.
+		// GameObject.Find only finds active objects, so a badge base hidden earlier is kept and
+		// shown again before its number is looked up.
+		if( null != GameBadgeBase )
+		{
+			GameBadgeBase.SetActive(true);
+		}
 		GameObject FoundObject = GameObject.Find(InBadgeName);
 		if(null == FoundObject)
 		{
