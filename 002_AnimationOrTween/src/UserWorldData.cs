@@ -129,6 +129,8 @@ public class UserWorldData {
 		priority            = data.priority;
 		type                = data.type;
 		is_daily_dungeon    = data.is_daily_dungeon;
+		is_event_dungeon    = data.is_event_dungeon;
+		is_endless_dungeon  = data.is_endless_dungeon;
 		is_locked           = data.is_locked;
 		is_new              = data.is_new;
 		is_clear            = data.is_clear;
