@@ -28,9 +28,9 @@ public class WorldSelectColliderAdjust : MonoBehaviour
 			this.defaultSize = this.Col.size;
 		}
 		
-		// Set even when no BoxCollider or camera was found; Update then uses them without a null
+		// Set only when both the BoxCollider and the camera were found, since Update uses them without a null
 		// check.
-		m_bIsInitialize = true;
+		m_bIsInitialize = ( this.Col != null && this.WorldCam != null );
 	}
 
 	void Update()
