@@ -34,6 +34,12 @@ public class WorldTopIcon : MonoBehaviour {
 
 		// フェードイン表示
 		iTween.ScaleTo(gameObject, iTween.Hash("x", 1.0f, "y", 1.0f, "z", 1.0f, "time", FadeInTime, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+
+		GUICollider[] guiColliders = GetComponentsInChildren<GUICollider>();
+		for (int i = 0; i < guiColliders.Length; i++)
+		{
+			guiColliders[i].activeCollider = true;
+		}
 	}
 
 	public void FadeOut() {
