@@ -57,7 +57,15 @@ public class csvFiler : MonoBehaviour {
 	/// <returns>ファイルのデータ</returns>
 	/// <param name="_fileName">ファイル名</param>
 	private string loadTextFromFile(string _fileName) {
+#if UNITY_EDITOR
 		UnityEngine.Object objAsset = Resources.LoadAssetAtPath(_fileName, typeof(TextAsset));
+#else
+		string resPath = _fileName;
+		int resIdx = resPath.LastIndexOf("Resources/");
+		if (resIdx >= 0) resPath = resPath.Substring(resIdx + "Resources/".Length);
+		resPath = Path.ChangeExtension(resPath, null);
+		UnityEngine.Object objAsset = Resources.Load(resPath, typeof(TextAsset));
+#endif
 		TextAsset assetRef = (TextAsset)Instantiate(objAsset);
 		Debug.Log("loadTextFromFile:" + assetRef.text);
 		
