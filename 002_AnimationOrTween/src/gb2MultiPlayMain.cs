@@ -1127,8 +1127,8 @@ public class gb2MultiPlayMain : MonoBehaviour
 	// 与えた攻撃力は貯めておく
 	public	void	SetMultiPlayerAttack( int userId, int attack, bool add = true )
 	{
-		// Zero or negative amounts return early and leave the pool untouched.
-		if( attack <= 0 )
+		// When adding, zero or negative amounts return early and leave the pool untouched.
+		if( add == true && attack <= 0 )
 		{
 			return;
 		}

@@ -42,4 +42,23 @@ public partial class ApiJobTests
 		APISocket.Instance.Exit(120211);
 		matching.Close();
 	}
+
+	// ターン開始で仲間の溜めた攻撃力を 0 に戻す (SetMultiPlayerAttack に 0 と add false): 前のターンの攻撃力は残らない。
+	[Fact]
+	public void TurnStartEmptiesAMembersAttackPool()
+	{
+		var root = new GameObject("gb2MultiPlayMain");
+		root.SetActive(false);
+		var main = root.AddComponent<gb2MultiPlayMain>();
+		var member = root.AddComponent<gb2MultiPlayer>();
+		member.UserId = player.UserId + 1;
+		member.UnitData = (gb2PlayerUnit)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(gb2PlayerUnit));
+		member.UnitData.attackLabel = new gb2PlayerUnit.AttackLabel(null);
+		typeof(gb2MultiPlayMain).GetField("m_MultiPlayMemberList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(main, new System.Collections.Generic.List<gb2MultiPlayer> { member });
+
+		main.SetMultiPlayerAttack(member.UserId, 500);
+		main.SetMultiPlayerAttack(member.UserId, 0, false);
+		Assert.Equal(0, member.GetAttackPool());
+	}
 }
