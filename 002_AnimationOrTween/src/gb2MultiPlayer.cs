@@ -684,8 +684,8 @@ public class gb2MultiPlayer : MonoBehaviour
 		{
 			// The counter climbs by twice the damage per second, so it reaches the total in about
 			// half a second. For example, 100 damage at 60 fps (deltaTime about 0.0167) adds
-			// (int)3.33 = 3 per frame. The cast truncates every step.
-			m_PlayerDamageCntUp += (int)((float)m_PlayerDamage * (Time.deltaTime * 2.0f));
+			// 3.33 rounded up to 4 per frame. Every step is rounded up, so any frame with time passing adds at least 1.
+			m_PlayerDamageCntUp += Mathf.CeilToInt((float)m_PlayerDamage * (Time.deltaTime * 2.0f));
 
 			if(m_PlayerDamageCntUp >= m_PlayerDamage)
 			{
