@@ -41,7 +41,7 @@ public class iTweenMovePath : MonoBehaviour {
 		hash = new Hashtable();
 
 	    // The object jumps to the first node before moving, so nodes needs at least one entry.
-	    this.gameObject.transform.position = nodes[0];
+	    this.gameObject.transform.localPosition = nodes[0];
 		if (loopFlag)
 			hash.Add("looptype", loopType);
 		// With islocal set, node coordinates are read in the parent's space.
