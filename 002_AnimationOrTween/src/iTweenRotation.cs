@@ -28,9 +28,9 @@ public class iTweenRotation : MonoBehaviour {
 			hash.Add( "looptype", loopType );
 		}
 		hash.Add( "islocal", true );
-		// The vector goes in under "amount" and is passed to RotateTo, which treats it as the
+		// The vector goes in under "rotation" and is passed to RotateTo, which treats it as the
 		// target local rotation in degrees.
-		hash.Add( "amount", rotation );
+		hash.Add( "rotation", rotation );
 		hash.Add( "easetype", easeType );
 		hash.Add( "time", time );
 		hash.Add( "delay", delay );

@@ -217,7 +217,7 @@ public class iTween : MonoBehaviour
 				// amounts are in degrees here as the callers give them (z 180 over the time)
 				toV = fromV + Amount();
 			} else {
-				toV = args.Contains("rotation") ? (Vector3)args["rotation"] : args.Contains("amount") ? (Vector3)args["amount"] : fromV;
+				toV = args.Contains("rotation") ? (Vector3)args["rotation"] : fromV;
 				toV = Axes(toV);
 				// the shorter way round
 				toV = new Vector3(Closest(fromV.x, toV.x), Closest(fromV.y, toV.y), Closest(fromV.z, toV.z));
