@@ -1025,7 +1025,7 @@ public class masterDataManager : MonoBehaviour
             actionSkillMasterData t_Rasm = masterDataManager.Instance.getActionSkillMasterData(rankList[i]);
             if (pAddSkillExp >= t_Rasm.RankExp)
             {
-                if (pTargetRank <= t_Rasm.RankExp)
+                if (pTargetRank <= t_Rasm.Rank)
                 {
                     pTargetRank = t_Rasm.Rank;
                     pTargetSkillID = t_Rasm.SkillID;
@@ -1806,6 +1806,8 @@ public class masterDataManager : MonoBehaviour
 
             battleStatus = new BattleStatus();
             battleStatus.LoadDataString(statusSave);
+
+            return true;
         }
         
         return false;
@@ -3011,6 +3013,7 @@ public class masterDataManager : MonoBehaviour
     #endregion
 
     bool CoroutineError = false;
+    bool SaveErrorStop = false;
     VersionDataMgr.DOWNLOAD_TYPE m_download_type;
 
     /// <summary>
@@ -3111,6 +3114,7 @@ public class masterDataManager : MonoBehaviour
     private IEnumerator ConnectDownload()
     {
         Debug.Log("(o_o)v ConnectDownload() start");
+        SaveErrorStop = false;
         // アセットバンドル
         foreach (string file in fileName)
         {
@@ -3118,6 +3122,10 @@ public class masterDataManager : MonoBehaviour
             if( info != null )
             {
                 yield return StartCoroutine( ConnectDownloadOne( info ) );
+                if (SaveErrorStop)
+                {
+                    yield break;
+                }
             }
         }
 
@@ -3354,6 +3362,7 @@ public class masterDataManager : MonoBehaviour
                 break;
         }
 
+        SaveErrorStop = true;
         GUIMain.ShowCommonDialog(delegate(int x)
             {
                 StartCoroutine(ConnectDownload());
