@@ -836,8 +836,8 @@ public class monsterMasterData
 			data.max_level						=json.GetInt( "max_level");
 			data.attribute						=json.GetInt( "attribute");
 			data.tribe							=json.GetInt( "tribe");
-			data.auto_skill_id					=json.GetInt( "autoSkillId");	
-			data.auto_skill_id2					=json.GetInt( "autoSkillId2");
+			data.auto_skill_id					=json.GetInt( "auto_skill_id");	
+			data.auto_skill_id2					=json.GetInt( "auto_skill_id2");
 			data.action_skill_id				=json.GetInt( "action_skill_id");
 			data.puzzle_skill_id				=json.GetInt( "puzzle_skill_id");
 			data.hp								=json.GetInt( "hp");
@@ -857,8 +857,8 @@ public class monsterMasterData
 			data.focus_point_x					=json.GetInt( "focus_point_x");
 			data.focus_point_y					=json.GetInt( "focus_point_y");
 			data.nikotama_flg					=json.GetInt( "nikotama_flg");	//ニコ玉モンスターフラグ
-			data.auto_skill_type				=json.GetInt( "autoSkillType");
-			data.auto_skill_type2				=json.GetInt( "autoSkillType2");
+			data.auto_skill_type				=json.GetInt( "auto_skill_type");
+			data.auto_skill_type2				=json.GetInt( "auto_skill_type2");
 			data.action_skill_type				=json.GetInt( "action_skill_type");
 			data.puzzle_skill_type				=json.GetInt( "puzzle_skill_type");
 			data.shadow_size					=json.GetInt( "shadow_size", 100);			// shadow_sizeフィールドが無いときは100(%)を使う
@@ -964,7 +964,7 @@ public class monsterMasterData
 			if ( json.TryGetValue("puzzle_skill_id", out val) ){ data.puzzle_skill_id			= System.Convert.ToInt32(val); }
 			if ( json.TryGetValue("hp", out val) ){ data.hp										= System.Convert.ToInt32(val); }
 			if ( json.TryGetValue("hp_max", out val) ){ data.hp_max								= System.Convert.ToInt32(val); }
-			if ( json.TryGetValue("hp_max_Over", out val) ) { data.hp_max_over					= System.Convert.ToInt32(val); }
+			if ( json.TryGetValue("hp_max_over", out val) ) { data.hp_max_over					= System.Convert.ToInt32(val); }
 			if ( json.TryGetValue("attack", out val) ){ data.attack								= System.Convert.ToInt32(val); }
 			if ( json.TryGetValue("attack_max", out val) ){ data.attack_max						= System.Convert.ToInt32(val); }
 			if ( json.TryGetValue("attack_max_over", out val) ) { data.attack_max_over			= System.Convert.ToInt32(val); }
