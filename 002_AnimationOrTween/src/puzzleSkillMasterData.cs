@@ -289,9 +289,9 @@ public class puzzleSkillMasterData {
 			if(json.TryGetValue("name",out tempObj)){
 				result.skillName        = Convert.ToString(tempObj);
 			}
-			// Local data names the short description simple_description while the server uses
-			// simpleDescription; all other keys match.
-			if(json.TryGetValue("simple_description",out tempObj)){
+			// Local data names the short description simpleDescription like the server; the older
+			// simple_description key is still read when present.
+			if(json.TryGetValue("simpleDescription",out tempObj) || json.TryGetValue("simple_description",out tempObj)){
 				result.shortDescription = Convert.ToString(tempObj);
 			}
 			if(json.TryGetValue("description",out tempObj)){
