@@ -74,9 +74,12 @@ public class response_GET_MY_PAGE_STATUS : responseBase
         ret.ReleaseStatus = releaseStatus;
         ret.ComebackTarget = comebackTarget;
 
-		// The array is sized to infoViewPath but left filled with nulls, so the values of
-		// infoViewPath are not copied.
+		// The array is sized to infoViewPath and filled with each path after FixPath.
 		string[] pathes = new string[infoViewPath.Length];
+        for (int i = 0; i < infoViewPath.Length; i++)
+        {
+            pathes[i] = APIAgent.Instance.FixPath(infoViewPath[i]);
+        }
         ret.InfoViewPathes = pathes;
         ret.InfoViewInfos = infoList.CreateMyPageNewsInfos();
         // The cast is unchecked, so an unknown server value becomes an undefined enum member.
