@@ -11,12 +11,13 @@ public class response_WORLD_GET_MONSTER_RANKING_LIST : responseBase
 
 				// エレメント数を調べる
 				int length = 0;
-				// Only keys "1" to "100" are counted, and skipped numbers still add to the count.
+				// Only keys "1" to "100" are looked at, and the count runs to the highest key found,
+				// so skipped numbers still add to the count and their rows stay empty.
 				// For example, with keys "0", "1", "2", "3" the count is 3, plus 1 gives 4 rows,
 				// read as "0" to "3".
 				for ( int i = 0; i < 100; ++i ) {	// 上限100にしておく
 						if ( jsonMonsterRanking.HasField( ( i + 1 ).ToString() ) ) {
-								++length;
+								length = i + 1;
 						}
 				}
 				// Adds one row for the overall ranking stored under "0".
