@@ -230,9 +230,9 @@ public class response_WORLD_START_DUNGEON_FLOOR : responseBase
         exp = json.GetInt("exp");
 
         JSONObject part = json.GetJSONObject("enemy");
-        // Unlike the "dungeonFloor" check in the parent, "enemy" is used without a null test
-        // before IsProperArray.
-        if (part.IsProperArray("monsterId"))
+        // Like the "dungeonFloor" check in the parent, "enemy" is null-tested before
+        // IsProperArray.
+        if (part != null && part.IsProperArray("monsterId"))
         {
             enemy = new response_WORLD_START_DUNGEON_FLOOR_MONSTER[part.Count];
             for (int i = 0; i < part.Count; i++)
@@ -347,7 +347,7 @@ public class response_WORLD_START_DUNGEON_FLOOR_MONSTER : responseBase
         JSONObject part = json.GetJSONObject("drops");
         // Drops are kept only when IsProperArray accepts them for "assetCategoryId". Otherwise the
         // enemy has no drops.
-        if (part.IsProperArray("assetCategoryId"))
+        if (part != null && part.IsProperArray("assetCategoryId"))
         {
             drops = new response_ASSET_DATA[part.Count];
             for (int i = 0; i < part.Count; ++i)
