@@ -385,8 +385,8 @@ public partial class GameBattle2 : MonoBehaviour
         //ダメージ表示
         if (playerDamageLabel != null && playerDamageCntUp <= playerDamageTotal) {
             // Each frame adds twice deltaTime of the total, so the count-up takes about half a
-            // second; e.g. total 1000 at 60 fps adds 33 per frame.
-            playerDamageCntUp += (int)(playerDamageTotal * (Time.deltaTime * 2));
+            // second; e.g. total 1000 at 60 fps adds 33.3, rounded up to 34, per frame.
+            playerDamageCntUp += Mathf.CeilToInt(playerDamageTotal * (Time.deltaTime * 2));
             if (playerDamageCntUp >= playerDamageTotal) {
                 playerDamageCntUp = playerDamageTotal;
                 StartCoroutine(initPlayerDamage());
