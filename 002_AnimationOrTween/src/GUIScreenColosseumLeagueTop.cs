@@ -46,6 +46,7 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
     private GameObject goBattleHistory;
 
     private int BadgeNum = 0;
+    private GameObject HiddenBadgeBase = null;
 
 
     public static void DestroyOwn()
@@ -578,20 +579,25 @@ public class GUIScreenColosseumLeagueTop : GUIScreenStageCommon
 
     private void UpdateBadge(string InBadgeBase, string InBadgeName, string InBadgeNum)
     {
-        // An empty string or "0" hides the badge base. Any other value only sets the number text
-        // and does not activate the base here.
+        // An empty string or "0" hides the badge base. Any other value shows it again and sets the
+        // number text.
         if( InBadgeNum == string.Empty || InBadgeNum == "0")
         {
-            // GameObject.Find searches by name across the scene and returns only active objects. A
-            // base that was hidden earlier is not found again here.
+            // GameObject.Find searches by name across the scene and returns only active objects, so
+            // the hidden base is kept to be shown again.
             var Base = GameObject.Find(InBadgeBase);
             if(null != Base)
             {
+                HiddenBadgeBase = Base;
                 Base.SetActive(false);
             }
         }
         else
         {
+            if ((null != HiddenBadgeBase) && (HiddenBadgeBase.name == InBadgeBase))
+            {
+                HiddenBadgeBase.SetActive(true);
+            }
             // The number object is looked up by name each time. If it is missing or has no
             // GameStringsFont, the update is skipped without error.
             var Object = GameObject.Find(InBadgeName);
