@@ -41,8 +41,9 @@ public class GUIScreenFriendSearchId : GUIScreen
 		exsfInputFont.text = InputAssist.UpdateKeyBoard();
 	}
 
-	protected void OnDestory()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		instance = null;
 	}
 
