@@ -36,10 +36,9 @@ public class SkillConfirmDialog : CommonDialog
 	}
 	
 	/// <summary>
-	/// Unity calls only the message named exactly OnDestroy, so it does not call this method and
-	/// SkillLearnMonster is not cleared here.
+	/// Clears SkillLearnMonster when the dialog is destroyed.
 	/// </summary>
-	private void OnDestory(){
+	protected override void OnDestroy(){
 		base.OnDestroy();
 		SkillLearnMonster = null;
 	}
