@@ -237,7 +237,7 @@ public class response_WORLD_START_EVENT_DUNGEON_FLOOR : responseBase{
 		JSONObject enemyJson = json.GetJSONObject("enemy");
 		// Enemies are taken only when IsProperArray passes with "monsterId"; otherwise the floor
 		// gets an empty enemy list.
-		if(enemyJson.IsProperArray("monsterId"))
+		if(enemyJson != null && enemyJson.IsProperArray("monsterId"))
 		{
 			this.enemy			= new response_WORLD_START_EVENT_DUNGEON_FLOOR_MONSTER[enemyJson.Count];
 			for( int i = 0 ; i < enemyJson.Count ; i++ )
@@ -351,7 +351,7 @@ public class response_WORLD_START_EVENT_DUNGEON_FLOOR_MONSTER : responseBase{
 
 		// Drops are taken only when IsProperArray passes with "assetCategoryId"; otherwise the
 		// monster gets an empty drop list.
-		if(dropsJson.IsProperArray("assetCategoryId"))
+		if(dropsJson != null && dropsJson.IsProperArray("assetCategoryId"))
 		{
 			this.drops			= new response_ASSET_DATA[dropsJson.Count];
 			for( int i = 0; i < dropsJson.Count; i++ )
