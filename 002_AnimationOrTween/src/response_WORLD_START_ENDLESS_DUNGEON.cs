@@ -270,7 +270,7 @@ public class response_WORLD_START_ENDLESS_DUNGEON_FLOOR : responseBase
 		exp = json.GetInt("exp");
 
         JSONObject part = json.GetJSONObject("enemy");
-        if (part.IsProperArray("monsterId"))
+        if (part != null && part.IsProperArray("monsterId"))
         {
             enemy = new response_WORLD_START_ENDLESS_DUNGEON_FLOOR_MONSTER[part.Count];
             for (int i = 0; i < part.Count; i++)
@@ -373,7 +373,7 @@ public class response_WORLD_START_ENDLESS_DUNGEON_FLOOR_MONSTER : responseBase
         size = json.GetInt("size");
 
         JSONObject part = json.GetJSONObject("drops");
-        if (part.IsProperArray("assetCategoryId"))
+        if (part != null && part.IsProperArray("assetCategoryId"))
         {
             drops = new response_ASSET_DATA[part.Count];
             for (int i = 0; i < part.Count; ++i)
