@@ -14,7 +14,7 @@ public class response_WORLD_START_ADVENT_DUNGEON_FLOOR : responseBase
 		this.exp				= json.GetInt( "exp" );
 
 		JSONObject jsonEnemy	= json.GetJSONObject( "enemy" );
-		if( jsonEnemy.IsProperArray( "monsterId" ) ) {
+		if( jsonEnemy != null && jsonEnemy.IsProperArray( "monsterId" ) ) {
 			this.enemy			= new response_WORLD_START_ADVENT_DUNGEON_FLOOR_MONSTER[ jsonEnemy.Count ];
 			for( int i = 0; i < jsonEnemy.Count; i++ ) {
 				this.enemy[ i ]		= new response_WORLD_START_ADVENT_DUNGEON_FLOOR_MONSTER( jsonEnemy[ i ] );
