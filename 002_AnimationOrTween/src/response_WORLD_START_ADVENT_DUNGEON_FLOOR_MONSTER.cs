@@ -18,10 +18,9 @@ public class response_WORLD_START_ADVENT_DUNGEON_FLOOR_MONSTER : responseBase
 		this.attackInterval		= json.GetInt( "attackInterval" );
 		this.size				= json.GetInt( "size" );
 
-		// drops is dereferenced without a null check, so each enemy must carry a drops key. ai, by
-		// contrast, may be missing.
+		// A missing drops key gives no drops, and a missing ai gives empty AI lists.
 		JSONObject jsonDrops	= json.GetJSONObject( "drops" );
-		if( jsonDrops.IsProperArray( "assetCategoryId" ) ) {
+		if( jsonDrops != null && jsonDrops.IsProperArray( "assetCategoryId" ) ) {
 			this.drops			= new response_ASSET_DATA[ jsonDrops.Count ];
 			for( int i = 0; i < jsonDrops.Count; i++ ) {
 				this.drops[ i ]		= new response_ASSET_DATA( jsonDrops[ i ] );
