@@ -417,8 +417,7 @@ public class WorldDungeonMasterData {
 	
 	/// <summary>
 	/// isFromServer selects camelCase keys for server JSON and snake_case keys for local master
-	/// JSON. In both branches, canContinue, puzzleRule and flare are read under the same key. The
-	/// index i is not used.
+	/// JSON. In both branches, flare is read under the same key. The index i is not used.
 	/// </summary>
 	public static WorldDungeonMasterData makeInstance( JSONObject json, bool isFromServer, int i ){
 		WorldDungeonMasterData t =  new WorldDungeonMasterData();
@@ -528,8 +527,8 @@ public class WorldDungeonMasterData {
 			t.super_boss_bgm_intro_flg = json.GetInt("super_boss_bgm_intro_flg");
 			t.intrusion_boss_bgm = json.GetInt("intrusion_boss_bgm");
 			t.intrusion_boss_bgm_intro_flg = json.GetInt("intrusion_boss_bgm_intro_flg");
-			t.can_continue = json.GetInt("canContinue");
-			t.puzzle_rule = json.GetInt("puzzleRule");
+			t.can_continue = json.GetInt("can_continue");
+			t.puzzle_rule = json.GetInt("puzzle_rule");
 		}
 		return t;
 	}
