@@ -94,9 +94,7 @@ public class WorldHiddenDungeonMasterData {
 	}
 	
 	/// <summary>
-	/// Both branches read the same camelCase keys, except fluke_rise and clear_border_turn, which
-	/// the local branch reads in snake_case. A local master file therefore needs those mixed key
-	/// names. The index i is not used.
+	/// Both branches read the same camelCase keys. The index i is not used.
 	/// </summary>
 	public static WorldHiddenDungeonMasterData makeInstance( JSONObject json, bool isFromServer, int i ){
 		WorldHiddenDungeonMasterData t =  new WorldHiddenDungeonMasterData();
@@ -135,8 +133,8 @@ public class WorldHiddenDungeonMasterData {
 			t.score_gold = json.GetInt("scoreGold");
 			t.level = json.GetString("level");
 			t.fluke = json.GetInt("fluke");
-			t.fluke_rise = json.GetInt("fluke_rise");
-			t.clear_border_turn = json.GetInt("clear_border_turn");
+			t.fluke_rise = json.GetInt("flukeRise");
+			t.clear_border_turn = json.GetInt("clearBorderTurn");
 		}
 		return t;
 	}
