@@ -55,6 +55,7 @@ namespace GameServer
 		bool msgpack;
 		public Player Player;
 		Room room;
+		int turnAttack;		// このパズルの MULTI_COMMAND の攻撃の合計
 
 		public SocketSession(Server server, HttpRequest req)
 		{
@@ -228,7 +229,9 @@ namespace GameServer
 				case 120201:		// MULTI_READY: 全員そろったら全員の体力 (パーティの体力の合計、各自のバトルの体力と同じ)
 					Gather(id, p, all => J("syncStatus", 1, "userList", new JArray(room.Members.Select(s => J("userId", s.Player.UserId, "hp", s.UserInfo()["deckList"].Sum(m => (int)m["hp"]))))));
 					return;
-				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃
+				case 120206:		// MULTI_FINISH_PUZZLE: 全員の攻撃 (各自がこのパズルで中継した MULTI_COMMAND の攻撃の合計)
+					p["attack"] = turnAttack;
+					turnAttack = 0;
 					Gather(id, p, all => J("syncStatus", 1, "attackInfo", J("attackList", new JArray(all.Select(kv => J("userId", kv.Key, "attack", Int(kv.Value as JObject ?? new JObject(), "attack")))))));
 					return;
 				case 120209:		// MULTI_START_TURN: 全員そろったら、各自の体力、その階の敵の体力 (与ダメージを引いて)、バトルライフ
@@ -254,6 +257,8 @@ namespace GameServer
 						"enemyAttackInfo", p["enemyAttackInfo"] ?? new JArray()));
 					return;
 				case 120204:		// MULTI_COMMAND
+					turnAttack += (p["commandList"] as JArray ?? new JArray()).OfType<JObject>().Sum(c => Int(c, "attack"));
+					goto case 120210;
 				case 120210:		// MULTI_CONTINUE
 				case 120213:		// MULTI_DAMAGED
 					Relay(id, J("syncStatus", 1, "requestParams", p));
