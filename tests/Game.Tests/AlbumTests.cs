@@ -49,14 +49,20 @@ public partial class ApiJobTests
 		Assert.Equal(monsters, masterDataManager.Instance.userMonster.getMonsterDataNum());
 	}
 
-	// BOX の並べ替え (CMDSortDialog の昇順・降順のタブ): 一覧のモンスターが小さい順、大きい順に並ぶ
-	[Fact]
-	public void TheBoxListIsSortedUpAndDownAsTheSortDialogsTabsSay()
+	// 場面の MonsterManager に、マスターと自分のモンスターを読み込む
+	void PlayersMonsters()
 	{
 		SceneMonsterManager();
 		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_MONSTER));
 		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
 		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+	}
+
+	// BOX の並べ替え (CMDSortDialog の昇順・降順のタブ): 一覧のモンスターが小さい順、大きい順に並ぶ
+	[Fact]
+	public void TheBoxListIsSortedUpAndDownAsTheSortDialogsTabsSay()
+	{
+		PlayersMonsters();
 		var list = MonsterManager.GetMonsterList(GUISortBehaviourButton.monsterSelectBehaviour, true);
 		Assert.Equal(player.Monsters.Count, list.Count);
 		bool before = GUISortBehaviourButton.Sort_StoL;
@@ -91,10 +97,7 @@ public partial class ApiJobTests
 	[Fact]
 	public void AnotherPlayersAlbumWithNoEncounterIsBuilt()
 	{
-		SceneMonsterManager();
-		Assert.Equal("ok", Access(APIAccessId.MASTER_GET_MONSTER));
-		Assert.Equal("ok", Access(APIAccessId.SYSTEM_GET_PLAYER_AND_MONSTER_INFO));
-		Singleton<MonsterManager>.Instance.setMonsterManagerData();
+		PlayersMonsters();
 		UserMonster album = masterDataManager.Instance.userMonster;
 		album.addMonsterAlbumData(new monsterAlbumData(player.Monsters[0].MonsterId, (int)monsterAlbumData.STATUS.GET));
 		album.clearMonsterAlbumListForOther();
