@@ -43,7 +43,9 @@ public partial class ApiJobTests
 		GUIManager.GetCurrentGUI().SendMessage("EndGatcha");
 		int frames = 0;
 		Run(() => {
-			if (++frames % 60 == 0) GameObject.Find("UIMonsterInformationDLG")?.SendMessage("OnClose");
+			// closed once it is seen: GUIScreenMonsterInfoDLG stays at zero scale until its base Show, which gives the close its callback
+			GameObject dialog = GameObject.Find("UIMonsterInformationDLG");
+			if (++frames % 60 == 0 && dialog != null && dialog.transform.localScale.x > 0f) dialog.SendMessage("OnClose");
 			return GUIMain.GetGUIScreenName() == "UIMonsterInformation";
 		});
 		Run(() => {
