@@ -1,4 +1,4 @@
-// The start: does Unity's part as host (see shared/PLAN.md, "The start"). It tells the engine
+// The start: does Unity's part as host. It tells the engine
 // stand-in where Resources/ and the save data are, points the game's server addresses at the
 // setting (Player/player.settings or GAME_SERVER, default 127.0.0.1:18080; the save folder: GAME_SAVE), loads the startup scene
 // MEMain — its objects with their real classes, created by type name — and runs the frames until

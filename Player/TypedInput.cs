@@ -1,4 +1,4 @@
-// The touch screen's stand-in (shared/PLAN.md, "Typed input"): commands read from standard input,
+// The touch screen's stand-in: commands read from standard input,
 // one a line, each run over the frames it needs, doing the device's part and the part of a button's
 // wiring in a prefab that is not here:
 //   tap NAME                  a touch that begins and ends on the active object NAME (a name or a

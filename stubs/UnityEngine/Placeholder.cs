@@ -1,4 +1,4 @@
-// Stand-in of Unity's authored prefabs (see shared/PLAN.md, "Placeholders"): a prefab that is not
+// Stand-in of Unity's authored prefabs: a prefab that is not
 // here is a blank object marked as a placeholder. On it, GetComponent / GetComponentInChildren of a
 // concrete component class finds a blank one, Transform.Find of a name or path finds a blank child,
 // and Instantiate gives a placeholder. The children that the class's InitChild and Awake look for by name
