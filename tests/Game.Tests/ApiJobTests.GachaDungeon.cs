@@ -1,12 +1,4 @@
 // The game's gacha and dungeon jobs, on the fixture of ApiJobTests.cs.
-// PENDING: rename to ApiJobTests.GachaDungeon.cs once the game server stand-in's replies are mended
-// (each test fails on its own fault):
-// - GachaPlay...: stubs/GameServer/HandlersOther.cs:105 sends "hitMonster" flat ([{..}]); the game
-//   reads one array per draw (response_GACHA_PLAY: hitMonster[draw][monster]), so the result screen
-//   gets no monster. Mend: J("hitMonster", new JArray { hits }, ...).
-// - DungeonStart...: stubs/GameServer/Handlers.cs:39 sends "recovery" 300 always; the game reads it
-//   as the seconds until stamina is full (userData.FixTimeForStaminaRecovery/UpdateOnClient), so a
-//   full 20/20 shows 19, and 15 after the start shows 19. Mend: Math.Max(0, p.StaminaMax - p.Stamina) * 300.
 using UnityEngine;
 using Xunit;
 

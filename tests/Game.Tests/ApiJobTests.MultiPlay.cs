@@ -1,8 +1,4 @@
 // The game's multi-play matching over the WebSocket, on the fixture of ApiJobTests.cs.
-// PENDING: rename to ApiJobTests.MultiPlay.cs once dialogs made from their class (GUIManager.CreateObject,
-// RsGUIManager.Create) get their prefab's [SerializeField] parts: now UIConnectingDialog.Update throws
-// every frame (goStar), APISocket.CallbackLog then disconnects the socket being opened (APISocket._Connect
-// throws on m_ws == null), and WSErrorDialog.Show throws on its null labels.
 using System.Reflection;
 using System.Threading;
 using UnityEngine;

@@ -4,8 +4,6 @@ using MsgPack;
 using UnityEngine;
 using Xunit;
 
-// Pending: APIAgent, APIRequest, APIRequestResult, AssetData, response_MULTI_EXCHANGE_ITEM, Misc,
-// APISocketMessage, APISocketMultiCommand and NpOAuthController are still in the Remove list.
 public class DataLibraryTests
 {
 	[Fact]
