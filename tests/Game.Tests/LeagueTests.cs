@@ -61,7 +61,7 @@ public partial class ApiJobTests
 
 		GameServer.Player second;
 		var ws = SecondSocket("league-tests-second", out second);
-		SendAs(ws, second, 120103, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
+		SendAs(ws, second, APISocketId.MATHING_ENTER_ROOM, "{\"roomId\":" + created.roomId + ",\"deckNumber\":0}");
 		JObject enter = Receive(ws);
 		Assert.Equal(1, (int)enter["isSuccess"]);
 		Step(() => entered != null);
@@ -72,7 +72,7 @@ public partial class ApiJobTests
 		matching.StartMulti(created.roomId, o => started = o, e => { });
 		JObject start = Receive(ws);
 		Step(() => started != null);
-		Assert.Equal(120109, (int)start["activityId"]);
+		Assert.Equal(APISocketId.MATHING_START_MULTI, (int)start["activityId"]);
 		Assert.Equal(APISocketMultiCommon.startId, (int)start["startId"]);
 		Assert.Equal(player.StartId, second.StartId);
 		matching.Close();

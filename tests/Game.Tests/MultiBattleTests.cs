@@ -17,29 +17,29 @@ public partial class ApiJobTests
 		GameServer.Player second;
 		var ws = SecondSocket("multi-battle-second", out second);
 		Func<JObject> receive = () => Receive(ws);
-		SendAs(ws, second, 120103, "{\"roomId\":" + created.roomId + "}");
+		SendAs(ws, second, APISocketId.MATHING_ENTER_ROOM, "{\"roomId\":" + created.roomId + "}");
 		Assert.Equal(1, (int)receive()["isSuccess"]);
 
 		object started = null;
 		matching.StartMulti(created.roomId, o => started = o, e => { });
 		Step(() => started != null);
-		Assert.Equal(120109, (int)receive()["activityId"]);
+		Assert.Equal(APISocketId.MATHING_START_MULTI, (int)receive()["activityId"]);
 
 		// the battle scene's new connection (gb2MultiPlayMain.Initialize), then MULTI_RETURN_ROOM
 		APISocketMultiCommon.roomId = created.roomId;
 		APISocket.Instance.DisConnect();
 		APISocket.Instance.Connect();
 		APISocketCallbackMultiReturnRoom back = null;
-		APISocket.Instance.Entry(120211, o => back = (APISocketCallbackMultiReturnRoom)o, e => { });
+		APISocket.Instance.Entry(APISocketId.MULTI_RETURN_ROOM, o => back = (APISocketCallbackMultiReturnRoom)o, e => { });
 		Step(() => APISocket.Instance.IsConnected);
-		APISocket.Instance.Send(120211, new APISocketParameterMultiReturnRoom());
+		APISocket.Instance.Send(APISocketId.MULTI_RETURN_ROOM, new APISocketParameterMultiReturnRoom());
 		Step(() => back != null);
 		Assert.True(back.isReconnected);
 		Assert.Equal(player.UserId, back.userId);
 		JObject told = receive();
-		Assert.Equal(120211, (int)told["activityId"]);
+		Assert.Equal(APISocketId.MULTI_RETURN_ROOM, (int)told["activityId"]);
 		Assert.Equal(player.UserId, (int)told["userId"]);
-		APISocket.Instance.Exit(120211);
+		APISocket.Instance.Exit(APISocketId.MULTI_RETURN_ROOM);
 		matching.Close();
 	}
 

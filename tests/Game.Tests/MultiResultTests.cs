@@ -18,24 +18,24 @@ public partial class ApiJobTests
 		var ws = SecondSocket("multi-result-second", out second);
 		Func<int, string, JObject> send = (activity, args) => {
 			SendAs(ws, second, activity, args);
-			return activity == 120212 ? null : Receive(ws);
+			return activity == APISocketId.MULTI_RESULT ? null : Receive(ws);
 		};
-		Assert.Equal(1, (int)send(120103, "{\"roomId\":" + created.roomId + "}")["isSuccess"]);
+		Assert.Equal(1, (int)send(APISocketId.MATHING_ENTER_ROOM, "{\"roomId\":" + created.roomId + "}")["isSuccess"]);
 		object started = null;
 		matching.StartMulti(created.roomId, o => started = o, e => { });
 		Step(() => started != null);
-		Assert.Equal(120109, (int)Receive(ws)["activityId"]);
+		Assert.Equal(APISocketId.MATHING_START_MULTI, (int)Receive(ws)["activityId"]);
 
 		// the second member's attack on the first floor's enemy, before the enemies' turn
-		JObject enemies = send(120215, "{\"damageList\":[{\"enemyIndex\":0,\"damage\":100}],\"enemyAttackInfo\":[]}");
+		JObject enemies = send(APISocketId.MULTI_START_ENEMY, "{\"damageList\":[{\"enemyIndex\":0,\"damage\":100}],\"enemyAttackInfo\":[]}");
 		Assert.Equal(50, (int)enemies["enemyList"][0]["hp"]);
 
 		// both send the clear; the host through the game's socket as gb2MultiPlayMain.Send_MULTI_RESULT does
 		int money = second.Gamemoney;
 		APISocketCallbackMultiResult result = null;
-		APISocket.Instance.Entry(120212, o => result = (APISocketCallbackMultiResult)o, e => { });
-		APISocket.Instance.Send(120212, new APISocketParameterMultiResult { clear = 1, collectionMonsterList = new[] { 1 }, chain = 2 });
-		send(120212, "{\"clear\":1,\"collectionMonsterList\":[1],\"chain\":3}");
+		APISocket.Instance.Entry(APISocketId.MULTI_RESULT, o => result = (APISocketCallbackMultiResult)o, e => { });
+		APISocket.Instance.Send(APISocketId.MULTI_RESULT, new APISocketParameterMultiResult { clear = 1, collectionMonsterList = new[] { 1 }, chain = 2 });
+		send(APISocketId.MULTI_RESULT, "{\"clear\":1,\"collectionMonsterList\":[1],\"chain\":3}");
 		JObject mine = Receive(ws);
 		Step(() => result != null);
 
@@ -50,7 +50,7 @@ public partial class ApiJobTests
 		Assert.Equal(1, (int)mine["worldResultInfo"]["clearType"]);
 		Assert.Equal(money + (int)mine["worldResultInfo"]["clearBonusList"][0]["assetNum"] + 100, second.Gamemoney);
 		Assert.Equal(0, second.StartId);
-		APISocket.Instance.Exit(120212);
+		APISocket.Instance.Exit(APISocketId.MULTI_RESULT);
 		matching.Close();
 	}
 }
