@@ -207,7 +207,7 @@ namespace GameServer
 
 			// ---- gacha ----------------------------------------------------------------------------
 			On("050001", (c, q) => J("gachaData", new JArray(J("gachaThemeId", GACHA_THEME_ID, "gachaCategory", 1, "gachaName", "レアガチャ",	// GACHA_GET_LIST
-					"gachaDetail", "モンスターが1体でてくる", "priceType", 1, "price", GACHA_PRICE, "itemId", 0, "startDateTime", "2026-01-01 00:00:00",
+					"gachaDetail", "モンスターが1体でてくる", "priceType", GACHA_PRICE_STAR, "price", GACHA_PRICE, "itemId", 0, "startDateTime", "2026-01-01 00:00:00",
 					"endDateTime", "2099-12-31 23:59:59", "isOpen", 1, "hitMonsterNum", 1, "isFree", 0, "remainingCount", -1)),
 				"gachaBanner", new JArray(), "gachaViewType", 0));
 			On("050002", (c, q) => {												// GACHA_PLAY: スターピースを払ってモンスターを引く

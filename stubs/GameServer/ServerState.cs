@@ -122,7 +122,7 @@ namespace GameServer
 		public static readonly JObject[] WorldStageM = { J("worldStageId", STAGE_ID, "worldAreaId", AREA_ID, "priority", 1, "name", "森の入口", "description", "", "type", 1, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", STAGE_ID + 1, "worldAreaId", AREA_ID, "priority", 2, "name", "森の奥", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID, "openTime", "", "closeTime", ""),
 			J("worldStageId", 10201, "worldAreaId", AREA_ID + 1, "priority", 1, "name", "湖のほとり", "description", "", "type", 1, "prerequisiteWorldStageId", STAGE_ID + 1, "openTime", "", "closeTime", ""),
-			J("worldStageId", 1101, "worldAreaId", 11, "priority", 1, "name", "曜日の門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),	// type 3: DAILY_MONDAY (090001's worldWeekDungeon 1)
+			J("worldStageId", DAILY_STAGE_ID, "worldAreaId", 11, "priority", 1, "name", "曜日の門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),	// type 3: DAILY_MONDAY (090001's worldWeekDungeon 1)
 			J("worldStageId", 4101, "worldAreaId", 41, "priority", 1, "name", "イベントの門", "description", "", "type", 3, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", ""),
 			J("worldStageId", ENDLESS_STAGE_ID, "worldAreaId", 51, "priority", 1, "name", "塔の入口", "description", "", "type", 4, "prerequisiteWorldStageId", 0, "openTime", "", "closeTime", "") };
 		// 最初のダンジョンと、それを写した先のダンジョン (ひとつ前をクリアすると開く; けもの道ははじめから開いていて、スタミナ 18。曜日とイベントの上級も 18)
@@ -133,7 +133,7 @@ namespace GameServer
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
 				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 0, "puzzleRule", 0);	// canContinue 0: the client offers a continue on a game over (GameBattle2.15)
 		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 }, new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 },
-				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 18 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 18 },
+				new[] { 110101, DAILY_STAGE_ID, 0, 5 }, new[] { 110102, DAILY_STAGE_ID, 0, 18 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 18 },
 				new[] { ENDLESS_STAGE_ID * 100 + 1, ENDLESS_STAGE_ID, 0, 5 }, new[] { ENDLESS_STAGE_ID * 100 + 2, ENDLESS_STAGE_ID, 0, 5 } }	// 曜日、イベント、エンドレスのダンジョン
 			.Select((d, i) => { var o = new JObject(FirstDungeon); o["worldDungeonId"] = d[0]; o["worldStageId"] = d[1]; o["prerequisiteWorldDungeonId"] = d[2];
 				o["needStamina"] = d[3]; o["priority"] = d[1] == ENDLESS_STAGE_ID ? d[0] % 100 : i + 2; o["name"] = new[] { "けもの道", "森の小道 その2", "森の奥の泉", "湖の主", "曜日の洞窟", "曜日の洞窟 上級", "イベントの洞窟", "イベントの洞窟 上級", "塔の1階から", "塔の11階から" }[i]; return o; })).ToArray();

@@ -22,7 +22,7 @@ public partial class ApiJobTests
 			Assert.Equal("ok", Access(master));
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_GET_INFO));
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_SEARCH_BY_AUTO));
-		ColosseumLeagueUserHeader weakest = masterDataManager.Instance.colosseumQuestData.leagueSearchResult.Items.First(u => u.UserId == 20003);	// one ヒヨコン
+		ColosseumLeagueUserHeader weakest = masterDataManager.Instance.colosseumQuestData.leagueSearchResult.Items.First(u => u.UserId == GameServer.ServerState.APPLICANT_USER_ID);	// one ヒヨコン
 		int starPieces = player.StarPiece;
 		Assert.Equal("ok", Access(APIAccessId.COLOSSEUM_LEAGUE_START,
 			new APIAccessParameter { m_nColosseumLeagueUserId = weakest.UserId, m_naColosseumMonsterDeck = weakest.Deck }));
