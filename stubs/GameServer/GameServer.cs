@@ -128,9 +128,8 @@ namespace GameServer
 				Player p = State.Players[acc.UserId];
 				if (State.Maintenance || Int(fields, "maintenanceType") > 0)
 				{
-					var m = new JObject { ["venus_status"] = 3, ["subject"] = "E-CL999", ["message"] = "ただいまメンテナンス中です。",
-						["maintenance"] = new JObject { ["type"] = Math.Max(1, Int(fields, "maintenanceType")), ["detailUrl"] = "/maintenance/maintenanceView" } };
-					return m.ToString(Formatting.None);
+					return new JObject { ["venus_status"] = 3, ["subject"] = "E-CL999", ["message"] = "ただいまメンテナンス中です。",
+						["maintenance"] = new JObject { ["type"] = Math.Max(1, Int(fields, "maintenanceType")), ["detailUrl"] = "/maintenance/maintenanceView" } }.ToString(Formatting.None);
 				}
 				// 送り直し (同じ apiSequenceId で同じ中身) には前の応答をそのまま返す
 				int seq = Int(fields, "apiSequenceId");

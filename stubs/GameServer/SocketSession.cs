@@ -288,7 +288,7 @@ namespace GameServer
 					return;
 				case 999801:		// DEBUG_SEND_CHAT_AS_STRING
 				case 999802:		// DEBUG_SEND_CHAT_AS_INT
-					Relay(id, new JObject((JObject)p));
+					Relay(id, new JObject(p));
 					return;
 			}
 			Error(id, "E-399", "不明なメッセージ " + id);
