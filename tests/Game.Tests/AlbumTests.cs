@@ -89,7 +89,7 @@ public partial class ApiJobTests
 		Assert.All(faves, f => Assert.True(f.LeaderMonster.MonsterId > 0));
 
 		Assert.Equal("ok", Access(APIAccessId.PROFILE_SET_FAVORITE_FRIEND, new APIAccessParameter { m_nProfileTargetUserId = faves[1].UserId,
-			m_nProfileFavoriteSetType = 1, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.FAVORITE_LIST }));
+			m_nProfileFavoriteSetType = (int)APIAccessParameter.PUT_PROFILE_FAVORITE_SET_TYPE.OFF, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.FAVORITE_LIST }));
 		Assert.Equal(new[] { faves[0].UserId }, masterDataManager.Instance.profileData.favoriteUserListItems.Select(f => f.UserId));
 	}
 

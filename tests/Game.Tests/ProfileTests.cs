@@ -62,7 +62,7 @@ public partial class ApiJobTests
 		Assert.Equal(player.UserId, Profile.commentListItemsForOther.Last().UserId);
 
 		Assert.Equal("ok", Access(APIAccessId.PROFILE_SET_FAVORITE_FRIEND, new APIAccessParameter { m_nProfileTargetUserId = friend,
-			m_nProfileFavoriteSetType = 1, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.DETAIL }));
+			m_nProfileFavoriteSetType = (int)APIAccessParameter.PUT_PROFILE_FAVORITE_SET_TYPE.OFF, m_nProfileFavoriteSetUpdateType = APIAccessParameter.PROFILE_FAVORITE_SET_UPDATE_ID.DETAIL }));
 		Assert.False(Profile.detailDataForOther.IsFavorite);
 	}
 }
