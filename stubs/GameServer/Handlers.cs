@@ -192,7 +192,8 @@ namespace GameServer
 			On("000006", (c, q) => J("marqueeMessage", (string)MarqueeM[0]["message"], "isForce", 0));	// GET_MARQUEE
 
 			// GET_MY_PAGE_STATUS: 未読件数・ログインボーナス・お知らせ
-			On("000002", (c, q) => { var bonus = LoginBonusNormal(c.P); return J("releaseStatus", "100000",					// MyPageStatus.GAME_FLAG from the right: the colosseum open "infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
+			On("000002", (c, q) => { var bonus = LoginBonusNormal(c.P); return J("releaseStatus", "100000",					// MyPageStatus.GAME_FLAG from the right: the colosseum open
+				"infoDetailPathAfter", "information/InformationView", "infoViewPath", new JArray(),
 				"comebackTarget", 0,
 				"userNewsCountList", J("prize", c.P.Presents.Count, "friendApplication", 0, "info", 1, "profileComment", 0, "collectionReceiveCount", 0,
 					"newFriend", 0, "addCost", 0, "endlessDungeon", 0, "defenseHistoryCount", 0, "panelMissionRewardCount", MissionRewardCount(c.P)),
