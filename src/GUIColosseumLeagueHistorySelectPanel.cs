@@ -69,32 +69,32 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		partsCount = data.Items.Length;
 		if (selectCollider != null)
 		{
-			BoxCollider component = selectCollider.GetComponent<BoxCollider>();
-			float num = component.size.y + verticalMargin;
-			float num2 = (float)partsCount * num + verticalBorder * 2f;
-			float num3 = num2 / 2f - verticalBorder - num / 2f;
+			BoxCollider boxCollider = selectCollider.GetComponent<BoxCollider>();
+			float pitch = boxCollider.size.y + verticalMargin;
+			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
 			// This works out to half the total height, the top edge of the list (185 in the
 			// example).
-			startPosY = num3 + num / 2f + verticalBorder;
-			int num4 = 0;
+			startPosY = rowY + pitch / 2f + verticalBorder;
+			int partIndex = 0;
 			ColosseumLeagueHistoryItem[] items = data.Items;
-			foreach (ColosseumLeagueHistoryItem data2 in items)
+			foreach (ColosseumLeagueHistoryItem item in items)
 			{
-				GameObject gameObject = AddBuidPart(false);
-				GUIColosseumLeagueHistoryUserInfo component2 = gameObject.GetComponent<GUIColosseumLeagueHistoryUserInfo>();
-				if (component2 != null)
+				GameObject partObject = AddBuidPart(false);
+				GUIColosseumLeagueHistoryUserInfo userInfo = partObject.GetComponent<GUIColosseumLeagueHistoryUserInfo>();
+				if (userInfo != null)
 				{
-					component2.Data = data2;
-					component2.ShowGUI();
+					userInfo.Data = item;
+					userInfo.ShowGUI();
 				}
-				gameObject.name = "data_ (" + num4 + ")";
-				num4++;
-				gameObject.transform.localPosition = new Vector3(0f, num3, -20f);
-				num3 -= num;
+				partObject.name = "data_ (" + partIndex + ")";
+				partIndex++;
+				partObject.transform.localPosition = new Vector3(0f, rowY, -20f);
+				rowY -= pitch;
 			}
-			height = num2;
+			height = listHeight;
 			listViewRect = boundingRect;
-			_ListHalfSize = num2 / 2f;
+			_ListHalfSize = listHeight / 2f;
 			// Order matters here. The limits need height and _ListHalfSize set first, and the
 			// start position reads the limits.
 			InitMinMaxLocation();
@@ -110,27 +110,27 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		partsCount = 8;
 		if (selectCollider != null)
 		{
-			float num = selectCollider.height + verticalMargin;
-			float num2 = (float)partsCount * num + verticalBorder * 2f;
-			float num3 = num2 / 2f - verticalBorder - num / 2f;
-			startPosY = num3 + num / 2f + verticalBorder;
-			int num4 = 0;
+			float pitch = selectCollider.height + verticalMargin;
+			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
+			startPosY = rowY + pitch / 2f + verticalBorder;
+			int partIndex = 0;
 			for (int i = 0; i < partsCount; i++)
 			{
-				GameObject gameObject = AddBuidPart(false);
-				GUIColosseumLeagueHistoryUserInfo component = gameObject.GetComponent<GUIColosseumLeagueHistoryUserInfo>();
-				if (gameObject != null)
+				GameObject partObject = AddBuidPart(false);
+				GUIColosseumLeagueHistoryUserInfo userInfo = partObject.GetComponent<GUIColosseumLeagueHistoryUserInfo>();
+				if (partObject != null)
 				{
-					component.ShowGUI();
+					userInfo.ShowGUI();
 				}
-				gameObject.name = "data_ (" + num4 + ")";
-				num4++;
-				gameObject.transform.localPosition = new Vector3(0f, num3, -5f);
-				num3 -= num;
+				partObject.name = "data_ (" + partIndex + ")";
+				partIndex++;
+				partObject.transform.localPosition = new Vector3(0f, rowY, -5f);
+				rowY -= pitch;
 			}
-			height = num2;
+			height = listHeight;
 			listViewRect = boundingRect;
-			_ListHalfSize = num2 / 2f;
+			_ListHalfSize = listHeight / 2f;
 			InitMinMaxLocation();
 			SetupPanelStartPosition();
 			UpdateColliderArea();
@@ -140,12 +140,12 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 	private void UpdateColliderArea()
 	{
 		// The touch area is resized to the full list height plus a fixed 1000.
-		BoxCollider component = GetComponent<BoxCollider>();
-		if (component != null)
+		BoxCollider boxCollider = GetComponent<BoxCollider>();
+		if (boxCollider != null)
 		{
-			Vector3 size = component.size;
+			Vector3 size = boxCollider.size;
 			size.y = _ListHalfSize * 2f + 1000f;
-			component.size = size;
+			boxCollider.size = size;
 		}
 	}
 
@@ -154,16 +154,16 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 	/// </summary>
 	private void SetupPanelStartPosition()
 	{
-		float num = 0f;
+		float startLocation = 0f;
 		if (_StartPoint == StartType.Bottom)
 		{
-			num = maxLocate;
+			startLocation = maxLocate;
 		}
 		if (_StartPoint == StartType.Top)
 		{
-			num = minLocate;
+			startLocation = minLocate;
 		}
-		SelectLoc = num;
+		SelectLoc = startLocation;
 	}
 
 	/// <summary>
@@ -172,9 +172,9 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 	/// </summary>
 	private void InitMinMaxLocation()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float borderGap = 0f;
+		float bottomY = 0f;
+		float topY = 0f;
 		BoxCollider boxCollider = null;
 		if (_BottomBorder != null)
 		{
@@ -182,11 +182,11 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		}
 		if (boxCollider != null)
 		{
-			num2 = _BottomBorder.transform.position.y + boxCollider.extents.y;
+			bottomY = _BottomBorder.transform.position.y + boxCollider.extents.y;
 		}
 		else
 		{
-			num2 = (float)Screen.height / 2f * -1f;
+			bottomY = (float)Screen.height / 2f * -1f;
 		}
 		boxCollider = null;
 		if (_TopBorder != null)
@@ -195,24 +195,24 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		}
 		if (boxCollider != null)
 		{
-			num3 = _TopBorder.transform.position.y - boxCollider.extents.y;
+			topY = _TopBorder.transform.position.y - boxCollider.extents.y;
 		}
 		else
 		{
-			num3 = (float)Screen.height / 2f;
+			topY = (float)Screen.height / 2f;
 		}
-		num = num3 - num2;
+		borderGap = topY - bottomY;
 		// If the list fits between the borders, the limits sit 0.01 apart and it cannot scroll.
 		// With Center start, minLocate keeps its earlier value.
-		if (height < num)
+		if (height < borderGap)
 		{
 			if (_StartPoint == StartType.Top)
 			{
-				minLocate = num2 - _ListHalfSize + num;
+				minLocate = bottomY - _ListHalfSize + borderGap;
 			}
 			if (_StartPoint == StartType.Bottom)
 			{
-				minLocate = num3 + _ListHalfSize - num;
+				minLocate = topY + _ListHalfSize - borderGap;
 			}
 			maxLocate = minLocate + 0.01f;
 		}
@@ -220,8 +220,8 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		{
 			// Example: borders at 400 and -400 (gap 800) and list height 1200 give min -200 and
 			// max 200. That is a range of 400, the part that overflows.
-			minLocate = num2 - _ListHalfSize + num;
-			maxLocate = num3 + _ListHalfSize - num;
+			minLocate = bottomY - _ListHalfSize + borderGap;
+			maxLocate = topY + _ListHalfSize - borderGap;
 		}
 	}
 }
