@@ -62,29 +62,29 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		partsCount = datas.Count;
 		if (selectCollider != null)
 		{
-			float num = selectCollider.height + verticalMargin;
-			float num2 = (float)partsCount * num + verticalBorder * 2f;
-			float num3 = num2 / 2f - verticalBorder - num / 2f;
-			startPosY = num3 + num / 2f + verticalBorder;
-			int num4 = 0;
+			float pitch = selectCollider.height + verticalMargin;
+			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
+			startPosY = rowY + pitch / 2f + verticalBorder;
+			int partIndex = 0;
 			foreach (userFriendData data in datas)
 			{
-				GameObject gameObject = AddBuidPart(false);
-				gameObject.name = data.UserName + " (" + num4 + ")";
-				num4++;
-				gameObject.transform.localPosition = new Vector3(0f, num3, -5f);
+				GameObject partObject = AddBuidPart(false);
+				partObject.name = data.UserName + " (" + partIndex + ")";
+				partIndex++;
+				partObject.transform.localPosition = new Vector3(0f, rowY, -5f);
 				if (act != null)
 				{
-					// The index passed to act is 1-based, because num4 was incremented first.
-					act(gameObject, num4);
+					// The index passed to act is 1-based, because partIndex was incremented first.
+					act(partObject, partIndex);
 				}
-				num3 -= num;
+				rowY -= pitch;
 			}
-			height = num2;
+			height = listHeight;
 			listViewRect = boundingRect;
 			// InitMinMaxLocation reads height and _ListHalfSize, so both must be set before it
 			// runs.
-			_ListHalfSize = num2 / 2f;
+			_ListHalfSize = listHeight / 2f;
 			InitMinMaxLocation();
 			SetupPanelStartPosition();
 			UpdateColliderArea();
@@ -93,13 +93,13 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 
 	private void UpdateColliderArea()
 	{
-		BoxCollider component = GetComponent<BoxCollider>();
-		if (component != null)
+		BoxCollider boxCollider = GetComponent<BoxCollider>();
+		if (boxCollider != null)
 		{
-			Vector3 size = component.size;
+			Vector3 size = boxCollider.size;
 			// The collider height is the full list height plus a fixed 1000.
 			size.y = _ListHalfSize * 2f + 1000f;
-			component.size = size;
+			boxCollider.size = size;
 		}
 	}
 
@@ -108,16 +108,16 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 	/// </summary>
 	private void SetupPanelStartPosition()
 	{
-		float num = 0f;
+		float startLocation = 0f;
 		if (_StartPoint == StartType.Bottom)
 		{
-			num = maxLocate;
+			startLocation = maxLocate;
 		}
 		if (_StartPoint == StartType.Top)
 		{
-			num = minLocate;
+			startLocation = minLocate;
 		}
-		SelectLoc = num;
+		SelectLoc = startLocation;
 	}
 
 	/// <summary>
@@ -126,9 +126,9 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 	/// </summary>
 	private void InitMinMaxLocation()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float borderGap = 0f;
+		float bottomY = 0f;
+		float topY = 0f;
 		BoxCollider boxCollider = null;
 		if (_BottomBorder != null)
 		{
@@ -136,11 +136,11 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		}
 		if (boxCollider != null)
 		{
-			num2 = _BottomBorder.transform.position.y + boxCollider.extents.y;
+			bottomY = _BottomBorder.transform.position.y + boxCollider.extents.y;
 		}
 		else
 		{
-			num2 = (float)Screen.height / 2f * -1f;
+			bottomY = (float)Screen.height / 2f * -1f;
 		}
 		boxCollider = null;
 		if (_TopBorder != null)
@@ -149,31 +149,31 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		}
 		if (boxCollider != null)
 		{
-			num3 = _TopBorder.transform.position.y - boxCollider.extents.y;
+			topY = _TopBorder.transform.position.y - boxCollider.extents.y;
 		}
 		else
 		{
-			num3 = (float)Screen.height / 2f;
+			topY = (float)Screen.height / 2f;
 		}
-		num = num3 - num2;
+		borderGap = topY - bottomY;
 		// A list shorter than the gap gets min and max 0.01 apart, which blocks scrolling.
-		if (height < num)
+		if (height < borderGap)
 		{
 			if (_StartPoint == StartType.Top)
 			{
-				minLocate = num2 - _ListHalfSize + num;
+				minLocate = bottomY - _ListHalfSize + borderGap;
 			}
 			if (_StartPoint == StartType.Bottom)
 			{
-				minLocate = num3 + _ListHalfSize - num;
+				minLocate = topY + _ListHalfSize - borderGap;
 			}
 			maxLocate = minLocate + 0.01f;
 		}
 		else
 		{
 			// The range equals the amount by which the list overflows the gap between the borders.
-			minLocate = num2 - _ListHalfSize + num;
-			maxLocate = num3 + _ListHalfSize - num;
+			minLocate = bottomY - _ListHalfSize + borderGap;
+			maxLocate = topY + _ListHalfSize - borderGap;
 		}
 	}
 }
