@@ -30,27 +30,27 @@ public class GUIColosseumLeagueSelectListPanel : GUISelectPanelParts
 		partsCount = datas.Count;
 		if (selectCollider != null)
 		{
-			float num = selectCollider.height + verticalMargin;
-			float num2 = (float)partsCount * num + verticalBorder * 2f;
-			float num3 = num2 / 2f - verticalBorder - num / 2f;
-			startPosY = num3 + num / 2f + verticalBorder;
-			int num4 = 0;
+			float pitch = selectCollider.height + verticalMargin;
+			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
+			startPosY = rowY + pitch / 2f + verticalBorder;
+			int partIndex = 0;
 			foreach (ColosseumLeagueUserHeader data in datas)
 			{
-				GameObject gameObject = AddBuidPart(false);
-				gameObject.name = data.UserName + " (" + num4 + ")";
-				num4++;
-				gameObject.transform.localPosition = new Vector3(0f, num3, -5f);
+				GameObject partObject = AddBuidPart(false);
+				partObject.name = data.UserName + " (" + partIndex + ")";
+				partIndex++;
+				partObject.transform.localPosition = new Vector3(0f, rowY, -5f);
 				if (act != null)
 				{
-					// num4 is already incremented here, so act gets a 1-based index.
-					act(gameObject, num4);
+					// partIndex is already incremented here, so act gets a 1-based index.
+					act(partObject, partIndex);
 				}
-				num3 -= num;
+				rowY -= pitch;
 			}
-			height = num2;
+			height = listHeight;
 			listViewRect = boundingRect;
-			FinishBuild(num2);
+			FinishBuild(listHeight);
 		}
 	}
 }
