@@ -71,14 +71,13 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		{
 			BoxCollider boxCollider = selectCollider.GetComponent<BoxCollider>();
 			float pitch = boxCollider.size.y + verticalMargin;
-			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float listHeight = partsCount * pitch + verticalBorder * 2f;
 			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
 			// This works out to half the total height, the top edge of the list (185 in the
 			// example).
 			startPosY = rowY + pitch / 2f + verticalBorder;
 			int partIndex = 0;
-			ColosseumLeagueHistoryItem[] items = data.Items;
-			foreach (ColosseumLeagueHistoryItem item in items)
+			foreach (ColosseumLeagueHistoryItem item in data.Items)
 			{
 				GameObject partObject = AddBuidPart(false);
 				GUIColosseumLeagueHistoryUserInfo userInfo = partObject.GetComponent<GUIColosseumLeagueHistoryUserInfo>();
@@ -111,7 +110,7 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		if (selectCollider != null)
 		{
 			float pitch = selectCollider.height + verticalMargin;
-			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float listHeight = partsCount * pitch + verticalBorder * 2f;
 			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
 			startPosY = rowY + pitch / 2f + verticalBorder;
 			int partIndex = 0;
@@ -186,7 +185,7 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		}
 		else
 		{
-			bottomY = (float)Screen.height / 2f * -1f;
+			bottomY = Screen.height / 2f * -1f;
 		}
 		boxCollider = null;
 		if (_TopBorder != null)
@@ -199,7 +198,7 @@ public class GUIColosseumLeagueHistorySelectPanel : GUISelectPanelParts
 		}
 		else
 		{
-			topY = (float)Screen.height / 2f;
+			topY = Screen.height / 2f;
 		}
 		borderGap = topY - bottomY;
 		// If the list fits between the borders, the limits sit 0.01 apart and it cannot scroll.

@@ -17,7 +17,7 @@ public class GUIColosseumLeagueSelectListPanel : GUISelectPanelParts
 
 	public void AllBuild(List<ColosseumLeagueUserHeader> datas)
 	{
-		AllBuild((Action<GameObject, int>)null, datas);
+		AllBuild(null, datas);
 	}
 
 	/// <summary>
@@ -25,13 +25,13 @@ public class GUIColosseumLeagueSelectListPanel : GUISelectPanelParts
 	/// </summary>
 	public void AllBuild(Action<GameObject, int> act, List<ColosseumLeagueUserHeader> datas)
 	{
-		Debug.Log((object)("## AllBuild :" + datas.Count + " items!"));
+		Debug.Log("## AllBuild :" + datas.Count + " items!");
 		InitBuid();
 		partsCount = datas.Count;
 		if (selectCollider != null)
 		{
 			float pitch = selectCollider.height + verticalMargin;
-			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float listHeight = partsCount * pitch + verticalBorder * 2f;
 			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
 			startPosY = rowY + pitch / 2f + verticalBorder;
 			int partIndex = 0;

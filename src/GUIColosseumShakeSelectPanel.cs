@@ -49,7 +49,7 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 
 	public void AllBuild(List<userFriendData> datas)
 	{
-		AllBuild((Action<GameObject, int>)null, datas);
+		AllBuild(null, datas);
 	}
 
 	/// <summary>
@@ -63,7 +63,7 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		if (selectCollider != null)
 		{
 			float pitch = selectCollider.height + verticalMargin;
-			float listHeight = (float)partsCount * pitch + verticalBorder * 2f;
+			float listHeight = partsCount * pitch + verticalBorder * 2f;
 			float rowY = listHeight / 2f - verticalBorder - pitch / 2f;
 			startPosY = rowY + pitch / 2f + verticalBorder;
 			int partIndex = 0;
@@ -140,7 +140,7 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		}
 		else
 		{
-			bottomY = (float)Screen.height / 2f * -1f;
+			bottomY = Screen.height / 2f * -1f;
 		}
 		boxCollider = null;
 		if (_TopBorder != null)
@@ -153,7 +153,7 @@ public class GUIColosseumShakeSelectPanel : GUISelectPanelParts
 		}
 		else
 		{
-			topY = (float)Screen.height / 2f;
+			topY = Screen.height / 2f;
 		}
 		borderGap = topY - bottomY;
 		// A list shorter than the gap gets min and max 0.01 apart, which blocks scrolling.
