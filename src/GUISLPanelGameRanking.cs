@@ -19,9 +19,8 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 		this.verticalBorder = 8f;
 		this.verticalMargin = 8f;
 		base.Awake();
-		foreach (object obj in base.transform)
+		foreach (Transform transform in base.transform)
 		{
-			Transform transform = (Transform)obj;
 			if (transform.name == "ListPanelFrameS")
 			{
 				this.goListPanelFrameS = transform.gameObject;
@@ -29,9 +28,8 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 				{
 					this.sprListPanelFrameS = this.goListPanelFrameS.GetComponent<exSprite>();
 				}
-				foreach (object obj2 in transform)
+				foreach (Transform transform2 in transform)
 				{
-					Transform transform2 = (Transform)obj2;
 					if (transform2.name == "SPR_TITLE")
 					{
 						this.spTitle = transform2.gameObject.GetComponent<exSprite>();
@@ -330,7 +328,7 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			// Row pitch = collider height + margin. With height 80 and margin 8, pitch is 88. For
 			// 3 rows, height = 3*88 + 16 = 280, and the first row's Y = 140 - 8 - 44 = 88.
 			float num = this.selectCollider.height + this.verticalMargin;
-			float num2 = (float)this.partsCount * num + this.verticalBorder * 2f;
+			float num2 = this.partsCount * num + this.verticalBorder * 2f;
 			float num3 = num2 / 2f - this.verticalBorder - num / 2f;
 			int num4 = 0;
 			foreach (DungeonRankingListItem data in dtl)

@@ -15,9 +15,8 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 		this.verticalBorder = 8f;
 		this.verticalMargin = 8f;
 		base.Awake();
-		foreach (object obj in base.transform)
+		foreach (Transform transform in base.transform)
 		{
-			Transform transform = (Transform)obj;
 			if (transform.name == "ListPanelFrameS")
 			{
 				this.goListPanelFrameS = transform.gameObject;
@@ -25,9 +24,8 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 				{
 					this.sprListPanelFrameS = this.goListPanelFrameS.GetComponent<exSprite>();
 				}
-				foreach (object obj2 in transform)
+				foreach (Transform transform2 in transform)
 				{
-					Transform transform2 = (Transform)obj2;
 					if (transform2.name == "Title")
 					{
 						this.goTitle = transform2.gameObject;
@@ -78,11 +76,11 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 			// exceed the rows actually filled. For 7 items: (7-1)/5+1 = 2 rows.
 			int num = (this.partsCount - 1) / this.rowNum + 1;
 			float num2 = this.selectCollider.height + this.verticalMargin;
-			float num3 = (float)num * num2 + this.verticalBorder * 2f;
+			float num3 = num * num2 + this.verticalBorder * 2f;
 			float num4 = num3 / 2f - this.verticalBorder - num2 / 2f;
 			float num5 = this.selectCollider.width + this.horizontalMargin;
 			// Total row width is centred on zero. num7 is the X of the first column.
-			float num6 = (float)this.rowNum * this.selectCollider.width + (float)(this.rowNum - 1) * this.horizontalMargin;
+			float num6 = this.rowNum * this.selectCollider.width + (this.rowNum - 1) * this.horizontalMargin;
 			float num7 = -num6 / 2f + this.selectCollider.width / 2f;
 			float z = num7;
 			int num8 = 0;
