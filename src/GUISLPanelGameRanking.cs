@@ -19,52 +19,52 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 		this.verticalBorder = 8f;
 		this.verticalMargin = 8f;
 		base.Awake();
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (transform.name == "ListPanelFrameS")
+			if (child.name == "ListPanelFrameS")
 			{
-				this.goListPanelFrameS = transform.gameObject;
+				this.goListPanelFrameS = child.gameObject;
 				if (this.goListPanelFrameS != null)
 				{
 					this.sprListPanelFrameS = this.goListPanelFrameS.GetComponent<exSprite>();
 				}
-				foreach (Transform transform2 in transform)
+				foreach (Transform frameChild in child)
 				{
-					if (transform2.name == "SPR_TITLE")
+					if (frameChild.name == "SPR_TITLE")
 					{
-						this.spTitle = transform2.gameObject.GetComponent<exSprite>();
+						this.spTitle = frameChild.gameObject.GetComponent<exSprite>();
 					}
-					if (transform2.name == "SPR_ENDLESS_TITLE_WORLD")
+					if (frameChild.name == "SPR_ENDLESS_TITLE_WORLD")
 					{
-						this.goEndlessTitleWorld = transform2.gameObject;
+						this.goEndlessTitleWorld = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_ENDLESS_TITLE_FRIEND")
+					if (frameChild.name == "SPR_ENDLESS_TITLE_FRIEND")
 					{
-						this.goEndlessTitleFriend = transform2.gameObject;
+						this.goEndlessTitleFriend = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_EVENT_TITLE")
+					if (frameChild.name == "SPR_EVENT_TITLE")
 					{
-						this.goEventTitle = transform2.gameObject;
+						this.goEventTitle = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_EVENT_TITLE_SCORE_WORLD")
+					if (frameChild.name == "SPR_EVENT_TITLE_SCORE_WORLD")
 					{
-						this.goEventTitleScoreWorld = transform2.gameObject;
+						this.goEventTitleScoreWorld = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_EVENT_TITLE_SCORE_FRIEND")
+					if (frameChild.name == "SPR_EVENT_TITLE_SCORE_FRIEND")
 					{
-						this.goEventTitleScoreFriend = transform2.gameObject;
+						this.goEventTitleScoreFriend = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_EVENT_TITLE_KNOCK_WORLD")
+					if (frameChild.name == "SPR_EVENT_TITLE_KNOCK_WORLD")
 					{
-						this.goEventTitleKnockWorld = transform2.gameObject;
+						this.goEventTitleKnockWorld = frameChild.gameObject;
 					}
-					if (transform2.name == "SPR_EVENT_TITLE_KNOCK_FRIEND")
+					if (frameChild.name == "SPR_EVENT_TITLE_KNOCK_FRIEND")
 					{
-						this.goEventTitleKnockFriend = transform2.gameObject;
+						this.goEventTitleKnockFriend = frameChild.gameObject;
 					}
-					if (transform2.name == "BtnCloseL")
+					if (frameChild.name == "BtnCloseL")
 					{
-						this.goBtnCloseL = transform2.gameObject;
+						this.goBtnCloseL = frameChild.gameObject;
 						if (this.goBtnCloseL != null)
 						{
 							// Only one close button gets the spring tween: the endless button in
@@ -90,9 +90,9 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 							}
 						}
 					}
-					if (transform2.name == "BtnCloseEndless")
+					if (frameChild.name == "BtnCloseEndless")
 					{
-						this.goBtnCloseEndless = transform2.gameObject;
+						this.goBtnCloseEndless = frameChild.gameObject;
 						if (this.goBtnCloseEndless != null)
 						{
 							if (GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.ENDLESS_NORMAL))
@@ -116,9 +116,9 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 					}
 					// The max border is forced active here and again in Update once the ranking
 					// window is open.
-					if (transform2.name == "RankingViewMaxBorder")
+					if (frameChild.name == "RankingViewMaxBorder")
 					{
-						this.goRankingViewMaxBorder = transform2.gameObject;
+						this.goRankingViewMaxBorder = frameChild.gameObject;
 						this.goRankingViewMaxBorder.SetActive(true);
 					}
 				}
@@ -134,10 +134,10 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 
 	private void BtnCloseCallBack(GameObject go)
 	{
-		GUICollider component = go.GetComponent<GUICollider>();
-		if (component != null)
+		GUICollider buttonCollider = go.GetComponent<GUICollider>();
+		if (buttonCollider != null)
 		{
-			component.originalScale = new Vector3(1f, 1f, 1f);
+			buttonCollider.originalScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 
@@ -147,8 +147,8 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 		// player row it plays at once. isBtnClosePlayed makes it play only once.
 		if (this.partObjs.Count > 0 && this.iPlayerIndex >= 0)
 		{
-			GUIListPartsGameRanking guilistPartsGameRanking = (GUIListPartsGameRanking)this.partObjs[this.iPlayerIndex];
-			if (guilistPartsGameRanking != null && guilistPartsGameRanking.IsEndSlideEfc())
+			GUIListPartsGameRanking playerRow = (GUIListPartsGameRanking)this.partObjs[this.iPlayerIndex];
+			if (playerRow != null && playerRow.IsEndSlideEfc())
 			{
 				if (!this.isBtnClosePlayed)
 				{
@@ -203,8 +203,8 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			this.isSet = true;
 			if (this.partObjs.Count > 0 && this.iPlayerIndex >= 0)
 			{
-				GUIListPartsGameRanking guilistPartsGameRanking2 = (GUIListPartsGameRanking)this.partObjs[this.iPlayerIndex];
-				if (guilistPartsGameRanking2 != null && guilistPartsGameRanking2.UseSlideEfc)
+				GUIListPartsGameRanking playerRow = (GUIListPartsGameRanking)this.partObjs[this.iPlayerIndex];
+				if (playerRow != null && playerRow.UseSlideEfc)
 				{
 					this.partObjs[this.iPlayerIndex].gameObject.SetActive(true);
 				}
@@ -248,10 +248,10 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 				}
 				else
 				{
-					CMDGameRanking.RANK_TYPE rankType2 = CMDGameRanking.RankType;
-					if (rankType2 != CMDGameRanking.RANK_TYPE.WORLD)
+					CMDGameRanking.RANK_TYPE rankType = CMDGameRanking.RankType;
+					if (rankType != CMDGameRanking.RANK_TYPE.WORLD)
 					{
-						if (rankType2 == CMDGameRanking.RANK_TYPE.FRIEND)
+						if (rankType == CMDGameRanking.RANK_TYPE.FRIEND)
 						{
 							this.goEventTitleScoreFriend.SetActive(true);
 						}
@@ -264,10 +264,10 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			}
 			else if (GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.ENDLESS_NORMAL))
 			{
-				CMDGameRanking.RANK_TYPE rankType3 = CMDGameRanking.RankType;
-				if (rankType3 != CMDGameRanking.RANK_TYPE.WORLD)
+				CMDGameRanking.RANK_TYPE rankType = CMDGameRanking.RankType;
+				if (rankType != CMDGameRanking.RANK_TYPE.WORLD)
 				{
-					if (rankType3 == CMDGameRanking.RANK_TYPE.FRIEND)
+					if (rankType == CMDGameRanking.RANK_TYPE.FRIEND)
 					{
 						this.goEndlessTitleFriend.SetActive(true);
 					}
@@ -281,10 +281,10 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			{
 				this.spTitle.gameObject.SetActive(true);
 				string newSpriteKey = string.Empty;
-				CMDGameRanking.RANK_TYPE rankType4 = CMDGameRanking.RankType;
-				if (rankType4 != CMDGameRanking.RANK_TYPE.WORLD)
+				CMDGameRanking.RANK_TYPE rankType = CMDGameRanking.RankType;
+				if (rankType != CMDGameRanking.RANK_TYPE.WORLD)
 				{
-					if (rankType4 == CMDGameRanking.RANK_TYPE.FRIEND)
+					if (rankType == CMDGameRanking.RANK_TYPE.FRIEND)
 					{
 						newSpriteKey = "GameRanking01_quest_ranking_title_friend_ranking";
 					}
@@ -327,29 +327,29 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 			}
 			// Row pitch = collider height + margin. With height 80 and margin 8, pitch is 88. For
 			// 3 rows, height = 3*88 + 16 = 280, and the first row's Y = 140 - 8 - 44 = 88.
-			float num = this.selectCollider.height + this.verticalMargin;
-			float num2 = this.partsCount * num + this.verticalBorder * 2f;
-			float num3 = num2 / 2f - this.verticalBorder - num / 2f;
-			int num4 = 0;
+			float pitch = this.selectCollider.height + this.verticalMargin;
+			float listHeight = this.partsCount * pitch + this.verticalBorder * 2f;
+			float rowY = listHeight / 2f - this.verticalBorder - pitch / 2f;
+			int partIndex = 0;
 			foreach (DungeonRankingListItem data in dtl)
 			{
-				GameObject gameObject = this.AddBuidPart();
-				gameObject.name = num4.ToString();
-				gameObject.transform.localPosition = new Vector3(-8f, num3, -5f);
-				GUIListPartsGameRanking component = gameObject.GetComponent<GUIListPartsGameRanking>();
-				if (component != null)
+				GameObject partObject = this.AddBuidPart();
+				partObject.name = partIndex.ToString();
+				partObject.transform.localPosition = new Vector3(-8f, rowY, -5f);
+				GUIListPartsGameRanking listPart = partObject.GetComponent<GUIListPartsGameRanking>();
+				if (listPart != null)
 				{
-					if (num4 == this.iPlayerIndex)
+					if (partIndex == this.iPlayerIndex)
 					{
-						component.UseSlideEfc = true;
-						component.gameObject.SetActive(false);
+						listPart.UseSlideEfc = true;
+						listPart.gameObject.SetActive(false);
 					}
-					component.Data = data;
+					listPart.Data = data;
 				}
-				num3 -= num;
-				num4++;
+				rowY -= pitch;
+				partIndex++;
 			}
-			this.height = num2;
+			this.height = listHeight;
 			this.InitMinMaxLocation();
 			// With no matching row, selection falls back to the top row.
 			this.SetSelectedIndex(Mathf.Max(this.iPlayerIndex, 0));
@@ -361,9 +361,9 @@ public class GUISLPanelGameRanking : GUISelectPanelBSPartsUD
 		// Rows are deactivated before the window closes.
 		if (this.partObjs != null)
 		{
-			foreach (GUIListPartBS guilistPartBS in this.partObjs)
+			foreach (GUIListPartBS listPart in this.partObjs)
 			{
-				guilistPartBS.gameObject.SetActive(false);
+				listPart.gameObject.SetActive(false);
 			}
 		}
 		CMDGameRanking.Close();
