@@ -15,28 +15,28 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 		this.verticalBorder = 8f;
 		this.verticalMargin = 8f;
 		base.Awake();
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (transform.name == "ListPanelFrameS")
+			if (child.name == "ListPanelFrameS")
 			{
-				this.goListPanelFrameS = transform.gameObject;
+				this.goListPanelFrameS = child.gameObject;
 				if (this.goListPanelFrameS != null)
 				{
 					this.sprListPanelFrameS = this.goListPanelFrameS.GetComponent<exSprite>();
 				}
-				foreach (Transform transform2 in transform)
+				foreach (Transform frameChild in child)
 				{
-					if (transform2.name == "Title")
+					if (frameChild.name == "Title")
 					{
-						this.goTitle = transform2.gameObject;
+						this.goTitle = frameChild.gameObject;
 					}
-					if (transform2.name == "winGetList")
+					if (frameChild.name == "winGetList")
 					{
-						this.goWinGetList = transform2.gameObject;
+						this.goWinGetList = frameChild.gameObject;
 					}
-					if (transform2.name == "NONE_TEXT")
+					if (frameChild.name == "NONE_TEXT")
 					{
-						this.goNoneText = transform2.gameObject;
+						this.goNoneText = frameChild.gameObject;
 					}
 				}
 			}
@@ -74,17 +74,17 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 		{
 			// Rows are counted from partsCount, which includes items skipped below, so height may
 			// exceed the rows actually filled. For 7 items: (7-1)/5+1 = 2 rows.
-			int num = (this.partsCount - 1) / this.rowNum + 1;
-			float num2 = this.selectCollider.height + this.verticalMargin;
-			float num3 = num * num2 + this.verticalBorder * 2f;
-			float num4 = num3 / 2f - this.verticalBorder - num2 / 2f;
-			float num5 = this.selectCollider.width + this.horizontalMargin;
-			// Total row width is centred on zero. num7 is the X of the first column.
-			float num6 = this.rowNum * this.selectCollider.width + (this.rowNum - 1) * this.horizontalMargin;
-			float num7 = -num6 / 2f + this.selectCollider.width / 2f;
-			float z = num7;
-			int num8 = 0;
-			bool flag = false;
+			int rowCount = (this.partsCount - 1) / this.rowNum + 1;
+			float pitch = this.selectCollider.height + this.verticalMargin;
+			float listHeight = rowCount * pitch + this.verticalBorder * 2f;
+			float rowY = listHeight / 2f - this.verticalBorder - pitch / 2f;
+			float columnPitch = this.selectCollider.width + this.horizontalMargin;
+			// Total row width is centred on zero. firstColumnX is the X of the first column.
+			float rowWidth = this.rowNum * this.selectCollider.width + (this.rowNum - 1) * this.horizontalMargin;
+			float firstColumnX = -rowWidth / 2f + this.selectCollider.width / 2f;
+			float columnX = firstColumnX;
+			int partIndex = 0;
+			bool anyPlaced = false;
 			foreach (CEFM_MonsterListItem data in dtl)
 			{
 				// Outside the skill UI, items with Status below 3 are skipped and take no grid
@@ -93,31 +93,31 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 				{
 					continue;
 				}
-				flag = true;
-				GameObject gameObject = this.AddBuidPart();
-				gameObject.name = num8.ToString();
-				gameObject.transform.localPosition = new Vector3(z, num4, -5f);
-				GUIListPartsResultEvolveMaterial component = gameObject.GetComponent<GUIListPartsResultEvolveMaterial>();
-				if (component != null)
+				anyPlaced = true;
+				GameObject partObject = this.AddBuidPart();
+				partObject.name = partIndex.ToString();
+				partObject.transform.localPosition = new Vector3(columnX, rowY, -5f);
+				GUIListPartsResultEvolveMaterial listPart = partObject.GetComponent<GUIListPartsResultEvolveMaterial>();
+				if (listPart != null)
 				{
-					component.Data = data;
+					listPart.Data = data;
 				}
-				num8++;
-				z += num5;
+				partIndex++;
+				columnX += columnPitch;
 				// After every fifth placed item, the next one starts a new row at the first
 				// column.
-				if (num8 % this.rowNum == 0)
+				if (partIndex % this.rowNum == 0)
 				{
-					num4 -= num2;
-					z = num7;
+					rowY -= pitch;
+					columnX = firstColumnX;
 				}
 			}
-			this.height = num3;
+			this.height = listHeight;
 			this.InitMinMaxLocation();
 			// The none text shows only when no item was placed.
 			if (this.goNoneText != null)
 			{
-				if (flag)
+				if (anyPlaced)
 				{
 					this.goNoneText.SetActive(false);
 				}
@@ -128,8 +128,8 @@ public class GUISLPanelResultEvolveMaterial : GUISelectPanelBSPartsUD
 			}
 		}
 		// For tribe evolve material, title and get-list are hidden. This needs a parent transform.
-		CMDResultEvolveMaterial component2 = base.transform.parent.gameObject.GetComponent<CMDResultEvolveMaterial>();
-		if (component2 != null && component2.isTribeEvolveMaterial)
+		CMDResultEvolveMaterial parentDialog = base.transform.parent.gameObject.GetComponent<CMDResultEvolveMaterial>();
+		if (parentDialog != null && parentDialog.isTribeEvolveMaterial)
 		{
 			if (this.goTitle != null)
 			{
