@@ -122,28 +122,28 @@ public class ColosseumLeagueHeader
 	{
 		get
 		{
-			int num = (RemainingTime >= 0) ? RemainingTime : 0;
-			int num2 = num / 3600;
-			if (num2 < 0)
+			int remaining = (RemainingTime >= 0) ? RemainingTime : 0;
+			int hours = remaining / 3600;
+			if (hours < 0)
 			{
-				num2 = 0;
+				hours = 0;
 			}
-			num -= num2 * 3600;
-			int num3 = num / 60;
-			if (num3 < 0)
+			remaining -= hours * 3600;
+			int minutes = remaining / 60;
+			if (minutes < 0)
 			{
-				num3 = 0;
+				minutes = 0;
 			}
-			num -= num3 * 60;
-			int num4 = num;
-			if (num4 < 0)
+			remaining -= minutes * 60;
+			int seconds = remaining;
+			if (seconds < 0)
 			{
-				num4 = 0;
+				seconds = 0;
 			}
-			string text = num2.ToString("00");
-			string text2 = num3.ToString("00");
-			string text3 = num4.ToString("00");
-			string result = "あと　" + text + ":" + text2 + ":" + text3;
+			string hoursText = hours.ToString("00");
+			string minutesText = minutes.ToString("00");
+			string secondsText = seconds.ToString("00");
+			string result = "あと　" + hoursText + ":" + minutesText + ":" + secondsText;
 			return result;
 		}
 	}
