@@ -143,8 +143,7 @@ public class ColosseumLeagueHeader
 			string hoursText = hours.ToString("00");
 			string minutesText = minutes.ToString("00");
 			string secondsText = seconds.ToString("00");
-			string result = "あと　" + hoursText + ":" + minutesText + ":" + secondsText;
-			return result;
+			return "あと　" + hoursText + ":" + minutesText + ":" + secondsText;
 		}
 	}
 
