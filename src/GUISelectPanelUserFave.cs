@@ -32,15 +32,15 @@ public class GUISelectPanelUserFave : GUISelectPanelParts
 			//前回の配置情報よりパーツを取得
 
 			foreach( ProfileFavoriteUserListItem item in data.favoriteUserListItems ) {
-				GameObject obj = GetOnePart( i );
+				GameObject partObject = GetOnePart( i );
 				
-				obj.transform.localPosition = new Vector3( 0, upperEnd, -1 );	//Z軸は袖
-				obj.transform.localScale = Vector3.one;
+				partObject.transform.localPosition = new Vector3( 0, upperEnd, -1 );	//Z軸は袖
+				partObject.transform.localScale = Vector3.one;
 			
 				//ビルトしたパーツを更新する
-				GUIListPartsUserFave quC = obj.GetComponent<GUIListPartsUserFave>();
-				if( quC != null ) {
-					quC.faveData = item;
+				GUIListPartsUserFave listPart = partObject.GetComponent<GUIListPartsUserFave>();
+				if( listPart != null ) {
+					listPart.faveData = item;
 				}
 				upperEnd -= itemDepth;
 				i++;
@@ -66,15 +66,15 @@ public class GUISelectPanelUserFave : GUISelectPanelParts
 			
 			int i = 0;
 			foreach( ProfileFavoriteUserListItem item in items ) {
-				GameObject obj1 = AddBuidPart( false );
-				obj1.name = "ListPart (" + i.ToString() + ")";
-				obj1.transform.localPosition = new Vector3( 0, upperEnd, 1 );	//Z軸は袖
+				GameObject partObject = AddBuidPart( false );
+				partObject.name = "ListPart (" + i.ToString() + ")";
+				partObject.transform.localPosition = new Vector3( 0, upperEnd, 1 );	//Z軸は袖
 				
 				//ビルトしたパーツを更新する
-				GUIListPartsUserFave quC = obj1.GetComponent<GUIListPartsUserFave>();
-				if( quC != null ) {
+				GUIListPartsUserFave listPart = partObject.GetComponent<GUIListPartsUserFave>();
+				if( listPart != null ) {
 					ProfileData profileData = masterDataManager.Instance.profileData;
-					quC.faveData = item;
+					listPart.faveData = item;
 				}
 				upperEnd -= itemDepth;
 				i++;
@@ -130,15 +130,15 @@ public class GUISelectPanelUserFave : GUISelectPanelParts
 	}
 	
 	public int GetInsertLoactionOfScreenPoint( Vector2 pos ) {
-		GUIBaseNotification cs = Singleton< GUIManager >.Instance;
-		Camera cam = cs.camera;
+		GUIBaseNotification guiManager = Singleton< GUIManager >.Instance;
+		Camera cam = guiManager.camera;
 		Vector3 localpos = cam.ScreenToWorldPoint( pos ) - gameObject.transform.position;
 		float itemHeight = selectCollider.height;
-		float itemDepth = partsCount * (selectCollider.height + verticalMargin) + verticalBorder * 2;
+		float panelDepth = partsCount * (selectCollider.height + verticalMargin) + verticalBorder * 2;
 		// Example: with item height 40, margin 10, border 5 and 3 parts (panel 160), local y 0
 		// gives (0 + 80 + 25) / 50 = 2. The int cast truncates toward zero, and points past either
 		// end give indexes outside 0..partsCount.
-		float deltaDepth = -localpos.y + itemDepth / 2 + (selectCollider.height + verticalMargin) / 2;
+		float deltaDepth = -localpos.y + panelDepth / 2 + (selectCollider.height + verticalMargin) / 2;
 		
 		return (int)( deltaDepth / (selectCollider.height + verticalMargin) );
 	}
@@ -155,18 +155,18 @@ public class GUISelectPanelUserFave : GUISelectPanelParts
 	}
 	
 	public void ModeTrashOn() {
-		foreach( GUIListPartsUserFave obj in partObjs ) {
-			obj.ShowDeleteButton( true );
+		foreach( GUIListPartsUserFave listPart in partObjs ) {
+			listPart.ShowDeleteButton( true );
 			// Delete mode shifts each part 85 local units right, and ModeTrashOff puts x back to
 			// 0.
-			obj.gameObject.transform.SetLocalX( 85 );
+			listPart.gameObject.transform.SetLocalX( 85 );
 		}
 	}
 	
 	public void ModeTrashOff() {
-		foreach( GUIListPartsUserFave obj in partObjs ) {
-			obj.ShowDeleteButton( false );
-			obj.gameObject.transform.SetLocalX( 0 );
+		foreach( GUIListPartsUserFave listPart in partObjs ) {
+			listPart.ShowDeleteButton( false );
+			listPart.gameObject.transform.SetLocalX( 0 );
 		}
 	}
 	
