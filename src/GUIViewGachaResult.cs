@@ -47,9 +47,9 @@ public class GUIViewGachaResult : GUICommonMultiView
 
 		// If several children are named ListPart, the last one found becomes selectParts. If none
 		// is found, selectParts keeps its previous value.
-		foreach(Transform transform2 in commentListObject.transform){
-			if(transform2.gameObject.name == "ListPart"){
-				commentListSelect.GetComponent<GUISelectPanelGachaResult>().selectParts = transform2.gameObject;
+		foreach(Transform child in commentListObject.transform){
+			if(child.gameObject.name == "ListPart"){
+				commentListSelect.GetComponent<GUISelectPanelGachaResult>().selectParts = child.gameObject;
 			}
 		}
 		// Slot 0 holds the select panel, not the parts object.

@@ -48,9 +48,9 @@ public class GUIViewGateReward : GUICommonMultiView
 		gateRewardPanel.SetParentListView2(this.gameObject);
 
 		// If several children are named PanelParts, the last one found becomes the template.
-		foreach(Transform transform2 in rewardParts.transform){
-			if(transform2.gameObject.name == "PanelParts"){
-				gateRewardPanel.selectParts = transform2.gameObject;
+		foreach(Transform child in rewardParts.transform){
+			if(child.gameObject.name == "PanelParts"){
+				gateRewardPanel.selectParts = child.gameObject;
 			}
 		}
 
@@ -67,9 +67,9 @@ public class GUIViewGateReward : GUICommonMultiView
 
 		// A copy of the whole parts object is shown inside panelbg at its origin. The PanelParts
 		// child of the original remains the list template.
-		GameObject objects = Instantiate(rewardParts) as GameObject;
-		objects.transform.parent = panelbg.transform;
-		objects.transform.localPosition = Vector3.zero;
+		GameObject partsCopy = Instantiate(rewardParts) as GameObject;
+		partsCopy.transform.parent = panelbg.transform;
+		partsCopy.transform.localPosition = Vector3.zero;
 		rewardSelect.SetActive(false);
 	}
 	public override void ShowGUI()
@@ -83,9 +83,9 @@ public class GUIViewGateReward : GUICommonMultiView
 	}
 
 	private void DeleteiTween(GameObject go){
-		iTween iobj = go.GetComponent<iTween>();
-		if(null != iobj){
-			Destroy(iobj);
+		iTween tween = go.GetComponent<iTween>();
+		if(null != tween){
+			Destroy(tween);
 		}
 	}
 
