@@ -37,30 +37,30 @@ public class GUISelectPanelMonsterInfo : GUISelectPanelPartsLR
 		if (selectCollider != null) 
         {
 			float pitch = selectCollider.width + horizontalMargin;
-			float allWight = partsCount * pitch + horizontalBorder * 2.0f;
-			float nextPitch = allWight / 2.0f - horizontalBorder - pitch / 2.0f;
-			int value1 = 0;
+			float listWidth = partsCount * pitch + horizontalBorder * 2.0f;
+			float columnX = listWidth / 2.0f - horizontalBorder - pitch / 2.0f;
+			int partIndex = 0;
 			// Built in reverse, so the last entry sits at the left end; reversed indexes map back
 			// to input order.
 			for (int i = wdatas.Count-1; i>=0; i--)
 			{   
 				selectParts = wdatas[i];
 				
-				GameObject next = AddBuidPart();
-				next.name = wdatas[i].name+" ("+value1.ToString()+")";
+				GameObject partObject = AddBuidPart();
+				partObject.name = wdatas[i].name+" ("+partIndex.ToString()+")";
 				
 				// 位置の確定
-				next.transform.localPosition = new Vector3(nextPitch, 0, -5);
+				partObject.transform.localPosition = new Vector3(columnX, 0, -5);
 				
-				GUIListPartsMonsterInfo nextObj = next.GetComponent<GUIListPartsMonsterInfo>();
-				if (nextObj != null)
+				GUIListPartsMonsterInfo listPart = partObject.GetComponent<GUIListPartsMonsterInfo>();
+				if (listPart != null)
 				{
-					nextObj.MonsterInfoGo = wdatas[i];
+					listPart.MonsterInfoGo = wdatas[i];
 				}
-				nextPitch -= pitch;
-				value1 += 1;
+				columnX -= pitch;
+				partIndex += 1;
 			}
-			width = allWight;
+			width = listWidth;
 			
 			lastWidth = width;
 
@@ -68,7 +68,7 @@ public class GUISelectPanelMonsterInfo : GUISelectPanelPartsLR
 			minLocate = listViewRect.xMin - parent.listViewRect.xMin;
 			
 			maxLocate =
-				minLocate + allWight - parent.listViewRect.width ;
+				minLocate + listWidth - parent.listViewRect.width ;
 			
 			if (maxLocate < minLocate) {
 				// 上は強制的に０＋ボーダーへ
@@ -118,8 +118,8 @@ public class GUISelectPanelMonsterInfo : GUISelectPanelPartsLR
 	
 	public int GetInsertLoactionOfScreenPoint(Vector2 pos)
 	{
-		Camera mtl = GUIManager.Instance.camera;
-		Vector3 wordPos =mtl.ScreenToWorldPoint(pos) - transform.position;
+		Camera cam = GUIManager.Instance.camera;
+		Vector3 wordPos =cam.ScreenToWorldPoint(pos) - transform.position;
 		
 		float width1 = selectCollider.width;
 		float all = partsCount * (selectCollider.width + horizontalMargin) + horizontalBorder * 2.0f;
