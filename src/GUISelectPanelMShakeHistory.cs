@@ -90,25 +90,25 @@ public class GUISelectPanelMShakeHistory : GUISelectPanelParts
 			// Items are placed top down from the centre: with 3 items of pitch 100 and border 10,
 			// total 320 and the first y is 100.
 			float pitch = selectCollider.height + verticalMargin;
-			float allWight = partsCount * pitch + verticalBorder * 2.0f;
-			float nextPitch = allWight / 2.0f - verticalBorder - pitch / 2.0f;
+			float listHeight = partsCount * pitch + verticalBorder * 2.0f;
+			float rowY = listHeight / 2.0f - verticalBorder - pitch / 2.0f;
 			float hoff = horizontalMargin;
-			int value1 = 0;
+			int partIndex = 0;
 			foreach (var item in shll) 
 			{
-				GameObject builditem = AddBuidPart(false);
-				builditem.name = value1.ToString();
-				builditem.transform.localPosition = new Vector3(0, nextPitch, -5); 
+				GameObject partObject = AddBuidPart(false);
+				partObject.name = partIndex.ToString();
+				partObject.transform.localPosition = new Vector3(0, rowY, -5); 
 				
-				GUIListPartsMShakeHistory nextObj = builditem.GetComponent<GUIListPartsMShakeHistory>();
-				if (nextObj != null) 
+				GUIListPartsMShakeHistory listPart = partObject.GetComponent<GUIListPartsMShakeHistory>();
+				if (listPart != null) 
 				{
-					nextObj.SHLData = item;
+					listPart.SHLData = item;
 				}
-				nextPitch -= pitch;
-				value1 += 1;
+				rowY -= pitch;
+				partIndex += 1;
 			}
-			height = allWight;
+			height = listHeight;
 
 			lastHeight = height;
 			
@@ -117,7 +117,7 @@ public class GUISelectPanelMShakeHistory : GUISelectPanelParts
 			// Scroll range is the list's offset from the parent view; a list shorter than the view
 			// gets max equal to min, so it cannot scroll.
 			minLocate = listViewRect.yMin - parent.listViewRect.yMin;
-			maxLocate = minLocate + allWight - parent.listViewRect.height;
+			maxLocate = minLocate + listHeight - parent.listViewRect.height;
 			
 			if (maxLocate < minLocate) {
 				// 上は強制的に０＋ボーダーへ

@@ -86,24 +86,24 @@ public class GUISelectPanelMShakeSelect : GUISelectPanelParts
 			// Items are placed top down from the centre: with 3 items of pitch 100 and border 10,
 			// total 320 and the first y is 100.
 			float pitch = selectCollider.height + verticalMargin;
-			float allWight = partsCount * pitch + verticalBorder * 2.0f;
-			float nextPitch = allWight / 2.0f - verticalBorder - pitch / 2.0f;
+			float listHeight = partsCount * pitch + verticalBorder * 2.0f;
+			float rowY = listHeight / 2.0f - verticalBorder - pitch / 2.0f;
 			float hoff = 0;
-			int value1 = 0;
+			int partIndex = 0;
 			foreach (var item in shul) 
 			{
-				GameObject builditem = AddBuidPart(false);
-				builditem.name = value1.ToString();
-				builditem.transform.localPosition = new Vector3(0, nextPitch, -5); 
+				GameObject partObject = AddBuidPart(false);
+				partObject.name = partIndex.ToString();
+				partObject.transform.localPosition = new Vector3(0, rowY, -5); 
 				
-				GUIListPartsMShakeSelect nextObj = builditem.GetComponent<GUIListPartsMShakeSelect>();
-				if (nextObj != null) {
-					nextObj.SHUData = item;
+				GUIListPartsMShakeSelect listPart = partObject.GetComponent<GUIListPartsMShakeSelect>();
+				if (listPart != null) {
+					listPart.SHUData = item;
 				}
-				nextPitch -= pitch;
-				value1 += 1;
+				rowY -= pitch;
+				partIndex += 1;
 			}
-			height = allWight;
+			height = listHeight;
 
 			lastHeight = height;
 			
@@ -112,7 +112,7 @@ public class GUISelectPanelMShakeSelect : GUISelectPanelParts
 			// Scroll range is the list's offset from the parent view; a list shorter than the view
 			// gets max equal to min.
 			minLocate = listViewRect.yMin - parent.listViewRect.yMin;
-			maxLocate = minLocate + allWight - parent.listViewRect.height;
+			maxLocate = minLocate + listHeight - parent.listViewRect.height;
 			
 			if (maxLocate < minLocate) {
 				// 上は強制的に０＋ボーダーへ
