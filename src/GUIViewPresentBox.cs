@@ -48,19 +48,19 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		base.transform.localScale = new Vector3(1f, 1f, 1f);
 		// The select panel must exist before cbSuccess, which finds it by its name ending in
 		// "Panel".
-		GameObject gameObject = GUIManager.LoadCommonGUI("PresentBox/PresentBoxDialogSelectListPanel", base.gameObject);
-		GameObject gameObject2 = GUIManager.LoadCommonGUI("PresentBox/GUIListPartsPresentBoxDialog", base.gameObject);
-		presentBoxPanel = gameObject.GetComponent<GUISelectPanelPresentBoxDialog>();
+		GameObject panelObject = GUIManager.LoadCommonGUI("PresentBox/PresentBoxDialogSelectListPanel", base.gameObject);
+		GameObject partsObject = GUIManager.LoadCommonGUI("PresentBox/GUIListPartsPresentBoxDialog", base.gameObject);
+		presentBoxPanel = panelObject.GetComponent<GUISelectPanelPresentBoxDialog>();
 		presentBoxPanel.SetParentListView2(base.gameObject);
-		foreach (Transform item in gameObject2.transform)
+		foreach (Transform item in partsObject.transform)
 		{
 			if (item.gameObject.name == "PresentList")
 			{
-				gameObject.GetComponent<GUISelectPanelPresentBoxDialog>().selectParts = item.gameObject;
+				panelObject.GetComponent<GUISelectPanelPresentBoxDialog>().selectParts = item.gameObject;
 			}
 		}
 		// Overwrites slot 0, so cbSuccess only sees this freshly loaded panel there.
-		multilistViewObject[0] = gameObject;
+		multilistViewObject[0] = panelObject;
 		if (BarrierObject != null)
 		{
 			BarrierObject.SetActive(false);
@@ -73,12 +73,12 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		if (multilistViewObject != null)
 		{
 			GameObject[] array = multilistViewObject.ToArray();
-			foreach (GameObject gameObject in array)
+			foreach (GameObject listObject in array)
 			{
-				UnityEngine.Debug.Log("listViewObj : " + gameObject);
-				if (gameObject.name.EndsWith("Panel"))
+				UnityEngine.Debug.Log("listViewObj : " + listObject);
+				if (listObject.name.EndsWith("Panel"))
 				{
-					presentBoxPanel = gameObject.GetComponent<GUISelectPanelPresentBoxDialog>();
+					presentBoxPanel = listObject.GetComponent<GUISelectPanelPresentBoxDialog>();
 					if (presentBoxPanel != null)
 					{
 						presentBoxPanel.initLocation = true;
@@ -94,15 +94,15 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		}
 		// Scroll bars stay hidden until FinishShow so they do not appear mid-transition.
 		CheckActivateWindow();
-		Transform transform = base.transform.FindChild("ScrollBar");
-		if (null != transform)
+		Transform scrollBar = base.transform.FindChild("ScrollBar");
+		if (null != scrollBar)
 		{
-			transform.renderer.enabled = false;
+			scrollBar.renderer.enabled = false;
 		}
-		transform = base.transform.FindChild("ScrollBarBack");
-		if (null != transform)
+		scrollBar = base.transform.FindChild("ScrollBarBack");
+		if (null != scrollBar)
 		{
-			transform.renderer.enabled = false;
+			scrollBar.renderer.enabled = false;
 		}
 		ShowDialog();
 	}
@@ -125,10 +125,10 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 	{
 		if (!bDisableButton && presentList.Count >= 1)
 		{
-			APIAccessParameter aPIAccessParameter = new APIAccessParameter();
+			APIAccessParameter parameter = new APIAccessParameter();
 			// Type 1 claims everything; type 2 claims only the ids listed.
-			aPIAccessParameter.m_nPresentRecieveType = 1;
-			APIAgent.Instance.Access(511, this, "SuccessGetPresentAll", "ErrorGetPresentAll", aPIAccessParameter, false, false);
+			parameter.m_nPresentRecieveType = 1;
+			APIAgent.Instance.Access(511, this, "SuccessGetPresentAll", "ErrorGetPresentAll", parameter, false, false);
 		}
 	}
 
@@ -137,20 +137,20 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 	/// </summary>
 	public static void ListPartsPresentBoxFriend(PresentListItem item)
 	{
-		APIAccessParameter aPIAccessParameter = new APIAccessParameter();
-		aPIAccessParameter.m_nPresentRecieveType = 2;
-		aPIAccessParameter.m_naPresentRecieveIds = new int[1];
-		aPIAccessParameter.m_naPresentRecieveIds[0] = item.RecieveId;
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", aPIAccessParameter, false, false);
+		APIAccessParameter parameter = new APIAccessParameter();
+		parameter.m_nPresentRecieveType = 2;
+		parameter.m_naPresentRecieveIds = new int[1];
+		parameter.m_naPresentRecieveIds[0] = item.RecieveId;
+		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
 	}
 
 	public static void ListPartsPresentBoxManagement(GameObject InObj, PresentListItem item)
 	{
-		APIAccessParameter aPIAccessParameter = new APIAccessParameter();
-		aPIAccessParameter.m_nPresentRecieveType = 2;
-		aPIAccessParameter.m_naPresentRecieveIds = new int[1];
-		aPIAccessParameter.m_naPresentRecieveIds[0] = item.RecieveId;
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", aPIAccessParameter, false, false);
+		APIAccessParameter parameter = new APIAccessParameter();
+		parameter.m_nPresentRecieveType = 2;
+		parameter.m_naPresentRecieveIds = new int[1];
+		parameter.m_naPresentRecieveIds[0] = item.RecieveId;
+		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
 		// Remembered so a failed claim can be reported back to this row.
 		instance.SelectedObject = InObj;
 	}
@@ -282,15 +282,15 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		// Ends the screen transition so other input is accepted again.
 		GUIScreenStageCommon.isInTransition = false;
 		presentBoxPanel.gameObject.SetActive(true);
-		Transform transform = base.transform.FindChild("ScrollBar");
-		if (null != transform)
+		Transform scrollBar = base.transform.FindChild("ScrollBar");
+		if (null != scrollBar)
 		{
-			transform.renderer.enabled = true;
+			scrollBar.renderer.enabled = true;
 		}
-		transform = base.transform.FindChild("ScrollBarBack");
-		if (null != transform)
+		scrollBar = base.transform.FindChild("ScrollBarBack");
+		if (null != scrollBar)
 		{
-			transform.renderer.enabled = true;
+			scrollBar.renderer.enabled = true;
 		}
 	}
 
@@ -323,15 +323,15 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 
 	private List<PresentListItem> GetPresentManagement()
 	{
-		List<PresentListItem> list = new List<PresentListItem>();
+		List<PresentListItem> pendingPresents = new List<PresentListItem>();
 		foreach (PresentListItem presentListItem in masterDataManager.Instance.userPresent.presentListItems)
 		{
 			// Status 2 entries are left out; only the others count as pending.
 			if (presentListItem.RecieveStatus != 2)
 			{
-				list.Add(presentListItem);
+				pendingPresents.Add(presentListItem);
 			}
 		}
-		return list;
+		return pendingPresents;
 	}
 }
