@@ -72,8 +72,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 	{
 		if (multilistViewObject != null)
 		{
-			GameObject[] array = multilistViewObject.ToArray();
-			foreach (GameObject listObject in array)
+			foreach (GameObject listObject in multilistViewObject.ToArray())
 			{
 				UnityEngine.Debug.Log("listViewObj : " + listObject);
 				if (listObject.name.EndsWith("Panel"))
@@ -176,8 +175,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		// Keeps the pending-gift count shown elsewhere equal to what remains unclaimed.
 		masterDataManager.Instance.userEtcData.myPageStatus.NumPrize = presentList.Count;
 		presentBoxPanel.AllDisableCollider();
-		APIAccessCallbackArgument aPIAccessCallbackArgument = (APIAccessCallbackArgument)(object)obj;
-		APIRequestResult oResult = aPIAccessCallbackArgument.m_oResult;
+		APIRequestResult oResult = ((APIAccessCallbackArgument)obj).m_oResult;
 		// On a warning the list is rebuilt at once without the result dialog; otherwise the
 		// rebuild waits until that dialog closes.
 		if (oResult.IsWarning())
