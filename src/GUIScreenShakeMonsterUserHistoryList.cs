@@ -58,25 +58,25 @@ public class GUIScreenShakeMonsterUserHistoryList : GUIScreenMultiView
 		{
 			PanelUser = GUIManager.LoadCommonGUI("Shake/UserHistorySelectListPanel", base.gameObject);
 			PanelUser.GetComponent<GUISelectPanelShakeMonsterUserHistoryList>().SetParentListView(base.gameObject);
-			GameObject gameObject = GUIManager.LoadCommonGUI("Shake/UIMShakeUserInfoBaseListParts", base.gameObject);
+			GameObject userPartsObject = GUIManager.LoadCommonGUI("Shake/UIMShakeUserInfoBaseListParts", base.gameObject);
 			// Only a child named exactly "UIMShakeUserInfoBaseList" becomes the row template; if
 			// several match, the last one wins.
-			foreach (Transform current in gameObject.transform)
+			foreach (Transform child in userPartsObject.transform)
 			{
-				if (current.gameObject.name == "UIMShakeUserInfoBaseList")
+				if (child.gameObject.name == "UIMShakeUserInfoBaseList")
 				{
-					PanelUser.GetComponent<GUISelectPanelShakeMonsterUserHistoryList>().selectParts = current.gameObject;
+					PanelUser.GetComponent<GUISelectPanelShakeMonsterUserHistoryList>().selectParts = child.gameObject;
 				}
 			}
 			
 			PanelMonster = GUIManager.LoadCommonGUI("Shake/SelectListPanel", base.gameObject);
 			PanelMonster.GetComponent<GUISelectPanelShakeMonsterHistory>().SetParentListView(base.gameObject);
-			GameObject gameObject2 = GUIManager.LoadCommonGUI("Shake/ShakeMonsterHistoryListParts", base.gameObject);
-			foreach (Transform current2 in gameObject2.transform)
+			GameObject monsterPartsObject = GUIManager.LoadCommonGUI("Shake/ShakeMonsterHistoryListParts", base.gameObject);
+			foreach (Transform child in monsterPartsObject.transform)
 			{
-				if (current2.gameObject.name == "ShakeMonsterHistoryList")
+				if (child.gameObject.name == "ShakeMonsterHistoryList")
 				{
-					PanelMonster.GetComponent<GUISelectPanelShakeMonsterHistory>().selectParts = current2.gameObject;
+					PanelMonster.GetComponent<GUISelectPanelShakeMonsterHistory>().selectParts = child.gameObject;
 				}
 			}
 			
