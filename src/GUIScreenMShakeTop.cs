@@ -136,32 +136,32 @@ public class GUIScreenMShakeTop : GUIScreen
 		foreach(GameObject oldItem in userListItemObje) { Destroy(oldItem); }
 		userListItemObje.Clear();
 		
-		int listLayoutArray;
+		int slotCount;
 		switch(userListNum)
 		{
 		case 0:
 			userListLayout = null;
-			listLayoutArray = 0;
+			slotCount = 0;
 			break;
 		case 1:
 			userListLayout = userListLayouts[0];
-			listLayoutArray = 1;
+			slotCount = 1;
 			break;
 		case 2:
 			userListLayout = userListLayouts[1];
-			listLayoutArray = 2;
+			slotCount = 2;
 			break;
 		default:
 			userListLayout = userListLayouts[2];
 			// Four slots are filled so one can scroll in while another scrolls out; with three
 			// entries one entry appears twice.
-			listLayoutArray = 4;
+			slotCount = 4;
 			StartCoroutine("StartUserListScrollCoroutine");
 			break;
 		}
 		
 		//リストが0件の場合はNO FREINDウインドウを表示
-		if(listLayoutArray <= 0)
+		if(slotCount <= 0)
 		{
 			noFriendWindow.SetActive(true) ;
 		}
@@ -171,12 +171,12 @@ public class GUIScreenMShakeTop : GUIScreen
 			btnShakeUserLogObject.SetActive(true) ;
 		}
 		
-		for(int i=1; i<=listLayoutArray; ++i)
+		for(int i=1; i<=slotCount; ++i)
 		{
 			GameObject objItem = (userListLayout.transform.FindChild("ListItem"+i)).gameObject;
 			
-			Transform n = objItem.transform;
-			GameObject boxItem = GameObject.Instantiate(Resources.Load("Screen/UIMShakeUserHistoryInfoBase"),n.position, n.rotation) as GameObject;
+			Transform slot = objItem.transform;
+			GameObject boxItem = GameObject.Instantiate(Resources.Load("Screen/UIMShakeUserHistoryInfoBase"),slot.position, slot.rotation) as GameObject;
 			boxItem.GetComponent<GUICollider>().CallBackClass = this.gameObject;
 			boxItem.GetComponent<GUICollider>().MethodToInvoke = "btnSelectUser";
 			boxItem.GetComponent<GUIScreenMShakeUserHistoryCollider>().mshakeTop = this.gameObject.GetComponent<GUIScreenMShakeTop>();
@@ -184,7 +184,7 @@ public class GUIScreenMShakeTop : GUIScreen
 			
 			// Parented to the slot, not the layout, so the slot's own transform carries the item
 			// while the layout scrolls.
-			boxItem.transform.parent = n;
+			boxItem.transform.parent = slot;
 			boxItem.transform.localScale = new Vector3(1,1,1);
 		}
 		
@@ -656,14 +656,14 @@ public class GUIScreenMShakeTop : GUIScreen
 	//おてもちのモンスターが所持上限数に達している場合
 	static void MonsterMaxBtnAct( int idx )
 	{
-		int pos = CMDConfirmMonsterMax.GetBtnIDX() ;
-		if( 0 == pos )
+		int btnIdx = CMDConfirmMonsterMax.GetBtnIDX() ;
+		if( 0 == btnIdx )
 		{
 			//おてもちリストへ
 			GUIMain.ReqScreen("UIMonsterTop",true) ;
 		}
 		else
-		if( 1 == pos )
+		if( 1 == btnIdx )
 		{
 			//合成候補が未定だったら
 			if( MonsterManager.monsterDataComposition == null )
@@ -680,13 +680,13 @@ public class GUIScreenMShakeTop : GUIScreen
 			GUIMain.ReqScreen("UIMonsterCompositionConfirmation",true) ;
 		}
 		else
-		if( 2 == pos )
+		if( 2 == btnIdx )
 		{
 			//売却画面へ
 			GUIMain.ReqScreen("UIMonsterSell",true) ;
 		}
 		else
-		if( 3 == pos )
+		if( 3 == btnIdx )
 		{
 			//キャンセル
 		}
