@@ -74,18 +74,18 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 		// multilistViewObject. If several children are named FriendSearchResultParts, the last one
 		// becomes selectParts.
 		if(GUIManager.IsLoadedGUI("UIFriendSearchResult")){
-			GameObject obj0 = GUIManager.LoadCommonGUI("FriendSearchResult/Parts", gameObject);
-			GameObject obj = GUIManager.LoadCommonGUI("FriendSearchResult/SelectListPanel", gameObject);
-			GUISelectPanelFriendSearchResult panel = obj.GetComponent<GUISelectPanelFriendSearchResult>();
+			GameObject partsObject = GUIManager.LoadCommonGUI("FriendSearchResult/Parts", gameObject);
+			GameObject panelObject = GUIManager.LoadCommonGUI("FriendSearchResult/SelectListPanel", gameObject);
+			GUISelectPanelFriendSearchResult panel = panelObject.GetComponent<GUISelectPanelFriendSearchResult>();
 			panel.SetParentListView(gameObject);
 			
-			foreach(Transform child in obj0.transform){
+			foreach(Transform child in partsObject.transform){
 				if(child.gameObject.name == "FriendSearchResultParts"){
 					panel.selectParts = child.gameObject;
 				}
 			}
 			
-			multilistViewObject[0] = obj;
+			multilistViewObject[0] = panelObject;
 		}
 	}
 
@@ -140,9 +140,9 @@ public class GUIScreenFriendSearchResult : GUIScreenMultiView
 		this.csDownClip.SetUpUDRLParam(DrawClip.STATE.CLIP_DW, -328.3f - GUIMain.VerticalSpaceSize, -4.0f, 20.0f);
 
 		if(multilistViewObject != null){
-			foreach(GameObject obj in multilistViewObject){
-				if(obj.name.EndsWith("Panel")){
-					friendSearchResultPanel = obj.GetComponent<GUISelectPanelFriendSearchResult>();
+			foreach(GameObject listObject in multilistViewObject){
+				if(listObject.name.EndsWith("Panel")){
+					friendSearchResultPanel = listObject.GetComponent<GUISelectPanelFriendSearchResult>();
 				}
 			}
 		}
