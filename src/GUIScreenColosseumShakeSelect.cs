@@ -37,13 +37,13 @@ public class GUIScreenColosseumShakeSelect : GUIScreenStageCommon
 			}
 			// The view is loaded again on every show, so it is built from the search results
 			// current at that time.
-			GameObject obj = GUIManager.LoadCommonGUI("Colosseum/UIColosseumShakeSelectView", base.gameObject);
-			cView = obj.GetComponent<GUIViewColosseumShakeSelect>();
-			GameObject gameObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
-			GUIColosseumHeader component = gameObject.GetComponent<GUIColosseumHeader>();
-			component.SetTitle("シェイクで対戦");
-			component.SetActiveResult(flg: true);
-			component.SetActiveBG(flg: true);
+			GameObject viewObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumShakeSelectView", base.gameObject);
+			cView = viewObject.GetComponent<GUIViewColosseumShakeSelect>();
+			GameObject headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
+			GUIColosseumHeader header = headerObject.GetComponent<GUIColosseumHeader>();
+			header.SetTitle("シェイクで対戦");
+			header.SetActiveResult(flg: true);
+			header.SetActiveBG(flg: true);
 		}
 	}
 
@@ -76,8 +76,8 @@ public class GUIScreenColosseumShakeSelect : GUIScreenStageCommon
 			isDialogOpen = true;
 			if (commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component.ToggleNewStarEffect(flg: false);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: false);
 			}
 		}
 		else
@@ -86,8 +86,8 @@ public class GUIScreenColosseumShakeSelect : GUIScreenStageCommon
 			isDialogOpen = false;
 			if (commonInst.state == StageSelectState.DUNGEON_LIST && commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component2 = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component2.ToggleNewStarEffect(flg: true);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: true);
 			}
 		}
 	}
