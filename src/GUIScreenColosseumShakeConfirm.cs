@@ -89,9 +89,9 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		GUIFace.HideLocator();
 		if (GUIManager.IsLoadedGUI("UIColosseumShakeConfirm"))
 		{
-			Object obj = Object.Instantiate(Resources.Load("CommonUI/Colosseum/UIColosseumShakeSelectListParts"), tmInfoPosition.position, tmInfoPosition.rotation);
-			(obj as GameObject).transform.parent = base.transform;
-			cInfo = (obj as GameObject).GetComponentInChildren<GUIColosseumShakeUserInfo>();
+			Object userInfoParts = Object.Instantiate(Resources.Load("CommonUI/Colosseum/UIColosseumShakeSelectListParts"), tmInfoPosition.position, tmInfoPosition.rotation);
+			(userInfoParts as GameObject).transform.parent = base.transform;
+			cInfo = (userInfoParts as GameObject).GetComponentInChildren<GUIColosseumShakeUserInfo>();
 			int searchResultNum = masterDataManager.Instance.colosseumQuestData.getSearchResultNum();
 			// An index outside the current result list leaves the screen instead of indexing past
 			// the end.
@@ -106,11 +106,11 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 				cInfo.SetButtonActive(flg: false);
 			}
 			confText.text = "このユーザーと対戦しますか？";
-			GameObject gameObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
-			GUIColosseumHeader component = gameObject.GetComponent<GUIColosseumHeader>();
-			component.SetTitle("シェイクで対戦");
-			component.SetActiveResult(flg: true);
-			component.SetActiveBG(flg: true);
+			GameObject headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
+			GUIColosseumHeader header = headerObject.GetComponent<GUIColosseumHeader>();
+			header.SetTitle("シェイクで対戦");
+			header.SetActiveResult(flg: true);
+			header.SetActiveBG(flg: true);
 		}
 		if ((bool)TIMER)
 		{
@@ -200,12 +200,12 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		if (SelectSearchId != -1)
 		{
 			m_seq = _SEQ_COLOSSEUM_SHAKE_CONFIRM._SELECT_CONNECT;
-			APIAccessParameter aPIAccessParameter = new APIAccessParameter();
-			userFriendData userFriendData = masterDataManager.Instance.colosseumQuestData.searchResultList[SelectSearchId];
-			if (userFriendData != null)
+			APIAccessParameter parameter = new APIAccessParameter();
+			userFriendData opponent = masterDataManager.Instance.colosseumQuestData.searchResultList[SelectSearchId];
+			if (opponent != null)
 			{
-				aPIAccessParameter.m_nColosseumPvpUserId = userFriendData.UserId;
-				APIAgent.Instance.Access(2005, this, "userSelectSuccess", "userSelectError", aPIAccessParameter);
+				parameter.m_nColosseumPvpUserId = opponent.UserId;
+				APIAgent.Instance.Access(2005, this, "userSelectSuccess", "userSelectError", parameter);
 			}
 		}
 	}
@@ -292,8 +292,8 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			isDialogOpen = true;
 			if (commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component.ToggleNewStarEffect(flg: false);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: false);
 			}
 		}
 		else
@@ -302,8 +302,8 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			isDialogOpen = false;
 			if (commonInst.state == StageSelectState.DUNGEON_LIST && commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component2 = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component2.ToggleNewStarEffect(flg: true);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: true);
 			}
 		}
 	}
