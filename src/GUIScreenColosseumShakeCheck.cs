@@ -93,11 +93,11 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 		GUIFace.HideLocator();
 		TIMER_TEXT.gameObject.SetActive(false);
 		StartCoroutine(StartRotateAnim());
-		GameObject gameObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
-		GUIColosseumHeader component = gameObject.GetComponent<GUIColosseumHeader>();
-		component.SetTitle("シェイクで対戦");
-		component.SetActiveResult(flg: true);
-		component.SetActiveBG(flg: true);
+		GameObject headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
+		GUIColosseumHeader header = headerObject.GetComponent<GUIColosseumHeader>();
+		header.SetTitle("シェイクで対戦");
+		header.SetActiveResult(flg: true);
+		header.SetActiveBG(flg: true);
 	}
 
 	public override void HideGUI()
@@ -268,9 +268,9 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 	private void ViewGPSErrDialog()
 	{
 		PopupObject = GUIManager.LoadCommonGUI("FriendShakeSearch/GUIViewFShakeGPSError", base.gameObject);
-		GUICommonMultiViewAppend component = PopupObject.GetComponent<GUICommonMultiViewAppend>();
-		component.CloseSendMessageObject = base.gameObject;
-		component.CloseSendMessage = "CloseGPSErrDialog";
+		GUICommonMultiViewAppend multiApp = PopupObject.GetComponent<GUICommonMultiViewAppend>();
+		multiApp.CloseSendMessageObject = base.gameObject;
+		multiApp.CloseSendMessage = "CloseGPSErrDialog";
 		GUIManager.ShowGUI("ListViewDialogBarrier");
 	}
 
@@ -316,8 +316,8 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 			isDialogOpen = true;
 			if (commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component.ToggleNewStarEffect(flg: false);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: false);
 			}
 		}
 		else
@@ -326,8 +326,8 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 			isDialogOpen = false;
 			if (commonInst.state == StageSelectState.DUNGEON_LIST && commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component2 = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component2.ToggleNewStarEffect(flg: true);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: true);
 			}
 		}
 	}
