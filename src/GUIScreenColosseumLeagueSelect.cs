@@ -44,16 +44,16 @@ public class GUIScreenColosseumLeagueSelect : GUIScreenStageCommon
                 UnityEngine.Object.Destroy(cView.gameObject);
             }
 
-            var obj = GUIManager.LoadCommonGUI("Colosseum/UIColosseumLeagueSelectView", this.gameObject);
-            cView = obj.GetComponent<GUIViewColosseumLeagueSelect>();
+            var viewObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumLeagueSelectView", this.gameObject);
+            cView = viewObject.GetComponent<GUIViewColosseumLeagueSelect>();
 
             if (cHeader != null)
             {
                 UnityEngine.Object.Destroy(cHeader.gameObject);
             }
 
-            var obj1 = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", this.gameObject);
-            cHeader = obj1.GetComponent<GUIColosseumHeader>();
+            var headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", this.gameObject);
+            cHeader = headerObject.GetComponent<GUIColosseumHeader>();
             cHeader.SetTitle("ランキング戦");
             cHeader.SetActiveResult(true);
             cHeader.SetActiveBG(true);
