@@ -250,8 +250,7 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 	{
 		while (true)
 		{
-			GameObject[] rotateObjectList = RotateObjectList;
-			foreach (GameObject target in rotateObjectList)
+			foreach (GameObject target in RotateObjectList)
 			{
 				iTween.RotateTo(target, iTween.Hash("z", RotateTargetAngle, "time", RotateHalfCycleTime, "islocal", true, "easetype", RorateEaseType));
 			}

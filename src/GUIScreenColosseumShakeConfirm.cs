@@ -112,7 +112,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			header.SetActiveResult(flg: true);
 			header.SetActiveBG(flg: true);
 		}
-		if ((bool)TIMER)
+		if (TIMER)
 		{
 			TIMER.gameObject.SetActive(false);
 		}
@@ -145,7 +145,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		{
 			confText.text = "相手の選択を待っています\nしばらくお待ちください";
 			confBtnYes.SetActive(false);
-			if ((bool)TIMER)
+			if (TIMER)
 			{
 				TIMER.gameObject.SetActive(true);
 			}
@@ -173,7 +173,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		}
 		// The countdown runs only once TIMER has been shown in _MATCHING_POLLING_INIT, and stops
 		// after the timeout state is set so the dialog and cancel request fire once.
-		if ((bool)TIMER && TIMER.gameObject.activeSelf && m_seq != _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_TIME_OUT)
+		if (TIMER && TIMER.gameObject.activeSelf && m_seq != _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_TIME_OUT)
 		{
 			timer -= Time.deltaTime;
 			if (timer <= 0f)
@@ -236,8 +236,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 
 	private void shakeCancelSuccess()
 	{
-		MonsterManager singleton = Singleton<MonsterManager>.Instance;
-		singleton.setMonsterManagerData();
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
 		if (bBtn)
 		{
 			GUIMain.BackScreen();
