@@ -76,7 +76,7 @@ public class GUISelectPanelProfile : GUISelectPanelParts
                 GUIListPartsProfile script = clone.GetComponent<GUIListPartsProfile>();
                 if ( null != script )
                 {
-                    ProfileData data2 = masterDataManager.Instance.profileData;
+                    ProfileData profileData = masterDataManager.Instance.profileData;
                     // Both branches mark the current user's comments SELF_ORANGE and all others
                     // NORMAL.
                     if ( bIsOther )
@@ -156,12 +156,12 @@ public class GUISelectPanelProfile : GUISelectPanelParts
     public int GetInsertLoactionOfScreenPoint(Vector2 pos)
     {
         UnityEngine.Camera cam = Singleton<GUIManager>.Instance.camera;
-        UnityEngine.Vector3 pos2 = cam.ScreenToWorldPoint( pos );
-        pos2 = pos2 - base.transform.position;
+        UnityEngine.Vector3 touchPos = cam.ScreenToWorldPoint( pos );
+        touchPos = touchPos - base.transform.position;
 
         float pitch = this.selectCollider.height;
         float totalHeight = this.partsCount * (this.selectCollider.height + this.verticalMargin) + this.verticalBorder * 2f;
-        float intLocation = -pos2.y + (totalHeight / 2f) + ((this.selectCollider.height + this.verticalMargin) / 2f);
+        float intLocation = -touchPos.y + (totalHeight / 2f) + ((this.selectCollider.height + this.verticalMargin) / 2f);
         return (int) (intLocation / (this.selectCollider.height + this.verticalMargin));
     }
 
