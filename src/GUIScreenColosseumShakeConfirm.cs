@@ -89,9 +89,9 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		GUIFace.HideLocator();
 		if (GUIManager.IsLoadedGUI("UIColosseumShakeConfirm"))
 		{
-			Object obj = Object.Instantiate(Resources.Load("CommonUI/Colosseum/UIColosseumShakeSelectListParts"), tmInfoPosition.position, tmInfoPosition.rotation);
-			(obj as GameObject).transform.parent = base.transform;
-			cInfo = (obj as GameObject).GetComponentInChildren<GUIColosseumShakeUserInfo>();
+			Object userInfoParts = Object.Instantiate(Resources.Load("CommonUI/Colosseum/UIColosseumShakeSelectListParts"), tmInfoPosition.position, tmInfoPosition.rotation);
+			(userInfoParts as GameObject).transform.parent = base.transform;
+			cInfo = (userInfoParts as GameObject).GetComponentInChildren<GUIColosseumShakeUserInfo>();
 			int searchResultNum = masterDataManager.Instance.colosseumQuestData.getSearchResultNum();
 			// An index outside the current result list leaves the screen instead of indexing past
 			// the end.
@@ -106,13 +106,13 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 				cInfo.SetButtonActive(flg: false);
 			}
 			confText.text = "このユーザーと対戦しますか？";
-			GameObject gameObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
-			GUIColosseumHeader component = gameObject.GetComponent<GUIColosseumHeader>();
-			component.SetTitle("シェイクで対戦");
-			component.SetActiveResult(flg: true);
-			component.SetActiveBG(flg: true);
+			GameObject headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
+			GUIColosseumHeader header = headerObject.GetComponent<GUIColosseumHeader>();
+			header.SetTitle("シェイクで対戦");
+			header.SetActiveResult(flg: true);
+			header.SetActiveBG(flg: true);
 		}
-		if ((bool)TIMER)
+		if (TIMER)
 		{
 			TIMER.gameObject.SetActive(false);
 		}
@@ -145,7 +145,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		{
 			confText.text = "相手の選択を待っています\nしばらくお待ちください";
 			confBtnYes.SetActive(false);
-			if ((bool)TIMER)
+			if (TIMER)
 			{
 				TIMER.gameObject.SetActive(true);
 			}
@@ -173,7 +173,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		}
 		// The countdown runs only once TIMER has been shown in _MATCHING_POLLING_INIT, and stops
 		// after the timeout state is set so the dialog and cancel request fire once.
-		if ((bool)TIMER && TIMER.gameObject.activeSelf && m_seq != _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_TIME_OUT)
+		if (TIMER && TIMER.gameObject.activeSelf && m_seq != _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_TIME_OUT)
 		{
 			timer -= Time.deltaTime;
 			if (timer <= 0f)
@@ -200,12 +200,12 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		if (SelectSearchId != -1)
 		{
 			m_seq = _SEQ_COLOSSEUM_SHAKE_CONFIRM._SELECT_CONNECT;
-			APIAccessParameter aPIAccessParameter = new APIAccessParameter();
-			userFriendData userFriendData = masterDataManager.Instance.colosseumQuestData.searchResultList[SelectSearchId];
-			if (userFriendData != null)
+			APIAccessParameter parameter = new APIAccessParameter();
+			userFriendData opponent = masterDataManager.Instance.colosseumQuestData.searchResultList[SelectSearchId];
+			if (opponent != null)
 			{
-				aPIAccessParameter.m_nColosseumPvpUserId = userFriendData.UserId;
-				APIAgent.Instance.Access(2005, this, "userSelectSuccess", "userSelectError", aPIAccessParameter);
+				parameter.m_nColosseumPvpUserId = opponent.UserId;
+				APIAgent.Instance.Access(2005, this, "userSelectSuccess", "userSelectError", parameter);
 			}
 		}
 	}
@@ -236,8 +236,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 
 	private void shakeCancelSuccess()
 	{
-		MonsterManager singleton = Singleton<MonsterManager>.Instance;
-		singleton.setMonsterManagerData();
+		Singleton<MonsterManager>.Instance.setMonsterManagerData();
 		if (bBtn)
 		{
 			GUIMain.BackScreen();
@@ -292,8 +291,8 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			isDialogOpen = true;
 			if (commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component.ToggleNewStarEffect(flg: false);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: false);
 			}
 		}
 		else
@@ -302,8 +301,8 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			isDialogOpen = false;
 			if (commonInst.state == StageSelectState.DUNGEON_LIST && commonInst.viewDic.ContainsKey("Dungeon"))
 			{
-				GUIViewStageDungeon2 component2 = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
-				component2.ToggleNewStarEffect(flg: true);
+				GUIViewStageDungeon2 dungeon = commonInst.viewDic["Dungeon"].GetComponent<GUIViewStageDungeon2>();
+				dungeon.ToggleNewStarEffect(flg: true);
 			}
 		}
 	}
