@@ -131,7 +131,7 @@ namespace GameServer
 				"prerequisiteWorldDungeonId", 0, "needStamina", 5, "battleNum", 3, "attribute", "1", "tribe", "1", "minExp", 10, "maxExp", 20,
 				"minMoney", 50, "maxMoney", 100, "scoreBronze", 1000, "scoreSilver", 3000, "scoreGold", 5000, "panelDiffic", 1, "lead1", 30,
 				"lead2", 20, "lead3", 10, "leadDownRate", 10, "leadStopChain", 5, "fluke", 5, "flukeRise", 1, "bombRate", 5, "clearBorderTurn", 20,
-				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 0, "puzzleRule", 0);	// canContinue 0: the client offers a continue on a game over (GameBattle2.15)
+				"fieldBase", 1, "fieldType", 1, "background", 1, "bgm", 1, "bossBgm", 2, "canContinue", 0, "puzzleRule", 0);	// canContinue 0: the client offers a continue on a game over (GameBattle2_resultMain.cs)
 		public static readonly JObject[] WorldDungeonM = new[] { FirstDungeon }.Concat(new[] { new[] { DUNGEON_ID + 2, STAGE_ID, 0, 18 }, new[] { DUNGEON_ID + 1, STAGE_ID, DUNGEON_ID, 8 }, new[] { 1010201, STAGE_ID + 1, DUNGEON_ID + 1, 10 }, new[] { 1020101, 10201, 1010201, 15 },
 				new[] { 110101, 1101, 0, 5 }, new[] { 110102, 1101, 0, 18 }, new[] { 410101, 4101, 0, 5 }, new[] { 410102, 4101, 0, 18 },
 				new[] { ENDLESS_STAGE_ID * 100 + 1, ENDLESS_STAGE_ID, 0, 5 }, new[] { ENDLESS_STAGE_ID * 100 + 2, ENDLESS_STAGE_ID, 0, 5 } }	// 曜日、イベント、エンドレスのダンジョン

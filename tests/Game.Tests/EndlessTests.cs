@@ -223,7 +223,7 @@ public partial class ApiJobTests
 	{
 		StageScene();
 		GUIManager.ShowCommonDialog(idx => { }, false, "CMDEndlessDungeonResult");
-		CMDEndlessDungeonResult.instance.oldMaxScore = 12;	// as GameBattle2.15 gives it, after the dialog opens
+		CMDEndlessDungeonResult.instance.oldMaxScore = 12;	// as GameBattle2_resultMain.cs gives it, after the dialog opens
 		EngineHost.Step();
 		EngineHost.Step();
 		var best = (GameStringsFont)typeof(CMDEndlessDungeonResult).GetField("TEXT_MAX", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(CMDEndlessDungeonResult.instance);
