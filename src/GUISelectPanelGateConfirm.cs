@@ -37,28 +37,28 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 			// parts with margin 10 and border 5 give width 570 and a first X of 285 - 5 - 70 =
 			// 210.
 			this.partW = 130f + this.horizontalMargin;
-			float num = (float)this.partsCount * this.partW + this.horizontalBorder * 2f;
-			float num2 = num / 2f - this.horizontalBorder - this.partW / 2f;
+			float listWidth = (float)this.partsCount * this.partW + this.horizontalBorder * 2f;
+			float partX = listWidth / 2f - this.horizontalBorder - this.partW / 2f;
 			float y = 0f;
-			int num3 = 0;
+			int partIndex = 0;
             for (int i = 0; i < this.partsCount; i++)
             {
-                GameObject gameObject = AddBuidPart();
-                gameObject.name = num3.ToString();
+                GameObject partObject = AddBuidPart();
+                partObject.name = partIndex.ToString();
                 // Part 0 is placed at the most positive X, and each later part steps by -partW.
-                gameObject.transform.localPosition = new Vector3(num2, y, -10f);
-                GUIListPartsGateConfirm gUIListPartsGateConfirm = gameObject.GetComponent<GUIListPartsGateConfirm>();
-                gUIListPartsGateConfirm.rankData = frankList[i];
-                gUIListPartsGateConfirm.ShowGUI();
-                num2 -= this.partW;
-				num3++;
+                partObject.transform.localPosition = new Vector3(partX, y, -10f);
+                GUIListPartsGateConfirm part = partObject.GetComponent<GUIListPartsGateConfirm>();
+                part.rankData = frankList[i];
+                part.ShowGUI();
+                partX -= this.partW;
+				partIndex++;
 			}
 			// The collider is resized so touches cover the whole strip.
-			this.width = num;
-			BoxCollider component = base.gameObject.GetComponent<BoxCollider>();
-			Vector3 size = component.size;
-			size.x = num;
-			component.size = size;
+			this.width = listWidth;
+			BoxCollider boxCollider = base.gameObject.GetComponent<BoxCollider>();
+			Vector3 size = boxCollider.size;
+			size.x = listWidth;
+			boxCollider.size = size;
 			this.lastWidth = this.width;
 			this.listViewRect = this.boundingRect;
 			// Without a parent, the limits span the list's own width from xMin, since there is no
@@ -66,12 +66,12 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 			if (this.parent != null)
 			{
 				this.minLocate = this.listViewRect.xMin - this.parent.listViewRect.xMin;
-				this.maxLocate = this.minLocate + num - this.parent.listViewRect.width;
+				this.maxLocate = this.minLocate + listWidth - this.parent.listViewRect.width;
 			}
 			else
 			{
 				this.minLocate = this.listViewRect.xMin;
-				this.maxLocate = this.minLocate + num;
+				this.maxLocate = this.minLocate + listWidth;
 			}
 			if (this.maxLocate < this.minLocate)
 			{
@@ -86,7 +86,7 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 			{
 				this.selectLoc = this.maxLocate;
 			}
-			// This recomputes the same limits from the stored width, which equals num here.
+			// This recomputes the same limits from the stored width, which equals listWidth here.
 			this.InitMinMaxLocation();
 		}
 	}
@@ -128,11 +128,11 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 	public int GetInsertLoactionOfScreenPoint(Vector2 pos)
 	{
 		Camera camera = GUIManager.Instance.camera;
-		Vector3 vector = camera.ScreenToWorldPoint(pos) - base.transform.position;
+		Vector3 relativePoint = camera.ScreenToWorldPoint(pos) - base.transform.position;
 		float width = this.selectCollider.width;
-		float num = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
-		float num2 = -vector.x + num / 2f + (this.selectCollider.width + this.horizontalMargin) / 2f;
-		return (int)(num2 / (this.selectCollider.width + this.horizontalMargin));
+		float listWidth = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
+		float slotPos = -relativePoint.x + listWidth / 2f + (this.selectCollider.width + this.horizontalMargin) / 2f;
+		return (int)(slotPos / (this.selectCollider.width + this.horizontalMargin));
 	}
 
 	/// <summary>
@@ -141,10 +141,10 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 	/// </summary>
 	public Vector3 GetInsertLoactionOfPanelPoint(Vector2 pos)
 	{
-		int num = this.GetInsertLoactionOfScreenPoint(pos);
-		float num2 = (this.selectCollider.width + this.horizontalMargin) * (float)num + this.horizontalBorder;
-		float num3 = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
-		float num4 = num3 / 2f - num2;
-		return new Vector3(base.transform.position.x + num4, base.transform.position.y, base.transform.position.z - 2f);
+		int slotIndex = this.GetInsertLoactionOfScreenPoint(pos);
+		float slotOffset = (this.selectCollider.width + this.horizontalMargin) * (float)slotIndex + this.horizontalBorder;
+		float listWidth = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
+		float slotX = listWidth / 2f - slotOffset;
+		return new Vector3(base.transform.position.x + slotX, base.transform.position.y, base.transform.position.z - 2f);
 	}
 }
