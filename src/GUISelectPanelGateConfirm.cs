@@ -37,7 +37,7 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 			// parts with margin 10 and border 5 give width 570 and a first X of 285 - 5 - 70 =
 			// 210.
 			this.partW = 130f + this.horizontalMargin;
-			float listWidth = (float)this.partsCount * this.partW + this.horizontalBorder * 2f;
+			float listWidth = this.partsCount * this.partW + this.horizontalBorder * 2f;
 			float partX = listWidth / 2f - this.horizontalBorder - this.partW / 2f;
 			float y = 0f;
 			int partIndex = 0;
@@ -129,8 +129,7 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 	{
 		Camera camera = GUIManager.Instance.camera;
 		Vector3 relativePoint = camera.ScreenToWorldPoint(pos) - base.transform.position;
-		float width = this.selectCollider.width;
-		float listWidth = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
+		float listWidth = this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
 		float slotPos = -relativePoint.x + listWidth / 2f + (this.selectCollider.width + this.horizontalMargin) / 2f;
 		return (int)(slotPos / (this.selectCollider.width + this.horizontalMargin));
 	}
@@ -142,8 +141,8 @@ public class GUISelectPanelGateConfirm : GUISelectPanelPartsLR
 	public Vector3 GetInsertLoactionOfPanelPoint(Vector2 pos)
 	{
 		int slotIndex = this.GetInsertLoactionOfScreenPoint(pos);
-		float slotOffset = (this.selectCollider.width + this.horizontalMargin) * (float)slotIndex + this.horizontalBorder;
-		float listWidth = (float)this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
+		float slotOffset = (this.selectCollider.width + this.horizontalMargin) * slotIndex + this.horizontalBorder;
+		float listWidth = this.partsCount * (this.selectCollider.width + this.horizontalMargin) + this.horizontalBorder * 2f;
 		float slotX = listWidth / 2f - slotOffset;
 		return new Vector3(base.transform.position.x + slotX, base.transform.position.y, base.transform.position.z - 2f);
 	}
