@@ -54,17 +54,17 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 	public GachaList GetSelectedData()
 	{
 		int selectedIdx = this.GetSelectedIdx();
-		GUIListPartsGachaMain gUIListPartsGachaMain =
+		GUIListPartsGachaMain part =
 			(GUIListPartsGachaMain) this.partObjs[selectedIdx];
-		return gUIListPartsGachaMain.GData;
+		return part.GData;
 	}
 
 	public GUIListPartsGachaMain GetSelectedParts()
 	{
 		int selectedIdx = this.GetSelectedIdx();
-		GUIListPartsGachaMain gUIListPartsGachaMain =
+		GUIListPartsGachaMain part =
 			(GUIListPartsGachaMain) this.partObjs[selectedIdx];
-		return gUIListPartsGachaMain;
+		return part;
 	}
 
 	/// <summary>
@@ -77,7 +77,7 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 		int selectedIdx = this.GetSelectedIdx();
 		for (int i = 0; i < this.partObjs.Count; i++)
 		{
-			GUIListPartsGachaMain gUIListPartsGachaMain =
+			GUIListPartsGachaMain part =
 				(GUIListPartsGachaMain) this.partObjs[i];
 			if (i == selectedIdx)
 			{
@@ -86,15 +86,15 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 				this.vTmp.y = this.objScaleS[i];
 				this.vTmp.z = this.objScaleS[i];
 				// A closed gacha (GachaOpen 0) stays grey even when it is selected.
-				if (gUIListPartsGachaMain.GData.GachaOpen == 0)
+				if (part.GData.GachaOpen == 0)
 				{
-					gUIListPartsGachaMain.ChangeSpriteColor(this.ofColor);
+					part.ChangeSpriteColor(this.ofColor);
 				}
 				else
 				{
-					gUIListPartsGachaMain.ChangeSpriteColor(this.onColor);
+					part.ChangeSpriteColor(this.onColor);
 				}
-				gUIListPartsGachaMain.ChangeSpriteScale(this.vTmp);
+				part.ChangeSpriteScale(this.vTmp);
 			}
 			else
 			{
@@ -102,8 +102,8 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 				this.vTmp.x = this.objScaleS[i];
 				this.vTmp.y = this.objScaleS[i];
 				this.vTmp.z = this.objScaleS[i];
-				gUIListPartsGachaMain.ChangeSpriteColor(this.ofColor);
-				gUIListPartsGachaMain.ChangeSpriteScale(this.vTmp);
+				part.ChangeSpriteColor(this.ofColor);
+				part.ChangeSpriteScale(this.vTmp);
 			}
 		}
 	}
@@ -131,12 +131,12 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 		}
 		// At least 3 slots are used for the radius, so one or two themes still sit on a proper
 		// arc.
-		int num3 = datas.Count;
-		if (num3 < 3)
+		int slotCount = datas.Count;
+		if (slotCount < 3)
 		{
-			num3 = 3;
+			slotCount = 3;
 		}
-		float radius = base.GetRadius(180f, num3);
+		float radius = base.GetRadius(180f, slotCount);
 		this.Radius = radius;
 		// The rotation centre sits 10 units short of the radius on z.
 		this.VRotCtr = new Vector3(0f, 0f, radius - 10f);
@@ -150,19 +150,19 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 
 		if (this.selectCollider != null)
 		{
-			int num5 = 0;
+			int builtCount = 0;
 			for (int i = 0; i < datas.Count; i++)
 			{
-				GameObject gameObject = this.AddBuidPart();
-				gameObject.name = "GACHA_THEME_ID_" +
+				GameObject partObject = this.AddBuidPart();
+				partObject.name = "GACHA_THEME_ID_" +
 					datas[i].GachaThemeId.ToString();
-				GUIListPartsGachaMain gUIListPartsGachaMain =
-					gameObject.GetComponent<GUIListPartsGachaMain>();
-				if (gUIListPartsGachaMain != null)
+				GUIListPartsGachaMain part =
+					partObject.GetComponent<GUIListPartsGachaMain>();
+				if (part != null)
 				{
-					gUIListPartsGachaMain.GData = datas[i];
+					part.GData = datas[i];
 				}
-				num5++;
+				builtCount++;
 				float item = (float) this.otherScale;
 				// Every part starts at the unselected scale and eases up once it becomes selected.
 				this.objScaleS.Add(item);
