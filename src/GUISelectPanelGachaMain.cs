@@ -43,8 +43,7 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 
 	public int GetSelectedIDX()
 	{
-		int selectedIdx = this.GetSelectedIdx();
-		return selectedIdx;
+		return this.GetSelectedIdx();
 	}
 
 	/// <summary>
@@ -62,9 +61,7 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 	public GUIListPartsGachaMain GetSelectedParts()
 	{
 		int selectedIdx = this.GetSelectedIdx();
-		GUIListPartsGachaMain part =
-			(GUIListPartsGachaMain) this.partObjs[selectedIdx];
-		return part;
+		return (GUIListPartsGachaMain) this.partObjs[selectedIdx];
 	}
 
 	/// <summary>
@@ -140,8 +137,7 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 		this.Radius = radius;
 		// The rotation centre sits 10 units short of the radius on z.
 		this.VRotCtr = new Vector3(0f, 0f, radius - 10f);
-		int num4 = 0;
-		this.BtnMoveCT = num4;
+		this.BtnMoveCT = 0;
 		this.BtnMoveCT2nd = 1;
 		this.OnTouchMoveLeft();
 		this.ScaleEffect = true;
@@ -163,9 +159,8 @@ public class GUISelectPanelGachaMain : GUISelectPanelPartsROT {
 					part.GData = datas[i];
 				}
 				builtCount++;
-				float item = (float) this.otherScale;
 				// Every part starts at the unselected scale and eases up once it becomes selected.
-				this.objScaleS.Add(item);
+				this.objScaleS.Add(this.otherScale);
 			}
 		}
 	}
