@@ -43,32 +43,32 @@ public class GUIViewEventDungeon : GUICommonMultiView
         isWeek = GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.WEEK;
         isEvent = GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.EVENT;
         Debug.Log("SetCommonUI");
-        GameObject load;
+        GameObject parts;
         GameObject listView;
         if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.EVENT)
         {
-            load = GUIManager.LoadCommonGUI("Stage/Dungeon/EventParts", base.gameObject);
+            parts = GUIManager.LoadCommonGUI("Stage/Dungeon/EventParts", base.gameObject);
             listView = GUIManager.LoadCommonGUI("Stage/Dungeon/UIEventDungeonListPanel", base.gameObject);
         }
         else if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.WEEK)
         {
-            load = GUIManager.LoadCommonGUI("Stage/Dungeon/WeekParts", base.gameObject);
+            parts = GUIManager.LoadCommonGUI("Stage/Dungeon/WeekParts", base.gameObject);
             listView = GUIManager.LoadCommonGUI("Stage/Dungeon/SlantedListPanel", base.gameObject);
         }
         else
         {
-            load = GUIManager.LoadCommonGUI("Stage/Dungeon/Parts", base.gameObject);
+            parts = GUIManager.LoadCommonGUI("Stage/Dungeon/Parts", base.gameObject);
             listView = GUIManager.LoadCommonGUI("Stage/Dungeon/SlantedListPanel", base.gameObject);
         }
         // A connecting line exists only for the normal list. In week and event modes dLine stays
         // null, and every use of it checks for null.
         if (!isEvent && !isWeek)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("CommonUI/Stage/Dungeon/DungeonLine")) as GameObject;
-            gameObject.transform.parent = listView.transform;
-            gameObject.transform.localPosition = new Vector3(-980f, -230f, -25f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-            dLine = gameObject.GetComponent<GuiEffectDungeonLine>();
+            GameObject lineObject = UnityEngine.Object.Instantiate(Resources.Load("CommonUI/Stage/Dungeon/DungeonLine")) as GameObject;
+            lineObject.transform.parent = listView.transform;
+            lineObject.transform.localPosition = new Vector3(-980f, -230f, -25f);
+            lineObject.transform.localScale = new Vector3(1f, 1f, 1f);
+            dLine = lineObject.GetComponent<GuiEffectDungeonLine>();
         }
         // The list's starting x position is recorded before any animation moves it.
         panelOffsetX = listView.transform.localPosition.x;
@@ -76,18 +76,18 @@ public class GUIViewEventDungeon : GUICommonMultiView
         panelbg = base.transform.Find("panelbg").gameObject;
         // Only the child named "DungeonParts" is given to the panel as its entry template. The
         // rest of the loaded parts object is deactivated below.
-        foreach (Transform item in load.transform)
+        foreach (Transform child in parts.transform)
         {
-            if (item.gameObject.name == "DungeonParts")
+            if (child.gameObject.name == "DungeonParts")
             {
-                listView.GetComponent<GUISelectPanelStageDungeon2>().selectParts = item.gameObject;
+                listView.GetComponent<GUISelectPanelStageDungeon2>().selectParts = child.gameObject;
             }
         }
         // Slot 0 of the multi-view array is overwritten with the newly loaded list. ShowGUI then
         // finds the panel there by name.
         multilistViewObject[0] = listView;
         panelbg.SetActive(false);
-        load.SetActive(false);
+        parts.SetActive(false);
     }
 
     public override void ShowGUI()
@@ -99,13 +99,13 @@ public class GUIViewEventDungeon : GUICommonMultiView
         if (multilistViewObject != null)
         {
             GameObject[] array = multilistViewObject.ToArray();
-            foreach (GameObject gameObject in array)
+            foreach (GameObject viewObject in array)
             {
                 // Both list prefabs loaded in SetCommonUI have names ending in "Panel", so the
                 // lookup matches whichever one was loaded.
-                if (gameObject.name.EndsWith("Panel"))
+                if (viewObject.name.EndsWith("Panel"))
                 {
-                    stageDungeonPanel = gameObject.GetComponent<GUISelectPanelStageDungeon2>();
+                    stageDungeonPanel = viewObject.GetComponent<GUISelectPanelStageDungeon2>();
                 }
             }
         }
@@ -166,9 +166,9 @@ public class GUIViewEventDungeon : GUICommonMultiView
     {
         GUIEffectMacBounceNotify[] componentsInChildren = stageDungeonPanel.gameObject.GetComponentsInChildren<GUIEffectMacBounceNotify>();
         GUIEffectMacBounceNotify[] array = componentsInChildren;
-        foreach (GUIEffectMacBounceNotify gUIEffectMacBounceNotify in array)
+        foreach (GUIEffectMacBounceNotify notify in array)
         {
-            gUIEffectMacBounceNotify.Toggle(show);
+            notify.Toggle(show);
         }
     }
 
@@ -187,7 +187,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
             stageDungeonPanel.isShinden = isShinden;
             stageDungeonPanel.shindenType = shindenDungeonType;
             showDungeon = true;
-            int num = 0;
+            int playableCount = 0;
             foreach (UserDungeonData dungeonData in userStageData.DungeonDataList)
             {
                 // An entry counts as playable if it is neither locked nor blocked. In shinden mode
@@ -195,15 +195,15 @@ public class GUIViewEventDungeon : GUICommonMultiView
                 // blocked.
                 if ((!dungeonData.IsLocked && !dungeonData.IsBlocked) || isShinden || (isEvent && !dungeonData.IsBlocked))
                 {
-                    num++;
+                    playableCount++;
                 }
             }
-            float num2 = (isBack ? 0.2f : 0f);
+            float lineStartTime = (isBack ? 0.2f : 0f);
             if (dLine != null)
             {
                 // The line count is one less than the number of playable entries, clamped to 0..5.
                 // For example, 8 playable entries give 5, and 0 entries give 0 rather than -1.
-                dLine.LineNumber = num - 1;
+                dLine.LineNumber = playableCount - 1;
                 if (dLine.LineNumber > 5)
                 {
                     dLine.LineNumber = 5;
@@ -228,12 +228,12 @@ public class GUIViewEventDungeon : GUICommonMultiView
                 // The line timeline runs bottom, then side, then top. When returning, the whole
                 // timeline is shifted by 0.2 s. With 4 playable entries and no return, the bottom
                 // runs 0 to 0.1, the side 0.1 to 0.4, and the top 0.4 to 0.45.
-                dLine.bot_t_start = num2;
-                dLine.bot_t_end = num2 + 0.1f;
-                dLine.side_t_start = num2 + 0.1f;
+                dLine.bot_t_start = lineStartTime;
+                dLine.bot_t_end = lineStartTime + 0.1f;
+                dLine.side_t_start = lineStartTime + 0.1f;
                 // The side segment ends 0.1 s per playable entry after the start of the timeline,
                 // so it lengthens with the list.
-                dLine.side_t_end = num2 + 0.1f * (float)num;
+                dLine.side_t_end = lineStartTime + 0.1f * (float)playableCount;
                 dLine.top_t_start = dLine.side_t_end;
                 dLine.top_t_end = dLine.top_t_start + 0.05f;
                 // The line sound plays only when startOpenRanking is 0. StartShow applies the same
@@ -244,16 +244,16 @@ public class GUIViewEventDungeon : GUICommonMultiView
             else
             {
                 // Without a line effect the same 0..5 clamp still sets the visible count.
-                int num3 = num - 1;
-                if (num3 > 5)
+                int showCount = playableCount - 1;
+                if (showCount > 5)
                 {
-                    num3 = 5;
+                    showCount = 5;
                 }
-                if (num3 < 0)
+                if (showCount < 0)
                 {
-                    num3 = 0;
+                    showCount = 0;
                 }
-                stageDungeonPanel.listShowCount = num3;
+                stageDungeonPanel.listShowCount = showCount;
             }
             Debug.Log("View EventDungeon : ShowDungeon Allbuild " + userStageData.DungeonDataList.Count);
             stageDungeonPanel.AllBuild(userStageData.DungeonDataList);
