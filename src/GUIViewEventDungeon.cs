@@ -98,8 +98,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
         SetCommonUI();
         if (multilistViewObject != null)
         {
-            GameObject[] array = multilistViewObject.ToArray();
-            foreach (GameObject viewObject in array)
+            foreach (GameObject viewObject in multilistViewObject.ToArray())
             {
                 // Both list prefabs loaded in SetCommonUI have names ending in "Panel", so the
                 // lookup matches whichever one was loaded.
@@ -129,7 +128,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
             hashtable.Add("time", 0.2f);
             // Entries hide in reverse order: the last entry starts first and the first entry
             // starts last. With 4 entries, i = 3 waits 0.1 s and i = 0 waits 0.4 s.
-            hashtable.Add("delay", 0.1f + (float)(stageParts.Count - 1 - i) * 0.1f);
+            hashtable.Add("delay", 0.1f + (stageParts.Count - 1 - i) * 0.1f);
             hashtable.Add("from", 0f);
             hashtable.Add("to", 1f);
             hashtable.Add("onupdate", "UpdateHide");
@@ -156,7 +155,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
     {
         // Unity's bool conversion is false for a destroyed object, so this callback does nothing
         // if the dialog was destroyed during the 0.2 s scale.
-        if ((bool)stageDungeonPanel.DialogPanel)
+        if (stageDungeonPanel.DialogPanel)
         {
             stageDungeonPanel.DialogPanel.SetActive(false);
         }
@@ -164,9 +163,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
 
     public void ToggleNewStarEffect(bool show)
     {
-        GUIEffectMacBounceNotify[] componentsInChildren = stageDungeonPanel.gameObject.GetComponentsInChildren<GUIEffectMacBounceNotify>();
-        GUIEffectMacBounceNotify[] array = componentsInChildren;
-        foreach (GUIEffectMacBounceNotify notify in array)
+        foreach (GUIEffectMacBounceNotify notify in stageDungeonPanel.gameObject.GetComponentsInChildren<GUIEffectMacBounceNotify>())
         {
             notify.Toggle(show);
         }
@@ -233,7 +230,7 @@ public class GUIViewEventDungeon : GUICommonMultiView
                 dLine.side_t_start = lineStartTime + 0.1f;
                 // The side segment ends 0.1 s per playable entry after the start of the timeline,
                 // so it lengthens with the list.
-                dLine.side_t_end = lineStartTime + 0.1f * (float)playableCount;
+                dLine.side_t_end = lineStartTime + 0.1f * playableCount;
                 dLine.top_t_start = dLine.side_t_end;
                 dLine.top_t_end = dLine.top_t_start + 0.05f;
                 // The line sound plays only when startOpenRanking is 0. StartShow applies the same
@@ -283,12 +280,12 @@ public class GUIViewEventDungeon : GUICommonMultiView
                     if (isBack)
                     {
                         hashtable.Add("time", 0.5f);
-                        hashtable.Add("delay", 0.3f + (float)j * 0.05f);
+                        hashtable.Add("delay", 0.3f + j * 0.05f);
                     }
                     else
                     {
                         hashtable.Add("time", 0.3f);
-                        hashtable.Add("delay", 0.1f + (float)j * 0.05f);
+                        hashtable.Add("delay", 0.1f + j * 0.05f);
                     }
                     // When the panel is a dialog, the tween runs from 1 to 1. The callbacks still
                     // fire, but the value never changes.
