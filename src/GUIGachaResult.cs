@@ -111,45 +111,45 @@ public class GUIGachaResult : GUIScreen
 	protected override void Awake()
 	{
 		base.Awake();
-		foreach (Transform item in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (((UnityEngine.Object)item).name == "ResultBase")
+			if (((UnityEngine.Object)child).name == "ResultBase")
 			{
-				goResultBase = item.gameObject;
-				foreach (Transform item2 in item)
+				goResultBase = child.gameObject;
+				foreach (Transform baseChild in child)
 				{
-					if (((UnityEngine.Object)item2).name == "HasPoint")
+					if (((UnityEngine.Object)baseChild).name == "HasPoint")
 					{
-						goHasPoint = item2.gameObject;
-						foreach (Transform item3 in item2)
+						goHasPoint = baseChild.gameObject;
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item3).name == "NUM_POINT")
+							if (((UnityEngine.Object)partChild).name == "NUM_POINT")
 							{
-								spfHasPoint = item3.gameObject.GetComponent<exSpriteFont>();
+								spfHasPoint = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "HasStone")
+					if (((UnityEngine.Object)baseChild).name == "HasStone")
 					{
-						goHasStone = item2.gameObject;
-						foreach (Transform item4 in item2)
+						goHasStone = baseChild.gameObject;
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item4).name == "NUM_STONE")
+							if (((UnityEngine.Object)partChild).name == "NUM_STONE")
 							{
-								spfHasStone = item4.gameObject.GetComponent<exSpriteFont>();
+								spfHasStone = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "RESULT_WIN")
+					if (((UnityEngine.Object)baseChild).name == "RESULT_WIN")
 					{
-						goResultWin = item2.gameObject;
+						goResultWin = baseChild.gameObject;
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_IDX0")
+					if (((UnityEngine.Object)baseChild).name == "BTN_IDX0")
 					{
-						GUICollider component = item2.GetComponent<GUICollider>();
-						if (component != null)
+						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
+						if (buttonCollider != null)
 						{
-							component.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
+							buttonCollider.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
 							{
 								if (flag)
 								{
@@ -157,43 +157,43 @@ public class GUIGachaResult : GUIScreen
 								}
 							};
 						}
-						tmBtnIDX0 = item2;
-						goBtnNormal = item2.gameObject;
+						tmBtnIDX0 = baseChild;
+						goBtnNormal = baseChild.gameObject;
 						if (goBtnNormal != null)
 						{
 							sprBtnNormal = goBtnNormal.GetComponent<exSprite>();
 							colBtnNormal = goBtnNormal.GetComponent<GUICollider>();
 						}
-						foreach (Transform item5 in item2)
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item5).name == "NUM_TEXT")
+							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
 							{
-								spfBtnNormalNeedPoint = item5.gameObject.GetComponent<exSpriteFont>();
+								spfBtnNormalNeedPoint = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item5).name == "EVENT_TEXT")
+							if (((UnityEngine.Object)partChild).name == "EVENT_TEXT")
 							{
-								spfBtnNormalEventText = item5.gameObject.GetComponent<exSpriteFont>();
+								spfBtnNormalEventText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item5).name == "DISABLE_TEXT")
+							if (((UnityEngine.Object)partChild).name == "DISABLE_TEXT")
 							{
-								spfBtnNormalDisableText = item5.gameObject.GetComponent<exSpriteFont>();
+								spfBtnNormalDisableText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item5).name == "SPR_DIS")
+							if (((UnityEngine.Object)partChild).name == "SPR_DIS")
 							{
-								goBtnNormalDisable = item5.gameObject;
+								goBtnNormalDisable = partChild.gameObject;
 							}
-							if (((UnityEngine.Object)item5).name == "btnText")
+							if (((UnityEngine.Object)partChild).name == "btnText")
 							{
-								gsfBtnNormal = item5.gameObject.GetComponent<GameStringsFont>();
+								gsfBtnNormal = partChild.gameObject.GetComponent<GameStringsFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_IDX1")
+					if (((UnityEngine.Object)baseChild).name == "BTN_IDX1")
 					{
-						GUICollider component2 = item2.GetComponent<GUICollider>();
-						if (component2 != null)
+						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
+						if (buttonCollider != null)
 						{
-							component2.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
+							buttonCollider.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
 							{
 								if (flag)
 								{
@@ -201,26 +201,26 @@ public class GUIGachaResult : GUIScreen
 								}
 							};
 						}
-						tmBtnIDX1 = item2;
-						goBtnNormalS = item2.gameObject;
-						foreach (Transform item6 in item2)
+						tmBtnIDX1 = baseChild;
+						goBtnNormalS = baseChild.gameObject;
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item6).name == "NUM_TEXT")
+							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
 							{
-								spfBtnNormalNeedPointS = item6.gameObject.GetComponent<exSpriteFont>();
+								spfBtnNormalNeedPointS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item6).name == "NUM_AVALABLE")
+							if (((UnityEngine.Object)partChild).name == "NUM_AVALABLE")
 							{
-								spfBtnNormalAvalableNumS = item6.gameObject.GetComponent<exSpriteFont>();
+								spfBtnNormalAvalableNumS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_IDX2")
+					if (((UnityEngine.Object)baseChild).name == "BTN_IDX2")
 					{
-						GUICollider component3 = item2.GetComponent<GUICollider>();
-						if (component3 != null)
+						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
+						if (buttonCollider != null)
 						{
-							component3.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
+							buttonCollider.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
 							{
 								if (flag)
 								{
@@ -228,43 +228,43 @@ public class GUIGachaResult : GUIScreen
 								}
 							};
 						}
-						tmBtnIDX2 = item2;
-						goBtnRare = item2.gameObject;
+						tmBtnIDX2 = baseChild;
+						goBtnRare = baseChild.gameObject;
 						if (goBtnRare != null)
 						{
 							sprBtnRare = goBtnRare.GetComponent<exSprite>();
 							colBtnRare = goBtnRare.GetComponent<GUICollider>();
 						}
-						foreach (Transform item7 in item2)
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item7).name == "NUM_TEXT")
+							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
 							{
-								spfBtnRareNeedStone = item7.gameObject.GetComponent<exSpriteFont>();
+								spfBtnRareNeedStone = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item7).name == "DISABLE_TEXT")
+							if (((UnityEngine.Object)partChild).name == "DISABLE_TEXT")
 							{
-								spfBtnRareDisableText = item7.gameObject.GetComponent<exSpriteFont>();
+								spfBtnRareDisableText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item7).name == "EVENT_TEXT")
+							if (((UnityEngine.Object)partChild).name == "EVENT_TEXT")
 							{
-								spfBtnRareEventText = item7.gameObject.GetComponent<exSpriteFont>();
+								spfBtnRareEventText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item7).name == "SPR_DIS")
+							if (((UnityEngine.Object)partChild).name == "SPR_DIS")
 							{
-								goBtnRareDisable = item7.gameObject;
+								goBtnRareDisable = partChild.gameObject;
 							}
-							if (((UnityEngine.Object)item7).name == "btnText")
+							if (((UnityEngine.Object)partChild).name == "btnText")
 							{
-								gsfBtnRare = item7.gameObject.GetComponent<GameStringsFont>();
+								gsfBtnRare = partChild.gameObject.GetComponent<GameStringsFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_IDX3")
+					if (((UnityEngine.Object)baseChild).name == "BTN_IDX3")
 					{
-						GUICollider component4 = item2.GetComponent<GUICollider>();
-						if (component4 != null)
+						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
+						if (buttonCollider != null)
 						{
-							component4.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
+							buttonCollider.onTouchEnded += delegate(Touch touch, Vector2 pos, bool flag)
 							{
 								if (flag)
 								{
@@ -272,34 +272,34 @@ public class GUIGachaResult : GUIScreen
 								}
 							};
 						}
-						tmBtnIDX3 = item2;
-						goBtnRareS = item2.gameObject;
-						foreach (Transform item8 in item2)
+						tmBtnIDX3 = baseChild;
+						goBtnRareS = baseChild.gameObject;
+						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)item8).name == "NUM_TEXT")
+							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
 							{
-								spfBtnRareNeedStoneS = item8.gameObject.GetComponent<exSpriteFont>();
+								spfBtnRareNeedStoneS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)item8).name == "NUM_AVALABLE")
+							if (((UnityEngine.Object)partChild).name == "NUM_AVALABLE")
 							{
-								spfBtnRareAvalableNumS = item8.gameObject.GetComponent<exSpriteFont>();
+								spfBtnRareAvalableNumS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_WORLD")
+					if (((UnityEngine.Object)baseChild).name == "BTN_WORLD")
 					{
-						tmBtnWORLD = item2;
+						tmBtnWORLD = baseChild;
 					}
-					if (((UnityEngine.Object)item2).name == "BTN_TOP")
+					if (((UnityEngine.Object)baseChild).name == "BTN_TOP")
 					{
-						tmBtnTOP = item2;
+						tmBtnTOP = baseChild;
 					}
-					if (((UnityEngine.Object)item2).name == "TITLE_TEXT")
+					if (((UnityEngine.Object)baseChild).name == "TITLE_TEXT")
 					{
-						goTitleText = item2.gameObject;
-						if (item2.gameObject != null)
+						goTitleText = baseChild.gameObject;
+						if (baseChild.gameObject != null)
 						{
-							gsfTitleText = item2.gameObject.GetComponent<GameStringsFont>();
+							gsfTitleText = baseChild.gameObject.GetComponent<GameStringsFont>();
 						}
 					}
 				}
@@ -352,10 +352,10 @@ public class GUIGachaResult : GUIScreen
 			localPosition.y += 45f;
 		}
 		goResultBase.transform.localPosition = localPosition;
-		exSpriteBorder component = goResultBase.GetComponent<exSpriteBorder>();
+		exSpriteBorder resultBaseBorder = goResultBase.GetComponent<exSpriteBorder>();
 		// This adds to the panel's current height, so every ShowGUI call on the same instance
 		// enlarges it again. The position offsets in this method accumulate the same way.
-		component.height += addSize;
+		resultBaseBorder.height += addSize;
 		localPosition = goTitleText.transform.localPosition;
 		localPosition.y += addSize / 2f;
 		goTitleText.transform.localPosition = localPosition;
@@ -396,17 +396,17 @@ public class GUIGachaResult : GUIScreen
 			// fills with one entry per draw, not from the number of icons shown.
 			gsfTitleText.text = GUIScreenAnimation.monsterIDs.Count + "連続ガチャ結果";
 		}
-		int num = gachaMonsterDatas.Count;
-		if (num > MONSTER_SHOW_LINE_MAX)
+		int firstRowCount = gachaMonsterDatas.Count;
+		if (firstRowCount > MONSTER_SHOW_LINE_MAX)
 		{
-			num = MONSTER_SHOW_LINE_MAX;
+			firstRowCount = MONSTER_SHOW_LINE_MAX;
 		}
 		// Left edge of a row, centred on the panel. It spans four pitches for five columns:
 		// -112*4/2 = -224, so the columns are at -224, -112, 0, 112 and 224.
-		float num2 = 0f - MONSTER_SHOW_PITCH_X * 4f / 2f;
+		float rowLeftX = 0f - MONSTER_SHOW_PITCH_X * 4f / 2f;
 		// Top row y. It is raised by half the added height so the grid stays centred in the grown
 		// panel. With two rows, this is 60 + 55 = 115.
-		float num3 = 60f + addSize / 2f;
+		float topRowY = 60f + addSize / 2f;
 		if (stair_plus >= 3)
 		{
 		}
@@ -416,22 +416,22 @@ public class GUIGachaResult : GUIScreen
 			GameObject monsterPrefab = monsterData.MonsterPrefab;
 			goGachaResults.Add(monsterPrefab);
 			monsterPrefab.transform.parent = goResultWin.transform;
-			Vector3 localPosition2 = monsterPrefab.transform.localPosition;
+			Vector3 iconPosition = monsterPrefab.transform.localPosition;
 			// Column is i % 5 and row is i / 5. Index 7 is column 2 and row 1, so x = -224 + 224 =
 			// 0.
-			localPosition2.x = num2 + MONSTER_SHOW_PITCH_X * (float)(i % MONSTER_SHOW_LINE_MAX);
+			iconPosition.x = rowLeftX + MONSTER_SHOW_PITCH_X * (float)(i % MONSTER_SHOW_LINE_MAX);
 			// z -5 keeps the icons in front of the result window sprite.
-			localPosition2.z = -5f;
+			iconPosition.z = -5f;
 			// Rows are packed 2 units tighter when there are four or more rows, so the grid fits
 			// the panel height.
-			float num4 = MONSTER_SHOW_PITCH_Y;
+			float rowPitch = MONSTER_SHOW_PITCH_Y;
 			if (stair_plus >= 3)
 			{
-				num4 -= 2f;
+				rowPitch -= 2f;
 			}
-			localPosition2.y = num3;
-			localPosition2.y -= num4 * (float)(i / MONSTER_SHOW_LINE_MAX);
-			monsterPrefab.transform.localPosition = localPosition2;
+			iconPosition.y = topRowY;
+			iconPosition.y -= rowPitch * (float)(i / MONSTER_SHOW_LINE_MAX);
+			monsterPrefab.transform.localPosition = iconPosition;
 			if (masterDataManager.Instance.userMonster.IsMonsterNew(gachaMonsterDatas[i].monsterId))
 			{
 				monsterPrefab.GetComponent<GUIListPartMonster>().newMonster = true;
@@ -450,9 +450,9 @@ public class GUIGachaResult : GUIScreen
 		// icons and buttons together.
 		if (goResultBase != null)
 		{
-			Vector3 localPosition3 = goResultBase.transform.localPosition;
-			localPosition3.y += 60f;
-			goResultBase.transform.localPosition = localPosition3;
+			Vector3 resultBasePosition = goResultBase.transform.localPosition;
+			resultBasePosition.y += 60f;
+			goResultBase.transform.localPosition = resultBasePosition;
 		}
 	}
 
@@ -466,7 +466,7 @@ public class GUIGachaResult : GUIScreen
 		int price = GUIGachaMain.LastGachaList.Price;
 		int gachaAvailableCount = GachaManager.GetGachaAvailableCount(GUIGachaMain.LastGachaList);
 		int gachaAvailableCountMoney = GachaManager.GetGachaAvailableCountMoney(GUIGachaMain.LastGachaList);
-		int num = 0;
+		int seriesMax = 0;
 		if (spfHasPoint != null)
 		{
 			spfHasPoint.text = userDataInfo.FriendPoint.ToString();
@@ -487,20 +487,20 @@ public class GUIGachaResult : GUIScreen
 			localPosition.x = 0f;
 			goHasPoint.transform.localPosition = localPosition;
 			// Caps a serial draw to the series maximum for this price type. For a price type other
-			// than 1 or 2, num stays 0, so the count is clamped to 0.
-			num = GUIGachaMain.POINT_GACHA_SERIES_MAX;
+			// than 1 or 2, seriesMax stays 0, so the count is clamped to 0.
+			seriesMax = GUIGachaMain.POINT_GACHA_SERIES_MAX;
 		}
 		else if (lastGachaList.PriceType == 1)
 		{
-			Vector3 localPosition2 = goHasStone.transform.localPosition;
-			localPosition2.x = 0f;
-			goHasStone.transform.localPosition = localPosition2;
-			num = GUIGachaMain.RARE_GACHA_SERIES_MAX;
+			Vector3 localPosition = goHasStone.transform.localPosition;
+			localPosition.x = 0f;
+			goHasStone.transform.localPosition = localPosition;
+			seriesMax = GUIGachaMain.RARE_GACHA_SERIES_MAX;
 		}
 		strEvent = lastGachaList.GachaDescription;
-		if (gachaAvailableCount > num)
+		if (gachaAvailableCount > seriesMax)
 		{
-			gachaAvailableCount = num;
+			gachaAvailableCount = seriesMax;
 		}
 		if (lastGachaList.PriceType == 2)
 		{
@@ -515,18 +515,18 @@ public class GUIGachaResult : GUIScreen
 			{
 				if (gachaAvailableCountMoney > 0)
 				{
-					Vector3 localPosition3 = tmBtnIDX0.localPosition;
-					localPosition3.x = 0f;
-					tmBtnIDX0.localPosition = localPosition3;
+					Vector3 buttonPosition = tmBtnIDX0.localPosition;
+					buttonPosition.x = 0f;
+					tmBtnIDX0.localPosition = buttonPosition;
 					spfBtnNormalNeedPoint.text = price.ToString();
 					Vector2 offset = new Vector2(0f, 0f);
 					spfBtnNormalEventText.offset = offset;
 				}
 				else
 				{
-					Vector3 localPosition4 = tmBtnIDX0.localPosition;
-					localPosition4.x = 0f;
-					tmBtnIDX0.localPosition = localPosition4;
+					Vector3 buttonPosition = tmBtnIDX0.localPosition;
+					buttonPosition.x = 0f;
+					tmBtnIDX0.localPosition = buttonPosition;
 					spfBtnNormalNeedPoint.text = price.ToString();
 					if (gsfBtnNormal != null)
 					{
@@ -534,9 +534,9 @@ public class GUIGachaResult : GUIScreen
 					}
 					if (goBtnNormalDisable != null)
 					{
-						Vector3 localPosition5 = goBtnNormalDisable.transform.localPosition;
-						localPosition5.x = 0f;
-						goBtnNormalDisable.transform.localPosition = localPosition5;
+						Vector3 disabledPosition = goBtnNormalDisable.transform.localPosition;
+						disabledPosition.x = 0f;
+						goBtnNormalDisable.transform.localPosition = disabledPosition;
 					}
 					Ex2DUtil.ChangeSpriteExSprite(sprBtnNormal, "CommonUI01_btn_glay");
 					colBtnNormal.activeCollider = false;
@@ -544,16 +544,16 @@ public class GUIGachaResult : GUIScreen
 					// instead of following the disabled button.
 					if (stair_plus < 3)
 					{
-						Vector3 localPosition6 = tmBtnWORLD.localPosition;
+						Vector3 navPosition = tmBtnWORLD.localPosition;
 						// The navigation buttons go 140 below the button and 100 nearer the camera
 						// in z, so they draw over the disabled sprite.
-						localPosition6.y = tmBtnIDX0.localPosition.y - 140f;
-						localPosition6.z = tmBtnIDX0.localPosition.z - 100f;
-						tmBtnWORLD.localPosition = localPosition6;
-						localPosition6 = tmBtnTOP.localPosition;
-						localPosition6.y = tmBtnIDX0.localPosition.y - 140f;
-						localPosition6.z = tmBtnIDX0.localPosition.z - 100f;
-						tmBtnTOP.localPosition = localPosition6;
+						navPosition.y = tmBtnIDX0.localPosition.y - 140f;
+						navPosition.z = tmBtnIDX0.localPosition.z - 100f;
+						tmBtnWORLD.localPosition = navPosition;
+						navPosition = tmBtnTOP.localPosition;
+						navPosition.y = tmBtnIDX0.localPosition.y - 140f;
+						navPosition.z = tmBtnIDX0.localPosition.z - 100f;
+						tmBtnTOP.localPosition = navPosition;
 					}
 					Vector2 offset2 = new Vector2(0f, 0f - addEventOfs);
 					spfBtnNormalEventText.offset = offset2;
@@ -561,21 +561,21 @@ public class GUIGachaResult : GUIScreen
 			}
 			else if (gachaAvailableCount == 1)
 			{
-				Vector3 localPosition7 = tmBtnIDX0.localPosition;
-				localPosition7.x = 0f;
-				tmBtnIDX0.localPosition = localPosition7;
+				Vector3 buttonPosition = tmBtnIDX0.localPosition;
+				buttonPosition.x = 0f;
+				tmBtnIDX0.localPosition = buttonPosition;
 				spfBtnNormalNeedPoint.text = price.ToString();
 				Vector2 offset3 = new Vector2(0f, 0f);
 				spfBtnNormalEventText.offset = offset3;
 			}
 			else
 			{
-				Vector3 localPosition8 = tmBtnIDX0.localPosition;
-				localPosition8.x = -140f;
-				tmBtnIDX0.localPosition = localPosition8;
-				localPosition8 = tmBtnIDX1.localPosition;
-				localPosition8.x = 140f;
-				tmBtnIDX1.localPosition = localPosition8;
+				Vector3 buttonPosition = tmBtnIDX0.localPosition;
+				buttonPosition.x = -140f;
+				tmBtnIDX0.localPosition = buttonPosition;
+				buttonPosition = tmBtnIDX1.localPosition;
+				buttonPosition.x = 140f;
+				tmBtnIDX1.localPosition = buttonPosition;
 				spfBtnNormalNeedPoint.text = price.ToString();
 				spfBtnNormalAvalableNumS.text = gachaAvailableCount + "連続";
 				spfBtnNormalNeedPointS.text = (gachaAvailableCount * price).ToString();
@@ -595,18 +595,18 @@ public class GUIGachaResult : GUIScreen
 			{
 				if (gachaAvailableCountMoney > 0)
 				{
-					Vector3 localPosition9 = tmBtnIDX2.localPosition;
-					localPosition9.x = 0f;
-					tmBtnIDX2.localPosition = localPosition9;
+					Vector3 buttonPosition = tmBtnIDX2.localPosition;
+					buttonPosition.x = 0f;
+					tmBtnIDX2.localPosition = buttonPosition;
 					spfBtnRareNeedStone.text = price.ToString();
 					Vector2 offset5 = new Vector2(0f, 0f);
 					spfBtnRareEventText.offset = offset5;
 				}
 				else
 				{
-					Vector3 localPosition10 = tmBtnIDX2.localPosition;
-					localPosition10.x = 0f;
-					tmBtnIDX2.localPosition = localPosition10;
+					Vector3 buttonPosition = tmBtnIDX2.localPosition;
+					buttonPosition.x = 0f;
+					tmBtnIDX2.localPosition = buttonPosition;
 					spfBtnRareNeedStone.text = price.ToString();
 					if (gsfBtnRare != null)
 					{
@@ -614,22 +614,22 @@ public class GUIGachaResult : GUIScreen
 					}
 					if (goBtnRareDisable != null)
 					{
-						Vector3 localPosition11 = goBtnRareDisable.transform.localPosition;
-						localPosition11.x = 0f;
-						goBtnRareDisable.transform.localPosition = localPosition11;
+						Vector3 disabledPosition = goBtnRareDisable.transform.localPosition;
+						disabledPosition.x = 0f;
+						goBtnRareDisable.transform.localPosition = disabledPosition;
 					}
 					Ex2DUtil.ChangeSpriteExSprite(sprBtnRare, "CommonUI01_btn_glay");
 					colBtnRare.activeCollider = false;
 					if (stair_plus < 3)
 					{
-						Vector3 localPosition12 = tmBtnWORLD.localPosition;
-						localPosition12.y = tmBtnIDX2.localPosition.y - 140f;
-						localPosition12.z = tmBtnIDX2.localPosition.z - 100f;
-						tmBtnWORLD.localPosition = localPosition12;
-						localPosition12 = tmBtnTOP.localPosition;
-						localPosition12.y = tmBtnIDX2.localPosition.y - 140f;
-						localPosition12.z = tmBtnIDX2.localPosition.z - 100f;
-						tmBtnTOP.localPosition = localPosition12;
+						Vector3 navPosition = tmBtnWORLD.localPosition;
+						navPosition.y = tmBtnIDX2.localPosition.y - 140f;
+						navPosition.z = tmBtnIDX2.localPosition.z - 100f;
+						tmBtnWORLD.localPosition = navPosition;
+						navPosition = tmBtnTOP.localPosition;
+						navPosition.y = tmBtnIDX2.localPosition.y - 140f;
+						navPosition.z = tmBtnIDX2.localPosition.z - 100f;
+						tmBtnTOP.localPosition = navPosition;
 					}
 					Vector2 offset6 = new Vector2(0f, 0f - addEventOfs);
 					spfBtnRareEventText.offset = offset6;
@@ -637,21 +637,21 @@ public class GUIGachaResult : GUIScreen
 			}
 			else if (gachaAvailableCount == 1)
 			{
-				Vector3 localPosition13 = tmBtnIDX2.localPosition;
-				localPosition13.x = 0f;
-				tmBtnIDX2.localPosition = localPosition13;
+				Vector3 buttonPosition = tmBtnIDX2.localPosition;
+				buttonPosition.x = 0f;
+				tmBtnIDX2.localPosition = buttonPosition;
 				spfBtnRareNeedStone.text = price.ToString();
 				Vector2 offset7 = new Vector2(0f, 0f);
 				spfBtnRareEventText.offset = offset7;
 			}
 			else
 			{
-				Vector3 localPosition14 = tmBtnIDX2.localPosition;
-				localPosition14.x = -140f;
-				tmBtnIDX2.localPosition = localPosition14;
-				localPosition14 = tmBtnIDX3.localPosition;
-				localPosition14.x = 140f;
-				tmBtnIDX3.localPosition = localPosition14;
+				Vector3 buttonPosition = tmBtnIDX2.localPosition;
+				buttonPosition.x = -140f;
+				tmBtnIDX2.localPosition = buttonPosition;
+				buttonPosition = tmBtnIDX3.localPosition;
+				buttonPosition.x = 140f;
+				tmBtnIDX3.localPosition = buttonPosition;
 				spfBtnRareNeedStone.text = price.ToString();
 				spfBtnRareAvalableNumS.text = gachaAvailableCount + "連続";
 				spfBtnRareNeedStoneS.text = (gachaAvailableCount * price).ToString();
@@ -732,41 +732,41 @@ public class GUIGachaResult : GUIScreen
 	private void gachaPlaySuccess()
 	{
 		Singleton<MonsterManager>.Instance.setMonsterManagerData();
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
-		List<int> list3 = new List<int>();
+		List<int> monsterIDs = new List<int>();
+		List<int> monsterRares = new List<int>();
+		List<int> rareDouble = new List<int>();
 		GUIScreenAnimation.rareExtra = false;
 		for (int i = 0; i < masterDataManager.Instance.gachaData.gachaResults.Length; i++)
 		{
-			bool flag = false;
+			bool isRareDouble = false;
 			for (int j = 0; j < masterDataManager.Instance.gachaData.gachaResults[i].GachaResultItems.Length; j++)
 			{
 				Debug.Log("GACHA[" + i + "][" + j + "]" + masterDataManager.Instance.gachaData.gachaResults[i].GachaResultItems[j].UserMonsterId);
 				Debug.Log("GACHA[" + i + "][" + j + "]" + masterDataManager.Instance.gachaData.gachaResults[i].GachaResultItems[j].MonsterMasterId);
 				if (j > 0)
 				{
-					flag = true;
+					isRareDouble = true;
 				}
 				if (j == 0)
 				{
 					int monsterMasterId = masterDataManager.Instance.gachaData.gachaResults[i].GachaResultItems[j].MonsterMasterId;
-					list.Add(monsterMasterId);
+					monsterIDs.Add(monsterMasterId);
 					int rarity = MonsterManager.GetMonsterParamByMID(monsterMasterId).rarity;
-					list2.Add(rarity);
+					monsterRares.Add(rarity);
 				}
 			}
-			if (flag)
+			if (isRareDouble)
 			{
-				list3.Add(1);
+				rareDouble.Add(1);
 			}
 			else
 			{
-				list3.Add(0);
+				rareDouble.Add(0);
 			}
 		}
-		GUIScreenAnimation.monsterIDs = list;
-		GUIScreenAnimation.monsterRares = list2;
-		GUIScreenAnimation.rareDouble = list3;
+		GUIScreenAnimation.monsterIDs = monsterIDs;
+		GUIScreenAnimation.monsterRares = monsterRares;
+		GUIScreenAnimation.rareDouble = rareDouble;
 		// Normal draws use the normal animation, and the rare, world and event categories share
 		// the rare animation. Any other category requests no screen.
 		switch ((GachaData.GACHA_CATEGORY)GUIGachaMain.LastGachaList.GachaCategory)
