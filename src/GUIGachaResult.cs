@@ -113,38 +113,38 @@ public class GUIGachaResult : GUIScreen
 		base.Awake();
 		foreach (Transform child in base.transform)
 		{
-			if (((UnityEngine.Object)child).name == "ResultBase")
+			if (child.name == "ResultBase")
 			{
 				goResultBase = child.gameObject;
 				foreach (Transform baseChild in child)
 				{
-					if (((UnityEngine.Object)baseChild).name == "HasPoint")
+					if (baseChild.name == "HasPoint")
 					{
 						goHasPoint = baseChild.gameObject;
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_POINT")
+							if (partChild.name == "NUM_POINT")
 							{
 								spfHasPoint = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "HasStone")
+					if (baseChild.name == "HasStone")
 					{
 						goHasStone = baseChild.gameObject;
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_STONE")
+							if (partChild.name == "NUM_STONE")
 							{
 								spfHasStone = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "RESULT_WIN")
+					if (baseChild.name == "RESULT_WIN")
 					{
 						goResultWin = baseChild.gameObject;
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_IDX0")
+					if (baseChild.name == "BTN_IDX0")
 					{
 						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
 						if (buttonCollider != null)
@@ -166,29 +166,29 @@ public class GUIGachaResult : GUIScreen
 						}
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
+							if (partChild.name == "NUM_TEXT")
 							{
 								spfBtnNormalNeedPoint = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "EVENT_TEXT")
+							if (partChild.name == "EVENT_TEXT")
 							{
 								spfBtnNormalEventText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "DISABLE_TEXT")
+							if (partChild.name == "DISABLE_TEXT")
 							{
 								spfBtnNormalDisableText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "SPR_DIS")
+							if (partChild.name == "SPR_DIS")
 							{
 								goBtnNormalDisable = partChild.gameObject;
 							}
-							if (((UnityEngine.Object)partChild).name == "btnText")
+							if (partChild.name == "btnText")
 							{
 								gsfBtnNormal = partChild.gameObject.GetComponent<GameStringsFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_IDX1")
+					if (baseChild.name == "BTN_IDX1")
 					{
 						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
 						if (buttonCollider != null)
@@ -205,17 +205,17 @@ public class GUIGachaResult : GUIScreen
 						goBtnNormalS = baseChild.gameObject;
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
+							if (partChild.name == "NUM_TEXT")
 							{
 								spfBtnNormalNeedPointS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "NUM_AVALABLE")
+							if (partChild.name == "NUM_AVALABLE")
 							{
 								spfBtnNormalAvalableNumS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_IDX2")
+					if (baseChild.name == "BTN_IDX2")
 					{
 						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
 						if (buttonCollider != null)
@@ -237,29 +237,29 @@ public class GUIGachaResult : GUIScreen
 						}
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
+							if (partChild.name == "NUM_TEXT")
 							{
 								spfBtnRareNeedStone = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "DISABLE_TEXT")
+							if (partChild.name == "DISABLE_TEXT")
 							{
 								spfBtnRareDisableText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "EVENT_TEXT")
+							if (partChild.name == "EVENT_TEXT")
 							{
 								spfBtnRareEventText = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "SPR_DIS")
+							if (partChild.name == "SPR_DIS")
 							{
 								goBtnRareDisable = partChild.gameObject;
 							}
-							if (((UnityEngine.Object)partChild).name == "btnText")
+							if (partChild.name == "btnText")
 							{
 								gsfBtnRare = partChild.gameObject.GetComponent<GameStringsFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_IDX3")
+					if (baseChild.name == "BTN_IDX3")
 					{
 						GUICollider buttonCollider = baseChild.GetComponent<GUICollider>();
 						if (buttonCollider != null)
@@ -276,25 +276,25 @@ public class GUIGachaResult : GUIScreen
 						goBtnRareS = baseChild.gameObject;
 						foreach (Transform partChild in baseChild)
 						{
-							if (((UnityEngine.Object)partChild).name == "NUM_TEXT")
+							if (partChild.name == "NUM_TEXT")
 							{
 								spfBtnRareNeedStoneS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
-							if (((UnityEngine.Object)partChild).name == "NUM_AVALABLE")
+							if (partChild.name == "NUM_AVALABLE")
 							{
 								spfBtnRareAvalableNumS = partChild.gameObject.GetComponent<exSpriteFont>();
 							}
 						}
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_WORLD")
+					if (baseChild.name == "BTN_WORLD")
 					{
 						tmBtnWORLD = baseChild;
 					}
-					if (((UnityEngine.Object)baseChild).name == "BTN_TOP")
+					if (baseChild.name == "BTN_TOP")
 					{
 						tmBtnTOP = baseChild;
 					}
-					if (((UnityEngine.Object)baseChild).name == "TITLE_TEXT")
+					if (baseChild.name == "TITLE_TEXT")
 					{
 						goTitleText = baseChild.gameObject;
 						if (baseChild.gameObject != null)
@@ -331,7 +331,7 @@ public class GUIGachaResult : GUIScreen
 		}
 		// Extra height needed for the added rows. With 2 rows it is 110 and with 3 rows it is 220.
 		// Most elements below shift by half of this, because the panel grows about its centre.
-		addSize = MONSTER_SHOW_PITCH_Y * (float)stair_plus;
+		addSize = MONSTER_SHOW_PITCH_Y * stair_plus;
 		userData userDataInfo = masterDataManager.Instance.userDataInfo;
 		int price = GUIGachaMain.LastGachaList.Price;
 		int gachaAvailableCount = GachaManager.GetGachaAvailableCount(GUIGachaMain.LastGachaList);
@@ -519,8 +519,7 @@ public class GUIGachaResult : GUIScreen
 					buttonPosition.x = 0f;
 					tmBtnIDX0.localPosition = buttonPosition;
 					spfBtnNormalNeedPoint.text = price.ToString();
-					Vector2 offset = new Vector2(0f, 0f);
-					spfBtnNormalEventText.offset = offset;
+					spfBtnNormalEventText.offset = new Vector2(0f, 0f);
 				}
 				else
 				{
@@ -555,8 +554,7 @@ public class GUIGachaResult : GUIScreen
 						navPosition.z = tmBtnIDX0.localPosition.z - 100f;
 						tmBtnTOP.localPosition = navPosition;
 					}
-					Vector2 offset2 = new Vector2(0f, 0f - addEventOfs);
-					spfBtnNormalEventText.offset = offset2;
+					spfBtnNormalEventText.offset = new Vector2(0f, 0f - addEventOfs);
 				}
 			}
 			else if (gachaAvailableCount == 1)
@@ -565,8 +563,7 @@ public class GUIGachaResult : GUIScreen
 				buttonPosition.x = 0f;
 				tmBtnIDX0.localPosition = buttonPosition;
 				spfBtnNormalNeedPoint.text = price.ToString();
-				Vector2 offset3 = new Vector2(0f, 0f);
-				spfBtnNormalEventText.offset = offset3;
+				spfBtnNormalEventText.offset = new Vector2(0f, 0f);
 			}
 			else
 			{
@@ -581,8 +578,7 @@ public class GUIGachaResult : GUIScreen
 				spfBtnNormalNeedPointS.text = (gachaAvailableCount * price).ToString();
 				// The event caption is shifted 136 right so it sits centred between the two
 				// buttons.
-				Vector2 offset4 = new Vector2(136f, 0f);
-				spfBtnNormalEventText.offset = offset4;
+				spfBtnNormalEventText.offset = new Vector2(136f, 0f);
 			}
 		}
 		else if (lastGachaList.PriceType == 1)
@@ -599,8 +595,7 @@ public class GUIGachaResult : GUIScreen
 					buttonPosition.x = 0f;
 					tmBtnIDX2.localPosition = buttonPosition;
 					spfBtnRareNeedStone.text = price.ToString();
-					Vector2 offset5 = new Vector2(0f, 0f);
-					spfBtnRareEventText.offset = offset5;
+					spfBtnRareEventText.offset = new Vector2(0f, 0f);
 				}
 				else
 				{
@@ -631,8 +626,7 @@ public class GUIGachaResult : GUIScreen
 						navPosition.z = tmBtnIDX2.localPosition.z - 100f;
 						tmBtnTOP.localPosition = navPosition;
 					}
-					Vector2 offset6 = new Vector2(0f, 0f - addEventOfs);
-					spfBtnRareEventText.offset = offset6;
+					spfBtnRareEventText.offset = new Vector2(0f, 0f - addEventOfs);
 				}
 			}
 			else if (gachaAvailableCount == 1)
@@ -641,8 +635,7 @@ public class GUIGachaResult : GUIScreen
 				buttonPosition.x = 0f;
 				tmBtnIDX2.localPosition = buttonPosition;
 				spfBtnRareNeedStone.text = price.ToString();
-				Vector2 offset7 = new Vector2(0f, 0f);
-				spfBtnRareEventText.offset = offset7;
+				spfBtnRareEventText.offset = new Vector2(0f, 0f);
 			}
 			else
 			{
@@ -655,8 +648,7 @@ public class GUIGachaResult : GUIScreen
 				spfBtnRareNeedStone.text = price.ToString();
 				spfBtnRareAvalableNumS.text = gachaAvailableCount + "連続";
 				spfBtnRareNeedStoneS.text = (gachaAvailableCount * price).ToString();
-				Vector2 offset8 = new Vector2(136f, 0f);
-				spfBtnRareEventText.offset = offset8;
+				spfBtnRareEventText.offset = new Vector2(136f, 0f);
 			}
 		}
 		// This saves the clamped count for OnClickedSerial, which is static, so it is shared by
