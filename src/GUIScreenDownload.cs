@@ -238,14 +238,14 @@ public class GUIScreenDownload : GUIScreen
 		}
 		else
 		{
-			int num = Math.Abs(this.downloadCount * 100 / this.downloadMax);
-			bool flag2 = (double)Math.Abs((Time.time - this.startTime) / this.judgeTime) < (double)num;
+			int downloadPercent = Math.Abs(this.downloadCount * 100 / this.downloadMax);
+			bool flag2 = (double)Math.Abs((Time.time - this.startTime) / this.judgeTime) < (double)downloadPercent;
 			if (flag2)
 			{
 				this.ssgBar.SetNum(this.downloadMax, this.downloadCount);
 				this.ssgUpdateBar.SetNum(this.downloadMax, this.downloadCount);
-				this.gsfPercentage.text = num.ToString();
-				this.gsfUpdatePercentage.text = num.ToString();
+				this.gsfPercentage.text = downloadPercent.ToString();
+				this.gsfUpdatePercentage.text = downloadPercent.ToString();
 			}
 		}
 	}
@@ -436,12 +436,12 @@ public class GUIScreenDownload : GUIScreen
 	{
 		this.downloadList = new List<AssetBundleVersionInfo>();
 		Debug.Log("@@ StartAssetDownload");
-		foreach (string current in masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo.Keys)
+		foreach (string key in masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo.Keys)
 		{
-			bool flag = VersionDataMgr.CheckAssetBundleVersionInfoUpdated(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[current]);
+			bool flag = VersionDataMgr.CheckAssetBundleVersionInfoUpdated(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[key]);
 			if (flag)
 			{
-				this.downloadList.Add(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[current]);
+				this.downloadList.Add(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[key]);
 			}
 		}
 		this.downloadMax += this.downloadList.Count;
@@ -465,17 +465,17 @@ public class GUIScreenDownload : GUIScreen
 		}
 		else
 		{
-			List<Coroutine> list = new List<Coroutine>();
-			list.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.BIG, 0)));
+			List<Coroutine> routines = new List<Coroutine>();
+			routines.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.BIG, 0)));
 			for (int i = 0; i < this.DL_PARALLEL_COUNT_MIDDLE; i++)
 			{
-				list.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.MIDDLE, i)));
+				routines.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.MIDDLE, i)));
 			}
 			for (int j = 0; j < this.DL_PARALLEL_COUNT_SMALL; j++)
 			{
-				list.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.SMALL, j)));
+				routines.Add(base.StartCoroutine(this.ParallelDownloadCoroutine(GUIScreenDownload.DL_SIZE.SMALL, j)));
 			}
-			foreach (Coroutine routine in list)
+			foreach (Coroutine routine in routines)
 			{
 				yield return routine;
 			}
@@ -706,17 +706,17 @@ public class GUIScreenDownload : GUIScreen
                 });
                 for (int i = 0; i < loadFiles.Length; i++)
                 {
-                    UnityEngine.Object obj = www.assetBundle.Load(Path.GetFileName(loadFiles[i]));
-                    AssetManager.ErrorType error = AssetManager.Save(obj);
+                    UnityEngine.Object asset = www.assetBundle.Load(Path.GetFileName(loadFiles[i]));
+                    AssetManager.ErrorType error = AssetManager.Save(asset);
                     if (error != AssetManager.ErrorType.NONE)
                     {
                         UnityEngine.Debug.LogError("SaveError");
                         www.assetBundle.Unload(true);
-                        obj = null;
+                        asset = null;
                         this.ErrorDialog(error);
                         yield break;
                     }
-                    obj = null;
+                    asset = null;
                 }
                 www.assetBundle.Unload(true);
             }
