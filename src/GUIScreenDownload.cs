@@ -79,8 +79,7 @@ public class GUIScreenDownload : GUIScreen
 	{
 		base.OnDestroy();
 		GUIScreenDownload.instance = null;
-		bool isForceFirstDownload = APIAgent.Instance.IsForceFirstDownload;
-		if (!isForceFirstDownload)
+		if (!APIAgent.Instance.IsForceFirstDownload)
 		{
 			return;
 		}
@@ -101,13 +100,11 @@ public class GUIScreenDownload : GUIScreen
 		base.ShowGUI();
 		Debug.Log("DL_showGUI");
 		APIAgent.Instance.SetIndicatorOff(true);
-		bool isTutorial = masterDataManager.Instance.tutorialData.IsTutorial;
-		if (!isTutorial || masterDataManager.Instance.tutorialData.Step - 1 > 0)
+		if (!masterDataManager.Instance.tutorialData.IsTutorial || masterDataManager.Instance.tutorialData.Step - 1 > 0)
 		{
 			this.bUpdate = true;
 		}
-		bool isForceFirstDownload = APIAgent.Instance.IsForceFirstDownload;
-		if (isForceFirstDownload)
+		if (APIAgent.Instance.IsForceFirstDownload)
 		{
 			this.bUpdate = false;
 		}
@@ -167,8 +164,7 @@ public class GUIScreenDownload : GUIScreen
 				this.WhiteInObject.SendMessage("Play");
 			}
 		}
-		bool flag = masterDataManager.Instance.tutorialData.Step < 8;
-		if (flag)
+		if (masterDataManager.Instance.tutorialData.Step < 8)
 		{
 			if (this.UniverseObject != null)
 			{
@@ -216,8 +212,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void Update()
 	{
-		bool flag = this.nextscreen && this.count > 0;
-		if (flag)
+		if (this.nextscreen && this.count > 0)
 		{
 			Debug.Log("NextAction:end");
 			Singleton<MonsterManager>.Instance.setMonsterManagerData();
@@ -228,8 +223,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void UpdateBar()
 	{
-		bool flag = this.downloadMax == 0;
-		if (flag)
+		if (this.downloadMax == 0)
 		{
 			this.ssgBar.SetPercent(1f);
 			this.ssgUpdateBar.SetPercent(1f);
@@ -239,8 +233,7 @@ public class GUIScreenDownload : GUIScreen
 		else
 		{
 			int downloadPercent = Math.Abs(this.downloadCount * 100 / this.downloadMax);
-			bool flag2 = (double)Math.Abs((Time.time - this.startTime) / this.judgeTime) < (double)downloadPercent;
-			if (flag2)
+			if ((double)Math.Abs((Time.time - this.startTime) / this.judgeTime) < (double)downloadPercent)
 			{
 				this.ssgBar.SetNum(this.downloadMax, this.downloadCount);
 				this.ssgUpdateBar.SetNum(this.downloadMax, this.downloadCount);
@@ -256,8 +249,7 @@ public class GUIScreenDownload : GUIScreen
 		{
 			yield return new WaitForSeconds(this.judgeTime);
 			float percent = Math.Abs((Time.time - this.startTime) / this.judgeTime);
-			bool flag = this.downloadMax == 0 || (100f > percent && (float)Math.Abs(this.downloadCount * 100 / this.downloadMax) < percent);
-			if (flag)
+			if (this.downloadMax == 0 || (100f > percent && Math.Abs(this.downloadCount * 100 / this.downloadMax) < percent))
 			{
 				this.ssgBar.SetPercent(percent / 100f);
 				this.ssgUpdateBar.SetPercent(percent / 100f);
@@ -282,8 +274,7 @@ public class GUIScreenDownload : GUIScreen
 		}
 		yield return new WaitForSeconds(this.FadeOutFlashWait);
 		GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_WORLD_TITLE, false, false, 3);
-		bool flag = this.FlashObject != null;
-		if (flag)
+		if (this.FlashObject != null)
 		{
 			this.FlashObject.SetActive(true);
 		}
@@ -310,15 +301,11 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void NextAction()
 	{
-		bool isUseAssetBundle = APIAgent.Instance.IsUseAssetBundle;
-		if (isUseAssetBundle)
+		if (APIAgent.Instance.IsUseAssetBundle)
 		{
-			bool flag = !this.isCheckAssetBundleNum;
-			if (flag)
+			if (!this.isCheckAssetBundleNum)
 			{
-				bool flag2 = masterDataManager.Instance.userTemporary.CheckAssetBundleVersionError() || !VersionDataMgr.IsAssetBundleVersionInfoValid();
-				bool flag3 = flag2;
-				if (flag3)
+				if (masterDataManager.Instance.userTemporary.CheckAssetBundleVersionError() || !VersionDataMgr.IsAssetBundleVersionInfoValid())
 				{
 					GC.Collect();
 					this.userDataDownload = true;
@@ -327,9 +314,7 @@ public class GUIScreenDownload : GUIScreen
 					this.AccessForAssetBundleUpdate();
 					return;
 				}
-				bool flag4 = APIAgent.Instance.IsForceFirstDownload;
-				bool flag5 = flag4;
-				if (flag5)
+				if (APIAgent.Instance.IsForceFirstDownload)
 				{
 					GC.Collect();
 					this.userDataDownload = true;
@@ -340,14 +325,12 @@ public class GUIScreenDownload : GUIScreen
 				}
 			}
 		}
-		bool flag6 = VersionDataMgr.IsMasterDataUpdateNeeded();
-		if (flag6)
+		if (VersionDataMgr.IsMasterDataUpdateNeeded())
 		{
 			Debug.Log("@@@ IsMasterDataUpdateNeeded");
 			GC.Collect();
 			this.userDataDownload = true;
-			bool isOnline = APIAgent.Instance.IsOnline;
-			if (isOnline)
+			if (APIAgent.Instance.IsOnline)
 			{
 				VersionDataMgr.SetupReadMasterData();
 				this.downloadMax++;
@@ -361,13 +344,10 @@ public class GUIScreenDownload : GUIScreen
 			}
 			return;
 		}
-		bool isUseAssetBundle2 = APIAgent.Instance.IsUseAssetBundle;
-		if (isUseAssetBundle2)
+		if (APIAgent.Instance.IsUseAssetBundle)
 		{
 			Debug.Log("@@@ IsUseAssetBundle");
-			bool flag7 = masterDataManager.Instance.userTemporary.CheckAssetBundleVersionError() || !VersionDataMgr.IsAssetBundleVersionInfoValid();
-			bool flag8 = flag7;
-			if (flag8)
+			if (masterDataManager.Instance.userTemporary.CheckAssetBundleVersionError() || !VersionDataMgr.IsAssetBundleVersionInfoValid())
 			{
 				GC.Collect();
 				this.userDataDownload = true;
@@ -383,8 +363,7 @@ public class GUIScreenDownload : GUIScreen
 				return;
 			}
 		}
-		bool flag9 = this.userDataDownload || !masterDataManager.Instance.IsUserDataValid;
-		if (flag9)
+		if (this.userDataDownload || !masterDataManager.Instance.IsUserDataValid)
 		{
 			Debug.Log("NextAction:userData");
 			APIAgent.Instance.Access(500, this, "cbSuccessForStart", "cbErrorForStart", null, false, false);
@@ -396,8 +375,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void cbSuccessForMaster(UnityEngine.Object obj)
 	{
-		bool flag = VersionDataMgr.ReadMasterDataLoopForClient(obj, this, "cbSuccessForMaster", "cbErrorForMaster");
-		if (flag)
+		if (VersionDataMgr.ReadMasterDataLoopForClient(obj, this, "cbSuccessForMaster", "cbErrorForMaster"))
 		{
 			Util.DeleteITween(base.gameObject);
 			APIAgent.Instance.SetMasterDataConnect(true);
@@ -438,8 +416,7 @@ public class GUIScreenDownload : GUIScreen
 		Debug.Log("@@ StartAssetDownload");
 		foreach (string key in masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo.Keys)
 		{
-			bool flag = VersionDataMgr.CheckAssetBundleVersionInfoUpdated(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[key]);
-			if (flag)
+			if (VersionDataMgr.CheckAssetBundleVersionInfoUpdated(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[key]))
 			{
 				this.downloadList.Add(masterDataManager.Instance.userTemporary.m_oDictAssetBundleInfo[key]);
 			}
