@@ -83,14 +83,14 @@ public partial class GameBattle2 : MonoBehaviour
 		this.menuWindowUI = this.menuWindowGO.GetComponent<GUIGB2QuestMenuWindow>();
 		this.retireWindowUI = this.retireWindowGO.GetComponent<GUIGB2QuestRetireWindow>();
 		this.isInContinue = false;
-		GameObject gameObject = this.settingWindowPrefab.transform.FindChild("SoundObjParent").gameObject;
-		this.BgmOnButton = gameObject.transform.FindChild("BgmOnButton").gameObject;
-		this.BgmOffButton = gameObject.transform.FindChild("BgmOffButton").gameObject;
-		this.SeOnButton = gameObject.transform.FindChild("SeOnButton").gameObject;
-		this.SeOffButton = gameObject.transform.FindChild("SeOffButton").gameObject;
-		GameObject gameObject2 = this.settingWindowPrefab.transform.FindChild("PuzzleSpeedObjParent").gameObject;
-		this.PuzzleSpeedSwitch = gameObject2.transform.FindChild("PuzzleSpeedSwitch").gameObject;
-		this.PuzzleSpeedGuardCollider = gameObject2.transform.FindChild("GuardCollider").gameObject;
+		GameObject soundObjParent = this.settingWindowPrefab.transform.FindChild("SoundObjParent").gameObject;
+		this.BgmOnButton = soundObjParent.transform.FindChild("BgmOnButton").gameObject;
+		this.BgmOffButton = soundObjParent.transform.FindChild("BgmOffButton").gameObject;
+		this.SeOnButton = soundObjParent.transform.FindChild("SeOnButton").gameObject;
+		this.SeOffButton = soundObjParent.transform.FindChild("SeOffButton").gameObject;
+		GameObject puzzleSpeedObjParent = this.settingWindowPrefab.transform.FindChild("PuzzleSpeedObjParent").gameObject;
+		this.PuzzleSpeedSwitch = puzzleSpeedObjParent.transform.FindChild("PuzzleSpeedSwitch").gameObject;
+		this.PuzzleSpeedGuardCollider = puzzleSpeedObjParent.transform.FindChild("GuardCollider").gameObject;
 		this.BTU_MainTexture = this.bombToturialUI.transform.FindChild("BTU_MainTexture").GetComponent<UITexture>();
 		this.bombTotuButtonArray[0].button = this.bombToturialUI.transform.FindChild("BTU_LineButton").gameObject;
 		this.bombTotuButtonArray[0].label = this.bombTotuButtonArray[0].button.transform.FindChild("Label").GetComponent<UILabel>();
@@ -128,31 +128,31 @@ public partial class GameBattle2 : MonoBehaviour
 		this.pickUpBossTexFrame = this.pickUpBoss.transform.FindChild("PickUpBossTexFrame").gameObject;
 		for (int i = 0; i < 6; i++)
 		{
-			GameObject gameObject3 = this.shopUI.transform.FindChild("Item" + (i + 1)).gameObject;
-			this.shopGameObjArray[i].itemPriceText = gameObject3.transform.FindChild("ItemPriceText").gameObject;
+			GameObject shopItem = this.shopUI.transform.FindChild("Item" + (i + 1)).gameObject;
+			this.shopGameObjArray[i].itemPriceText = shopItem.transform.FindChild("ItemPriceText").gameObject;
 		}
-		GameObject gameObject4 = this.skillWindowPrefab.transform.FindChild("Status").gameObject;
-		this.SW_tribeIcon = gameObject4.transform.FindChild("SW_tribeIcon").gameObject;
-		this.SW_tribeName = gameObject4.transform.FindChild("SW_tribeName").gameObject;
-		this.SW_hpNum = gameObject4.transform.FindChild("SW_hpNum").gameObject;
-		this.SW_atkNum = gameObject4.transform.FindChild("SW_atkNum").gameObject;
-		this.SW_magicNum = gameObject4.transform.FindChild("SW_magicNum").gameObject;
-		this.SW_monsterName = gameObject4.transform.FindChild("SW_monsterName").gameObject;
-		this.SW_Attribute = gameObject4.transform.FindChild("SW_Attribute").gameObject;
-		this.SW_RareNumLabel = gameObject4.transform.FindChild("SW_RareNumLabel").gameObject;
-		this.SW_RareSprite = gameObject4.transform.FindChild("SW_RareSprite").gameObject;
-		this.SW_skillUnitTex = gameObject4.transform.FindChild("SW_SkillUnitTex").gameObject;
-		GameObject gameObject5 = this.skillWindowPrefab.transform.FindChild("SW_ActionSkillParent").gameObject;
-		this.SW_ActionSkillName = gameObject5.transform.FindChild("SW_ActionSkillName").gameObject;
-		this.SW_ActionSkillDescription = gameObject5.transform.FindChild("SW_ActionSkillDescription").GetComponent<GameStringsFont>();
-		GameObject gameObject6 = this.skillWindowPrefab.transform.FindChild("SW_AutoSkillParent").gameObject;
-		this.SW_AutoSkillName = gameObject6.transform.FindChild("SW_AutoSkillName").gameObject;
-		this.SW_AutoSkillDescription = gameObject6.transform.FindChild("SW_AutoSkillDescription").GetComponent<GameStringsFont>();
-		this.SW_AutoSkillButton = gameObject6.transform.FindChild("SW_AutoSkillButton").gameObject;
+		GameObject statusParent = this.skillWindowPrefab.transform.FindChild("Status").gameObject;
+		this.SW_tribeIcon = statusParent.transform.FindChild("SW_tribeIcon").gameObject;
+		this.SW_tribeName = statusParent.transform.FindChild("SW_tribeName").gameObject;
+		this.SW_hpNum = statusParent.transform.FindChild("SW_hpNum").gameObject;
+		this.SW_atkNum = statusParent.transform.FindChild("SW_atkNum").gameObject;
+		this.SW_magicNum = statusParent.transform.FindChild("SW_magicNum").gameObject;
+		this.SW_monsterName = statusParent.transform.FindChild("SW_monsterName").gameObject;
+		this.SW_Attribute = statusParent.transform.FindChild("SW_Attribute").gameObject;
+		this.SW_RareNumLabel = statusParent.transform.FindChild("SW_RareNumLabel").gameObject;
+		this.SW_RareSprite = statusParent.transform.FindChild("SW_RareSprite").gameObject;
+		this.SW_skillUnitTex = statusParent.transform.FindChild("SW_SkillUnitTex").gameObject;
+		GameObject actionSkillParent = this.skillWindowPrefab.transform.FindChild("SW_ActionSkillParent").gameObject;
+		this.SW_ActionSkillName = actionSkillParent.transform.FindChild("SW_ActionSkillName").gameObject;
+		this.SW_ActionSkillDescription = actionSkillParent.transform.FindChild("SW_ActionSkillDescription").GetComponent<GameStringsFont>();
+		GameObject autoSkillParent = this.skillWindowPrefab.transform.FindChild("SW_AutoSkillParent").gameObject;
+		this.SW_AutoSkillName = autoSkillParent.transform.FindChild("SW_AutoSkillName").gameObject;
+		this.SW_AutoSkillDescription = autoSkillParent.transform.FindChild("SW_AutoSkillDescription").GetComponent<GameStringsFont>();
+		this.SW_AutoSkillButton = autoSkillParent.transform.FindChild("SW_AutoSkillButton").gameObject;
 		this.SW_AutoSkillButtonBackground = this.SW_AutoSkillButton.transform.FindChild("SW_AutoSkillButtonBackground").gameObject.GetComponent<UISprite>();
-		GameObject gameObject7 = this.skillWindowPrefab.transform.FindChild("SW_PuzzleSkillParent").gameObject;
-		this.SW_PuzzleSkillName = gameObject7.transform.FindChild("SW_PuzzleSkillName").gameObject.GetComponent<UILabel>();
-		this.SW_PuzzleSkillDescription = gameObject7.transform.FindChild("SW_PuzzleSkillDescription").gameObject.GetComponent<GameStringsFont>();
+		GameObject puzzleSkillParent = this.skillWindowPrefab.transform.FindChild("SW_PuzzleSkillParent").gameObject;
+		this.SW_PuzzleSkillName = puzzleSkillParent.transform.FindChild("SW_PuzzleSkillName").gameObject.GetComponent<UILabel>();
+		this.SW_PuzzleSkillDescription = puzzleSkillParent.transform.FindChild("SW_PuzzleSkillDescription").gameObject.GetComponent<GameStringsFont>();
 		this.SW_buttonClose = this.skillWindowPrefab.transform.FindChild("buttonClose").gameObject;
 		this.SW_buttonUse = this.skillWindowPrefab.transform.FindChild("SW_ButtonUse").gameObject;
 		this.SW_buttonUseBackground = this.SW_buttonUse.transform.FindChild("SW_ButtonUseBackground").gameObject;
@@ -399,24 +399,24 @@ public partial class GameBattle2 : MonoBehaviour
 		this.tutorialEggType = new gb2Puzzle._PZL_TYPE[8][];
 		this.setBomMas = new gb2Puzzle._BOM_TYPE[8][];
 		this.shuffleCheck = new int[8][];
-		for (int num = 0; num < 8; num++)
+		for (int x = 0; x < 8; x++)
 		{
-			this.pzlMas[num] = new GameBattle2.PUZZLE_MAS[6];
-			this.checkPzlHor[num] = new bool[6];
-			this.checkPzlVar[num] = new bool[6];
-			this.checkPzlBom[num] = new bool[6];
-			this.checkMovePzl[num] = new bool[6];
-			this.checkPzlDeleteHor[num] = new bool[6];
-			this.checkPzlDeleteVar[num] = new bool[6];
-			this.checkPzlDeleteBom[num] = new bool[6];
-			this.checkBomUse[num] = new bool[6];
-			this.checkCreateBom[num] = new bool[6];
-			this.checkCreateBlock[num] = new bool[6];
-			this.setEggEffectColor[num] = new gb2Puzzle._PZL_TYPE[6];
-			this.keepBomSubColor[num] = new gb2Puzzle._PZL_TYPE[6];
-			this.tutorialEggType[num] = new gb2Puzzle._PZL_TYPE[6];
-			this.setBomMas[num] = new gb2Puzzle._BOM_TYPE[6];
-			this.shuffleCheck[num] = new int[6];
+			this.pzlMas[x] = new GameBattle2.PUZZLE_MAS[6];
+			this.checkPzlHor[x] = new bool[6];
+			this.checkPzlVar[x] = new bool[6];
+			this.checkPzlBom[x] = new bool[6];
+			this.checkMovePzl[x] = new bool[6];
+			this.checkPzlDeleteHor[x] = new bool[6];
+			this.checkPzlDeleteVar[x] = new bool[6];
+			this.checkPzlDeleteBom[x] = new bool[6];
+			this.checkBomUse[x] = new bool[6];
+			this.checkCreateBom[x] = new bool[6];
+			this.checkCreateBlock[x] = new bool[6];
+			this.setEggEffectColor[x] = new gb2Puzzle._PZL_TYPE[6];
+			this.keepBomSubColor[x] = new gb2Puzzle._PZL_TYPE[6];
+			this.tutorialEggType[x] = new gb2Puzzle._PZL_TYPE[6];
+			this.setBomMas[x] = new gb2Puzzle._BOM_TYPE[6];
+			this.shuffleCheck[x] = new int[6];
 		}
 		// An index of -1 on both axes means no cell is selected, now or in the previous step.
 		this.mSelectMas.indexX = -1;
@@ -436,71 +436,71 @@ public partial class GameBattle2 : MonoBehaviour
 		this.dropColorNum = 0;
 		// eggAppearRefreshLot is indexed using the length of eggAppearUp, so it must be at least
 		// as long.
-		for (int num2 = 0; num2 < this.eggAppearUp.Length; num2++)
+		for (int i = 0; i < this.eggAppearUp.Length; i++)
 		{
-			this.eggAppearUp[num2] = 0;
-			this.eggAppearRefreshLot[num2] = 100;
+			this.eggAppearUp[i] = 0;
+			this.eggAppearRefreshLot[i] = 100;
 		}
 		// checkPzlBom, checkCreateBom, checkCreateBlock and shuffleCheck are not reset here. They
 		// rely on the default values from their fresh allocation above.
-		for (int num3 = 0; num3 < 8; num3++)
+		for (int x = 0; x < 8; x++)
 		{
-			for (int num4 = 0; num4 < 6; num4++)
+			for (int y = 0; y < 6; y++)
 			{
 				// Cells sit 78 units apart from the start position. For example, column 3 and row
 				// 2 land at _MAS_START_XPOS + 234 and _MAS_START_YPOS + 156. A pzl value of -1
 				// marks a cell with no piece assigned yet.
-				this.pzlMas[num3][num4].x = GameBattle2._MAS_START_XPOS + 78 * num3;
-				this.pzlMas[num3][num4].y = GameBattle2._MAS_START_YPOS + 78 * num4;
-				this.pzlMas[num3][num4].pzl = -1;
-				this.pzlMas[num3][num4].selectNo = 0;
-				this.checkPzlHor[num3][num4] = false;
-				this.checkPzlVar[num3][num4] = false;
-				this.checkMovePzl[num3][num4] = false;
-				this.checkPzlDeleteHor[num3][num4] = false;
-				this.checkPzlDeleteVar[num3][num4] = false;
-				this.checkPzlDeleteBom[num3][num4] = false;
-				this.checkBomUse[num3][num4] = false;
-				this.setEggEffectColor[num3][num4] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
-				this.keepBomSubColor[num3][num4] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
-				this.tutorialEggType[num3][num4] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
-				this.setBomMas[num3][num4] = gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE;
+				this.pzlMas[x][y].x = GameBattle2._MAS_START_XPOS + 78 * x;
+				this.pzlMas[x][y].y = GameBattle2._MAS_START_YPOS + 78 * y;
+				this.pzlMas[x][y].pzl = -1;
+				this.pzlMas[x][y].selectNo = 0;
+				this.checkPzlHor[x][y] = false;
+				this.checkPzlVar[x][y] = false;
+				this.checkMovePzl[x][y] = false;
+				this.checkPzlDeleteHor[x][y] = false;
+				this.checkPzlDeleteVar[x][y] = false;
+				this.checkPzlDeleteBom[x][y] = false;
+				this.checkBomUse[x][y] = false;
+				this.setEggEffectColor[x][y] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
+				this.keepBomSubColor[x][y] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
+				this.tutorialEggType[x][y] = gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE;
+				this.setBomMas[x][y] = gb2Puzzle._BOM_TYPE._BOM_TYPE_NONE;
 			}
 		}
 		this.getExpNum = 0;
 		this.getCoinNum = 0;
 		this.getMonsterNum = 0;
 		this.getTradeItemNum = 0;
-		for (int num5 = 0; num5 < this.getMonsterIdArray.Length; num5++)
+		for (int i = 0; i < this.getMonsterIdArray.Length; i++)
 		{
-			this.getMonsterIdArray[num5] = 0;
+			this.getMonsterIdArray[i] = 0;
 		}
 		// The effect and particle objects are pooled: each is instantiated once here, hidden, and
 		// parented under puzzleDeleteEffectRoot for reuse during the battle.
-		for (int num6 = 0; num6 < this.effectData.Length; num6++)
+		for (int i = 0; i < this.effectData.Length; i++)
 		{
-			this.effectData[num6].effectObj = (GameObject)UnityEngine.Object.Instantiate(this.puzzleDeleteEffect);
-			this.effectData[num6].effectObj.SetActive(false);
-			this.effectData[num6].effectObj.transform.parent = this.puzzleDeleteEffectRoot.transform;
-			this.effectData[num6].effectState = GameBattle2._EFFECT_STATE._EFFECT_STATE_NONE;
+			this.effectData[i].effectObj = (GameObject)UnityEngine.Object.Instantiate(this.puzzleDeleteEffect);
+			this.effectData[i].effectObj.SetActive(false);
+			this.effectData[i].effectObj.transform.parent = this.puzzleDeleteEffectRoot.transform;
+			this.effectData[i].effectState = GameBattle2._EFFECT_STATE._EFFECT_STATE_NONE;
 		}
-		for (int num7 = 0; num7 < this.eggBreakParticleObj.Length; num7++)
+		for (int i = 0; i < this.eggBreakParticleObj.Length; i++)
 		{
-			this.eggBreakParticleObj[num7] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakParticlePrefab);
-			this.eggBreakParticleObj[num7].SetActive(false);
-			this.eggBreakParticleObj[num7].transform.parent = this.puzzleDeleteEffectRoot.transform;
+			this.eggBreakParticleObj[i] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakParticlePrefab);
+			this.eggBreakParticleObj[i].SetActive(false);
+			this.eggBreakParticleObj[i].transform.parent = this.puzzleDeleteEffectRoot.transform;
 		}
-		for (int num8 = 0; num8 < this.eggBreakRecoverParticleObj.Length; num8++)
+		for (int i = 0; i < this.eggBreakRecoverParticleObj.Length; i++)
 		{
-			this.eggBreakRecoverParticleObj[num8] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakRecoverParticlePrefab);
-			this.eggBreakRecoverParticleObj[num8].SetActive(false);
-			this.eggBreakRecoverParticleObj[num8].transform.parent = this.puzzleDeleteEffectRoot.transform;
+			this.eggBreakRecoverParticleObj[i] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakRecoverParticlePrefab);
+			this.eggBreakRecoverParticleObj[i].SetActive(false);
+			this.eggBreakRecoverParticleObj[i].transform.parent = this.puzzleDeleteEffectRoot.transform;
 		}
-		for (int num9 = 0; num9 < this.eggBreakAttackPlusParticleObj.Length; num9++)
+		for (int i = 0; i < this.eggBreakAttackPlusParticleObj.Length; i++)
 		{
-			this.eggBreakAttackPlusParticleObj[num9] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakAttackPlusParticlePrefab);
-			this.eggBreakAttackPlusParticleObj[num9].SetActive(false);
-			this.eggBreakAttackPlusParticleObj[num9].transform.parent = this.puzzleDeleteEffectRoot.transform;
+			this.eggBreakAttackPlusParticleObj[i] = (GameObject)UnityEngine.Object.Instantiate(this.eggBreakAttackPlusParticlePrefab);
+			this.eggBreakAttackPlusParticleObj[i].SetActive(false);
+			this.eggBreakAttackPlusParticleObj[i].transform.parent = this.puzzleDeleteEffectRoot.transform;
 		}
 		// Endless dungeons build the party and the player data through changeParty starting at
 		// party 0. Other modes set HP to full here: the current HP, the display count and the
@@ -533,10 +533,10 @@ public partial class GameBattle2 : MonoBehaviour
 		}
 		// The piece pool is filled before the board is laid out, since setInitPuzzle and the
 		// tutorial setup place pieces from it.
-		for (int num10 = 0; num10 < GameBattle2._PUZZLE_MAX; num10++)
+		for (int i = 0; i < GameBattle2._PUZZLE_MAX; i++)
 		{
-			this.pzl[num10] = new gb2Puzzle(this);
-			this.initPuzzle(num10);
+			this.pzl[i] = new gb2Puzzle(this);
+			this.initPuzzle(i);
 		}
 		// The tutorial uses scripted egg types instead of random generation. tutorialDropEggCount
 		// advances once before the initial board is laid and once after, so the next scripted drop
@@ -576,10 +576,10 @@ public partial class GameBattle2 : MonoBehaviour
 		// with stageNo + 2, which is 1 unless a forced win has moved stageNo.
 		this.stageNo = -1;
 		GameSoundManager.Instance.loadBattleSe();
-		int clientData = ClientDataMgr.GetClientData(ClientDataMgr.DATA_ID.OPTION_BGM);
-		this.OptButtonChange(this.BgmOnButton, this.BgmOffButton, ClientDataMgr.DATA_ID.OPTION_BGM, clientData);
-		int clientData2 = ClientDataMgr.GetClientData(ClientDataMgr.DATA_ID.OPTION_SE);
-		this.OptButtonChange(this.SeOnButton, this.SeOffButton, ClientDataMgr.DATA_ID.OPTION_SE, clientData2);
+		int bgmOption = ClientDataMgr.GetClientData(ClientDataMgr.DATA_ID.OPTION_BGM);
+		this.OptButtonChange(this.BgmOnButton, this.BgmOffButton, ClientDataMgr.DATA_ID.OPTION_BGM, bgmOption);
+		int seOption = ClientDataMgr.GetClientData(ClientDataMgr.DATA_ID.OPTION_SE);
+		this.OptButtonChange(this.SeOnButton, this.SeOffButton, ClientDataMgr.DATA_ID.OPTION_SE, seOption);
 		// Multiplay forces puzzle speed 2. Solo play applies the speed option through the button
 		// handler with "0".
 		if (this.m_IsMultiPlay)
@@ -599,19 +599,19 @@ public partial class GameBattle2 : MonoBehaviour
 			// FloorMax is converted to a zero-based index, so a quest with 5 floors gives stageNo
 			// 4.
 			this.stageNo = (int)(masterDataManager.Instance.battleData.battleInfo.FloorMax - 1);
-			for (int num11 = 0; num11 < masterDataManager.Instance.battleData.battleFloorLists.Length; num11++)
+			for (int i = 0; i < masterDataManager.Instance.battleData.battleFloorLists.Length; i++)
 			{
-				this.getExp(masterDataManager.Instance.battleData.battleFloorLists[num11].FloorExp);
+				this.getExp(masterDataManager.Instance.battleData.battleFloorLists[i].FloorExp);
 			}
-			for (int num12 = 0; num12 < masterDataManager.Instance.battleData.battleEnemyLists.Length; num12++)
+			for (int i = 0; i < masterDataManager.Instance.battleData.battleEnemyLists.Length; i++)
 			{
-				if (masterDataManager.Instance.battleData.battleEnemyLists[num12].DropMonsterId > 0)
+				if (masterDataManager.Instance.battleData.battleEnemyLists[i].DropMonsterId > 0)
 				{
-					this.getMonster(masterDataManager.Instance.battleData.battleEnemyLists[num12].DropMonsterId);
+					this.getMonster(masterDataManager.Instance.battleData.battleEnemyLists[i].DropMonsterId);
 				}
-				if (masterDataManager.Instance.battleData.battleEnemyLists[num12].DropGold > 0)
+				if (masterDataManager.Instance.battleData.battleEnemyLists[i].DropGold > 0)
 				{
-					this.getCoin(masterDataManager.Instance.battleData.battleEnemyLists[num12].DropGold);
+					this.getCoin(masterDataManager.Instance.battleData.battleEnemyLists[i].DropGold);
 				}
 			}
 		}
@@ -635,14 +635,14 @@ public partial class GameBattle2 : MonoBehaviour
 		this.resultLogPlayerDamage = 0;
 		this.resultLogPlayerRecover = 0;
 		this.resultLogEnemyDamageRecover = 0;
-		for (int num13 = 0; num13 < this.scoreBomNum.Length; num13++)
+		for (int i = 0; i < this.scoreBomNum.Length; i++)
 		{
-			this.scoreBomNum[num13] = 0;
+			this.scoreBomNum[i] = 0;
 		}
 		this.eggDeleteMaxNum = 0;
-		for (int num14 = 0; num14 < this.turnDeleteEggNum.Length; num14++)
+		for (int i = 0; i < this.turnDeleteEggNum.Length; i++)
 		{
-			this.turnDeleteEggNum[num14] = 0;
+			this.turnDeleteEggNum[i] = 0;
 		}
 		this.maxEggDeleteScore = 0;
 		this.attackDamageScore = 0;
