@@ -179,7 +179,7 @@ public partial class GameBattle2 : MonoBehaviour
 			Util.SetLocalY(this.eggPanel.transform, -960f);
 			this.guiTutorialQuestResult.tutorialLineBombWinParent = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/Tutorial/TutorialLineBombWinParent"));
 			this.guiTutorialQuestResult.tutorialLineBombWinParent.transform.parent = this.gamePanel2.transform;
-			this.guiTutorialQuestResult.tutorialLineBombWinParent.transform.localPosition = new Vector3(80f, (float)GameBattle2._ENEMY_LARGE_SIZE, 0f);
+			this.guiTutorialQuestResult.tutorialLineBombWinParent.transform.localPosition = new Vector3(80f, GameBattle2._ENEMY_LARGE_SIZE, 0f);
 			this.guiTutorialQuestResult.tutorialLineBombWinParent.SetActive(false);
 			this.guiTutorialQuestResult.longTapIcon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/Tutorial/LongTapIconParent"));
 			this.guiTutorialQuestResult.longTapIcon.transform.parent = this.gamePanel2.transform;
@@ -598,7 +598,7 @@ public partial class GameBattle2 : MonoBehaviour
 			this.resultState = GameBattle2._RESULT_STATE._RESULT_STATE_WIN;
 			// FloorMax is converted to a zero-based index, so a quest with 5 floors gives stageNo
 			// 4.
-			this.stageNo = (int)(masterDataManager.Instance.battleData.battleInfo.FloorMax - 1);
+			this.stageNo = masterDataManager.Instance.battleData.battleInfo.FloorMax - 1;
 			for (int i = 0; i < masterDataManager.Instance.battleData.battleFloorLists.Length; i++)
 			{
 				this.getExp(masterDataManager.Instance.battleData.battleFloorLists[i].FloorExp);
