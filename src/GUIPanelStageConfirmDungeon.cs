@@ -625,16 +625,16 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 						// Old material icons are destroyed before new ones are built, so a
 						// repeated refresh does not stack icons. Destroy takes effect at the end
 						// of the frame, after this loop.
-						foreach (Transform transform in this.materialMonsterOffSet.transform)
+						foreach (Transform child in this.materialMonsterOffSet.transform)
 						{
-							UnityEngine.Object.Destroy(transform.gameObject);
+							UnityEngine.Object.Destroy(child.gameObject);
 						}
 					}
 					else
 					{
-						foreach (Transform transform2 in this.materialMonsterOffSet_w.transform)
+						foreach (Transform child in this.materialMonsterOffSet_w.transform)
 						{
-							UnityEngine.Object.Destroy(transform2.gameObject);
+							UnityEngine.Object.Destroy(child.gameObject);
 						}
 					}
 					for (int m = 0; m < evolutionInfoForDunngeon.MaterialItems.Length; m++)
@@ -749,17 +749,17 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 					float eggPosXE = this.EggSpr_e[0].gameObject.transform.localPosition.x;
 					exSpriteFont monsterTextFontE = this.monstertext_e.GetComponent<exSpriteFont>();
 					int attributeNum = 0;
-					string text = string.Empty;
-					string str = this._stageData.DungeonDescription;
-					Debug.Log("description_str : " + str);
+					string adjustedDescription = string.Empty;
+					string description = this._stageData.DungeonDescription;
+					Debug.Log("description_str : " + description);
 					// The helper returns display text and an attribute number through out. Zero
 					// means no egg is shown, and the text is shifted one 40-unit slot instead.
-					text = Misc.AdjusDescriptionForMonsterAttribute(str, out attributeNum);
+					adjustedDescription = Misc.AdjusDescriptionForMonsterAttribute(description, out attributeNum);
 					Debug.Log("attribute_id : " + attributeNum);
-					Debug.Log("monster_str : " + text);
+					Debug.Log("monster_str : " + adjustedDescription);
 					if (monsterTextFontE != null)
 					{
-						monsterTextFontE.text = text;
+						monsterTextFontE.text = adjustedDescription;
 					}
 					if (attributeNum != 0)
 					{
@@ -798,15 +798,15 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 			this.battle.GetComponent<exSpriteFont>().text = this._stageData.BattleNum.ToString();
 			this.Difficulty_s.text = this._stageData.Level;
 			int dropPercent = 0;
-			string text2 = string.Empty;
-			string str2 = this._stageData.DungeonDescription;
-			Debug.Log("description_str : " + str2);
+			string adjustedDescription = string.Empty;
+			string description = this._stageData.DungeonDescription;
+			Debug.Log("description_str : " + description);
 			// Here the out value is read as a drop percentage. Only exactly 100 shows the drop
 			// icon.
-			text2 = Misc.AdjusDescriptionForMonsterAttribute(str2, out dropPercent);
+			adjustedDescription = Misc.AdjusDescriptionForMonsterAttribute(description, out dropPercent);
 			Debug.Log("per_num : " + dropPercent);
-			Debug.Log("per_str : " + text2);
-			this.Drop_s.text = text2;
+			Debug.Log("per_str : " + adjustedDescription);
+			this.Drop_s.text = adjustedDescription;
 			this.DropIcon_s.SetActive(false);
 			if (dropPercent == 100)
 			{
@@ -883,28 +883,28 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 			this.useFont = GUIPanelStageConfirmDungeon.USE_FONT.LIMIT;
 			if (this.useFont != this._useFont)
 			{
-				List<exSpriteFont> list = new List<exSpriteFont>();
+				List<exSpriteFont> activeLabels = new List<exSpriteFont>();
 				if (this.Life_Now_s.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_s);
+					activeLabels.Add(this.Life_Now_s);
 				}
 				if (this.Life_Now_n.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_n);
+					activeLabels.Add(this.Life_Now_n);
 				}
 				if (this.Life_Now_eve.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_eve);
+					activeLabels.Add(this.Life_Now_eve);
 				}
 				if (this.Life_Now_w.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_w);
+					activeLabels.Add(this.Life_Now_w);
 				}
 				if (this.Life_Now_e.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_e);
+					activeLabels.Add(this.Life_Now_e);
 				}
-				foreach (exSpriteFont font in list)
+				foreach (exSpriteFont font in activeLabels)
 				{
 					font.botColor = Color.green;
 					font.topColor = Color.green;
@@ -916,31 +916,31 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 			this.useFont = GUIPanelStageConfirmDungeon.USE_FONT.DEFAULT;
 			if (this.useFont != this._useFont)
 			{
-				List<exSpriteFont> list2 = new List<exSpriteFont>();
+				List<exSpriteFont> activeLabels = new List<exSpriteFont>();
 				if (this.Life_Now_s.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_s);
+					activeLabels.Add(this.Life_Now_s);
 				}
 				if (this.Life_Now_n.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_n);
+					activeLabels.Add(this.Life_Now_n);
 				}
 				if (this.Life_Now_eve.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_eve);
+					activeLabels.Add(this.Life_Now_eve);
 				}
 				if (this.Life_Now_w.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_w);
+					activeLabels.Add(this.Life_Now_w);
 				}
 				if (this.Life_Now_e.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_e);
+					activeLabels.Add(this.Life_Now_e);
 				}
-				foreach (exSpriteFont font2 in list2)
+				foreach (exSpriteFont font in activeLabels)
 				{
-					font2.botColor = Color.white;
-					font2.topColor = Color.white;
+					font.botColor = Color.white;
+					font.topColor = Color.white;
 				}
 			}
 		}
@@ -1087,13 +1087,13 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 	/// </summary>
 	protected void SetChildText(string child_id, string text)
 	{
-		Transform transform = base.transform.Find(child_id);
-		if (transform)
+		Transform child = base.transform.Find(child_id);
+		if (child)
 		{
-			exSpriteFont component = transform.gameObject.GetComponent<exSpriteFont>();
-			if (component)
+			exSpriteFont font = child.gameObject.GetComponent<exSpriteFont>();
+			if (font)
 			{
-				component.text = text;
+				font.text = text;
 			}
 		}
 	}
