@@ -441,33 +441,21 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 				if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.NORMAL)
 				{
 					this.Normal.SetActive(true);
-					exSpriteFont lifeFont = this.LIFE;
-					int value = this._stageData.Stamina;
-					lifeFont.text = value.ToString();
-					exSpriteFont battleFont = this.BATTLE;
-					value = this._stageData.BattleNum;
-					battleFont.text = value.ToString();
+					this.LIFE.text = this._stageData.Stamina.ToString();
+					this.BATTLE.text = this._stageData.BattleNum.ToString();
 					this.Star_Clear.text = worldDungeonMasterData.ClearBorderTurn + "ターン以内にクリア";
 				}
 				else if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.EVENT)
 				{
 					this.Event.SetActive(true);
-					exSpriteFont life2_eve = this.Life2_eve;
-					int value = this._stageData.Stamina;
-					life2_eve.text = value.ToString();
-					exSpriteFont battle2_eve = this.Battle2_eve;
-					value = this._stageData.BattleNum;
-					battle2_eve.text = value.ToString();
+					this.Life2_eve.text = this._stageData.Stamina.ToString();
+					this.Battle2_eve.text = this._stageData.BattleNum.ToString();
 				}
 				else
 				{
 					this.Week.SetActive(true);
-					exSpriteFont life2_w = this.Life2_w;
-					int value = this._stageData.Stamina;
-					life2_w.text = value.ToString();
-					exSpriteFont battle2_w = this.Battle2_w;
-					value = this._stageData.BattleNum;
-					battle2_w.text = value.ToString();
+					this.Life2_w.text = this._stageData.Stamina.ToString();
+					this.Battle2_w.text = this._stageData.BattleNum.ToString();
 					this.Star_Clear_w.text = worldDungeonMasterData.ClearBorderTurn + "ターン以内にクリア";
 				}
 				// This stops any advent timer left from an earlier advent stage shown in this
@@ -665,7 +653,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 							// Icons are laid out 85 units apart by their index in MaterialItems.
 							// An item with MonsterMasterId 0 is skipped but still leaves its slot
 							// empty.
-							Util.SetLocalX(monsterData.MonsterPrefab.transform, (float)(m * 85));
+							Util.SetLocalX(monsterData.MonsterPrefab.transform, m * 85);
 							monsterData.MonsterPrefab.GetComponent<GUIListPartMonster>().disableInformation = true;
 							// This copies the loop index into a local for each item. Each touch
 							// handler then captures its own m, not the value the loop ends with.
@@ -875,8 +863,8 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 	/// </summary>
 	public void UpdateStamina()
 	{
-		float stamina = (float)masterDataManager.Instance.userDataInfo.Stamina;
-		float staminaMax = (float)masterDataManager.Instance.userDataInfo.StaminaMax;
+		float stamina = masterDataManager.Instance.userDataInfo.Stamina;
+		float staminaMax = masterDataManager.Instance.userDataInfo.StaminaMax;
 		// Stamina above the maximum is shown in green. A value equal to the maximum stays white.
 		if (stamina > staminaMax)
 		{
