@@ -441,33 +441,21 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 				if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.NORMAL)
 				{
 					this.Normal.SetActive(true);
-					exSpriteFont lifeFont = this.LIFE;
-					int value = this._stageData.Stamina;
-					lifeFont.text = value.ToString();
-					exSpriteFont battleFont = this.BATTLE;
-					value = this._stageData.BattleNum;
-					battleFont.text = value.ToString();
+					this.LIFE.text = this._stageData.Stamina.ToString();
+					this.BATTLE.text = this._stageData.BattleNum.ToString();
 					this.Star_Clear.text = worldDungeonMasterData.ClearBorderTurn + "ターン以内にクリア";
 				}
 				else if (GUIScreenStageCommon.isNormalSS == GUIScreenStageCommon.STAGE_SELECT_TYPE.EVENT)
 				{
 					this.Event.SetActive(true);
-					exSpriteFont life2_eve = this.Life2_eve;
-					int value = this._stageData.Stamina;
-					life2_eve.text = value.ToString();
-					exSpriteFont battle2_eve = this.Battle2_eve;
-					value = this._stageData.BattleNum;
-					battle2_eve.text = value.ToString();
+					this.Life2_eve.text = this._stageData.Stamina.ToString();
+					this.Battle2_eve.text = this._stageData.BattleNum.ToString();
 				}
 				else
 				{
 					this.Week.SetActive(true);
-					exSpriteFont life2_w = this.Life2_w;
-					int value = this._stageData.Stamina;
-					life2_w.text = value.ToString();
-					exSpriteFont battle2_w = this.Battle2_w;
-					value = this._stageData.BattleNum;
-					battle2_w.text = value.ToString();
+					this.Life2_w.text = this._stageData.Stamina.ToString();
+					this.Battle2_w.text = this._stageData.BattleNum.ToString();
 					this.Star_Clear_w.text = worldDungeonMasterData.ClearBorderTurn + "ターン以内にクリア";
 				}
 				// This stops any advent timer left from an earlier advent stage shown in this
@@ -625,16 +613,16 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 						// Old material icons are destroyed before new ones are built, so a
 						// repeated refresh does not stack icons. Destroy takes effect at the end
 						// of the frame, after this loop.
-						foreach (Transform transform in this.materialMonsterOffSet.transform)
+						foreach (Transform child in this.materialMonsterOffSet.transform)
 						{
-							UnityEngine.Object.Destroy(transform.gameObject);
+							UnityEngine.Object.Destroy(child.gameObject);
 						}
 					}
 					else
 					{
-						foreach (Transform transform2 in this.materialMonsterOffSet_w.transform)
+						foreach (Transform child in this.materialMonsterOffSet_w.transform)
 						{
-							UnityEngine.Object.Destroy(transform2.gameObject);
+							UnityEngine.Object.Destroy(child.gameObject);
 						}
 					}
 					for (int m = 0; m < evolutionInfoForDunngeon.MaterialItems.Length; m++)
@@ -665,7 +653,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 							// Icons are laid out 85 units apart by their index in MaterialItems.
 							// An item with MonsterMasterId 0 is skipped but still leaves its slot
 							// empty.
-							Util.SetLocalX(monsterData.MonsterPrefab.transform, (float)(m * 85));
+							Util.SetLocalX(monsterData.MonsterPrefab.transform, m * 85);
 							monsterData.MonsterPrefab.GetComponent<GUIListPartMonster>().disableInformation = true;
 							// This copies the loop index into a local for each item. Each touch
 							// handler then captures its own m, not the value the loop ends with.
@@ -749,17 +737,17 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 					float eggPosXE = this.EggSpr_e[0].gameObject.transform.localPosition.x;
 					exSpriteFont monsterTextFontE = this.monstertext_e.GetComponent<exSpriteFont>();
 					int attributeNum = 0;
-					string text = string.Empty;
-					string str = this._stageData.DungeonDescription;
-					Debug.Log("description_str : " + str);
+					string adjustedDescription = string.Empty;
+					string description = this._stageData.DungeonDescription;
+					Debug.Log("description_str : " + description);
 					// The helper returns display text and an attribute number through out. Zero
 					// means no egg is shown, and the text is shifted one 40-unit slot instead.
-					text = Misc.AdjusDescriptionForMonsterAttribute(str, out attributeNum);
+					adjustedDescription = Misc.AdjusDescriptionForMonsterAttribute(description, out attributeNum);
 					Debug.Log("attribute_id : " + attributeNum);
-					Debug.Log("monster_str : " + text);
+					Debug.Log("monster_str : " + adjustedDescription);
 					if (monsterTextFontE != null)
 					{
-						monsterTextFontE.text = text;
+						monsterTextFontE.text = adjustedDescription;
 					}
 					if (attributeNum != 0)
 					{
@@ -798,15 +786,15 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 			this.battle.GetComponent<exSpriteFont>().text = this._stageData.BattleNum.ToString();
 			this.Difficulty_s.text = this._stageData.Level;
 			int dropPercent = 0;
-			string text2 = string.Empty;
-			string str2 = this._stageData.DungeonDescription;
-			Debug.Log("description_str : " + str2);
+			string adjustedDescription = string.Empty;
+			string description = this._stageData.DungeonDescription;
+			Debug.Log("description_str : " + description);
 			// Here the out value is read as a drop percentage. Only exactly 100 shows the drop
 			// icon.
-			text2 = Misc.AdjusDescriptionForMonsterAttribute(str2, out dropPercent);
+			adjustedDescription = Misc.AdjusDescriptionForMonsterAttribute(description, out dropPercent);
 			Debug.Log("per_num : " + dropPercent);
-			Debug.Log("per_str : " + text2);
-			this.Drop_s.text = text2;
+			Debug.Log("per_str : " + adjustedDescription);
+			this.Drop_s.text = adjustedDescription;
 			this.DropIcon_s.SetActive(false);
 			if (dropPercent == 100)
 			{
@@ -875,36 +863,36 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 	/// </summary>
 	public void UpdateStamina()
 	{
-		float stamina = (float)masterDataManager.Instance.userDataInfo.Stamina;
-		float staminaMax = (float)masterDataManager.Instance.userDataInfo.StaminaMax;
+		float stamina = masterDataManager.Instance.userDataInfo.Stamina;
+		float staminaMax = masterDataManager.Instance.userDataInfo.StaminaMax;
 		// Stamina above the maximum is shown in green. A value equal to the maximum stays white.
 		if (stamina > staminaMax)
 		{
 			this.useFont = GUIPanelStageConfirmDungeon.USE_FONT.LIMIT;
 			if (this.useFont != this._useFont)
 			{
-				List<exSpriteFont> list = new List<exSpriteFont>();
+				List<exSpriteFont> activeLabels = new List<exSpriteFont>();
 				if (this.Life_Now_s.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_s);
+					activeLabels.Add(this.Life_Now_s);
 				}
 				if (this.Life_Now_n.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_n);
+					activeLabels.Add(this.Life_Now_n);
 				}
 				if (this.Life_Now_eve.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_eve);
+					activeLabels.Add(this.Life_Now_eve);
 				}
 				if (this.Life_Now_w.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_w);
+					activeLabels.Add(this.Life_Now_w);
 				}
 				if (this.Life_Now_e.gameObject.activeSelf)
 				{
-					list.Add(this.Life_Now_e);
+					activeLabels.Add(this.Life_Now_e);
 				}
-				foreach (exSpriteFont font in list)
+				foreach (exSpriteFont font in activeLabels)
 				{
 					font.botColor = Color.green;
 					font.topColor = Color.green;
@@ -916,31 +904,31 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 			this.useFont = GUIPanelStageConfirmDungeon.USE_FONT.DEFAULT;
 			if (this.useFont != this._useFont)
 			{
-				List<exSpriteFont> list2 = new List<exSpriteFont>();
+				List<exSpriteFont> activeLabels = new List<exSpriteFont>();
 				if (this.Life_Now_s.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_s);
+					activeLabels.Add(this.Life_Now_s);
 				}
 				if (this.Life_Now_n.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_n);
+					activeLabels.Add(this.Life_Now_n);
 				}
 				if (this.Life_Now_eve.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_eve);
+					activeLabels.Add(this.Life_Now_eve);
 				}
 				if (this.Life_Now_w.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_w);
+					activeLabels.Add(this.Life_Now_w);
 				}
 				if (this.Life_Now_e.gameObject.activeSelf)
 				{
-					list2.Add(this.Life_Now_e);
+					activeLabels.Add(this.Life_Now_e);
 				}
-				foreach (exSpriteFont font2 in list2)
+				foreach (exSpriteFont font in activeLabels)
 				{
-					font2.botColor = Color.white;
-					font2.topColor = Color.white;
+					font.botColor = Color.white;
+					font.topColor = Color.white;
 				}
 			}
 		}
@@ -1087,13 +1075,13 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 	/// </summary>
 	protected void SetChildText(string child_id, string text)
 	{
-		Transform transform = base.transform.Find(child_id);
-		if (transform)
+		Transform child = base.transform.Find(child_id);
+		if (child)
 		{
-			exSpriteFont component = transform.gameObject.GetComponent<exSpriteFont>();
-			if (component)
+			exSpriteFont font = child.gameObject.GetComponent<exSpriteFont>();
+			if (font)
 			{
-				component.text = text;
+				font.text = text;
 			}
 		}
 	}
