@@ -440,9 +440,9 @@ public class WorldSelectMain : MonoBehaviour
         if (masterDataManager.Instance.tutorialData.IsTutorial)
         {
             this.rotateObj.transform.rotation = Quaternion.Euler(this.tutorialDefaultEarthRotate);
-            foreach (GameObject gameObject in this.worldButtonArray)
+            foreach (GameObject worldButton in this.worldButtonArray)
             {
-                gameObject.SetActive(false);
+                worldButton.SetActive(false);
             }
         }
         WorldSelectMain.m_IsSpecialLoginBonus = (masterDataManager.Instance.userEtcData.loginBonusSpecialItem.status == LoginBonusItem.STATUS.GET);
@@ -452,12 +452,12 @@ public class WorldSelectMain : MonoBehaviour
     private void StartFirstBegin()
     {
         int worldId = masterDataManager.Instance.worldQuestData.GetLatestWorldIdFromType(1);
-        int num = masterDataManager.Instance.getWorldIndexFromWorldId(worldId) - 1;
-        if (num < 0 || num >= this.TargetStartPoint.Length)
+        int startPointIndex = masterDataManager.Instance.getWorldIndexFromWorldId(worldId) - 1;
+        if (startPointIndex < 0 || startPointIndex >= this.TargetStartPoint.Length)
         {
-            num = 0;
+            startPointIndex = 0;
         }
-        this.rotateObj.transform.rotation = Quaternion.Euler(this.TargetStartPoint[num]);
+        this.rotateObj.transform.rotation = Quaternion.Euler(this.TargetStartPoint[startPointIndex]);
     }
 
     private void StartSecondBegin()
@@ -594,12 +594,12 @@ public class WorldSelectMain : MonoBehaviour
             // the globe on release.
             if (this.flickTime <= 0.3f)
             {
-                float num = this.deltaY * Time.deltaTime;
-                float num2 = -this.deltaX * Time.deltaTime;
+                float rotationX = this.deltaY * Time.deltaTime;
+                float rotationY = -this.deltaX * Time.deltaTime;
+                float angleSpeed = Mathf.Abs(rotationX) + Mathf.Abs(rotationY);
                 float num3 = 0f;
-                float num4 = Mathf.Abs(num) + Mathf.Abs(num2);
-                this.rotateObj.transform.Rotate(num, num2, num3, Space.World);
-                this.PlaySEEarthRotation(num4);
+                this.rotateObj.transform.Rotate(rotationX, rotationY, num3, Space.World);
+                this.PlaySEEarthRotation(angleSpeed);
 
                 // Each frame moves the flick velocity 1 unit toward zero. The globe stops once
                 // both axes fall inside (-1, 1), which prevents oscillation around zero.
@@ -628,12 +628,12 @@ public class WorldSelectMain : MonoBehaviour
                 }
                 // The star field shifts in proportion to the squared rotation step, then eases 25%
                 // toward it. The clamp below keeps it within plus or minus 2 units of the base.
-                float moveRate = Mathf.Sqrt(num * num + num2 * num2) * 0.05f;
-                Vector3 vector = this.SpaceObjTargetPosition;
+                float moveRate = Mathf.Sqrt(rotationX * rotationX + rotationY * rotationY) * 0.05f;
+                Vector3 lastTargetPosition = this.SpaceObjTargetPosition;
                 this.SpaceObjTargetPosition = this.SpaceObjBasePosition;
-                this.SpaceObjTargetPosition.x = this.SpaceObjTargetPosition.x + num2 * moveRate;
-                this.SpaceObjTargetPosition.y = this.SpaceObjTargetPosition.y + num * moveRate * -1f;
-                this.SpaceObjTargetPosition = Vector3.Lerp(vector, this.SpaceObjTargetPosition, 0.25f);
+                this.SpaceObjTargetPosition.x = this.SpaceObjTargetPosition.x + rotationY * moveRate;
+                this.SpaceObjTargetPosition.y = this.SpaceObjTargetPosition.y + rotationX * moveRate * -1f;
+                this.SpaceObjTargetPosition = Vector3.Lerp(lastTargetPosition, this.SpaceObjTargetPosition, 0.25f);
             }
             else
             {
@@ -657,9 +657,9 @@ public class WorldSelectMain : MonoBehaviour
                 this.UpdateCameraPosition(Time.deltaTime * this.TargetRotate_CamZSpeed, this.cameraPosZMin, this.cameraPosZMax);
                 // This ratio has no zero guard like the Lerp above has. It is clamped so the
                 // offset Lerp stays between base and target.
-                float num5 = this.TargetRotate_Time / this.TargetRotate_TimeMax;
-                num5 = Mathf.Clamp(num5, 0f, 1f);
-                this.TutorialEarthOffsetObject.transform.localPosition = Vector3.Lerp(this.TutorialEarthOffsetBase, this.TutorialEarthOffsetTarget, num5);
+                float rotateRate = this.TargetRotate_Time / this.TargetRotate_TimeMax;
+                rotateRate = Mathf.Clamp(rotateRate, 0f, 1f);
+                this.TutorialEarthOffsetObject.transform.localPosition = Vector3.Lerp(this.TutorialEarthOffsetBase, this.TutorialEarthOffsetTarget, rotateRate);
             }
             // The end check comes before the time advance, so the frame that first reaches TimeMax
             // still draws the final pose. EndEarthTargetRot then runs on the following frame.
@@ -693,11 +693,11 @@ public class WorldSelectMain : MonoBehaviour
             }
             targetPos.y = (targetPos.z - this.cameraPosZMin) * 0.08f;
             float zoomRate = this.TargetZoomTimeNow / this.zoom_cam_time * this.zoom_cam_pos_rate_exp;
-            float num6 = 0.25f * this.zoom_cam_y_width;
+            float parabolaWidth = 0.25f * this.zoom_cam_y_width;
             // This subtracts a parabola, w * r^2 - w * r with w = zoom_cam_y_width / 4, so Y dips
             // up to r = 1 and rises after it. With exp 2.2 and width 3, at t = half of
             // zoom_cam_time r = 1.1, giving 0.75 * 1.21 - 0.75 * 1.1 = 0.0825.
-            targetPos.y -= num6 * zoomRate * zoomRate - num6 * zoomRate;
+            targetPos.y -= parabolaWidth * zoomRate * zoomRate - parabolaWidth * zoomRate;
             Vector3 position = this.camera.transform.position;
             this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, targetPos, 0.25f);
 
@@ -730,11 +730,11 @@ public class WorldSelectMain : MonoBehaviour
             }
             // The reverse zoom takes Y from tan(t / time * PI + PI) negated. It starts at 0 and
             // grows without bound as t nears half of zoom_cam_time.
-            float num7 = Mathf.Tan(this.TargetZoomTimeNow / this.zoom_cam_time * 3.1415927f + 3.1415927f);
-            reverseTargetPos.y = num7 * -1 * 0.08f;
+            float reverseTan = Mathf.Tan(this.TargetZoomTimeNow / this.zoom_cam_time * 3.1415927f + 3.1415927f);
+            reverseTargetPos.y = reverseTan * -1 * 0.08f;
             float reverseZoomRate = this.TargetZoomTimeNow / this.zoom_cam_time * this.zoom_cam_pos_rate_exp;
-            float num8 = 0.25f * this.zoom_cam_y_width * -1;
-            reverseTargetPos.y -= num8 * reverseZoomRate * reverseZoomRate - num8 * reverseZoomRate;
+            float reverseParabolaWidth = 0.25f * this.zoom_cam_y_width * -1;
+            reverseTargetPos.y -= reverseParabolaWidth * reverseZoomRate * reverseZoomRate - reverseParabolaWidth * reverseZoomRate;
             Vector3 position2 = this.camera.transform.position;
             this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, reverseTargetPos, 0.25f);
             if (this.CloudOutScr.IsEnd())
@@ -754,12 +754,12 @@ public class WorldSelectMain : MonoBehaviour
         }
         else if (this.planet != null && this.planet.State == Planet._PLANET_STATE._ROTATION_FOR_TUTORIAL)
         {
-            float num9 = this.EarthAutoRotationForTutorialSpeed;
+            float autoRotationSpeed = this.EarthAutoRotationForTutorialSpeed;
             if (this.IsTutorialCtrl_SlideHorizonReverse)
             {
-                num9 *= -1f;
+                autoRotationSpeed *= -1f;
             }
-            this.rotateObj.transform.Rotate(0f, num9 * Time.deltaTime, 0f, Space.World);
+            this.rotateObj.transform.Rotate(0f, autoRotationSpeed * Time.deltaTime, 0f, Space.World);
             this.EarthAutoRotationForTutorialTime += Time.deltaTime;
             if (this.EarthAutoRotationForTutorialTime >= this.EarthAutoRotationForTutorialTimeMax)
             {
@@ -796,9 +796,9 @@ public class WorldSelectMain : MonoBehaviour
     {
         // With speed 600 the Lerp factor exceeds 1 at normal frame times, so Y snaps to the
         // default height in one frame.
-        float num = Mathf.Lerp(this.camera.transform.position.y, this.defaultCameraPosition.y, this.zoom_out_cam_speed * Time.deltaTime);
-        num -= this.camera.transform.position.y;
-        this.UpdateCameraPosition(num, this.cameraPosZMin, this.cameraPosZMax);
+        float zoomStep = Mathf.Lerp(this.camera.transform.position.y, this.defaultCameraPosition.y, this.zoom_out_cam_speed * Time.deltaTime);
+        zoomStep -= this.camera.transform.position.y;
+        this.UpdateCameraPosition(zoomStep, this.cameraPosZMin, this.cameraPosZMax);
         // The tolerance of 0.001 absorbs float error. A clear phase left pending resumes here
         // instead of returning to free selection.
         if (this.camera.transform.position.y <= this.defaultCameraPosition.y + 0.001f)
@@ -896,41 +896,41 @@ public class WorldSelectMain : MonoBehaviour
         }
         this.TargetPointRotExec = InExecIndex;
         Vector3 targetDirection = Vector3.Normalize(this.TargetPointInfo[this.TargetPointIndex].TargetObject.transform.position - this.rotateObj.transform.position);
-        Vector3 vector = Vector3.Normalize(Vector3.Cross(targetDirection, new Vector3(0f, 0f, -1f)));
+        Vector3 rotationAxis = Vector3.Normalize(Vector3.Cross(targetDirection, new Vector3(0f, 0f, -1f)));
         // The angle in degrees between the target's direction and -Z, the camera-facing side of
         // the globe. Rotating by it about the cross product brings the target point to face the
         // camera.
-        float num = Mathf.Acos(Vector3.Dot(targetDirection, new Vector3(0f, 0f, -1f))) * 180f / 3.1415927f;
-        Quaternion quaternion = Quaternion.AngleAxis(num, vector) * this.rotateObj.transform.rotation;
+        float targetAngle = Mathf.Acos(Vector3.Dot(targetDirection, new Vector3(0f, 0f, -1f))) * 180f / 3.1415927f;
+        Quaternion endRotation = Quaternion.AngleAxis(targetAngle, rotationAxis) * this.rotateObj.transform.rotation;
         // Event and colosseum targets use fixed end rotations in place of the computed one.
         if (InExecIndex == WorldSelectMain.AfterEarthRotExec._EXEC_EVENTDUNGEON_SELECT)
         {
-            quaternion = Quaternion.Euler(new Vector3(39.88934f, 256.0993f, 225.3186f));
+            endRotation = Quaternion.Euler(new Vector3(39.88934f, 256.0993f, 225.3186f));
         }
         else if (InExecIndex == WorldSelectMain.AfterEarthRotExec._EXEC_BATTLECOLOSSEUM_SELECT)
         {
-            quaternion = Quaternion.Euler(new Vector3(338f, 183f, 127f));
+            endRotation = Quaternion.Euler(new Vector3(338f, 183f, 127f));
         }
         // Each motion gets its own duration from its distance and maximum speed, and the longest
         // one wins. For example, 90 degrees at 45 deg/s is 2 s, a swipe of 60 at 60 is 1 s, and a
         // camera gap of 0.5 at 1 is 0.5 s, so TimeMax = 2. The other two speeds are then slowed to
         // finish in that same time.
-        float num2 = num / this.TargetRotate_EarthRotSpeedMax;
+        float earthRotTime = targetAngle / this.TargetRotate_EarthRotSpeedMax;
         if (this.TargetPointRotExec != WorldSelectMain.AfterEarthRotExec._NONE)
         {
-            float num3 = this.swipeRotation / this.TargetRotate_SwipeRotSpeedMax;
-            float num4 = (this.cameraPosZMax - this.camera.transform.position.z) / this.TargetRotate_CamZSpeedMax;
-            if (num2 >= num3 && num2 >= num4)
+            float swipeRotTime = this.swipeRotation / this.TargetRotate_SwipeRotSpeedMax;
+            float camZTime = (this.cameraPosZMax - this.camera.transform.position.z) / this.TargetRotate_CamZSpeedMax;
+            if (earthRotTime >= swipeRotTime && earthRotTime >= camZTime)
             {
-                this.TargetRotate_TimeMax = num2;
+                this.TargetRotate_TimeMax = earthRotTime;
             }
-            else if (num3 >= num2 && num3 >= num4)
+            else if (swipeRotTime >= earthRotTime && swipeRotTime >= camZTime)
             {
-                this.TargetRotate_TimeMax = num3;
+                this.TargetRotate_TimeMax = swipeRotTime;
             }
-            else if (num4 >= num2 && num4 >= num3)
+            else if (camZTime >= earthRotTime && camZTime >= swipeRotTime)
             {
-                this.TargetRotate_TimeMax = num4;
+                this.TargetRotate_TimeMax = camZTime;
             }
             // If all three durations are zero (target already in front, swipe at 0, camera at
             // max), TimeMax is 0 and these divisions give NaN or infinity.
@@ -939,37 +939,37 @@ public class WorldSelectMain : MonoBehaviour
         }
         else
         {
-            this.TargetRotate_TimeMax = num2;
+            this.TargetRotate_TimeMax = earthRotTime;
         }
         this.TargetRotate_EarthTargetRotStart = this.rotateObj.transform.rotation;
-        this.TargetRotate_EarthTargetRotEnd = quaternion;
-        this.TargetRotate_EarthRotAxis = vector;
-        this.TargetRotate_EarthRotSpeed = num / this.TargetRotate_TimeMax;
+        this.TargetRotate_EarthTargetRotEnd = endRotation;
+        this.TargetRotate_EarthRotAxis = rotationAxis;
+        this.TargetRotate_EarthRotSpeed = targetAngle / this.TargetRotate_TimeMax;
         this.TargetRotate_Time = 0f;
-        masterDataManager.Instance.userTemporary.m_rotationSelectWorld = quaternion;
+        masterDataManager.Instance.userTemporary.m_rotationSelectWorld = endRotation;
     }
 
     private void UpdateStarObjectScale(GameObject InObj)
     {
-        float num;
+        float signX;
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            num = 1f;
+            signX = 1f;
         }
         else
         {
-            num = -1f;
+            signX = -1f;
         }
-        float num2;
+        float signZ;
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            num2 = 1f;
+            signZ = 1f;
         }
         else
         {
-            num2 = -1f;
+            signZ = -1f;
         }
-        InObj.transform.localScale = new Vector3(InObj.transform.localScale.x * num, InObj.transform.localScale.y, InObj.transform.localScale.z * num2);
+        InObj.transform.localScale = new Vector3(InObj.transform.localScale.x * signX, InObj.transform.localScale.y, InObj.transform.localScale.z * signZ);
     }
 
     private void UpdateCameraPosition(float AddPosZ, float InZMin, float InZMax)
@@ -1178,10 +1178,10 @@ public class WorldSelectMain : MonoBehaviour
         }
         GUIFaceIndicator.instance.HideLocator(true);
         GUIFace.HideLocator(true);
-        int num = int.Parse(_worldId);
-        this.mSelectWorldId = num;
+        int worldId = int.Parse(_worldId);
+        this.mSelectWorldId = worldId;
         // IDs 1, 4, 5, 7 and 9 are special dungeons, and every other ID is a normal world.
-        if (num == 1)
+        if (worldId == 1)
         {
             if (masterDataManager.Instance.tutorialData.IsTutorial)
             {
@@ -1189,25 +1189,25 @@ public class WorldSelectMain : MonoBehaviour
             }
             this.requestWorldGetDailyDunGeonInfo();
         }
-        else if (num == 4)
+        else if (worldId == 4)
         {
             this.requestWorldGetEventDunGeonInfo();
         }
-        else if (num == 5)
+        else if (worldId == 5)
         {
             this.requestWorldGetEndlessDunGeonInfo();
         }
-        else if (num == 7)
+        else if (worldId == 7)
         {
             this.requestWorldGetBattleColosseumInfo();
         }
-        else if (num == 9)
+        else if (worldId == 9)
         {
             this.requestWorldGetMultiInfo();
         }
         else
         {
-            this.requestWorldGetDunGeonInfo(num);
+            this.requestWorldGetDunGeonInfo(worldId);
         }
     }
 
@@ -1228,8 +1228,8 @@ public class WorldSelectMain : MonoBehaviour
                     // The zoom-in width is scaled by camera Z over (cameraPosZMax +
                     // cameraPosZMin). With the defaults, -9.5 + -10 = -19.5, so a camera at -9.75
                     // gives a rate of 0.5 and a width of 2 + (4 - 2) * 0.5 = 3.
-                    float num = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
-                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * num + this.zoom_cam_y_width_min;
+                    float widthRate = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
+                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * widthRate + this.zoom_cam_y_width_min;
                     GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EARTH_SELECT, false, false, 3);
                     break;
                 }
@@ -1247,8 +1247,8 @@ public class WorldSelectMain : MonoBehaviour
                 this.TargetZoomTimeNow = 0f;
                 this.TargetZoomPosZTemp = this.camera.transform.position.z;
                 {
-                    float num2 = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
-                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * num2 + this.zoom_cam_y_width_min;
+                    float widthRate = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
+                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * widthRate + this.zoom_cam_y_width_min;
                     GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EARTH_SELECT, false, false, 3);
                     break;
                 }
@@ -1258,8 +1258,8 @@ public class WorldSelectMain : MonoBehaviour
                 this.TargetZoomTimeNow = 0f;
                 this.TargetZoomPosZTemp = this.camera.transform.position.z;
                 {
-                    float num3 = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
-                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * num3 + this.zoom_cam_y_width_min;
+                    float widthRate = this.TargetZoomPosZTemp / (this.cameraPosZMax + this.cameraPosZMin);
+                    this.zoom_cam_y_width = (this.zoom_cam_y_width_max - this.zoom_cam_y_width_min) * widthRate + this.zoom_cam_y_width_min;
                     GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EARTH_SELECT, false, false, 3);
                     break;
                 }
@@ -1287,19 +1287,19 @@ public class WorldSelectMain : MonoBehaviour
     {
         if (Util.vec2PosJudge(this.touchStart) && Util.vec2PosJudge(this.touchEnd) && this.flickTime <= 1f && Util.getMoveY(this.touchStart, this.touchEnd) <= 5f)
         {
-            float num = 0f;
+            float moveX = 0f;
             if (this.touchStart.x < this.touchEnd.x)
             {
-                num = this.touchEnd.x - this.touchStart.x;
-                if (num >= 5f)
+                moveX = this.touchEnd.x - this.touchStart.x;
+                if (moveX >= 5f)
                 {
                     Debug.Log("Back Map");
                 }
             }
             else if (this.touchStart.x > this.touchEnd.x)
             {
-                num = this.touchStart.x - this.touchEnd.x;
-                if (num >= 5f)
+                moveX = this.touchStart.x - this.touchEnd.x;
+                if (moveX >= 5f)
                 {
                     Debug.Log("Next Map");
                 }
@@ -1414,9 +1414,9 @@ public class WorldSelectMain : MonoBehaviour
             }
             gesture.deltaPosition.y = 0f;
         }
-        float num = gesture.deltaPosition.x * Time.deltaTime;
-        float num2 = gesture.deltaPosition.y * Time.deltaTime;
-        this.flickMovementLength += Mathf.Sqrt(num * num + num2 * num2);
+        float moveX = gesture.deltaPosition.x * Time.deltaTime;
+        float moveY = gesture.deltaPosition.y * Time.deltaTime;
+        this.flickMovementLength += Mathf.Sqrt(moveX * moveX + moveY * moveY);
         Vector3 touchToWordlPoint = gesture.GetTouchToWordlPoint(5f, false);
         this.touchDown.x = touchToWordlPoint.x;
         this.touchDown.y = touchToWordlPoint.y;
@@ -1429,8 +1429,8 @@ public class WorldSelectMain : MonoBehaviour
         }
         if (this.mSeq == WorldSelectMain._SEQ_WORLD._WORLD_SELECT && !this.isDisableEarthRotation)
         {
-            this.SpaceObjTargetPosition.x = this.SpaceObjTargetPosition.x - num * 0.25f;
-            this.SpaceObjTargetPosition.y = this.SpaceObjTargetPosition.y - num2 * 0.25f;
+            this.SpaceObjTargetPosition.x = this.SpaceObjTargetPosition.x - moveX * 0.25f;
+            this.SpaceObjTargetPosition.y = this.SpaceObjTargetPosition.y - moveY * 0.25f;
         }
         if (this.IsTutorial2Ctrl())
         {
@@ -1462,10 +1462,10 @@ public class WorldSelectMain : MonoBehaviour
     {
         if (gesture.touchCount == 1 && this.mSeq == WorldSelectMain._SEQ_WORLD._WORLD_SELECT && !this.isDisableEarthRotation)
         {
-            float num = gesture.deltaPosition.y * this.Speed * 10;
-            float num2 = -gesture.deltaPosition.x * this.Speed * 10;
+            float rotationX = gesture.deltaPosition.y * this.Speed * 10;
+            float rotationY = -gesture.deltaPosition.x * this.Speed * 10;
             float num3 = 0f;
-            this.rotateObj.transform.Rotate(num, num2, num3, Space.World);
+            this.rotateObj.transform.Rotate(rotationX, rotationY, num3, Space.World);
         }
     }
 
@@ -1621,11 +1621,11 @@ public class WorldSelectMain : MonoBehaviour
         {
             gesture.twistAngle = 0f;
         }
-        Quaternion quaternion = Quaternion.AngleAxis(gesture.twistAngle, new Vector3(0f, 0f, 1f));
+        Quaternion newRotation = Quaternion.AngleAxis(gesture.twistAngle, new Vector3(0f, 0f, 1f));
         // Premultiplying twists about the world Z axis, the view axis.
-        quaternion *= this.rotateObj.transform.rotation;
+        newRotation *= this.rotateObj.transform.rotation;
 
-        this.rotateObj.transform.rotation = quaternion;
+        this.rotateObj.transform.rotation = newRotation;
         if (this.IsTutorial2Ctrl())
         {
             this.TutorialCtrl_Twist_Param += Mathf.Abs(gesture.twistAngle);
@@ -1660,8 +1660,8 @@ public class WorldSelectMain : MonoBehaviour
 
         if (this.DebugText.activeSelf)
         {
-            GameStringsFont component = this.DebugText.GetComponent<GameStringsFont>();
-            component.text = string.Concat(new object[]
+            GameStringsFont debugLabel = this.DebugText.GetComponent<GameStringsFont>();
+            debugLabel.text = string.Concat(new object[]
             {
                 "x:",
                 gesture.swipeVector.x,
@@ -1842,7 +1842,7 @@ public class WorldSelectMain : MonoBehaviour
     {
         GUIMain.ShowCommonDialog(null, "FakeDialog", true);
 
-        List<string> list = new List<string>();
+        List<string> assetBundlePaths = new List<string>();
 
         foreach (MultiDungeonInfo multiDungeonInfo in masterDataManager.Instance.worldQuestData.multiInfo.dungeons)
         {
@@ -1852,16 +1852,16 @@ public class WorldSelectMain : MonoBehaviour
                 continue;
             }
 
-            string text = string.Format("BattleMapData/BackGround/2D_bg_{0:0000}.unity3d", worldDungeonMasterData.Background);
-            string text2 = string.Format("BattleMapData/3DPrefab/BattleMap_{0:0000}.unity3d", worldDungeonMasterData.FieldBase);
-            string text3 = string.Format("BattleMapData/Sky/2D_sora_{0:0000}.unity3d", worldDungeonMasterData.Sky);
+            string backgroundPath = string.Format("BattleMapData/BackGround/2D_bg_{0:0000}.unity3d", worldDungeonMasterData.Background);
+            string fieldPath = string.Format("BattleMapData/3DPrefab/BattleMap_{0:0000}.unity3d", worldDungeonMasterData.FieldBase);
+            string skyPath = string.Format("BattleMapData/Sky/2D_sora_{0:0000}.unity3d", worldDungeonMasterData.Sky);
 
-            list.Add(text);
-            list.Add(text2);
-            list.Add(text3);
+            assetBundlePaths.Add(backgroundPath);
+            assetBundlePaths.Add(fieldPath);
+            assetBundlePaths.Add(skyPath);
         }
 
-        masterDataManager.Instance.AssetBundleDownloadForSeparete(list, base.gameObject, "FinishDownloadMultiData");
+        masterDataManager.Instance.AssetBundleDownloadForSeparete(assetBundlePaths, base.gameObject, "FinishDownloadMultiData");
     }
 
     private void worldGetMultiInfoError()
@@ -1990,8 +1990,8 @@ public class WorldSelectMain : MonoBehaviour
             }
             masterDataManager.Instance.userEtcData.ClearColosseumDefenseNum();
             this.SetDisableControl(false);
-            UIWorldTop component = this.worldTop.GetComponent<UIWorldTop>();
-            component.DeactivateWorldNaviCallScript(false);
+            UIWorldTop worldTopComponent = this.worldTop.GetComponent<UIWorldTop>();
+            worldTopComponent.DeactivateWorldNaviCallScript(false);
             this.selectWorld(7.ToString());
         }
     }
@@ -2012,10 +2012,10 @@ public class WorldSelectMain : MonoBehaviour
 
     private bool FadeOutWorldTopNavi()
     {
-        UIWorldTopNavi component = this.worldTopNavi.GetComponent<UIWorldTopNavi>();
-        if (component.gameObject.activeSelf)
+        UIWorldTopNavi worldTopNaviComponent = this.worldTopNavi.GetComponent<UIWorldTopNavi>();
+        if (worldTopNaviComponent.gameObject.activeSelf)
         {
-            component.FadeOut(true);
+            worldTopNaviComponent.FadeOut(true);
             return true;
         }
         return false;
@@ -2070,9 +2070,9 @@ public class WorldSelectMain : MonoBehaviour
             else
             {
                 // Premultiplying applies the spin in world space, not in the globe's local axes.
-                Quaternion quaternion = Quaternion.AngleAxis(Time.deltaTime * -50f, new Vector3(0f, 1f, 0f));
-                quaternion *= this.rotateObj.transform.rotation;
-                this.rotateObj.transform.rotation = quaternion;
+                Quaternion newRotation = Quaternion.AngleAxis(Time.deltaTime * -50f, new Vector3(0f, 1f, 0f));
+                newRotation *= this.rotateObj.transform.rotation;
+                this.rotateObj.transform.rotation = newRotation;
                 this.EarthRotationTimeCurrent += Time.deltaTime;
             }
         }
@@ -2080,28 +2080,28 @@ public class WorldSelectMain : MonoBehaviour
         {
             this.EarthRotationTimeCurrent = Mathf.Clamp(this.EarthRotationTimeCurrent + Time.deltaTime, 0f, this.EarthRotationTimeMax);
             float timeRate = this.EarthRotationTimeCurrent / this.EarthRotationTimeMax;
-            float num = Quaternion.Angle(this.rotateObj.transform.localRotation, this.quatEndEarthRotation);
+            float remainingAngle = Quaternion.Angle(this.rotateObj.transform.localRotation, this.quatEndEarthRotation);
             // The step per second is (360 - start/end angle) / TimeMax, so the globe travels the
             // long way round. For example, start/end 90 degrees over 5 s gives 54 deg/s. The
             // negative sign makes RotateTowards move away from the end rotation until the reverse
             // flag flips it.
-            float num2 = -Time.deltaTime * (360f - Quaternion.Angle(this.quatStartEarthRotation, this.quatEndEarthRotation)) / this.EarthRotationTimeMax;
+            float rotationStep = -Time.deltaTime * (360f - Quaternion.Angle(this.quatStartEarthRotation, this.quatEndEarthRotation)) / this.EarthRotationTimeMax;
             // Once the remaining angle plus the step reaches 180 degrees, the globe has passed the
             // far side. From here on it turns toward the target, and the flag keeps that direction
             // for the rest of the rotation.
-            if (num - num2 >= 180f)
+            if (remainingAngle - rotationStep >= 180f)
             {
                 if (!this.IsTimeRotReverse)
                 {
-                    num2 *= -1f;
+                    rotationStep *= -1f;
                 }
                 this.IsTimeRotReverse = true;
             }
             if (this.IsTimeRotReverse)
             {
-                num2 *= -1f;
+                rotationStep *= -1f;
             }
-            this.rotateObj.transform.localRotation = Quaternion.RotateTowards(this.rotateObj.transform.localRotation, this.quatEndEarthRotation, num2);
+            this.rotateObj.transform.localRotation = Quaternion.RotateTowards(this.rotateObj.transform.localRotation, this.quatEndEarthRotation, rotationStep);
             float num3 = Quaternion.Angle(this.rotateObj.transform.localRotation, this.quatEndEarthRotation);
 
             if (this.EarthRotationTimeCurrent >= this.EarthRotationTimeMax)
@@ -2113,15 +2113,15 @@ public class WorldSelectMain : MonoBehaviour
 
     public void FadeOutPlateAll()
     {
-        foreach (GameObject gameObject in this.worldButtonArray)
+        foreach (GameObject worldButton in this.worldButtonArray)
         {
-            if (gameObject.activeSelf)
+            if (worldButton.activeSelf)
             {
-                foreach (Transform transform in gameObject.transform)
+                foreach (Transform child in worldButton.transform)
                 {
-                    if (transform.gameObject.GetComponent<UIWorldObjeClipping>() != null)
+                    if (child.gameObject.GetComponent<UIWorldObjeClipping>() != null)
                     {
-                        transform.gameObject.SendMessage("StartFadeOut");
+                        child.gameObject.SendMessage("StartFadeOut");
                     }
                 }
             }
@@ -2130,15 +2130,15 @@ public class WorldSelectMain : MonoBehaviour
 
     public void SetActivePlateAll(bool InFlag)
     {
-        foreach (GameObject gameObject in this.worldButtonArray)
+        foreach (GameObject worldButton in this.worldButtonArray)
         {
-            if (gameObject.activeSelf)
+            if (worldButton.activeSelf)
             {
-                foreach (Transform transform in gameObject.transform)
+                foreach (Transform child in worldButton.transform)
                 {
-                    if (transform.gameObject.GetComponent<UIWorldObjeClipping>() != null)
+                    if (child.gameObject.GetComponent<UIWorldObjeClipping>() != null)
                     {
-                        transform.gameObject.SetActive(InFlag);
+                        child.gameObject.SetActive(InFlag);
                     }
                 }
             }
@@ -2152,10 +2152,10 @@ public class WorldSelectMain : MonoBehaviour
             // Maps angle speed 8..20 to an interval 0.9..0.35 s between roll sounds: faster spins
             // repeat sooner. For example, speed 14 gives rate 0.5 and an interval of 0.625 s.
             // Below 8 no new sound starts.
-            float num = (InAngleSpeed - 8f) / (20f - 8f);
-            num = 1f - Mathf.Clamp(num, 0f, 1f);
-            float num2 = (0.9f - 0.35f) * num + 0.35f;
-            if (num2 <= this.SEEarthRotationIntervalNow)
+            float intervalRate = (InAngleSpeed - 8f) / (20f - 8f);
+            intervalRate = 1f - Mathf.Clamp(intervalRate, 0f, 1f);
+            float interval = (0.9f - 0.35f) * intervalRate + 0.35f;
+            if (interval <= this.SEEarthRotationIntervalNow)
             {
                 this.bIsPlaySEEarthRotation = false;
             }
@@ -2224,14 +2224,14 @@ public class WorldSelectMain : MonoBehaviour
     {
         if (this.EarthLightObject != null)
         {
-            float num = this.camera.transform.position.z - this.EarthLightCameraBasePositionZ;
-            if (num < 0f)
+            float cameraMoveZ = this.camera.transform.position.z - this.EarthLightCameraBasePositionZ;
+            if (cameraMoveZ < 0f)
             {
-                num = 0f;
+                cameraMoveZ = 0f;
             }
             // The glow grows only as the camera moves in past its start Z. Moving out never
             // shrinks it below its base scale.
-            this.EarthLightObject.transform.localScale = this.EarthLightBaseScale + this.EarthLightAddScaleByCameraZ * num;
+            this.EarthLightObject.transform.localScale = this.EarthLightBaseScale + this.EarthLightAddScaleByCameraZ * cameraMoveZ;
         }
     }
 
@@ -2264,11 +2264,11 @@ public class WorldSelectMain : MonoBehaviour
         {
             this.isDialogOpen = true;
             this.PopupObject = GUIManager.LoadCommonGUI("World/FriendBonus/View", base.gameObject.transform.parent.gameObject);
-            GUIViewFriendBonus component = this.PopupObject.GetComponent<GUIViewFriendBonus>();
-            if (component != null)
+            GUIViewFriendBonus popupView = this.PopupObject.GetComponent<GUIViewFriendBonus>();
+            if (popupView != null)
             {
-                component.SendMessageClass = base.gameObject;
-                component.FinishSendMessage = "CloseDialog";
+                popupView.SendMessageClass = base.gameObject;
+                popupView.FinishSendMessage = "CloseDialog";
             }
             GUIManager.ShowGUI("ListViewDialogBarrier");
             this.SetDisableControl(true);
@@ -2387,12 +2387,12 @@ public class WorldSelectMain : MonoBehaviour
         {
             this.isDialogOpen = true;
             this.PopupObject = GUIManager.LoadCommonGUI(InPathName, base.gameObject.transform.parent.gameObject);
-            GUICommonMultiViewAppend component = this.PopupObject.GetComponent<GUICommonMultiViewAppend>();
-            if (component != null)
+            GUICommonMultiViewAppend popupView = this.PopupObject.GetComponent<GUICommonMultiViewAppend>();
+            if (popupView != null)
             {
-                component.CloseSendMessageObject = base.gameObject;
-                component.CloseSendMessage = "CloseDialog";
-                component.TargetPosition = BasePosition;
+                popupView.CloseSendMessageObject = base.gameObject;
+                popupView.CloseSendMessage = "CloseDialog";
+                popupView.TargetPosition = BasePosition;
             }
             GUIManager.ShowGUI("ListViewDialogBarrier");
             this.SetDisableControl(true);
@@ -2401,14 +2401,14 @@ public class WorldSelectMain : MonoBehaviour
 
     public void AddShowNewsDialog()
     {
-        Transform transform = this.worldTop.transform.Find("IconInfo");
-        this.OpenDialog("OptionMessage/GUIViewNews", transform.position);
+        Transform iconTransform = this.worldTop.transform.Find("IconInfo");
+        this.OpenDialog("OptionMessage/GUIViewNews", iconTransform.position);
     }
 
     public void AddShowPresentBoxDialog()
     {
-        Transform transform = this.worldTop.transform.Find("IconPresent");
-        this.OpenDialog("PresentBox/GUIViewPresentBox", transform.position);
+        Transform iconTransform = this.worldTop.transform.Find("IconPresent");
+        this.OpenDialog("PresentBox/GUIViewPresentBox", iconTransform.position);
     }
 
     public void CloseDialog()
@@ -2424,8 +2424,8 @@ public class WorldSelectMain : MonoBehaviour
         // Closing any popup clears the fellow count, which stops AddShowFriendBonus from reopening
         // each frame.
         masterDataManager.Instance.userEtcData.worldFellowHistory.FellowCount = 0;
-        UIWorldTop component = this.worldTop.GetComponent<UIWorldTop>();
-        component.SendMessage("UpdateIcon");
+        UIWorldTop worldTopComponent = this.worldTop.GetComponent<UIWorldTop>();
+        worldTopComponent.SendMessage("UpdateIcon");
     }
 
     private bool IsClearPhase()
