@@ -597,8 +597,7 @@ public class WorldSelectMain : MonoBehaviour
                 float rotationX = this.deltaY * Time.deltaTime;
                 float rotationY = -this.deltaX * Time.deltaTime;
                 float angleSpeed = Mathf.Abs(rotationX) + Mathf.Abs(rotationY);
-                float num3 = 0f;
-                this.rotateObj.transform.Rotate(rotationX, rotationY, num3, Space.World);
+                this.rotateObj.transform.Rotate(rotationX, rotationY, 0f, Space.World);
                 this.PlaySEEarthRotation(angleSpeed);
 
                 // Each frame moves the flick velocity 1 unit toward zero. The globe stops once
@@ -698,7 +697,6 @@ public class WorldSelectMain : MonoBehaviour
             // up to r = 1 and rises after it. With exp 2.2 and width 3, at t = half of
             // zoom_cam_time r = 1.1, giving 0.75 * 1.21 - 0.75 * 1.1 = 0.0825.
             targetPos.y -= parabolaWidth * zoomRate * zoomRate - parabolaWidth * zoomRate;
-            Vector3 position = this.camera.transform.position;
             this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, targetPos, 0.25f);
 
             if (this.CloudOutScr.IsEnd())
@@ -735,7 +733,6 @@ public class WorldSelectMain : MonoBehaviour
             float reverseZoomRate = this.TargetZoomTimeNow / this.zoom_cam_time * this.zoom_cam_pos_rate_exp;
             float reverseParabolaWidth = 0.25f * this.zoom_cam_y_width * -1;
             reverseTargetPos.y -= reverseParabolaWidth * reverseZoomRate * reverseZoomRate - reverseParabolaWidth * reverseZoomRate;
-            Vector3 position2 = this.camera.transform.position;
             this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, reverseTargetPos, 0.25f);
             if (this.CloudOutScr.IsEnd())
             {
@@ -1011,8 +1008,7 @@ public class WorldSelectMain : MonoBehaviour
 
     private void StartAnim(string _animStep)
     {
-        int num = int.Parse(_animStep);
-        switch (num)
+        switch (int.Parse(_animStep))
         {
             case 0:
                 {
@@ -1464,8 +1460,7 @@ public class WorldSelectMain : MonoBehaviour
         {
             float rotationX = gesture.deltaPosition.y * this.Speed * 10;
             float rotationY = -gesture.deltaPosition.x * this.Speed * 10;
-            float num3 = 0f;
-            this.rotateObj.transform.Rotate(rotationX, rotationY, num3, Space.World);
+            this.rotateObj.transform.Rotate(rotationX, rotationY, 0f, Space.World);
         }
     }
 
@@ -2102,7 +2097,6 @@ public class WorldSelectMain : MonoBehaviour
                 rotationStep *= -1f;
             }
             this.rotateObj.transform.localRotation = Quaternion.RotateTowards(this.rotateObj.transform.localRotation, this.quatEndEarthRotation, rotationStep);
-            float num3 = Quaternion.Angle(this.rotateObj.transform.localRotation, this.quatEndEarthRotation);
 
             if (this.EarthRotationTimeCurrent >= this.EarthRotationTimeMax)
             {
