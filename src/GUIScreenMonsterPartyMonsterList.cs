@@ -45,20 +45,20 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		}
 		instance = this;
 		base.Awake();
-		foreach (Transform item in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (item.name == "MonsterBottom")
+			if (child.name == "MonsterBottom")
 			{
-				foreach (Transform item2 in item)
+				foreach (Transform grandChild in child)
 				{
-					if (item2.name == "SelectButton")
+					if (grandChild.name == "SelectButton")
 					{
-						goSelectButton = item2.gameObject;
+						goSelectButton = grandChild.gameObject;
 						goSelectButton.SetActive(false);
 					}
-					if (item2.name == "ClearButton")
+					if (grandChild.name == "ClearButton")
 					{
-						goClearButton = item2.gameObject;
+						goClearButton = grandChild.gameObject;
 						goClearButton.SetActive(false);
 					}
 				}
@@ -89,15 +89,15 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 	{
 		if (!(multilistViewObject[0] == null))
 		{
-			GUISelectPanelMonster component = multilistViewObject[0].GetComponent<GUISelectPanelMonster>();
-			if (!(component == null))
+			GUISelectPanelMonster listPanel = multilistViewObject[0].GetComponent<GUISelectPanelMonster>();
+			if (!(listPanel == null))
 			{
 				// The first captured maxLocate is the baseline. Capturing it again after the +100
 				// would keep adding to the range.
 				if (!IsBtnInit)
 				{
-					orgMaxLocate = component.maxLocate;
-					orgMinLocate = component.minLocate;
+					orgMaxLocate = listPanel.maxLocate;
+					orgMinLocate = listPanel.minLocate;
 					IsBtnInit = true;
 				}
 				if (MonsterManager.numNumberSelect > 0)
@@ -107,13 +107,13 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 					// Extends the scroll range by 100 while the select and clear buttons are
 					// visible, so the last row is not hidden behind them. The original value is
 					// captured once and restored when nothing is selected.
-					component.maxLocate = orgMaxLocate + 100f;
+					listPanel.maxLocate = orgMaxLocate + 100f;
 				}
 				else
 				{
 					goSelectButton.SetActive(false);
 					goClearButton.SetActive(false);
-					component.maxLocate = orgMaxLocate;
+					listPanel.maxLocate = orgMaxLocate;
 				}
 			}
 		}
@@ -121,23 +121,23 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 
 	private void DoOnClicked()
 	{
-		List<MonsterParty> list = null;
+		List<MonsterParty> parties = null;
 		switch (GUIScreenPartyBase.PartyType)
 		{
 		case GUIScreenPartyBase.PARTY_TYPE.NORMAL:
-			list = MonsterManager.GetMonsterParty();
+			parties = MonsterManager.GetMonsterParty();
 			break;
 		case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_ATTACK:
-			list = MonsterManager.GetMonsterPartyAtack();
+			parties = MonsterManager.GetMonsterPartyAtack();
 			break;
 		case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_DEFENCE:
-			list = MonsterManager.GetMonsterPartyDefence();
+			parties = MonsterManager.GetMonsterPartyDefence();
 			break;
 		}
 		// Writes the selection into the party in selection order and nulls any trailing slots.
 		// Selecting fewer monsters than the party holds empties the rest. This mutates the stored
 		// party before the check dialog confirms; a cancel puts the earlier members back.
-		List<MonsterData> monsterData = list[partyNum].monsterData;
+		List<MonsterData> monsterData = parties[partyNum].monsterData;
 		List<MonsterData> selectMonsterList = MonsterManager.GetSelectMonsterList();
 		List<MonsterData> prevMonsterData = new List<MonsterData>(monsterData);
 		for (int i = 0; i < monsterData.Count; i++)
@@ -176,9 +176,9 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		// Clearing resets all numbers to -1 and the count to 0. InitMonsterDataState(true) is
 		// passed so the reset is not overwritten by the party's stored order.
 		MonsterManager.numNumberSelect = 0;
-		foreach (MonsterData item in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
+		foreach (MonsterData listedMonster in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 		{
-			item.numberSelect = -1;
+			listedMonster.numberSelect = -1;
 		}
 		InitMonsterDataState(true);
 		monsters = MonsterManager.GetSelectMonsterList();
@@ -197,66 +197,66 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 			// z. This keeps them behind the colosseum header.
 			if (GUIScreenPartyBase.PartyType != GUIScreenPartyBase.PARTY_TYPE.NORMAL)
 			{
-				DrawClip drawClip = GUIFace.GetDrawClip();
-				DrawClip drawClip2 = GUIFaceIndicator.GetDrawClip();
-				GameObject gameObject = null;
-				GameObject gameObject2 = null;
-				if (drawClip.gameObject != null)
+				DrawClip faceClip = GUIFace.GetDrawClip();
+				DrawClip indicatorClip = GUIFaceIndicator.GetDrawClip();
+				GameObject faceClipCopy = null;
+				GameObject indicatorClipCopy = null;
+				if (faceClip.gameObject != null)
 				{
-					gameObject = (UnityEngine.Object.Instantiate(drawClip.gameObject) as GameObject);
-					gameObject.SetActive(true);
-					gameObject.transform.parent = base.transform;
-					Vector3 localPosition = gameObject.transform.localPosition;
-					localPosition.y -= GUIMain.VerticalSpaceSize;
-					gameObject.transform.localPosition = localPosition;
+					faceClipCopy = (UnityEngine.Object.Instantiate(faceClip.gameObject) as GameObject);
+					faceClipCopy.SetActive(true);
+					faceClipCopy.transform.parent = base.transform;
+					Vector3 facePosition = faceClipCopy.transform.localPosition;
+					facePosition.y -= GUIMain.VerticalSpaceSize;
+					faceClipCopy.transform.localPosition = facePosition;
 				}
-				if (drawClip2.gameObject != null)
+				if (indicatorClip.gameObject != null)
 				{
-					gameObject2 = (UnityEngine.Object.Instantiate(drawClip2.gameObject) as GameObject);
-					gameObject2.SetActive(true);
-					gameObject2.transform.parent = base.transform;
-					Vector3 localPosition2 = gameObject2.transform.localPosition;
-					localPosition2.y += GUIMain.VerticalSpaceSize;
-					gameObject2.transform.localPosition = localPosition2;
+					indicatorClipCopy = (UnityEngine.Object.Instantiate(indicatorClip.gameObject) as GameObject);
+					indicatorClipCopy.SetActive(true);
+					indicatorClipCopy.transform.parent = base.transform;
+					Vector3 indicatorPosition = indicatorClipCopy.transform.localPosition;
+					indicatorPosition.y += GUIMain.VerticalSpaceSize;
+					indicatorClipCopy.transform.localPosition = indicatorPosition;
 				}
-				GameObject gameObject3 = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
-				GUIColosseumHeader component = gameObject3.GetComponent<GUIColosseumHeader>();
-				component.SetTitle("バトルコロシアム");
-				component.SetActiveResult(true);
-				float num = -820f;
+				GameObject headerObject = GUIManager.LoadCommonGUI("Colosseum/UIColosseumHeader", base.gameObject);
+				GUIColosseumHeader header = headerObject.GetComponent<GUIColosseumHeader>();
+				header.SetTitle("バトルコロシアム");
+				header.SetActiveResult(true);
+				float depthOffset = -820f;
 				if (multilistViewObject[0] != null)
 				{
-					Vector3 localPosition3 = multilistViewObject[0].transform.localPosition;
-					localPosition3.z += num;
-					multilistViewObject[0].transform.localPosition = localPosition3;
-					GUICollider component2 = multilistViewObject[0].GetComponent<GUICollider>();
+					Vector3 listPosition = multilistViewObject[0].transform.localPosition;
+					listPosition.z += depthOffset;
+					multilistViewObject[0].transform.localPosition = listPosition;
+					GUICollider listCollider = multilistViewObject[0].GetComponent<GUICollider>();
 					// The collider's original position must match the moved z, otherwise it would
 					// snap the list back to the old depth.
-					component2.SetOriginalPos(localPosition3);
+					listCollider.SetOriginalPos(listPosition);
 				}
-				if (gameObject != null)
+				if (faceClipCopy != null)
 				{
-					Vector3 localPosition4 = gameObject.transform.localPosition;
-					localPosition4.z += num;
-					gameObject.transform.localPosition = localPosition4;
+					Vector3 facePosition = faceClipCopy.transform.localPosition;
+					facePosition.z += depthOffset;
+					faceClipCopy.transform.localPosition = facePosition;
 				}
-				if (gameObject2 != null)
+				if (indicatorClipCopy != null)
 				{
-					Vector3 localPosition5 = gameObject2.transform.localPosition;
-					localPosition5.z += num;
-					gameObject2.transform.localPosition = localPosition5;
+					Vector3 indicatorPosition = indicatorClipCopy.transform.localPosition;
+					indicatorPosition.z += depthOffset;
+					indicatorClipCopy.transform.localPosition = indicatorPosition;
 				}
-				foreach (Transform item in base.transform)
+				foreach (Transform child in base.transform)
 				{
-					if (item.name == "MonsterBorder")
+					if (child.name == "MonsterBorder")
 					{
-						foreach (Transform item2 in item)
+						foreach (Transform grandChild in child)
 						{
-							if (item2.name == "MonsterBorderBG")
+							if (grandChild.name == "MonsterBorderBG")
 							{
-								Vector3 localPosition6 = item2.gameObject.transform.localPosition;
-								localPosition6.z += num;
-								item2.gameObject.transform.localPosition = localPosition6;
+								Vector3 borderPosition = grandChild.gameObject.transform.localPosition;
+								borderPosition.z += depthOffset;
+								grandChild.gameObject.transform.localPosition = borderPosition;
 							}
 						}
 					}
@@ -357,17 +357,17 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 				MonsterManager.SetAllMonsterDataStateFlagDimmNotSelected();
 			}
 		}
-		List<MonsterParty> list = null;
+		List<MonsterParty> parties = null;
 		switch (GUIScreenPartyBase.PartyType)
 		{
 		case GUIScreenPartyBase.PARTY_TYPE.NORMAL:
-			list = MonsterManager.GetMonsterParty();
+			parties = MonsterManager.GetMonsterParty();
 			break;
 		case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_ATTACK:
-			list = MonsterManager.GetMonsterPartyAtack();
+			parties = MonsterManager.GetMonsterPartyAtack();
 			break;
 		case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_DEFENCE:
-			list = MonsterManager.GetMonsterPartyDefence();
+			parties = MonsterManager.GetMonsterPartyDefence();
 			break;
 		}
 		// Multiple mode shows the current selection. Single mode shows the stored party, but only
@@ -376,22 +376,22 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 		{
 			monsters = MonsterManager.GetSelectMonsterList();
 		}
-		else if (partyNum >= 0 && partyNum < list.Count)
+		else if (partyNum >= 0 && partyNum < parties.Count)
 		{
-			monsters = list[partyNum].monsterData;
+			monsters = parties[partyNum].monsterData;
 		}
 		GUIFaceIndicator.ShowReturnButton();
 		base.ShowGUI();
 		if (multilistViewObject != null)
 		{
-			foreach (GameObject gameObject in multilistViewObject)
+			foreach (GameObject viewObject in multilistViewObject)
 			{
-				if (gameObject == null || !gameObject.name.EndsWith("Panel"))
+				if (viewObject == null || !viewObject.name.EndsWith("Panel"))
 				{
 					continue;
 				}
-				GUISelectPanelMonster component = gameObject.GetComponent<GUISelectPanelMonster>();
-				if (component == null)
+				GUISelectPanelMonster listPanel = viewObject.GetComponent<GUISelectPanelMonster>();
+				if (listPanel == null)
 				{
 					continue;
 				}
@@ -404,52 +404,52 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 						MonsterParty monsterParty = MonsterManager.GetMonsterPartyDefence()[partyNum];
 						if (beforeChangeMonster != null && monsterParty.total <= 1)
 						{
-							component.haveRemovePanel = false;
+							listPanel.haveRemovePanel = false;
 						}
 						else
 						{
-							component.haveRemovePanel = true;
+							listPanel.haveRemovePanel = true;
 						}
 					}
 					else
 					{
-						component.haveRemovePanel = true;
+						listPanel.haveRemovePanel = true;
 					}
 				}
 				else
 				{
-					component.haveRemovePanel = false;
+					listPanel.haveRemovePanel = false;
 				}
-				component.initLocation = true;
+				listPanel.initLocation = true;
 				List<MonsterData> monsterList = MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, true);
 				lastPanel = monsterList;
 				if (TotalParamEnable)
 				{
-					component.ParamPartsOfs = 75f;
+					listPanel.ParamPartsOfs = 75f;
 				}
 				else
 				{
-					component.ParamPartsOfs = 0f;
+					listPanel.ParamPartsOfs = 0f;
 				}
-				component.AllBuild(monsterList, delegate(Touch t, Vector2 pos, bool flag)
+				listPanel.AllBuild(monsterList, delegate(Touch t, Vector2 pos, bool flag)
 				{
 					// The remove panel empties this slot and returns.
 					if (flag)
 					{
-						List<MonsterParty> list2 = null;
+						List<MonsterParty> currentParties = null;
 						switch (GUIScreenPartyBase.PartyType)
 						{
 						case GUIScreenPartyBase.PARTY_TYPE.NORMAL:
-							list2 = MonsterManager.GetMonsterParty();
+							currentParties = MonsterManager.GetMonsterParty();
 							break;
 						case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_ATTACK:
-							list2 = MonsterManager.GetMonsterPartyAtack();
+							currentParties = MonsterManager.GetMonsterPartyAtack();
 							break;
 						case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_DEFENCE:
-							list2 = MonsterManager.GetMonsterPartyDefence();
+							currentParties = MonsterManager.GetMonsterPartyDefence();
 							break;
 						}
-						list2[partyNum].monsterData[partyLocation] = null;
+						currentParties[partyNum].monsterData[partyLocation] = null;
 						GUIMain.BackScreen(true);
 						GUIScreenPartyBase.partyChanged = true;
 					}
@@ -476,21 +476,21 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 						// The next number is one past the highest numberSelect, so a new pick
 						// always goes to the end of the order. Example: highest is 3, so this
 						// monster becomes 4.
-						int num = 0;
-						foreach (MonsterData item in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
+						int highestNumber = 0;
+						foreach (MonsterData listedMonster in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 						{
-							if (item.numberSelect > num)
+							if (listedMonster.numberSelect > highestNumber)
 							{
-								num = item.numberSelect;
+								highestNumber = listedMonster.numberSelect;
 							}
 						}
 						// The cap is checked against MonsterSellMax, but the dimming below uses
 						// MonsterSellMaxParty. Once the party count is reached, the unselected
 						// icons are dimmed so they cannot be touched.
-						if (num < MonsterManager.MonsterSellMax)
+						if (highestNumber < MonsterManager.MonsterSellMax)
 						{
-							monster.numberSelect = num + 1;
-							MonsterManager.numNumberSelect = num + 1;
+							monster.numberSelect = highestNumber + 1;
+							MonsterManager.numNumberSelect = highestNumber + 1;
 							if (MonsterManager.numNumberSelect == MonsterManager.MonsterSellMaxParty)
 							{
 								MonsterManager.SetAllMonsterDataStateFlagDimmNotSelected();
@@ -512,15 +512,15 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 						MonsterManager.numNumberSelect = 0;
 						int numberSelect = monster.numberSelect;
 						monster.numberSelect = -1;
-						foreach (MonsterData item2 in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
+						foreach (MonsterData listedMonster in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 						{
-							if (item2.numberSelect >= 0)
+							if (listedMonster.numberSelect >= 0)
 							{
 								MonsterManager.numNumberSelect++;
 							}
-							if (item2.numberSelect > numberSelect)
+							if (listedMonster.numberSelect > numberSelect)
 							{
-								item2.numberSelect--;
+								listedMonster.numberSelect--;
 							}
 						}
 						InitMonsterDataState(true);
@@ -535,20 +535,20 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 					PartyChangeDialog.pDataAfter = monster;
 					PartyChangeDialog.act_ChangeParty = delegate
 					{
-						List<MonsterParty> list2 = null;
+						List<MonsterParty> currentParties = null;
 						switch (GUIScreenPartyBase.PartyType)
 						{
 						case GUIScreenPartyBase.PARTY_TYPE.NORMAL:
-							list2 = MonsterManager.GetMonsterParty();
+							currentParties = MonsterManager.GetMonsterParty();
 							break;
 						case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_ATTACK:
-							list2 = MonsterManager.GetMonsterPartyAtack();
+							currentParties = MonsterManager.GetMonsterPartyAtack();
 							break;
 						case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_DEFENCE:
-							list2 = MonsterManager.GetMonsterPartyDefence();
+							currentParties = MonsterManager.GetMonsterPartyDefence();
 							break;
 						}
-						list2[partyNum].monsterData[partyLocation] = monster;
+						currentParties[partyNum].monsterData[partyLocation] = monster;
 						GUIMain.BackScreen(true);
 						GUIScreenPartyBase.partyChanged = true;
 					};
@@ -556,20 +556,20 @@ public class GUIScreenMonsterPartyMonsterList : GUIScreenMonsterSelectView
 				}
 				else
 				{
-					List<MonsterParty> list2 = null;
+					List<MonsterParty> currentParties = null;
 					switch (GUIScreenPartyBase.PartyType)
 					{
 					case GUIScreenPartyBase.PARTY_TYPE.NORMAL:
-						list2 = MonsterManager.GetMonsterParty();
+						currentParties = MonsterManager.GetMonsterParty();
 						break;
 					case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_ATTACK:
-						list2 = MonsterManager.GetMonsterPartyAtack();
+						currentParties = MonsterManager.GetMonsterPartyAtack();
 						break;
 					case GUIScreenPartyBase.PARTY_TYPE.COLOSSEUM_DEFENCE:
-						list2 = MonsterManager.GetMonsterPartyDefence();
+						currentParties = MonsterManager.GetMonsterPartyDefence();
 						break;
 					}
-					list2[partyNum].monsterData[partyLocation] = monster;
+					currentParties[partyNum].monsterData[partyLocation] = monster;
 					GUIMain.BackScreen(true);
 					GUIScreenPartyBase.partyChanged = true;
 				}
