@@ -28,14 +28,14 @@ public class GUIScreenCode : GUIScreen
 
 		base.Awake();
 		
-		foreach( Transform transform1 in this.transform ) 
+		foreach( Transform child in this.transform ) 
 		{
-			if( transform1.name == "_BARRIER" ) {
-				goBarrier = transform1.gameObject;
+			if( child.name == "_BARRIER" ) {
+				goBarrier = child.gameObject;
 			}
 
-			if( transform1.name == "Footer" ) {
-				V_SERIAL	= transform1.FindChild( "V_SERIAL" ).GetComponent<GameStringsFont>();
+			if( child.name == "Footer" ) {
+				V_SERIAL	= child.FindChild( "V_SERIAL" ).GetComponent<GameStringsFont>();
 				if( V_SERIAL != null ) {
 					V_SERIAL.text	= string.Empty;
 				}
