@@ -19,12 +19,12 @@ public class GUIScreenBuyHistory : GUIScreen
 
 		// Only direct children named Panel1 and Panel2 are searched; a missing one leaves its
 		// field null, and ShowGUI skips it.
-		foreach(Transform transform1 in this.transform ) {
-			if( transform1.name == "Panel1" ) {
-				V_BUY	= transform1.FindChild( "V_BUY" ).GetComponent<GameStringsFont>();
+		foreach(Transform child in this.transform ) {
+			if( child.name == "Panel1" ) {
+				V_BUY	= child.FindChild( "V_BUY" ).GetComponent<GameStringsFont>();
 			}
-			if( transform1.name == "Panel2" ) {
-				V_FREE	= transform1.FindChild( "V_FREE" ).GetComponent<GameStringsFont>();
+			if( child.name == "Panel2" ) {
+				V_FREE	= child.FindChild( "V_FREE" ).GetComponent<GameStringsFont>();
 			}
 		}
 	}
