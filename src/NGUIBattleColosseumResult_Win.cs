@@ -292,19 +292,19 @@ public class NGUIBattleColosseumResult_Win : MonoBehaviour
         Debug.Log("guiName:" + guiName);
         // The prefab must exist under Resources at this path; if it is missing, Resources.Load
         // returns null and Instantiate fails.
-        GameObject obj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/BattleColosseum/" + guiName, typeof(GameObject)));
-        obj.name = guiName;
+        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/BattleColosseum/" + guiName, typeof(GameObject)));
+        window.name = guiName;
 
         if (_parent != null)
         {
             // Resets the local position and scale so the window sits at the parent's origin at
             // unit scale.
-            obj.transform.parent = _parent;
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
+            window.transform.parent = _parent;
+            window.transform.localPosition = Vector3.zero;
+            window.transform.localScale = Vector3.one;
         }
 
-        obj.SetActive(true);
+        window.SetActive(true);
     }
 
     /// <summary>
@@ -545,20 +545,20 @@ public class NGUIBattleColosseumResult_Win : MonoBehaviour
             }
 
             // With the dummy list these give 100 and 150, the same pair as a real 80 to 120 rise.
-            int result = GetNextAchieve(80);
-            int result2 = GetNextAchieve(120);
+            int nextAchieveBefore = GetNextAchieve(80);
+            int nextAchieveAfter = GetNextAchieve(120);
 
-            _print("#### Achivement is ", 80, "->", result, result2);
+            _print("#### Achivement is ", 80, "->", nextAchieveBefore, nextAchieveAfter);
 
         }
         else
         {
             // Next milestone before and after this battle. If the two differ, a milestone was
             // crossed; for example, 80 rising to 120 gives 100 then 150.
-            int result = GetNextAchieve(m_battleResult.BeforeSumWinLeaguePoint);
-            int result2 = GetNextAchieve(m_battleResult.SumWinLeaguePoint);
-            _print("#### Achivement is ", m_battleResult.BeforeSumWinLeaguePoint, "->", result, result2);
-            goPointRoot.SetData(m_battleResult, result, result2);
+            int nextAchieveBefore = GetNextAchieve(m_battleResult.BeforeSumWinLeaguePoint);
+            int nextAchieveAfter = GetNextAchieve(m_battleResult.SumWinLeaguePoint);
+            _print("#### Achivement is ", m_battleResult.BeforeSumWinLeaguePoint, "->", nextAchieveBefore, nextAchieveAfter);
+            goPointRoot.SetData(m_battleResult, nextAchieveBefore, nextAchieveAfter);
         }
 
         goPointRoot.StartAnim();
