@@ -458,11 +458,11 @@ public class monsterMasterData
 				// Dictionary enumeration order is not defined, so if several monsters share the
 				// category and the next step, which one is returned is not fixed. The result is 0
 				// when none matches.
-				foreach (KeyValuePair<int, monsterMasterData> data2 in monsterMasterDataList)
+				foreach (KeyValuePair<int, monsterMasterData> entry in monsterMasterDataList)
 				{
-					if ((data2.Value.monster_category_id == categoryID) && (data2.Value.evolution_step == evolutionStep))
+					if ((entry.Value.monster_category_id == categoryID) && (entry.Value.evolution_step == evolutionStep))
 					{
-						return data2.Value.monster_id;
+						return entry.Value.monster_id;
 					}
 				}
 			}
@@ -484,11 +484,11 @@ public class monsterMasterData
 			// step this looks for a step one below it and normally finds nothing, giving 0.
 			int evolutionStep = this.evolution_step- 1;
 			Dictionary<int, monsterMasterData> monsterMasterDataList = masterDataManager.Instance.monsterMasterDataList;
-			foreach (KeyValuePair<int, monsterMasterData> data in monsterMasterDataList)
+			foreach (KeyValuePair<int, monsterMasterData> entry in monsterMasterDataList)
 			{
-				if ((data.Value.monster_category_id == categoryID) && (data.Value.evolution_step == evolutionStep))
+				if ((entry.Value.monster_category_id == categoryID) && (entry.Value.evolution_step == evolutionStep))
 				{
-					return data.Value.monster_id;
+					return entry.Value.monster_id;
 				}
 			}
 			return 0;
