@@ -331,7 +331,7 @@ public class GUIScreenMonsterEvolutionConfirmation : GUIScreen
 			{
 				goSkillPage = child.gameObject;
 
-				foreach(Transform trChild in child as Transform)
+				foreach(Transform trChild in child)
 				{					
 					if(trChild.name == "N_SKILLNAME")					N_SKILLNAME = trChild.GetComponent<GameStringsFont>();
 					if(trChild.name == "N_SKILLNAME2")					N_SKILLNAME2 = trChild.GetComponent<GameStringsFont>();
