@@ -249,7 +249,7 @@ public class APIAccessForWorld
         // Stays 0 when no summon entry matches the dungeon id, and in that case stamina is
         // checked. Example: an entry for this dungeon with FirstChallenge 1 skips the stamina
         // check. No entry, or FirstChallenge 0, checks NeedStamina.
-        int num = 0;
+        int firstChallenge = 0;
         SummonDungeonInfo[] summonDungeonInfos = masterDataManager.Instance.worldQuestData.summonDungeonInfos;
         SummonDungeonInfo[] array = summonDungeonInfos;
         // This throws if summonDungeonInfos has not been filled yet. It is filled by the daily
@@ -259,12 +259,12 @@ public class APIAccessForWorld
             SummonDungeonInfo summonDungeonInfo = array[i];
             if (summonDungeonInfo.WorldDungeonId == param.m_nWorldDungeonIdForStart)
             {
-                num = summonDungeonInfo.FirstChallenge;
+                firstChallenge = summonDungeonInfo.FirstChallenge;
                 // Only the first entry with a matching id counts.
                 break;
             }
         }
-        if (num == 0)
+        if (firstChallenge == 0)
         {
             WorldDungeonMasterData worldDungeonMasterData = masterDataManager.Instance.getWorldDungeonMasterData(param.m_nWorldDungeonIdForStart);
             result = CheckData.HasStamina(worldDungeonMasterData.NeedStamina);
@@ -332,9 +332,9 @@ public class APIAccessForWorld
         }
         // The client counts decks from 1 and the server from 0. For example, deck 1 is sent as
         // deckNum 0 and deck 3 as deckNum 2.
-        int num = param.m_nWorldDeckNoForStart - 1;
+        int deckNum = param.m_nWorldDeckNoForStart - 1;
         request.AddRequestParam("dungeonId", param.m_nWorldDungeonIdForStart);
-        request.AddRequestParam("deckNum", num);
+        request.AddRequestParam("deckNum", deckNum);
         request.AddRequestParam("fellowUserId", param.m_nWorldFellowUserIdForStart);
         // A tutorial run goes through the tutorial start call instead. updateOnline_DUNGEON_START
         // reads its response under the same condition, so both sides must agree on IsTutorial.
@@ -363,22 +363,22 @@ public class APIAccessForWorld
         {
         }
         UserTemporary userTemporary = masterDataManager.Instance.userTemporary;
-        int num = param.m_nWorldDungeonBattleScore;
-        int num2 = param.m_nWorldDungeonBattleMaxChain;
-        int num3 = param.m_nWorldDungeonBattleMaxDamage;
+        int score = param.m_nWorldDungeonBattleScore;
+        int chain = param.m_nWorldDungeonBattleMaxChain;
+        int damage = param.m_nWorldDungeonBattleMaxDamage;
         // A clear is never sent with a score of zero or less. For example, result 1 with score 0
         // sends score 1, while result 1 with score 250 sends 250 unchanged. A result other than 1
         // sends the score as it is.
-        if (param.m_nWorldDungeonBattleResult == 1 && num <= 0)
+        if (param.m_nWorldDungeonBattleResult == 1 && score <= 0)
         {
-            num = 1;
+            score = 1;
         }
 
         request.AddRequestParam("statusId", 7 );
         request.AddRequestParam("clear", param.m_nWorldDungeonBattleResult);
-        request.AddRequestParam("score", num);
-        request.AddRequestParam("chain", num2);
-        request.AddRequestParam("damage", num3);
+        request.AddRequestParam("score", score);
+        request.AddRequestParam("chain", chain);
+        request.AddRequestParam("damage", damage);
 
         // The log arrays are sent only as a pair. If either one is null, neither is sent.
         if (param.m_naWorldDungeonLogCounts != null && param.m_naWorldDungeonLogScores != null)
@@ -544,9 +544,9 @@ public class APIAccessForWorld
         if (param == null)
         {
         }
-        int num = param.m_nWorldDeckNoForStart - 1;
+        int deckNum = param.m_nWorldDeckNoForStart - 1;
         request.AddRequestParam("dungeonId", param.m_nWorldDungeonIdForStart);
-        request.AddRequestParam("deckNum", num);
+        request.AddRequestParam("deckNum", deckNum);
         request.AddRequestParam("fellowUserId", param.m_nWorldFellowUserIdForStart);
         if (masterDataManager.Instance.tutorialData.IsTutorial)
         {
@@ -570,18 +570,18 @@ public class APIAccessForWorld
         {
         }
         UserTemporary userTemporary = masterDataManager.Instance.userTemporary;
-        int num = param.m_nWorldDungeonBattleScore;
-        int num2 = param.m_nWorldDungeonBattleMaxChain;
-        int num3 = param.m_nWorldDungeonBattleMaxDamage;
-        if (param.m_nWorldDungeonBattleResult == 1 && num <= 0)
+        int score = param.m_nWorldDungeonBattleScore;
+        int chain = param.m_nWorldDungeonBattleMaxChain;
+        int damage = param.m_nWorldDungeonBattleMaxDamage;
+        if (param.m_nWorldDungeonBattleResult == 1 && score <= 0)
         {
-            num = 1;
+            score = 1;
         }
         request.AddRequestParam("statusId", 7);
         request.AddRequestParam("clear", param.m_nWorldDungeonBattleResult);
-        request.AddRequestParam("score", num);
-        request.AddRequestParam("chain", num2);
-        request.AddRequestParam("damage", num3);
+        request.AddRequestParam("score", score);
+        request.AddRequestParam("chain", chain);
+        request.AddRequestParam("damage", damage);
         if (param.m_naWorldDungeonLogCounts != null && param.m_naWorldDungeonLogScores != null)
         {
             request.AddRequestParam("scoreCount", param.m_naWorldDungeonLogCounts);
@@ -651,14 +651,14 @@ public class APIAccessForWorld
         {
         }
 
-        int num = param.m_nWorldDungeonIdForStart;
-        request.AddRequestParam("dungeonId", num);
+        int dungeonId = param.m_nWorldDungeonIdForStart;
+        request.AddRequestParam("dungeonId", dungeonId);
         // For endless runs the score is the floor reached, not the battle score.
         request.AddRequestParam("score", param.m_nWorldDungeonBattleFloorReached);
-        int num2 = param.m_nWorldDungeonBattleMaxChain;
-        int num3 = param.m_nWorldDungeonBattleMaxDamage;
-        request.AddRequestParam("chain", num2);
-        request.AddRequestParam("damage", num3);
+        int chain = param.m_nWorldDungeonBattleMaxChain;
+        int damage = param.m_nWorldDungeonBattleMaxDamage;
+        request.AddRequestParam("chain", chain);
+        request.AddRequestParam("damage", damage);
         // Only the counts log is sent. The scores log is not used on this path.
         if (param.m_naWorldDungeonLogCounts != null)
         {
@@ -700,9 +700,9 @@ public class APIAccessForWorld
         if (param == null)
         {
         }
-        int num = param.m_nWorldDeckNoForStart - 1;
+        int deckNum = param.m_nWorldDeckNoForStart - 1;
         request.AddRequestParam("dungeonId", param.m_nWorldDungeonIdForStart);
-        request.AddRequestParam("deckNum", num);
+        request.AddRequestParam("deckNum", deckNum);
         request.AddRequestParam("fellowUserId", param.m_nWorldFellowUserIdForStart);
         request.SetRequestId(APIRequest.REQUEST_ID.WORLD_START_ADVENT_DUNGEON);
         request.SetRequestId(APIRequest.REQUEST_ID.COMMON_GET_USER_INFO);
@@ -721,17 +721,17 @@ public class APIAccessForWorld
         {
         }
         UserTemporary userTemporary = masterDataManager.Instance.userTemporary;
-        int num = param.m_nWorldDungeonBattleScore;
-        int num2 = param.m_nWorldDungeonBattleMaxChain;
-        int num3 = param.m_nWorldDungeonBattleMaxDamage;
+        int score = param.m_nWorldDungeonBattleScore;
+        int chain = param.m_nWorldDungeonBattleMaxChain;
+        int damage = param.m_nWorldDungeonBattleMaxDamage;
         // The adjusted score is computed here but never added to this request.
-        if (param.m_nWorldDungeonBattleResult == 1 && num <= 0)
+        if (param.m_nWorldDungeonBattleResult == 1 && score <= 0)
         {
-            num = 1;
+            score = 1;
         }
         request.AddRequestParam("clear", param.m_nWorldDungeonBattleResult);
-        request.AddRequestParam("chain", num2);
-        request.AddRequestParam("damage", num3);
+        request.AddRequestParam("chain", chain);
+        request.AddRequestParam("damage", damage);
         if (param.m_naWorldDungeonLogCounts != null && param.m_naWorldDungeonLogScores != null)
         {
             request.AddRequestParam("scoreCount", param.m_naWorldDungeonLogCounts);
@@ -762,10 +762,10 @@ public class APIAccessForWorld
         if (param == null)
         {
         }
-        int num = param.m_nWorldDeckNoForStart - 1;
+        int deckNum = param.m_nWorldDeckNoForStart - 1;
         request.AddRequestParam("guerrillaId", param.m_nGuerrilaDungeonId);
         request.AddRequestParam("dungeonId", param.m_nWorldDungeonIdForStart);
-        request.AddRequestParam("deckNum", num);
+        request.AddRequestParam("deckNum", deckNum);
         request.AddRequestParam("fellowUserId", param.m_nWorldFellowUserIdForStart);
         request.SetRequestId(APIRequest.REQUEST_ID.WORLD_START_GUERRILLA_DUNGEON);
         request.SetRequestId(APIRequest.REQUEST_ID.COMMON_GET_USER_INFO);
@@ -783,17 +783,17 @@ public class APIAccessForWorld
         {
         }
         UserTemporary userTemporary = masterDataManager.Instance.userTemporary;
-        int num = param.m_nWorldDungeonBattleScore;
-        int num2 = param.m_nWorldDungeonBattleMaxChain;
-        int num3 = param.m_nWorldDungeonBattleMaxDamage;
-        if (param.m_nWorldDungeonBattleResult == 1 && num <= 0)
+        int score = param.m_nWorldDungeonBattleScore;
+        int chain = param.m_nWorldDungeonBattleMaxChain;
+        int damage = param.m_nWorldDungeonBattleMaxDamage;
+        if (param.m_nWorldDungeonBattleResult == 1 && score <= 0)
         {
-            num = 1;
+            score = 1;
         }
         request.AddRequestParam("guerrillaId", param.m_nGuerrilaDungeonId);
         request.AddRequestParam("clear", param.m_nWorldDungeonBattleResult);
-        request.AddRequestParam("chain", num2);
-        request.AddRequestParam("damage", num3);
+        request.AddRequestParam("chain", chain);
+        request.AddRequestParam("damage", damage);
         if (param.m_naWorldDungeonLogCounts != null && param.m_naWorldDungeonLogScores != null)
         {
             request.AddRequestParam("scoreCount", param.m_naWorldDungeonLogCounts);
@@ -1072,45 +1072,45 @@ public class APIAccessForWorld
         // Knockdown data is read only when the response has a status block with a total count.
         // Otherwise the reward lists are cleared and the knockdown rankings set to null, while
         // eventBossSubdueNumber keeps its previous value.
-        JSONObject o = jsonobject.GetJSONObject("eventKnockdownStatus");
-        if (o != null && o.HasField("eventKnockdownTotalCount"))
+        JSONObject knockdownStatus = jsonobject.GetJSONObject("eventKnockdownStatus");
+        if (knockdownStatus != null && knockdownStatus.HasField("eventKnockdownTotalCount"))
         {
-            worldQuestData.eventBossSubdueNumber = o.GetInt("eventKnockdownTotalCount");
-            worldQuestData.eventBossSubdueNumberForGetNextReward = o.GetInt("nextNeedKnockdownNum");
+            worldQuestData.eventBossSubdueNumber = knockdownStatus.GetInt("eventKnockdownTotalCount");
+            worldQuestData.eventBossSubdueNumberForGetNextReward = knockdownStatus.GetInt("nextNeedKnockdownNum");
 
-            JSONObject jsonObject = o.GetJSONObject("reward");
+            JSONObject rewardJson = knockdownStatus.GetJSONObject("reward");
             // An absent or empty reward object gives an empty array rather than null, so callers
             // can always read Length.
-            if (jsonObject != null && !string.IsNullOrEmpty(jsonObject.ToString()))
+            if (rewardJson != null && !string.IsNullOrEmpty(rewardJson.ToString()))
             {
-                AssetData[] array = new AssetData[jsonObject.Count];
-                for (int i = 0; i < array.Length; i++)
+                AssetData[] rewards = new AssetData[rewardJson.Count];
+                for (int i = 0; i < rewards.Length; i++)
                 {
-                    int nAssetCategoryId = jsonObject[i].GetInt("assetCategoryId");
-                    int nAssetValue = jsonObject[i].GetInt("assetValue");
-                    int nAssetNum = jsonObject[i].GetInt("assetNum");
-                    array[i] = new AssetData((AssetData.CATEGORY)nAssetCategoryId, nAssetValue, nAssetNum);
+                    int nAssetCategoryId = rewardJson[i].GetInt("assetCategoryId");
+                    int nAssetValue = rewardJson[i].GetInt("assetValue");
+                    int nAssetNum = rewardJson[i].GetInt("assetNum");
+                    rewards[i] = new AssetData((AssetData.CATEGORY)nAssetCategoryId, nAssetValue, nAssetNum);
                 }
-                worldQuestData.eventBossSubdueRewards = array;
+                worldQuestData.eventBossSubdueRewards = rewards;
             }
             else
             {
                 worldQuestData.eventBossSubdueRewards = new AssetData[0];
             }
 
-            JSONObject jsonObject2 = o.GetJSONObject("nextReward");
+            JSONObject nextRewardJson = knockdownStatus.GetJSONObject("nextReward");
             // An absent next-reward object also gives an empty array.
-            if (jsonObject2 != null)
+            if (nextRewardJson != null)
             {
-                AssetData[] array2 = new AssetData[jsonObject2.Count];
-                for (int j = 0; j < array2.Length; j++)
+                AssetData[] nextRewards = new AssetData[nextRewardJson.Count];
+                for (int j = 0; j < nextRewards.Length; j++)
                 {
-                    int nAssetCategoryId2 = jsonObject2[j].GetInt("assetCategoryId");
-                    int nAssetValue2 = jsonObject2[j].GetInt("assetValue");
-                    int nAssetNum2 = jsonObject2[j].GetInt("assetNum");
-                    array2[j] = new AssetData((AssetData.CATEGORY)nAssetCategoryId2, nAssetValue2, nAssetNum2);
+                    int nAssetCategoryId = nextRewardJson[j].GetInt("assetCategoryId");
+                    int nAssetValue = nextRewardJson[j].GetInt("assetValue");
+                    int nAssetNum = nextRewardJson[j].GetInt("assetNum");
+                    nextRewards[j] = new AssetData((AssetData.CATEGORY)nAssetCategoryId, nAssetValue, nAssetNum);
                 }
-                worldQuestData.eventBossSubdueNextRewards = array2;
+                worldQuestData.eventBossSubdueNextRewards = nextRewards;
             }
             else
             {
@@ -1119,11 +1119,11 @@ public class APIAccessForWorld
 
             // Knockdown rankings use their own keys inside the status block, not the top-level
             // ranking keys.
-            response_WORLD_GET_RANKING_LIST response_WORLD_GET_RANKING_LIST2 = new response_WORLD_GET_RANKING_LIST(o, "eventKnockdownRankingList", "eventKnockdownFriendRankingList");
-            worldQuestData.rankingSubdueListItemsForAllForResult = response_WORLD_GET_RANKING_LIST2.CreateDungeonRankingListItemsForAll();
-            worldQuestData.rankingSubdueListItemsForFriendForResult = response_WORLD_GET_RANKING_LIST2.CreateDungeonRankingListItemsForFriend();
-            worldQuestData.playerSubdueRankForAllForResult = response_WORLD_GET_RANKING_LIST2.CreateDungeonRankingListItemForMineForAll();
-            worldQuestData.playerSubdueRrankForFriendForResult = response_WORLD_GET_RANKING_LIST2.CreateDungeonRankingListItemForMineForFriend();
+            response_WORLD_GET_RANKING_LIST knockdownRankingList = new response_WORLD_GET_RANKING_LIST(knockdownStatus, "eventKnockdownRankingList", "eventKnockdownFriendRankingList");
+            worldQuestData.rankingSubdueListItemsForAllForResult = knockdownRankingList.CreateDungeonRankingListItemsForAll();
+            worldQuestData.rankingSubdueListItemsForFriendForResult = knockdownRankingList.CreateDungeonRankingListItemsForFriend();
+            worldQuestData.playerSubdueRankForAllForResult = knockdownRankingList.CreateDungeonRankingListItemForMineForAll();
+            worldQuestData.playerSubdueRrankForFriendForResult = knockdownRankingList.CreateDungeonRankingListItemForMineForFriend();
         }
         else
         {
@@ -1201,27 +1201,27 @@ public class APIAccessForWorld
         int endlessDungeonMaxFloor = worldQuestData.endlessDungeonMaxFloor;
         // The second argument (1) is passed through as given to the master data query.
         System.Collections.Generic.List<WorldEndlessDungeonRewardMasterData> worldEndlessDungeonRewardMasterDataForEnableGet = masterDataManager.Instance.getWorldEndlessDungeonRewardMasterDataForEnableGet(selectDungeonId, 1, worldQuestData.endlessDungeonInfo);
-        EndlessDungeonReward[] array = new EndlessDungeonReward[worldEndlessDungeonRewardMasterDataForEnableGet.Count];
-        int num = 0;
+        EndlessDungeonReward[] rewards = new EndlessDungeonReward[worldEndlessDungeonRewardMasterDataForEnableGet.Count];
+        int floorNum = 0;
         for (int i = 0; i < worldEndlessDungeonRewardMasterDataForEnableGet.Count; i++)
         {
-            num = worldEndlessDungeonRewardMasterDataForEnableGet[i].FloorNum;
+            floorNum = worldEndlessDungeonRewardMasterDataForEnableGet[i].FloorNum;
             EndlessDungeonInfo[] endlessDungeonInfo = worldQuestData.endlessDungeonInfo;
             for (int j = 0; j < endlessDungeonInfo.Length; j++)
             {
-                EndlessDungeonInfo endlessDungeonInfo2 = endlessDungeonInfo[j];
-                if (endlessDungeonInfo2.WorldDungeonId == selectDungeonId)
+                EndlessDungeonInfo dungeonInfo = endlessDungeonInfo[j];
+                if (dungeonInfo.WorldDungeonId == selectDungeonId)
                 {
                     // Converts an absolute floor to one counted from the dungeon's start. For
                     // example, FloorNum 25 with StartFloor 21 gives 5. When no entry matches the
                     // selected dungeon, the absolute FloorNum is kept.
-                    num = num - endlessDungeonInfo2.StartFloor + 1;
+                    floorNum = floorNum - dungeonInfo.StartFloor + 1;
                     break;
                 }
             }
-            array[i] = new EndlessDungeonReward(worldEndlessDungeonRewardMasterDataForEnableGet[i].WorldEndlessDungeonRewardId, num, new AssetData((AssetData.CATEGORY)worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetCategoryId, worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetValue, worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetNum));
+            rewards[i] = new EndlessDungeonReward(worldEndlessDungeonRewardMasterDataForEnableGet[i].WorldEndlessDungeonRewardId, floorNum, new AssetData((AssetData.CATEGORY)worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetCategoryId, worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetValue, worldEndlessDungeonRewardMasterDataForEnableGet[i].AssetNum));
         }
-        worldQuestData.endlessDungeonRewards = array;
+        worldQuestData.endlessDungeonRewards = rewards;
     }
     /// <summary>
     /// Stores the endless result and its rankings, clears the start id, syncs the album from the
@@ -1388,23 +1388,23 @@ public class APIAccessForWorld
         masterDataManager.Instance.worldQuestData.dungeonStartData = response_WORLD_START_DUNGEON.CreateDungeonStartData();
         // Always a list and never null. It is empty when the response has no user list or the user
         // list is not an array.
-        System.Collections.Generic.List<APISocketMultiUser> list = new System.Collections.Generic.List<APISocketMultiUser>();
+        System.Collections.Generic.List<APISocketMultiUser> multiUsers = new System.Collections.Generic.List<APISocketMultiUser>();
         if (jsonobject.HasField("multiPlayInfo"))
         {
-            JSONObject jsonObject = jsonobject.GetJSONObject("multiPlayInfo");
-            if (jsonObject.HasField("userList"))
+            JSONObject multiPlayInfo = jsonobject.GetJSONObject("multiPlayInfo");
+            if (multiPlayInfo.HasField("userList"))
             {
-                JSONObject jsonObject2 = jsonObject.GetJSONObject("userList");
-                if (jsonObject2.IsArray)
+                JSONObject userList = multiPlayInfo.GetJSONObject("userList");
+                if (userList.IsArray)
                 {
-                    for (int i = 0; i < jsonObject2.Count; i++)
+                    for (int i = 0; i < userList.Count; i++)
                     {
-                        list.Add(new APISocketMultiUser(jsonObject2[i]));
+                        multiUsers.Add(new APISocketMultiUser(userList[i]));
                     }
                 }
             }
         }
-        masterDataManager.Instance.worldQuestData.multiUserList = list;
+        masterDataManager.Instance.worldQuestData.multiUserList = multiUsers;
     }
     public static void updateOnline_COMMON_WORLD_GET_STATUS(APIRequestResult result)
     {
@@ -1515,8 +1515,8 @@ public class APIAccessForWorld
         int[] array2 = dungeonList;
         for (int i = 0; i < array2.Length; i++)
         {
-            int item = array2[i];
-            worldQuestData.eventDungeonList.Add(item);
+            int dungeonId = array2[i];
+            worldQuestData.eventDungeonList.Add(dungeonId);
         }
     }
     public static void updateOnline_COMMON_WORLD_GET_ENDLESS_DUNGEON_INFO(APIRequestResult result)
