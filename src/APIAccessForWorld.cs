@@ -251,12 +251,11 @@ public class APIAccessForWorld
         // check. No entry, or FirstChallenge 0, checks NeedStamina.
         int firstChallenge = 0;
         SummonDungeonInfo[] summonDungeonInfos = masterDataManager.Instance.worldQuestData.summonDungeonInfos;
-        SummonDungeonInfo[] array = summonDungeonInfos;
         // This throws if summonDungeonInfos has not been filled yet. It is filled by the daily
         // dungeon info handler.
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < summonDungeonInfos.Length; i++)
         {
-            SummonDungeonInfo summonDungeonInfo = array[i];
+            SummonDungeonInfo summonDungeonInfo = summonDungeonInfos[i];
             if (summonDungeonInfo.WorldDungeonId == param.m_nWorldDungeonIdForStart)
             {
                 firstChallenge = summonDungeonInfo.FirstChallenge;
@@ -651,8 +650,7 @@ public class APIAccessForWorld
         {
         }
 
-        int dungeonId = param.m_nWorldDungeonIdForStart;
-        request.AddRequestParam("dungeonId", dungeonId);
+        request.AddRequestParam("dungeonId", param.m_nWorldDungeonIdForStart);
         // For endless runs the score is the floor reached, not the battle score.
         request.AddRequestParam("score", param.m_nWorldDungeonBattleFloorReached);
         int chain = param.m_nWorldDungeonBattleMaxChain;
@@ -1512,10 +1510,9 @@ public class APIAccessForWorld
         worldQuestData.eventBossSubdueNumber = dungeon.GetKnockdownTotalCount();
         int[] dungeonList = dungeon.GetDungeonList();
         worldQuestData.eventDungeonList = new System.Collections.Generic.List<int>();
-        int[] array2 = dungeonList;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < dungeonList.Length; i++)
         {
-            int dungeonId = array2[i];
+            int dungeonId = dungeonList[i];
             worldQuestData.eventDungeonList.Add(dungeonId);
         }
     }
