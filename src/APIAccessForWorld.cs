@@ -604,7 +604,7 @@ public class APIAccessForWorld
         request.AddRequestParam("worldId", userTemporary.m_nWorldId);
         request.SetRequestId(APIRequest.REQUEST_ID.COMMON_WORLD_GET_DUNGEON_INFO);
         int worldId = userTemporary.m_nWorldId;
-        if (worldId != 4)
+        if (worldId != EVENT_DUNGEON_WORLD_ID)
         {
         }
         else

@@ -562,7 +562,7 @@ public class WorldSelectMain : MonoBehaviour
         }
         if (this.bIsDefaultSwipe)
         {
-            this.swipeRotation = Mathf.Lerp(this.swipeRotation, this.defaultSwipeRotation, 15f * Time.deltaTime);
+            this.swipeRotation = Mathf.Lerp(this.swipeRotation, this.defaultSwipeRotation, defaultSwipeRotSpeed * Time.deltaTime);
             if (Mathf.Abs(this.swipeRotation - this.defaultSwipeRotation) <= 0.25f)
             {
                 this.swipeRotation = this.defaultSwipeRotation;
@@ -994,7 +994,7 @@ public class WorldSelectMain : MonoBehaviour
         {
             // During the double-tap reset the zoom input is ignored, and the camera eases back to
             // its Awake position until it is within 0.01.
-            this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, this.defaultCameraPosition, 15f * Time.deltaTime);
+            this.camera.transform.position = Vector3.Lerp(this.camera.transform.position, this.defaultCameraPosition, defaultCameraPosSpeed * Time.deltaTime);
             if (Vector3.Distance(this.camera.transform.position, this.defaultCameraPosition) <= 0.01f)
             {
                 this.camera.transform.position = this.defaultCameraPosition;
@@ -1666,7 +1666,7 @@ public class WorldSelectMain : MonoBehaviour
                 gesture.swipeLength.ToString()
             });
         }
-        this.swipeRotation -= gesture.swipeVector.y * 0.19f;
+        this.swipeRotation -= gesture.swipeVector.y * SWIPE_VECTOR_RATE;
         if (this.IsTutorial2Ctrl())
         {
             // The swipe tutorial succeeds on absolute tilt, not on swipe distance. The tilt is
@@ -2146,15 +2146,15 @@ public class WorldSelectMain : MonoBehaviour
             // Maps angle speed 8..20 to an interval 0.9..0.35 s between roll sounds: faster spins
             // repeat sooner. For example, speed 14 gives rate 0.5 and an interval of 0.625 s.
             // Below 8 no new sound starts.
-            float intervalRate = (InAngleSpeed - 8f) / (20f - 8f);
+            float intervalRate = (InAngleSpeed - SEEarthRotationSpeedMin) / (SEEarthRotationSpeedMax - SEEarthRotationSpeedMin);
             intervalRate = 1f - Mathf.Clamp(intervalRate, 0f, 1f);
-            float interval = (0.9f - 0.35f) * intervalRate + 0.35f;
+            float interval = (SEEarthRotationIntervalMax - SEEarthRotationIntervalMin) * intervalRate + SEEarthRotationIntervalMin;
             if (interval <= this.SEEarthRotationIntervalNow)
             {
                 this.bIsPlaySEEarthRotation = false;
             }
         }
-        else if (InAngleSpeed >= 8f)
+        else if (InAngleSpeed >= SEEarthRotationSpeedMin)
         {
             GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_EARTH_ROLL, false, false, 3);
             this.SEEarthRotationIntervalNow = 0f;
