@@ -21,17 +21,17 @@ public class response_COLOSSEUM_INFO : responseBase
         this.invalidAutoSkillIds = json.GetIntArray("invalidAutoSkillIds");
         this.nextNeedLeaguePoints = json.GetIntArray("nextNeedLeaguePoints");
         // With no notificationInfo, the win and lose counts stay 0 and no unseen history is built.
-        JSONObject jSONObject = json.GetJSONObject("notificationInfo");
-        if (jSONObject != null)
+        JSONObject notificationInfoJson = json.GetJSONObject("notificationInfo");
+        if (notificationInfoJson != null)
         {
-            this.winCount = jSONObject.GetInt("winCount");
-            this.loseCount = jSONObject.GetInt("loseCount");
-            JSONObject jSONObject2 = jSONObject.GetJSONObject("defenseHistoryList");
+            this.winCount = notificationInfoJson.GetInt("winCount");
+            this.loseCount = notificationInfoJson.GetInt("loseCount");
+            JSONObject defenseHistoryJson = notificationInfoJson.GetJSONObject("defenseHistoryList");
             // The history is built only when the list's entries carry battleStatus. Otherwise the
             // field stays null.
-            if (jSONObject2.IsProperArray("battleStatus"))
+            if (defenseHistoryJson.IsProperArray("battleStatus"))
             {
-                this.unknownLeagueHistoryDefence = new response_COLOSSEUM_LEAGUE_HISTORY(jSONObject2, false);
+                this.unknownLeagueHistoryDefence = new response_COLOSSEUM_LEAGUE_HISTORY(defenseHistoryJson, false);
             }
         }
     }

@@ -7,15 +7,15 @@ public class response_COLOSSEUM_LEAGUE_GET_RANKING_DECK : responseBase
 
     public response_COLOSSEUM_LEAGUE_GET_RANKING_DECK(JSONObject json)
     {
-        JSONObject jSONObject = json.GetJSONObject("deckMonsterList");
+        JSONObject deckMonsterListJson = json.GetJSONObject("deckMonsterList");
         // The list is used only when its entries have monsterId. Otherwise the deck is empty.
-        if (jSONObject && jSONObject.IsProperArray("monsterId"))
+        if (deckMonsterListJson && deckMonsterListJson.IsProperArray("monsterId"))
         {
-            int count = jSONObject.Count;
+            int count = deckMonsterListJson.Count;
             this.items = new response_COLOSSEUM_LEAGUE_GET_RANKING_DECK_ITEM[count];
             for (int i = 0; i < count; i++)
             {
-                this.items[i] = new response_COLOSSEUM_LEAGUE_GET_RANKING_DECK_ITEM(jSONObject[i]);
+                this.items[i] = new response_COLOSSEUM_LEAGUE_GET_RANKING_DECK_ITEM(deckMonsterListJson[i]);
             }
         }
         else

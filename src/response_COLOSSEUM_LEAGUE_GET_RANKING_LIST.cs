@@ -13,26 +13,26 @@ public class response_COLOSSEUM_LEAGUE_GET_RANKING_LIST : responseBase
 
     public response_COLOSSEUM_LEAGUE_GET_RANKING_LIST(JSONObject json)
     {
-        JSONObject jSONObject = json.GetJSONObject("ranking");
+        JSONObject rankingJson = json.GetJSONObject("ranking");
         // Entries are read only if they carry leaderMonsterId. Otherwise the list is empty.
-        if (jSONObject && jSONObject.IsProperArray("leaderMonsterId"))
+        if (rankingJson && rankingJson.IsProperArray("leaderMonsterId"))
         {
-            int count = jSONObject.Count;
+            int count = rankingJson.Count;
             this.rankings = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM[count];
             for (int i = 0; i < count; i++)
             {
-                this.rankings[i] = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(jSONObject[i]);
+                this.rankings[i] = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(rankingJson[i]);
             }
         }
         else
         {
             this.rankings = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM[0];
         }
-        JSONObject jSONObject2 = json.GetJSONObject("userData");
+        JSONObject userDataJson = json.GetJSONObject("userData");
         // A missing userData gives a zeroed own entry, so myrank is never null in Create.
-        if (jSONObject2)
+        if (userDataJson)
         {
-            this.myrank = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(jSONObject2);
+            this.myrank = new response_COLOSSEUM_LEAGUE_GET_RANKING_LIST_ITEM(userDataJson);
         }
         else
         {

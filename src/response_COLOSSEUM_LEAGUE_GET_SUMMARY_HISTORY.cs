@@ -33,19 +33,19 @@ public class response_COLOSSEUM_LEAGUE_GET_SUMMARY_HISTORY : responseBase
         // wins and 2 defence wins give 5.
         this.summaryWinCount = this.attackWinCount + this.defenseWinCount;
         this.summaryLoseCount = this.attackLoseCount + this.defenseLoseCount;
-        JSONObject jSONObject = json.GetJSONObject("attack");
-        JSONObject jSONObject2 = json.GetJSONObject("defense");
+        JSONObject attackJson = json.GetJSONObject("attack");
+        JSONObject defenseJson = json.GetJSONObject("defense");
         this.listNewLimit = json.GetInt("listNewLimit");
         this.listDayLimit = json.GetInt("listDayLimit");
         // Each list is kept only when its entries carry battleStatus. Attack entries get
         // isAttackFlg true and defence entries false.
-        if (jSONObject.IsProperArray("battleStatus"))
+        if (attackJson.IsProperArray("battleStatus"))
         {
-            this.attackHistory = new response_COLOSSEUM_LEAGUE_HISTORY(jSONObject, true);
+            this.attackHistory = new response_COLOSSEUM_LEAGUE_HISTORY(attackJson, true);
         }
-        if (jSONObject2.IsProperArray("battleStatus"))
+        if (defenseJson.IsProperArray("battleStatus"))
         {
-            this.defenseHistory = new response_COLOSSEUM_LEAGUE_HISTORY(jSONObject2, false);
+            this.defenseHistory = new response_COLOSSEUM_LEAGUE_HISTORY(defenseJson, false);
         }
     }
 

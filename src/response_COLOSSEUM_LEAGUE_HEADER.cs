@@ -42,21 +42,21 @@ public class response_COLOSSEUM_LEAGUE_HEADER : responseBase
 
     public response_COLOSSEUM_LEAGUE_HEADER(JSONObject json)
     {
-        JSONObject jSONObject = json.GetJSONObject("openInfo");
+        JSONObject openInfoJson = json.GetJSONObject("openInfo");
         // Without openInfo, openTime stays null and status and remaining time stay 0.
-        if (jSONObject != null && jSONObject.Count > 0)
+        if (openInfoJson != null && openInfoJson.Count > 0)
         {
-            this.openStatus = jSONObject.GetInt("status");
-            this.message = jSONObject.GetString("message");
-            this.remainingTime = jSONObject.GetInt("remainSecond");
+            this.openStatus = openInfoJson.GetInt("status");
+            this.message = openInfoJson.GetString("message");
+            this.remainingTime = openInfoJson.GetInt("remainSecond");
             // Status 2 with time left shows "start〜end". Status 1 with time left shows only
             // "start〜". Any other case shows the placeholder text.
             if (this.openStatus == 2)
             {
                 if (this.remainingTime > 0)
                 {
-                    string startTime = jSONObject.GetString("startTime");
-                    string endTime = jSONObject.GetString("endTime");
+                    string startTime = openInfoJson.GetString("startTime");
+                    string endTime = openInfoJson.GetString("endTime");
                     this.openTime = startTime + "〜" + endTime;
                 }
                 else
@@ -68,8 +68,8 @@ public class response_COLOSSEUM_LEAGUE_HEADER : responseBase
             {
                 if (this.remainingTime > 0)
                 {
-                    string startTime2 = jSONObject.GetString("startTime");
-                    this.openTime = startTime2 + "〜";
+                    string startTime = openInfoJson.GetString("startTime");
+                    this.openTime = startTime + "〜";
                 }
                 else
                 {
@@ -89,26 +89,26 @@ public class response_COLOSSEUM_LEAGUE_HEADER : responseBase
         this.remainingTimeGetTime = Time.time;
         this.attackWinCount = json.GetInt("attackWinCount");
         this.attackLoseCount = json.GetInt("attackLoseCount");
-        JSONObject jSONObject2 = json.GetJSONObject("battlePointInfo");
+        JSONObject battlePointInfoJson = json.GetJSONObject("battlePointInfo");
         // With no battlePointInfo, every BP field stays 0, and those zeros are still written to
         // the shared state.
-        if (jSONObject2 != null && jSONObject2.Count > 0)
+        if (battlePointInfoJson != null && battlePointInfoJson.Count > 0)
         {
-            this.BpMax = jSONObject2.GetInt("max");
-            this.Bp = jSONObject2.GetInt("current");
-            this.recoveryTime = jSONObject2.GetInt("recoveryTime");
-            this.remainingRecoveryTime = jSONObject2.GetInt("remainingRecoveryTime");
+            this.BpMax = battlePointInfoJson.GetInt("max");
+            this.Bp = battlePointInfoJson.GetInt("current");
+            this.recoveryTime = battlePointInfoJson.GetInt("recoveryTime");
+            this.remainingRecoveryTime = battlePointInfoJson.GetInt("remainingRecoveryTime");
         }
-        JSONObject jSONObject3 = json.GetJSONObject("nextRewardInfo");
-        if (jSONObject3 != null && jSONObject3.Count > 0)
+        JSONObject nextRewardInfoJson = json.GetJSONObject("nextRewardInfo");
+        if (nextRewardInfoJson != null && nextRewardInfoJson.Count > 0)
         {
-            this.needWinLeaguePoint = jSONObject3.GetInt("needWinLeaguePoint");
+            this.needWinLeaguePoint = nextRewardInfoJson.GetInt("needWinLeaguePoint");
         }
-        JSONObject jSONObject4 = json.GetJSONObject("rankInfo");
+        JSONObject rankInfoJson = json.GetJSONObject("rankInfo");
         // Rank info counts as released only when a "latest" field is present.
-        if (jSONObject4 != null && jSONObject4.HasField("latest"))
+        if (rankInfoJson != null && rankInfoJson.HasField("latest"))
         {
-            this.rankInfo = new response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO(jSONObject4);
+            this.rankInfo = new response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO(rankInfoJson);
         }
         else
         {

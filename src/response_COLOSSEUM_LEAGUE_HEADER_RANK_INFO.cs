@@ -9,12 +9,12 @@ public class response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO : responseBase
 
     public response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO(JSONObject json)
     {
-        JSONObject jSONObject = json.GetJSONObject("latest");
+        JSONObject latestJson = json.GetJSONObject("latest");
         // A "latest" entry without a rank is replaced by zeros, but the info still counts as
         // released.
-        if (jSONObject != null && jSONObject.HasField("rank"))
+        if (latestJson != null && latestJson.HasField("rank"))
         {
-            this.latest = new response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO_ITEM(jSONObject);
+            this.latest = new response_COLOSSEUM_LEAGUE_HEADER_RANK_INFO_ITEM(latestJson);
         }
         else
         {

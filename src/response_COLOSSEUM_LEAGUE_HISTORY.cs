@@ -26,16 +26,16 @@ public class response_COLOSSEUM_LEAGUE_HISTORY : responseBase
     public ColosseumLeagueHistory CreateColosseumLeagueHistory()
     {
         ColosseumLeagueHistory colosseumLeagueHistory = new ColosseumLeagueHistory();
-        ColosseumLeagueHistoryItem[] array = new ColosseumLeagueHistoryItem[this.items.Length];
+        ColosseumLeagueHistoryItem[] historyItems = new ColosseumLeagueHistoryItem[this.items.Length];
         for (int i = 0; i < this.items.Length; i++)
         {
             // Null entries are skipped, which leaves null slots in the result.
             if (this.items[i] != null)
             {
-                array[i] = this.items[i].CreateLeagueHistoryItem();
+                historyItems[i] = this.items[i].CreateLeagueHistoryItem();
             }
         }
-        colosseumLeagueHistory.Items = array;
+        colosseumLeagueHistory.Items = historyItems;
         return colosseumLeagueHistory;
     }
 }

@@ -26,27 +26,27 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
     {
         // Logs the whole raw response every time one is built.
         Debug.Log(json.ToString());
-        JSONObject jSONObject = json.GetJSONObject("battleSetup");
-        JSONObject jSONObject2 = json.GetJSONObject("battleTurn");
-        JSONObject jSONObject3 = json.GetJSONObject("battleFinish");
+        JSONObject battleSetupJson = json.GetJSONObject("battleSetup");
+        JSONObject battleTurnJson = json.GetJSONObject("battleTurn");
+        JSONObject battleFinishJson = json.GetJSONObject("battleFinish");
         this.battle_history_id = json.GetInt("battleHistoryId");
         this.turn = json.GetInt("turn");
         // The detail is built from the setup, turn and finish sections together with the turn
         // count.
-        this.detail = new response_BATTLE_DETAIL(jSONObject, jSONObject2, jSONObject3, this.turn);
+        this.detail = new response_BATTLE_DETAIL(battleSetupJson, battleTurnJson, battleFinishJson, this.turn);
         this.battle_status = json.GetInt("battleStatus");
         this.league_point = json.GetInt("leaguePoint");
         this.sum_win_league_point = json.GetInt("sumWinLeaguePoint");
         this.next_sum_win_league_point = json.GetInt("nextSumWinLeaguePoint");
-        JSONObject jSONObject4 = json.GetJSONObject("rewardList");
+        JSONObject rewardListJson = json.GetJSONObject("rewardList");
         // Rewards are read only if their entries carry assetCategoryId. Otherwise the reward list
         // is empty.
-        if (jSONObject4 != null && jSONObject4.IsProperArray("assetCategoryId"))
+        if (rewardListJson != null && rewardListJson.IsProperArray("assetCategoryId"))
         {
-            this.assets = new response_COLOSSEUM_LEAGUE_START_ASSET[jSONObject4.Count];
+            this.assets = new response_COLOSSEUM_LEAGUE_START_ASSET[rewardListJson.Count];
             for (int i = 0; i < this.assets.Length; i++)
             {
-                this.assets[i] = new response_COLOSSEUM_LEAGUE_START_ASSET(jSONObject4[i]);
+                this.assets[i] = new response_COLOSSEUM_LEAGUE_START_ASSET(rewardListJson[i]);
             }
         }
         else
@@ -173,12 +173,12 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
 
     private AssetData[] CreateAssets()
     {
-        AssetData[] array = new AssetData[this.assets.Length];
-        for (int i = 0; i < array.Length; i++)
+        AssetData[] rewards = new AssetData[this.assets.Length];
+        for (int i = 0; i < rewards.Length; i++)
         {
-            array[i] = this.assets[i].Create();
+            rewards[i] = this.assets[i].Create();
         }
-        return array;
+        return rewards;
     }
 
     /// <summary>
@@ -194,12 +194,12 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
         colosseumLeagueUserDetail.UserName = setup.Environment.OwnNickName;
         colosseumLeagueUserDetail.LeaderMonsterId = setup.Environment.OwnLeaderMonsterId;
         ColosseumLeagueDisplayMonsterDeck colosseumLeagueDisplayMonsterDeck = new ColosseumLeagueDisplayMonsterDeck();
-        ColosseumLeagueDeckMonster[] array = new ColosseumLeagueDeckMonster[setup.MonstersOwn.Length];
-        for (int i = 0; i < array.Length; i++)
+        ColosseumLeagueDeckMonster[] deckMonsters = new ColosseumLeagueDeckMonster[setup.MonstersOwn.Length];
+        for (int i = 0; i < deckMonsters.Length; i++)
         {
-            array[i] = new ColosseumLeagueDeckMonster();
-            array[i].MonsterId = setup.MonstersOwn[i].MonsterId;
-            ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = array[i];
+            deckMonsters[i] = new ColosseumLeagueDeckMonster();
+            deckMonsters[i].MonsterId = setup.MonstersOwn[i].MonsterId;
+            ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = deckMonsters[i];
             int flag;
             // A monster is flagged 1 (down) when its finishing HP is 0 or less. This relies on
             // finish listing at least as many monsters as setup, in the same order.
@@ -213,7 +213,7 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
             }
             colosseumLeagueDeckMonster.Flg = (ColosseumLeagueDeckMonster.FLAG)flag;
         }
-        colosseumLeagueDisplayMonsterDeck.Monsters = array;
+        colosseumLeagueDisplayMonsterDeck.Monsters = deckMonsters;
         colosseumLeagueUserDetail.MonsterDeck = colosseumLeagueDisplayMonsterDeck;
         colosseumLeagueResultUserDetail.Detail = colosseumLeagueUserDetail;
         colosseumLeagueResultUserDetail.Result = this.CreateResultOwn();
@@ -233,12 +233,12 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
         colosseumLeagueUserDetail.UserName = setup.Environment.OpponentNickName;
         colosseumLeagueUserDetail.LeaderMonsterId = setup.Environment.OpponentLeaderMonsterId;
         ColosseumLeagueDisplayMonsterDeck colosseumLeagueDisplayMonsterDeck = new ColosseumLeagueDisplayMonsterDeck();
-        ColosseumLeagueDeckMonster[] array = new ColosseumLeagueDeckMonster[setup.MonstersOpponent.Length];
-        for (int i = 0; i < array.Length; i++)
+        ColosseumLeagueDeckMonster[] deckMonsters = new ColosseumLeagueDeckMonster[setup.MonstersOpponent.Length];
+        for (int i = 0; i < deckMonsters.Length; i++)
         {
-            array[i] = new ColosseumLeagueDeckMonster();
-            array[i].MonsterId = setup.MonstersOpponent[i].MonsterId;
-            ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = array[i];
+            deckMonsters[i] = new ColosseumLeagueDeckMonster();
+            deckMonsters[i].MonsterId = setup.MonstersOpponent[i].MonsterId;
+            ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = deckMonsters[i];
             int flag;
             // The flag uses the opponent's finish monster at the same index as in setup.
             if (finish.Opponent.Monsters[i].Hp <= 0)
@@ -251,7 +251,7 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
             }
             colosseumLeagueDeckMonster.Flg = (ColosseumLeagueDeckMonster.FLAG)flag;
         }
-        colosseumLeagueDisplayMonsterDeck.Monsters = array;
+        colosseumLeagueDisplayMonsterDeck.Monsters = deckMonsters;
         colosseumLeagueUserDetail.MonsterDeck = colosseumLeagueDisplayMonsterDeck;
         colosseumLeagueResultUserDetail.Detail = colosseumLeagueUserDetail;
         colosseumLeagueResultUserDetail.Result = this.CreateResultOpponent();

@@ -28,11 +28,11 @@ public class response_GET_INFORMATION_LIST : responseBase
     /// </summary>
     public informationListItem[] CreateInformationListItems()
     {
-        informationListItem[] array = new informationListItem[infoList.Length];
+        informationListItem[] listItems = new informationListItem[infoList.Length];
         for (int i = 0; i < infoList.Length; i++)
         {
-            array[i] = infoList[i].CreateInformationListItem();
+            listItems[i] = infoList[i].CreateInformationListItem();
         }
-        return array;
+        return listItems;
     }
 }

@@ -9,14 +9,14 @@ public class response_LEAGUE_SEARCH_BY_AUTO : responseBase
 
     public response_LEAGUE_SEARCH_BY_AUTO(JSONObject json)
     {
-        JSONObject jSONObject = json.GetJSONObject("matchingUserList");
+        JSONObject matchingUserListJson = json.GetJSONObject("matchingUserList");
         // An empty or missing list gives a zero-length array.
-        if (jSONObject != null && jSONObject.Count > 0)
+        if (matchingUserListJson != null && matchingUserListJson.Count > 0)
         {
-            this.items = new response_LEAGUE_SEARCH_BY_AUTO_ITEM[jSONObject.Count];
-            for (int i = 0; i < jSONObject.Count; i++)
+            this.items = new response_LEAGUE_SEARCH_BY_AUTO_ITEM[matchingUserListJson.Count];
+            for (int i = 0; i < matchingUserListJson.Count; i++)
             {
-                this.items[i] = new response_LEAGUE_SEARCH_BY_AUTO_ITEM(jSONObject[i]);
+                this.items[i] = new response_LEAGUE_SEARCH_BY_AUTO_ITEM(matchingUserListJson[i]);
             }
         }
         else
@@ -28,13 +28,13 @@ public class response_LEAGUE_SEARCH_BY_AUTO : responseBase
 
     public ColosseumLeagueUserHeader[] CreateUserHeaders()
     {
-        ColosseumLeagueUserHeader[] array = new ColosseumLeagueUserHeader[this.items.Length];
-        for (int i = 0; i < array.Length; i++)
+        ColosseumLeagueUserHeader[] userHeaders = new ColosseumLeagueUserHeader[this.items.Length];
+        for (int i = 0; i < userHeaders.Length; i++)
         {
-            array[i] = this.items[i].CreateUserHeader();
+            userHeaders[i] = this.items[i].CreateUserHeader();
         }
         // Stores matchingId in the shared quest data as a side effect of building the headers.
         masterDataManager.Instance.colosseumQuestData.matchingId = this.matchingId;
-        return array;
+        return userHeaders;
     }
 }
