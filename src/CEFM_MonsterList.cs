@@ -60,15 +60,15 @@ public class CEFM_MonsterListItem : BaseEvolutionMonsterListItem
  	/// </summary>
  	public CEFM_MonsterListItem.STATUS Status {
 		get {
-			CEFM_MaterialListItem[] array = material_list.Materials;
+			CEFM_MaterialListItem[] materials = material_list.Materials;
 			int numNeedSum = 0;
-			for (int i = 0; i < array.Length; ++i) {
+			for (int i = 0; i < materials.Length; ++i) {
 				// 特殊素材は対象外
-				if (array[i].MonsterMasterId <= 0) {
+				if (materials[i].MonsterMasterId <= 0) {
 					continue;
 				}
-				if (array[i].IsNumShortage) {
-					numNeedSum += array[i].NumNeed - array[i].Num;
+				if (materials[i].IsNumShortage) {
+					numNeedSum += materials[i].NumNeed - materials[i].Num;
 				}
 			}
 			if (numNeedSum <= 0) {

@@ -265,8 +265,8 @@ public class GUIListPartsStageDungeon2: GUICollider {
 				GUIMain.CreateTutorialObject();
 				GUITutorialEvent.AssetBundlePath = "Event/TutorialScript";
 				GUITutorialEvent.ScriptName = "NotYet";
-				GUITutorialEvent component = gameObject.AddComponent<GUITutorialEvent>();
-				component.OnFinished += () => GUIScreenStageCommon.isInTransition = false;
+				GUITutorialEvent tutorial = gameObject.AddComponent<GUITutorialEvent>();
+				tutorial.OnFinished += () => GUIScreenStageCommon.isInTransition = false;
 			}
 		};
 	}

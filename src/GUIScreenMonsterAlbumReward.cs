@@ -24,36 +24,36 @@ public class GUIScreenMonsterAlbumReward : GUIScreenMultiView
 	{
 		if (GUIManager.IsLoadedGUI("UIMonsterAlbumReward"))
 		{
-			GameObject gameObject = GUIManager.LoadCommonGUI("Album3D/AlbumRewardSelectListPanel", base.gameObject);
-			Vector3 localPosition = gameObject.transform.localPosition;
+			GameObject listPanel = GUIManager.LoadCommonGUI("Album3D/AlbumRewardSelectListPanel", base.gameObject);
+			Vector3 localPosition = listPanel.transform.localPosition;
 			localPosition.x = 0f;
-			gameObject.transform.localPosition = localPosition;
-			GUICollider component = gameObject.GetComponent<GUICollider>();
+			listPanel.transform.localPosition = localPosition;
+			GUICollider panelCollider = listPanel.GetComponent<GUICollider>();
 			// The collider's original position gets the same x = 0 position.
-			component.SetOriginalPos(localPosition);
+			panelCollider.SetOriginalPos(localPosition);
 
 			GameObject parts = GUIManager.LoadCommonGUI("Album3D/Parts", base.gameObject);
-			gameObject.GetComponent<GUISelectPanelAlbumReward>().selectParts = parts;
+			listPanel.GetComponent<GUISelectPanelAlbumReward>().selectParts = parts;
 			foreach (Transform child in parts.transform)
 			{
 				if (child.gameObject.name == "ListPartsAlbumReward")
 				{
 					// selectParts first points at the whole Parts object and is narrowed to the
 					// "ListPartsAlbumReward" child only if one exists.
-					gameObject.GetComponent<GUISelectPanelAlbumReward>().selectParts = child.gameObject;
-					gameObject.GetComponent<GUISelectPanelAlbumReward>().SetParentListView(base.gameObject);
+					listPanel.GetComponent<GUISelectPanelAlbumReward>().selectParts = child.gameObject;
+					listPanel.GetComponent<GUISelectPanelAlbumReward>().SetParentListView(base.gameObject);
 				}
 			}
-			gameObject.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
+			listPanel.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
 
 			// The panel always sits at index 0, replaced on each show rather than appended.
 			if (this.multilistViewObject.Count <= 0)
 			{
-				this.multilistViewObject.Add(gameObject);
+				this.multilistViewObject.Add(listPanel);
 			}
 			else
 			{
-				this.multilistViewObject[0] = gameObject;
+				this.multilistViewObject[0] = listPanel;
 			}
 		}
 	}

@@ -29,15 +29,15 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 	/// </summary>
 	public void ModifyListView(float max, float min)
 	{
-		foreach (GameObject gameObject in this.multilistViewObject)
+		foreach (GameObject listPanel in this.multilistViewObject)
 		{
-			if (gameObject != null)
+			if (listPanel != null)
 			{
-				GUISelectPanel component = gameObject.GetComponent<GUISelectPanel>();
-				if (component != null)
+				GUISelectPanel panel = listPanel.GetComponent<GUISelectPanel>();
+				if (panel != null)
 				{
-					component.maxLocate += max;
-					component.minLocate += min;
+					panel.maxLocate += max;
+					panel.minLocate += min;
 				}
 			}
 		}
@@ -127,25 +127,25 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 	{
 		if (GUIManager.IsLoadedGUI("UIMonsterCompositionList"))
 		{
-			GameObject gameObject = GUIManager.LoadCommonGUI("Menu/MonsterSelectListPanel", base.gameObject);
-			if (gameObject == null)
+			GameObject listPanel = GUIManager.LoadCommonGUI("Menu/MonsterSelectListPanel", base.gameObject);
+			if (listPanel == null)
 			{
 				Debug.LogError("CommonUI Parts Load Failed!!");
 				return;
 			}
-			Vector3 localPosition = gameObject.transform.localPosition;
+			Vector3 localPosition = listPanel.transform.localPosition;
 			localPosition.x = -16f;
-			gameObject.transform.localPosition = localPosition;
-			GUICollider component = gameObject.GetComponent<GUICollider>();
-			component.SetOriginalPos(localPosition);
-			gameObject.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
+			listPanel.transform.localPosition = localPosition;
+			GUICollider panelCollider = listPanel.GetComponent<GUICollider>();
+			panelCollider.SetOriginalPos(localPosition);
+			listPanel.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
 			if (this.multilistViewObject.Count <= 0)
 			{
-				this.multilistViewObject.Add(gameObject);
+				this.multilistViewObject.Add(listPanel);
 			}
 			else
 			{
-				this.multilistViewObject[0] = gameObject;
+				this.multilistViewObject[0] = listPanel;
 			}
 		}
 	}
@@ -337,25 +337,25 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 				// The next number is one past the highest numberSelect in the whole list, so after
 				// a deselection renumbers the rest the sequence stays gapless. Example: with 1, 2
 				// and 3 taken, the new pick gets 4.
-				int num = 0;
+				int highestNumber = 0;
 				foreach (MonsterData monsterData in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 				{
-					if (monsterData.numberSelect > num)
+					if (monsterData.numberSelect > highestNumber)
 					{
-						num = monsterData.numberSelect;
+						highestNumber = monsterData.numberSelect;
 					}
 				}
 				// With MonsterSellMax at 5 (non-extend mode), picks stop once the highest number
 				// reaches 5; in extend mode the limit of 100000 is in effect never reached.
-				if (num < MonsterManager.MonsterSellMax)
+				if (highestNumber < MonsterManager.MonsterSellMax)
 				{
 					// A material with the same skill as the base ends selection: every unselected
 					// icon is dimmed, and outside extend mode the screen closes at once.
 					if (monster.skillId == MonsterManager.monsterDataComposition.skillId)
 					{
 						MonsterManager.numNumberSelect = 1;
-						monster.numberSelect = num + 1;
-						MonsterManager.numNumberSelect = num + 1;
+						monster.numberSelect = highestNumber + 1;
+						MonsterManager.numNumberSelect = highestNumber + 1;
 						MonsterManager.SetAllMonsterDataStateFlagDimmNoSelectedWithDisIcon();
 						if (!GUIScreenMonsterCompositionList.extendMode)
 						{
@@ -364,13 +364,13 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 					}
 					else
 					{
-						monster.numberSelect = num + 1;
-						MonsterManager.numNumberSelect = num + 1;
+						monster.numberSelect = highestNumber + 1;
+						MonsterManager.numNumberSelect = highestNumber + 1;
 						MonsterManager.SetAllMonsterDataStateFlagDimmSameSkill(MonsterManager.monsterDataComposition.skillId);
 						MonsterManager.SetAllMonsterDataStateFlagInNikotama();
 						// Reaching the cap closes the screen in either mode. Example: with a cap
 						// of 5, the fifth pick returns.
-						if (num + 1 == MonsterManager.MonsterSellMax)
+						if (highestNumber + 1 == MonsterManager.MonsterSellMax)
 						{
 							GUIMain.BackScreen(true);
 						}
@@ -384,9 +384,9 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 				if (monster.isNikotama && mds.Count == 2)
 				{
 					monster.numberSelect = -1;
-					foreach (MonsterData monsterData2 in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
+					foreach (MonsterData monsterData in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 					{
-						monsterData2.numberSelect = -1;
+						monsterData.numberSelect = -1;
 					}
 					MonsterManager.numNumberSelect = 0;
 					
@@ -399,15 +399,15 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 					MonsterManager.numNumberSelect = 0;
 					int numberSelect = monster.numberSelect;
 					monster.numberSelect = -1;
-					foreach (MonsterData monsterData2 in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
+					foreach (MonsterData monsterData in MonsterManager.GetMonsterList(MonsterSelectBehaviour.All, false))
 					{
-						if (monsterData2.numberSelect > 0)
+						if (monsterData.numberSelect > 0)
 						{
 							MonsterManager.numNumberSelect++;
 						}
-						if (monsterData2.numberSelect > numberSelect)
+						if (monsterData.numberSelect > numberSelect)
 						{
-							monsterData2.numberSelect--;
+							monsterData.numberSelect--;
 						}
 					}
 				}
@@ -422,10 +422,10 @@ public class GUIScreenMonsterCompositionList : GUIScreenMultiView
 
 		if (this.multilistViewObject.Count > 0)
 		{
-			GUISelectPanelParts component = this.multilistViewObject[0].GetComponent<GUISelectPanelParts>();
-			if (component != null)
+			GUISelectPanelParts panelParts = this.multilistViewObject[0].GetComponent<GUISelectPanelParts>();
+			if (panelParts != null)
 			{
-				this.gUIScrollPopDwBtn = component.scrollPopDwBtn;
+				this.gUIScrollPopDwBtn = panelParts.scrollPopDwBtn;
 			}
 		}
 	}

@@ -28,27 +28,27 @@ public class GUIScreenMonsterEvolution : GUIScreenMultiView
 	/// </summary>
 	private void SetCommonUI()
 	{
-		GameObject gameObject = GUIManager.LoadCommonGUI("Menu/MonsterSelectListPanel", base.gameObject);
-		if (gameObject == null)
+		GameObject listPanel = GUIManager.LoadCommonGUI("Menu/MonsterSelectListPanel", base.gameObject);
+		if (listPanel == null)
 		{
 			Debug.LogError("CommonUI Parts Load Failed!!");
 			return;
 		}
-		gameObject.GetComponent<GUISelectPanelMonster>().verticalBorder = 0f;
-		this.selectPanelMonster = gameObject.GetComponent<GUISelectPanelMonster>();
-		Vector3 localPosition = gameObject.transform.localPosition;
+		listPanel.GetComponent<GUISelectPanelMonster>().verticalBorder = 0f;
+		this.selectPanelMonster = listPanel.GetComponent<GUISelectPanelMonster>();
+		Vector3 localPosition = listPanel.transform.localPosition;
 		localPosition.x = -16f;
-		gameObject.transform.localPosition = localPosition;
-		GUICollider component = gameObject.GetComponent<GUICollider>();
-		component.SetOriginalPos(localPosition);
-		gameObject.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
+		listPanel.transform.localPosition = localPosition;
+		GUICollider panelCollider = listPanel.GetComponent<GUICollider>();
+		panelCollider.SetOriginalPos(localPosition);
+		listPanel.GetComponent<GUISelectPanelParts>().SetParentListView(base.gameObject);
 		if (this.multilistViewObject.Count <= 0)
 		{
-			this.multilistViewObject.Add(gameObject);
+			this.multilistViewObject.Add(listPanel);
 		}
 		else
 		{
-			this.multilistViewObject[0] = gameObject;
+			this.multilistViewObject[0] = listPanel;
 		}
 	}
 

@@ -195,8 +195,8 @@ public class GUIScreenMonsterInfoDLG : CommonDialog
 			m_isCantSetLeader = false;
 		}
 		
-		GameStringsFont[] array = base.transform.GetComponentsInChildren<GameStringsFont>();
-		foreach (GameStringsFont text in array)
+		GameStringsFont[] fonts = base.transform.GetComponentsInChildren<GameStringsFont>();
+		foreach (GameStringsFont text in fonts)
 		{
 			if (text.name == "V_MNAME") text_MonsName = text;
 			if (text.name == "V_MNO") text_MonsId = text;

@@ -28,9 +28,9 @@ public class GUIScrollPopDwBtn : GUICollider
 	/// </summary>
 	public bool isTouchEndedTrg()
 	{
-		bool flag = touchEndedTrg;
+		bool ended = touchEndedTrg;
 		touchEndedTrg = false;
-		if (isActive) return flag;
+		if (isActive) return ended;
 		return false;
 	}
 

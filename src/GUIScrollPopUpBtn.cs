@@ -27,9 +27,9 @@ public class GUIScrollPopUpBtn : GUICollider
 	/// </summary>
 	public bool isTouchEndedTrg()
 	{
-		bool flag = touchEndedTrg;
+		bool ended = touchEndedTrg;
 		touchEndedTrg = false;
-		if (isActive) return flag;
+		if (isActive) return ended;
 		return false;
 	}
 

@@ -50,10 +50,10 @@ public class GUIScrollPopUpBtnBS2 : GUICollider {
 	/// dropped, not reported later.
 	/// </summary>
 	public bool isTouchEndedTrg(){
-		bool flag = touchEndedTrg;
+		bool ended = touchEndedTrg;
 		touchEndedTrg = false;
 		if( isActive ){
-			return flag;
+			return ended;
 		}else{
 			return false;
 		}

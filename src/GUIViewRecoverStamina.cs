@@ -67,9 +67,8 @@ public class GUIViewRecoverStamina : GUICommonMultiViewAppend
 		// Ghost doubles in 0.3 s while fading to zero, then destroys itself.
 		iTween.ScaleTo(shadow, iTween.Hash("x", 2f, "y", 2f, "time", 0.3f, "easetype", iTween.EaseType.linear, "oncomplete", "OnCompShadowAnimEnd", "oncompletetarget", base.gameObject));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1f, "to", 0f, "time", 0.3f, "onupdate", "UpdateHandler2"));
-		GameObject gameObject = UnityEngine.Object.Instantiate(HP_REOVER_FX) as GameObject;
-		Transform transform = gameObject.transform;
-		transform.parent = base.gameObject.transform;
+		GameObject recoverFx = UnityEngine.Object.Instantiate(HP_REOVER_FX) as GameObject;
+		recoverFx.transform.parent = base.gameObject.transform;
 		if (PlaySe)
 		{
 			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_LIFE_RECOVER, false, false, 3);
@@ -99,9 +98,9 @@ public class GUIViewRecoverStamina : GUICommonMultiViewAppend
 	{
 		if (null != shadow)
 		{
-			exSprite component = shadow.GetComponent<exSprite>();
-			Color color = new Color(component.color.r, component.color.g, component.color.b, value);
-			component.color = color;
+			exSprite shadowSprite = shadow.GetComponent<exSprite>();
+			Color color = new Color(shadowSprite.color.r, shadowSprite.color.g, shadowSprite.color.b, value);
+			shadowSprite.color = color;
 		}
 	}
 

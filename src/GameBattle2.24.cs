@@ -830,14 +830,14 @@ public partial class GameBattle2 : MonoBehaviour
 		Destroy(frontMask, 0.1f);
 
 
-        int[] array = { 16, 18, 20, 22 };
+        int[] shakeCounts = { 16, 18, 20, 22 };
 		foreach (gb2PlayerUnit _sp1 in unitData) {
 			// Units with actionSkillSacrifice get no shake or red screen.
 			if (_sp1.skillData.actionSkillSacrifice) {
                 continue;
             }
 
-			_sp1.shakeCount = array[UnityEngine.Random.Range(0, 4)];
+			_sp1.shakeCount = shakeCounts[UnityEngine.Random.Range(0, 4)];
 			_sp1.unitDamageScreen.GetComponent<UISprite>().color = Util.convertColor(255f, 0f, 0f, 80f);
 			_sp1.unitDamageScreen.SetActive(true);
 		}

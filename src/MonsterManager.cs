@@ -2695,14 +2695,14 @@ public class MonsterManager : Singleton<MonsterManager>
 		{
 			foreach (MonsterData monsterData in Singleton<MonsterManager>.Instance.monsterData)
 			{
-				GameObject gameObject = monsterData.MonsterPrefab;
-				if (gameObject != null)
+				GameObject monsterPrefab = monsterData.MonsterPrefab;
+				if (monsterPrefab != null)
 				{
-					gameObject.transform.parent = Singleton<MonsterManager>.Instance.transform;
-					gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, -100000.0f);
-					gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-					gameObject.transform.localRotation = Quaternion.identity;
-					gameObject.SetActive(false);
+					monsterPrefab.transform.parent = Singleton<MonsterManager>.Instance.transform;
+					monsterPrefab.transform.localPosition = new Vector3(0.0f, 0.0f, -100000.0f);
+					monsterPrefab.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+					monsterPrefab.transform.localRotation = Quaternion.identity;
+					monsterPrefab.SetActive(false);
 				}
 			}
 		}
@@ -5674,7 +5674,6 @@ public class MonsterManager : Singleton<MonsterManager>
 	/// </summary>
 	public static int SellSortBehavior()
 	{
-		bool flag = false;
 		foreach (MonsterData d in Singleton<MonsterManager>.Instance.monsterData)
 		{
 			MonsterParameter m = GetMonsterParamByMID (d.monsterId);

@@ -287,22 +287,22 @@ public class MonsterTopMain : MonoBehaviour {
 	//=====================================================
 	private bool fixAngle(Vector3 angles){
 
-		bool flag = true;
+		bool angleUnchanged = true;
 		// Clamps X to 330 for either of two Euler forms of the same tilt, returning false when it
 		// changed the angle.
 		if(angles.x > 330 && angles.y == 0 && angles.z == 0){
 			Debug.Log ("0f true !!!!!!!!!!!!!!");
-			flag = false;
+			angleUnchanged = false;
 			planet.EarthObj.transform.eulerAngles = new Vector3(330.0f,0,0);
 		}
 		
 		if(angles.x > 330 && angles.y == 180 && angles.z == 180){
 			Debug.Log ("180f true !!!!!!!!!!!!!!");
-			flag = false;
+			angleUnchanged = false;
 			planet.EarthObj.transform.eulerAngles = new Vector3(330.0f,180f,180f);
 		}
 
-		return flag;
+		return angleUnchanged;
 	}
 	
 	void On_TouchUp(Gesture gesture){

@@ -149,12 +149,12 @@ public class TutorialDialog : CommonDialog
 		{
 			foreach(int tNum in dependingTutorialAnd)
 			{
-				bool flag = false;
+				bool found = false;
 				foreach(int tnum in tList)
 				{
-					if(tNum == tnum) flag = true;
+					if(tNum == tnum) found = true;
 				}
-				if(!flag) dependingAnd = false;
+				if(!found) dependingAnd = false;
 			}
 		}
 		if(dependingTutorialOr.Count > 0)

@@ -89,12 +89,12 @@ public class UIMultiPlayRoomSelectSortDialog : UIDialog
 		m_sort.m_isAscendingOrder = isAscendingOrder;
 		m_order.ascendingOrder.SetActive(false);
 		m_order.descendingOrder.SetActive(false);
-		GameObject gameObject = m_order.ascendingOrder;
+		GameObject shownObject = m_order.ascendingOrder;
 		if (isAscendingOrder)
 		{
-			gameObject = m_order.descendingOrder;
+			shownObject = m_order.descendingOrder;
 		}
-		gameObject.SetActive(true);
+		shownObject.SetActive(true);
 	}
 
 	private void SetSortOrder(UIMultiPlayRoomSelectViewRoom.SORT_ORDER sortOrder)
@@ -106,13 +106,13 @@ public class UIMultiPlayRoomSelectSortDialog : UIDialog
 		{
 			sortOrderObject.SetActive(true);
 		}
-		int num = (int)sortOrder;
+		int index = (int)sortOrder;
 		// An out-of-range value is only logged; the indexing below still throws.
-		if (num < 0 || m_sortOrders.Length <= num)
+		if (index < 0 || m_sortOrders.Length <= index)
 		{
-			Debug.LogError("illigal index = " + num);
+			Debug.LogError("illigal index = " + index);
 		}
-		m_sortOrders[num].SetActive(false);
+		m_sortOrders[index].SetActive(false);
 	}
 
 	private void SetPriorityFriend(bool isPriorityFriend)
@@ -120,12 +120,12 @@ public class UIMultiPlayRoomSelectSortDialog : UIDialog
 		m_sort.m_isPriorityFriend = isPriorityFriend;
 		m_priorityFriend.on.SetActive(false);
 		m_priorityFriend.off.SetActive(false);
-		GameObject gameObject = m_priorityFriend.off;
+		GameObject shownObject = m_priorityFriend.off;
 		if (isPriorityFriend)
 		{
-			gameObject = m_priorityFriend.on;
+			shownObject = m_priorityFriend.on;
 		}
-		gameObject.SetActive(true);
+		shownObject.SetActive(true);
 	}
 
 	private void OnPressAscendingOrder()
@@ -403,18 +403,18 @@ public class UIMultiPlayRoomSelectSortDialog : UIDialog
 	/// </summary>
 	private bool GetActiveReverse(GameObject[] goes, int index)
 	{
-		bool flag = true;
+		bool othersActive = true;
 		for (int i = 0; i < goes.Length; i++)
 		{
 			if (i != index && !goes[i].activeSelf)
 			{
-				flag = false;
+				othersActive = false;
 				break;
 			}
 		}
 		// Example with three objects where only index 1 is inactive: pressing index 1 sees the
 		// others active and returns true, keeping it on.
-		return (!flag) ? goes[index].activeSelf : true;
+		return (!othersActive) ? goes[index].activeSelf : true;
 	}
 
 	private void OnPressStanceAnyone()

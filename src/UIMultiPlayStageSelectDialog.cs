@@ -153,14 +153,14 @@ public class UIMultiPlayStageSelectDialog : UIDialog
 		}
 		for (int j = 0; j < dungeons.Length; j++)
 		{
-			GameObject gameObject = RsGUIManager.CreateUI("UIMultiPlayStageSelectParts", null);
-			gameObject.name = "dungeon_" + j;
-			UIMultiPlayStageSelectParts component = gameObject.GetComponent<UIMultiPlayStageSelectParts>();
-			if (component != null)
+			GameObject partObject = RsGUIManager.CreateUI("UIMultiPlayStageSelectParts", null);
+			partObject.name = "dungeon_" + j;
+			UIMultiPlayStageSelectParts stageParts = partObject.GetComponent<UIMultiPlayStageSelectParts>();
+			if (stageParts != null)
 			{
-				component.SetQuestData(dungeons[j]);
+				stageParts.SetQuestData(dungeons[j]);
 			}
-			m_ObjList.Add(gameObject);
+			m_ObjList.Add(partObject);
 		}
 		ResetView();
 	}
@@ -183,8 +183,8 @@ public class UIMultiPlayStageSelectDialog : UIDialog
 		ResetView();
 		for (int i = 0; i < m_ObjList.Count; i++)
 		{
-			UIMultiPlayStageSelectParts component = m_ObjList[i].GetComponent<UIMultiPlayStageSelectParts>();
-			WorldDungeonMasterData worldDungeonMasterData = masterDataManager.Instance.getWorldDungeonMasterData(component.m_DungeonData.WorldDungeonID);
+			UIMultiPlayStageSelectParts stageParts = m_ObjList[i].GetComponent<UIMultiPlayStageSelectParts>();
+			WorldDungeonMasterData worldDungeonMasterData = masterDataManager.Instance.getWorldDungeonMasterData(stageParts.m_DungeonData.WorldDungeonID);
 			// Matching is by the level label text, so these strings must equal the master data
 			// Level values.
 			if (worldDungeonMasterData.Level == level)
@@ -204,35 +204,35 @@ public class UIMultiPlayStageSelectDialog : UIDialog
 			return;
 		}
 		Debug.Log(" NAME " + centerObj.name);
-		string text = string.Empty;
+		string level = string.Empty;
 		// The stage children are expected to be named "1" to "5"; other names leave m_Index and
 		// the list unchanged.
 		switch (centerObj.name)
 		{
 		case "1":
-			text = "初級";
+			level = "初級";
 			m_Index = 0;
 			break;
 		case "2":
-			text = "中級";
+			level = "中級";
 			m_Index = 1;
 			break;
 		case "3":
-			text = "上級";
+			level = "上級";
 			m_Index = 2;
 			break;
 		case "4":
-			text = "超上級";
+			level = "超上級";
 			m_Index = 3;
 			break;
 		case "5":
-			text = "究極級";
+			level = "究極級";
 			m_Index = 4;
 			break;
 		}
-		if (string.Empty != text)
+		if (string.Empty != level)
 		{
-			AllBuild(text);
+			AllBuild(level);
 			GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_SCROLL, false, false, 3);
 		}
 		Page.Refresh(m_Index);
