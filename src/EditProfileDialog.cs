@@ -117,13 +117,13 @@ public class EditProfileDialog : CommonDialog
 			{
 				if( monstericon == null )
 				{
-					monstericon = (GameObject)trans.gameObject ;
+					monstericon = trans.gameObject ;
 						MonsterManager.SetMonsterIconTexture( monstericon.renderer.material, masterDataManager.Instance.profileData.detailData.LeaderMonsterMasterId );
 				}
 			}
 			else if( trans.name == "_BARRIER" )
 			{
-				m_pBarrier = (GameObject)trans.gameObject ;
+				m_pBarrier = trans.gameObject ;
 			}
 		}
 

@@ -57,11 +57,11 @@ public class GUIListPartsResultEvolveMaterial : GUIListPartBS
 		base.ShowGUI();
 		// Every ShowGUI call adds another icon clone under this object; nothing here removes the
 		// old one.
-		GameObject go1 = (GameObject)Instantiate(sprUnitIcon) as GameObject;
-		MonsterManager.SetMonsterIconTexture(go1.GetComponent<exSprite>().renderer.material, data.MonsterMasterId);			
-		go1.transform.parent = base.transform;
+		GameObject unitIcon = (GameObject)Instantiate(sprUnitIcon);
+		MonsterManager.SetMonsterIconTexture(unitIcon.GetComponent<exSprite>().renderer.material, data.MonsterMasterId);			
+		unitIcon.transform.parent = base.transform;
 		// z=-2 puts the icon in front of the base sprite.
-		go1.transform.localPosition = new Vector3(0, 0, -2f);
+		unitIcon.transform.localPosition = new Vector3(0, 0, -2f);
 	}
 
 	public override void OnTouchBegan (Touch touch, Vector2 pos)

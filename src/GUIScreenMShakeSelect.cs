@@ -206,7 +206,7 @@ public class GUIScreenMShakeSelect : GUIScreen
 			go.transform.localPosition = new Vector3(-16000.0f,-8000.0f, (float)nIndex);
 
 			iTween.ScaleTo(go, iTween.Hash("x", 1.0f, "y", 1.0f, "z", 1.0f, "time", 0.8f, "islocal", true, "easetype", iTween.EaseType.easeOutSine));
-			iTween.MoveTo(go, iTween.Hash("x",temppos.x, "y",temppos.y, "z",(float)temppos.z, "time",0.8f, "islocal",true, "easetype",iTween.EaseType.easeInOutBack));
+			iTween.MoveTo(go, iTween.Hash("x",temppos.x, "y",temppos.y, "z",temppos.z, "time",0.8f, "islocal",true, "easetype",iTween.EaseType.easeInOutBack));
 		}
 		
 		if(nIndex < userInfoList.Count)

@@ -373,7 +373,7 @@ public class VersionDataMgr
 	{
 		if ( !s_oDictMasterDataInfo.ContainsKey( info.TableName ) )
 		{
-			return (int)0;
+			return 0;
 		}
 		return s_oDictMasterDataInfo[info.TableName].Version;
 	}
@@ -454,7 +454,7 @@ public class VersionDataMgr
 			while ( ( verInfo = userTemporary.PopMasterDataVersionInfo() ) != null )
 			{
 				int _accessId = APIAccessId.GetAccessIdForMaster( verInfo.TableName );
-				if ( _accessId > (int)0 )
+				if ( _accessId > 0 )
 				{
 					accessId = _accessId;
 					// プログレスバー用のカウントを増やす.
@@ -471,7 +471,7 @@ public class VersionDataMgr
 			}
 
 			// バージョン情報が無くなったら終了.
-			if ( accessId < (int)0 )
+			if ( accessId < 0 )
 			{
 				UpdateMasterDataVersion( userTemporary.GetMasterDataVersion() );
 				userTemporary.ClearMasterDataVersionError();
@@ -542,14 +542,14 @@ public class VersionDataMgr
 			while ( ( verInfo = userTemporary.PopMasterDataVersionInfo() ) != null )
 			{
 				int _accessId = APIAccessId.GetAccessIdForMaster( verInfo.TableName );
-				if ( _accessId > (int)0 )
+				if ( _accessId > 0 )
 				{
 					accessId = _accessId;
 					break;
 				}
 			}
 
-			if ( accessId < (int)0 )
+			if ( accessId < 0 )
 			{
 				userTemporary.ClearMasterDataVersionError();
 				masterDataManager.Instance.userTemporary.ClearMasterDataVersionError();//クリア

@@ -31,14 +31,14 @@ public class exSpriteTile : exSprite
 			
 			exAtlas.Element _e = _atlas.elements[index];
 			
-			float _iw = (float)_e.trimRect.width;
-			float _ih = (float)_e.trimRect.height;
+			float _iw = _e.trimRect.width;
+			float _ih = _e.trimRect.height;
 			
 			float _xCoord, _yCoord, _w, _h;
-			_xCoord = (float)(_e.coords.x);
-			_yCoord = (float)(_e.coords.y);
-			_w = (float)(_e.coords.width);
-			_h = (float)(_e.coords.height);
+			_xCoord = _e.coords.x;
+			_yCoord = _e.coords.y;
+			_w = _e.coords.width;
+			_h = _e.coords.height;
 			
 			Vector2[] _uv_bounds = null;
 			
@@ -136,8 +136,8 @@ public class exSpriteTile : exSprite
 
 					for(int n=0; n<4; ++n)
 					{
-						aVertices[_verticeIndex+n].x = (float)_lt_bounds.x+((float)_iw)*i + ((float)_iw)*(n%2);
-						aVertices[_verticeIndex+n].y = _lt_bounds.y-((float)_ih)*j - ((float)_ih)*(n/2);
+						aVertices[_verticeIndex+n].x = _lt_bounds.x+_iw*i + _iw*(n%2);
+						aVertices[_verticeIndex+n].y = _lt_bounds.y-_ih*j - _ih*(n/2);
 						aVertices[_verticeIndex+n].z = 0.0f;
 					
 						aUVs[_verticeIndex+n].x = _uv_bounds[n].x;
@@ -153,14 +153,14 @@ public class exSpriteTile : exSprite
 						{
 							_percent = (_iw-(aVertices[_verticeIndex+n].x-(_lt_bounds.x+_panelWidth)))/_iw;
 							aUVs[_verticeIndex+n].x = _uv_bounds[0].x + (_uv_bounds[1].x-_uv_bounds[0].x)*_percent;
-							aVertices[_verticeIndex+n].x = (float)_lt_bounds.x+(float)_panelWidth;
+							aVertices[_verticeIndex+n].x = _lt_bounds.x+_panelWidth;
 						}
 						
 						if(j == _MeshV-1 && _tmpV==1 && n/2!=0)
 						{
-							_percent = (_ih-((_lt_bounds.y-(float)_panelHeight)-aVertices[_verticeIndex+n].y))/_ih;
+							_percent = (_ih-((_lt_bounds.y-_panelHeight)-aVertices[_verticeIndex+n].y))/_ih;
 							aUVs[_verticeIndex+n].y = _uv_bounds[0].y + (_uv_bounds[2].y-_uv_bounds[0].y)*_percent;
-							aVertices[_verticeIndex+n].y = _lt_bounds.y-(float)_panelHeight;
+							aVertices[_verticeIndex+n].y = _lt_bounds.y-_panelHeight;
 						}
 					}
 				}
