@@ -18,7 +18,6 @@ public class response_COLOSSEUM_LEAGUE_START_ASSET : responseBase
 
     public AssetData Create()
     {
-        AssetData result = new AssetData((AssetData.CATEGORY)this.asset_category_id, this.asset_value, this.asset_num);
-        return result;
+        return new AssetData((AssetData.CATEGORY)this.asset_category_id, this.asset_value, this.asset_num);
     }
 }
