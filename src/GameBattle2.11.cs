@@ -854,7 +854,7 @@ public partial class GameBattle2 : MonoBehaviour {
 				if(skillData.autoSkillDataList[skillIndex].data == null){
 					continue;
 				}
-				if(skillData.autoSkillDataList[skillIndex].data.Effect == 31){
+				if(skillData.autoSkillDataList[skillIndex].data.Effect == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ENEMY_DELAY){
 					//敵ディレイ
 					if(checkAutoSkillEnemyDelay()){
 						effectType = masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ENEMY_DELAY;
@@ -862,7 +862,7 @@ public partial class GameBattle2 : MonoBehaviour {
 				}
 				// The scan stops at the first effect found. Only the inner loop breaks, but a
 				// later match just sets the same value again.
-				if((int)effectType != 0){
+				if(effectType != masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_NONE){
 					effect = true;
 					break;
 				}
@@ -930,13 +930,13 @@ public partial class GameBattle2 : MonoBehaviour {
 				}
 				// Effect 33 is the only one checked here, and it only reports when the shortening
 				// check succeeds.
-				if(skillData.autoSkillDataList[skillIndex].data.Effect == 33){
+				if(skillData.autoSkillDataList[skillIndex].data.Effect == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ENEMY_KILL_TURN_SHORTEN){
 					//敵討伐ターン短縮
 					if(checkAutoSkillEnemyKillTurnShorten()){
 						effectType = masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_ENEMY_KILL_TURN_SHORTEN;
 					}
 				}
-				if((int)effectType != 0){
+				if(effectType != masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_NONE){
 					effect = true;
 					break;
 				}

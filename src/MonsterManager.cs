@@ -2250,7 +2250,7 @@ public class MonsterManager : Singleton<MonsterManager>
 			{
 				MonsterParameter m = GetMonsterParamByMID (d.monsterId);
 				// MonsterLab.NET.MONSTER_EVOLUTION_TYPE
-				if ((int)m.evolutionType == 0)
+				if (m.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE)
 				{
 					if (m.evolutionBeforeId != 0)
 					{
@@ -2276,7 +2276,7 @@ public class MonsterManager : Singleton<MonsterManager>
 	public static void SetMonsterDataStateFlagEvolveMax(MonsterData monsterData)
 	{
 		MonsterParameter monsterParam = GetMonsterParamByMID(monsterData.monsterId);
-		if ((int)monsterParam.evolutionType == 0)
+		if (monsterParam.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE)
 		{
 			if (monsterParam.evolutionBeforeId != 0)
 			{
@@ -2293,7 +2293,7 @@ public class MonsterManager : Singleton<MonsterManager>
 			if (d != null)
 			{
 				MonsterParameter m = GetMonsterParamByMID (d.monsterId);
-				if ((int)m.evolutionType == 0)
+				if (m.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE)
 				{
 					if (m.evolutionBeforeId == 0)
 					{
@@ -2312,7 +2312,7 @@ public class MonsterManager : Singleton<MonsterManager>
 			if (d != null)
 			{
 				MonsterParameter m = GetMonsterParamByMID(d.monsterId);
-				if ((int)m.evolutionType == 0)
+				if (m.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE)
 				{
 					if (m.evolutionBeforeId != 0)
 					{
@@ -2486,7 +2486,7 @@ public class MonsterManager : Singleton<MonsterManager>
 					monsterData.dimmedMonster = true;
 					monsterData.lockMonster = true;
 				}
-				if ((int)m.evolutionType == 0)
+				if (m.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE)
 				{
 					if (m.evolutionBeforeId != 0)
 					{

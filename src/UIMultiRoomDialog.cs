@@ -10,8 +10,8 @@ using JsonFx.Json;
 public class UIMultiRoomDialog : UIDialog
 {
 	[SerializeField]
-	private GameObject[] playerPartParents = new GameObject[(int)4];
-	GameObject[] playerParts = new GameObject[(int)4];
+	private GameObject[] playerPartParents = new GameObject[MAX_PLAYER_NUM];
+	GameObject[] playerParts = new GameObject[MAX_PLAYER_NUM];
 
 	[System.Serializable]
 	private class Button
@@ -100,7 +100,7 @@ public class UIMultiRoomDialog : UIDialog
 
 	// ルーム情報
 	private int roomId;
-	private APISocketMatchingCommonUser[] members = new APISocketMatchingCommonUser[4];
+	private APISocketMatchingCommonUser[] members = new APISocketMatchingCommonUser[MAX_PLAYER_NUM];
 
 	private List<APISocketMatchingCommonUser> m_requestQue;
 	private UIMultiPlayRoomPermitDialog m_permitDialog;
@@ -1144,8 +1144,7 @@ public class UIMultiRoomDialog : UIDialog
 			{
 				AddMember(user);
 			}
-			// The fixed 4 here is the same as MAX_PLAYER_NUM.
-			for(int i=res.userList.Count; i<4; ++i){
+			for(int i=res.userList.Count; i<MAX_PLAYER_NUM; ++i){
 				BuildRecruitWindow(i);
 			}
 			// The waiting guest moves into the room; a host instead opens the next queued join

@@ -200,18 +200,18 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
             deckMonsters[i] = new ColosseumLeagueDeckMonster();
             deckMonsters[i].MonsterId = setup.MonstersOwn[i].MonsterId;
             ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = deckMonsters[i];
-            int flag;
+            ColosseumLeagueDeckMonster.FLAG flag;
             // A monster is flagged 1 (down) when its finishing HP is 0 or less. This relies on
             // finish listing at least as many monsters as setup, in the same order.
             if (finish.Own.Monsters[i].Hp <= 0)
             {
-                flag = 1;
+                flag = ColosseumLeagueDeckMonster.FLAG.DEATH;
             }
             else
             {
-                flag = 0;
+                flag = ColosseumLeagueDeckMonster.FLAG.NONE;
             }
-            colosseumLeagueDeckMonster.Flg = (ColosseumLeagueDeckMonster.FLAG)flag;
+            colosseumLeagueDeckMonster.Flg = flag;
         }
         colosseumLeagueDisplayMonsterDeck.Monsters = deckMonsters;
         colosseumLeagueUserDetail.MonsterDeck = colosseumLeagueDisplayMonsterDeck;
@@ -239,17 +239,17 @@ public class response_COLOSSEUM_LEAGUE_START : responseBase
             deckMonsters[i] = new ColosseumLeagueDeckMonster();
             deckMonsters[i].MonsterId = setup.MonstersOpponent[i].MonsterId;
             ColosseumLeagueDeckMonster colosseumLeagueDeckMonster = deckMonsters[i];
-            int flag;
+            ColosseumLeagueDeckMonster.FLAG flag;
             // The flag uses the opponent's finish monster at the same index as in setup.
             if (finish.Opponent.Monsters[i].Hp <= 0)
             {
-                flag = 1;
+                flag = ColosseumLeagueDeckMonster.FLAG.DEATH;
             }
             else
             {
-                flag = 0;
+                flag = ColosseumLeagueDeckMonster.FLAG.NONE;
             }
-            colosseumLeagueDeckMonster.Flg = (ColosseumLeagueDeckMonster.FLAG)flag;
+            colosseumLeagueDeckMonster.Flg = flag;
         }
         colosseumLeagueDisplayMonsterDeck.Monsters = deckMonsters;
         colosseumLeagueUserDetail.MonsterDeck = colosseumLeagueDisplayMonsterDeck;
