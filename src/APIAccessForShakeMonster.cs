@@ -380,7 +380,7 @@ public class APIAccessForShakeMonster
 			}
 
 			// 追加アクセス設定
-			result.SetAdditionalAccess( 1309, null );
+			result.SetAdditionalAccess( APIAccessId.SHAKE_MONSTER_ADJUST_AFTER_SHAKE, null );
 		}
 		else
 		{

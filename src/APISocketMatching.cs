@@ -109,7 +109,7 @@ public class APISocketMatching : MonoBehaviour
         ShowConnectingIndicator();
         APIAgent.Instance.SetIndicatorOff(true);
 
-        APIAgent.Instance.Access(2203, this
+        APIAgent.Instance.Access(APIAccessId.MULTI_GET_ROOM_LIST, this
             , "OnSuccessGetRoomListCB", "OnErrorGetRoomListCB", param);
     }
     private void OnSuccessGetRoomListCB()

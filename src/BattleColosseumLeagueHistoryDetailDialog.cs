@@ -114,7 +114,7 @@ public class BattleColosseumLeagueHistoryDetailDialog : CommonDialog {
 	private void Btn_Revenge() {
 
 		masterDataManager.Instance.colosseumQuestData.info.UnknownLeagueHistoryDefense = new ColosseumLeagueUnknownHistory();
-		APIAgent.Instance.Access(2019, this
+		APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_REVENGE_MATCHING, this
 			, "CB_RevengeMatchingSuccess"
 			, "CB_RevengeMatchingError", null, false, false);
 	}
@@ -125,7 +125,7 @@ public class BattleColosseumLeagueHistoryDetailDialog : CommonDialog {
 	private void Btn_Replay() {
 
 		masterDataManager.Instance.colosseumQuestData.info.UnknownLeagueHistoryDefense = new ColosseumLeagueUnknownHistory();
-		APIAgent.Instance.Access(2017, this
+		APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_REPLAY, this
 			, "CB_ReplaySuccess"
 			, "CB_ReplayError", null, false, false);
 	}

@@ -334,7 +334,7 @@ public class EditProfileDialog : CommonDialog
 					apiParam.m_oStrProfileMessage = m_pMessageTextCache;
 					// Both cached strings are sent together, even when only one of them changed.
 					// The server answers through SendProfileOK or SendProfileFAIL by method name.
-					APIAgent.Instance.Access(524, this, "SendProfileOK", "SendProfileFAIL", apiParam, false , false ) ;
+					APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_USER_NAME_AND_MESSAGE, this, "SendProfileOK", "SendProfileFAIL", apiParam, false , false ) ;
 				} else 
 				{
 					m_bIsChangingProfile = false ;

@@ -173,7 +173,7 @@ public class FriendRequest : MonoBehaviour
         APIAccessParameter param = new APIAccessParameter();
         param.m_nFriendTargetUserId = FriendTargetId;
 
-        APIAgent.Instance.Access( 1601, this, "RequestSuccess", "RequestError", param , false , false );
+        APIAgent.Instance.Access( APIAccessId.FRIEND_REQUEST, this, "RequestSuccess", "RequestError", param , false , false );
             GameSoundManager.Instance.playSE( GameSoundManager._SOUND_SE._SOUND_SE_OK );
     }
 

@@ -529,7 +529,7 @@ public class GUIFace : GUIBase
 		// When isOnline is false the list is fetched with request 1500 and FinishGachaDownload
 		// runs on success; when it is true the screen opens straight away with no request.
 		if(!APIAgent.Instance.isOnline) {
-			APIAgent.Instance.Access(1500, this, "FinishGachaDownload", "gachaGetListError",null,false,false);
+			APIAgent.Instance.Access(APIAccessId.GACHA_GET_LIST, this, "FinishGachaDownload", "gachaGetListError",null,false,false);
 		} else {
 			FinishGachaDownload();
 		}
@@ -563,7 +563,7 @@ public class GUIFace : GUIBase
 
     public void requestProfileData()
     {
-		APIAgent.Instance.Access(1800, this, "profileSuccess", "profileError",null,false,false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_TOP, this, "profileSuccess", "profileError",null,false,false);
 	}
 
 	private void profileSuccess()
@@ -583,7 +583,7 @@ public class GUIFace : GUIBase
 		// The flag is set before the request so otherProfileSuccess can read it when the response
 		// arrives.
 		GUIScreenProfile.s_isScreenFromUserfave = bIsFromUserFave;
-		APIAgent.Instance.Access(1801, this, "otherProfileSuccess", "otherProfileError",_parameter,false,false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, this, "otherProfileSuccess", "otherProfileError",_parameter,false,false);
 	}
 
 

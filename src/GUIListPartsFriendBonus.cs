@@ -116,7 +116,7 @@ public class GUIListPartsFriendBonus
 		param.m_nProfileTargetUserId = _fData.UserId;
 		
 		// API実行
-		APIAgent.Instance.Access( 1801,
+		APIAgent.Instance.Access( APIAccessId.PROFILE_GET_DETAIL,
 		                         this, "otherProfileSuccess", "otherProfileError",
 		                         param, false, false );
 	}

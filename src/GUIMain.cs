@@ -1557,7 +1557,7 @@ public class GUIMain : Singleton<GUIMain>
 			APIAccessParameter param = new APIAccessParameter ();
 			param.m_nTutorialStep = masterDataManager.Instance.tutorialData.Step;
 
-			APIAgent.Instance.Access( 1900, self, "cbSuccessForTutorialStep", "cbErrorForTutorialStep", param, false, false );
+			APIAgent.Instance.Access( APIAccessId.TUTORIAL_SET_STEP, self, "cbSuccessForTutorialStep", "cbErrorForTutorialStep", param, false, false );
 		}
 	}
 	

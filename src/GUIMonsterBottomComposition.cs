@@ -224,7 +224,7 @@ public class GUIMonsterBottomComposition : Singleton<GUIMonsterBottomSell>
 		GUIScreenEnhanceSSAnimation.beforeSkillId = MonsterManager.monsterDataComposition.skillId;
 		GUIScreenEnhanceSSAnimation.beforePLUS = MonsterManager.monsterDataComposition.plus;
 
-		APIAgent.Instance.Access(1001, this, "EatMonsterSuccess", "EatMonsterError", param, false, false);
+		APIAgent.Instance.Access(APIAccessId.MONSTER_POWER_UP, this, "EatMonsterSuccess", "EatMonsterError", param, false, false);
 		eatWait				= false;
 		eatReq				= true;
 		connectSuccess		= false;

@@ -190,9 +190,9 @@ public class GUIScreenColosseumLeagueConfirm : GUIScreenStageCommon
         accessParam.m_naColosseumMonsterDeck = opponent.Header.Deck;
         // A revenge start sends no parameters. A normal start sends the rival's user id and deck.
         if (IsRevenged)
-            APIAgent.Instance.Access(2018, this, "CB_LeagueStartSuccess", "CB_LeagueStartError", null);
+            APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_REVENGE, this, "CB_LeagueStartSuccess", "CB_LeagueStartError", null);
         else
-            APIAgent.Instance.Access(2015, this, "CB_LeagueStartSuccess", "CB_LeagueStartError", accessParam);
+            APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_START, this, "CB_LeagueStartSuccess", "CB_LeagueStartError", accessParam);
 
         GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_DUNGEON_START, false, false, 3);
     }

@@ -50,7 +50,7 @@ public class GUIScreenColosseumSelect : GUIScreenStageCommon
 	{
 		// The callbacks are passed by name, so renaming leagueOK or leagueFAIL means changing
 		// these strings too.
-		APIAgent.Instance.Access(2009, this, "leagueOK", "leagueFAIL", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_GET_INFO, this, "leagueOK", "leagueFAIL", null, false, false);
 	}
 	private void leagueOK()
 	{

@@ -167,7 +167,7 @@ public class GUIScreenFennedorLogo : GUIScreen
 
 	private void LoginConnect()
 	{
-		APIAgent.Instance.Access(506, this, "cbSuccessForLogin", "cbErrorForLogin", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_LOGIN, this, "cbSuccessForLogin", "cbErrorForLogin", null, false, false);
 		this.seq = GUIScreenFennedorLogo.SEQ_LOGO.CONNECTING;
 	}
 
@@ -238,7 +238,7 @@ public class GUIScreenFennedorLogo : GUIScreen
 
 	private void UserDataConnect()
 	{
-		APIAgent.Instance.Access(500, this, "cbSuccessForStart", "cbErrorForStart", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_START, this, "cbSuccessForStart", "cbErrorForStart", null, false, false);
 		this.seq = GUIScreenFennedorLogo.SEQ_LOGO.CONNECTING;
 	}
 

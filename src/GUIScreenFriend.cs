@@ -478,7 +478,7 @@ public class GUIScreenFriend : GUIScreenMultiView
                     Debug.Log("CloseDialogConnect");
                     APIAccessParameter param = new APIAccessParameter();
                     param.m_nFriendTargetUserId = sFriendData.UserId;
-                    APIAgent.Instance.Access(1603, instance, "FriendRequestSuccess", "ConnectError", param);
+                    APIAgent.Instance.Access(APIAccessId.FRIEND_CANCEL_REQUEST, instance, "FriendRequestSuccess", "ConnectError", param);
                 }
             });
         }, obj, "FriendList/FriendRequestDeleteDialog", instance.friendSelectPanel);
@@ -508,7 +508,7 @@ public class GUIScreenFriend : GUIScreenMultiView
                     APIAccessParameter param = new APIAccessParameter();
                     param.m_nFriendTargetUserId = sFriendData.UserId;
                     param.m_nFriendResponseType = PlayerFriendData.RESPONSE_TYPE.ACCEPT;
-                    APIAgent.Instance.Access(1602, instance, "FriendApprovalSuccess", "ConnectError"
+                    APIAgent.Instance.Access(APIAccessId.FRIEND_RESPONSE, instance, "FriendApprovalSuccess", "ConnectError"
                         , param);
                 }
             });
@@ -535,7 +535,7 @@ public class GUIScreenFriend : GUIScreenMultiView
                     APIAccessParameter param = new APIAccessParameter();
                     param.m_nFriendTargetUserId = sFriendData.UserId;
                     param.m_nFriendResponseType = PlayerFriendData.RESPONSE_TYPE.REJECT;
-                    APIAgent.Instance.Access(1602, instance, "FriendRepudiationSuccess", "ConnectError"
+                    APIAgent.Instance.Access(APIAccessId.FRIEND_RESPONSE, instance, "FriendRepudiationSuccess", "ConnectError"
                         , param);
                 }
             });
@@ -564,7 +564,7 @@ public class GUIScreenFriend : GUIScreenMultiView
                 {
                     APIAccessParameter param = new APIAccessParameter();
                     param.m_nFriendTargetUserId = sFriendData.UserId;
-                    APIAgent.Instance.Access(1604, instance, "FriendDeleteSuccess", "ConnectError"
+                    APIAgent.Instance.Access(APIAccessId.FRIEND_REMOVE, instance, "FriendDeleteSuccess", "ConnectError"
                         , param);
                 }
             });

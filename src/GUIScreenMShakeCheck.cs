@@ -467,7 +467,7 @@ public class GUIScreenMShakeCheck : GUIScreen
 		yield return new WaitForSeconds(waitTime);
 		// The result comes back by name to sendGpsSuccess or sendGpsError; renaming either breaks
 		// the callback.
-		APIAgent.Instance.Access( 1300, this, "sendGpsSuccess", "sendGpsError", null, false /* Not dialog*/, false );
+		APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_SEND_REQUEST, this, "sendGpsSuccess", "sendGpsError", null, false /* Not dialog*/, false );
 	}
 
 	void InitFadeIn()

@@ -51,7 +51,7 @@ public class GUIScreenMShakeSelect : GUIScreen
 			// The wait comes first, so the first request goes out 7 seconds after the screen is
 			// shown, not at once.
 			yield return new WaitForSeconds(POLLING_TIME);
-			APIAgent.Instance.Access( 1300, this , "SuccessShakeMonsterSendRequest",  "ErrorShakeMonsterSendRequest");
+			APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_SEND_REQUEST, this , "SuccessShakeMonsterSendRequest",  "ErrorShakeMonsterSendRequest");
 		}
 	}
 

@@ -146,14 +146,14 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 			// visibility.
 			ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.IS_VIEW_COLLECTION, false);
 			this.csDoubleTab.SelectTab(1);
-			APIAgent.Instance.Access(504, this);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_OPTION, this);
 		}
 	}
 	private void OnSwLeft() {
 		if (this.csDoubleTab != null) {
 			ClientDataMgr.SetClientFlag(ClientDataMgr.DATA_ID.IS_VIEW_COLLECTION, true);
 			this.csDoubleTab.SelectTab(0);
-			APIAgent.Instance.Access(504, this);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_OPTION, this);
 		}
 	}
 	protected override void Update() {

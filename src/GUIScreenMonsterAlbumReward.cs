@@ -111,7 +111,7 @@ public class GUIScreenMonsterAlbumReward : GUIScreenMultiView
 
 		// Callbacks are looked up by name, so renaming SuccessGetPresent or ErrorGetPresent breaks
 		// the reply handling.
-		APIAgent.Instance.Access(513, this, "SuccessGetPresent", "ErrorGetPresent", p, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_ALBUM_PRESENT, this, "SuccessGetPresent", "ErrorGetPresent", p, false, false);
 	}
 
 	private void SuccessGetPresent()

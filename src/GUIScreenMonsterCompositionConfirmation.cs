@@ -184,9 +184,9 @@ public class GUIScreenMonsterCompositionConfirmation : GUIScreen
 		// Request 1008 is used for the skill mixer and 1001 for a normal merge. Both report to the
 		// same callbacks.
 		if( bIsSkillMixer ){
-			APIAgent.Instance.Access( 1008, this, "EatMonsterSuccess", "EatMonsterError", parm, false, false );
+			APIAgent.Instance.Access( APIAccessId.MONSTER_SKILL_POWER_UP, this, "EatMonsterSuccess", "EatMonsterError", parm, false, false );
 		} else {
-			APIAgent.Instance.Access( 1001, this, "EatMonsterSuccess", "EatMonsterError", parm, false, false );
+			APIAgent.Instance.Access( APIAccessId.MONSTER_POWER_UP, this, "EatMonsterSuccess", "EatMonsterError", parm, false, false );
 		}
 		eatWait = false;
 		eatReq = true;

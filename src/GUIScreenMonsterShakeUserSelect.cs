@@ -163,7 +163,7 @@ public class GUIScreenMonsterShakeUserSelect : GUIScreenMultiView
 				AccelerationManager.Instance.accelerationEnd();
 				
 				print("CONNECT======");
-				APIAgent.Instance.Access(1300, this, "sendGpsSuccess", "sendGpsError");
+				APIAgent.Instance.Access(APIAccessId.SHAKE_MONSTER_SEND_REQUEST, this, "sendGpsSuccess", "sendGpsError");
 				m_seq = _SEQ_MONSTER_SHAKE._SEQ_MONSTER_SHAKE_CONNECT;
 			}
 			break;
@@ -175,7 +175,7 @@ public class GUIScreenMonsterShakeUserSelect : GUIScreenMultiView
 			if (selectUserId != -1) {
 				APIAccessParameter apiAccessParameter = new APIAccessParameter();
 				apiAccessParameter.m_nShakeMonsterTargetUserId = selectUserId;
-				APIAgent.Instance.Access(1301, this, "userSelectSuccess", "userSelectError", apiAccessParameter);
+				APIAgent.Instance.Access(APIAccessId.SHAKE_MONSTER_SELECT_USER, this, "userSelectSuccess", "userSelectError", apiAccessParameter);
 				m_seq = _SEQ_MONSTER_SHAKE._SEQ_MONSTER_SHAKE_SELECT_CONNECT;
 			} else {
 				m_seq = _SEQ_MONSTER_SHAKE._SEQ_MONSTER_SHAKE_READY;

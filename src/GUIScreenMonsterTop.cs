@@ -317,7 +317,7 @@ public class GUIScreenMonsterTop : GUIScreenPartyBase
                         // rare gacha shop instead.
                         if (CheckData.HasStarPiece(1) == null)
                         {
-                            APIAgent.Instance.Access(508, this, "SuccessMonsterExtension", "ErrorMonsterExtension", null, false, false);
+                            APIAgent.Instance.Access(APIAccessId.SYSTEM_ADD_MONSTER_MAX, this, "SuccessMonsterExtension", "ErrorMonsterExtension", null, false, false);
                         }
                         else
                         {
@@ -349,7 +349,7 @@ public class GUIScreenMonsterTop : GUIScreenPartyBase
                    {
                        if (CheckData.HasStarPiece(1) == null)
                        {
-                           APIAgent.Instance.Access(508, this, "SuccessMonsterExtension", "ErrorMonsterExtension", null, false, false);
+                           APIAgent.Instance.Access(APIAccessId.SYSTEM_ADD_MONSTER_MAX, this, "SuccessMonsterExtension", "ErrorMonsterExtension", null, false, false);
                        }
                        else
                        {
@@ -470,7 +470,7 @@ public class GUIScreenMonsterTop : GUIScreenPartyBase
 		GUIScreenStageCommon.goToLatestStage = true;
         APIAccessParameter _userd = new APIAccessParameter();
         _userd.m_nWorldId = worldId;      	
-      	APIAgent.Instance.Access(1405, this, "worldGetDunGeonInfoSuccess", "worldGetDunGeonInfoError", _userd, false, false);
+      	APIAgent.Instance.Access(APIAccessId.WORLD_GET_DUNGEON_INFO, this, "worldGetDunGeonInfoSuccess", "worldGetDunGeonInfoError", _userd, false, false);
     }
 
 	void worldGetDunGeonInfoSuccess()

@@ -454,7 +454,7 @@ public class GUIScreenPanelMission : CommonDialog
         param.m_nPanelMissionId = m_panel_id;
         
         // reward_data を取得
-        APIAgent.Instance.Access(2101,
+        APIAgent.Instance.Access(APIAccessId.MISSION_GET_PANEL_MISSION_REWARD,
                          this, "cbSuccessForGetReward", "cbErrorForGetReward", param, false,false);
     }
     
@@ -493,7 +493,7 @@ public class GUIScreenPanelMission : CommonDialog
         m_GetRewardRetried = true;
         APIAccessParameter param = new APIAccessParameter();
         param.m_nPanelMissionId = m_panel_id;
-        APIAgent.Instance.Access(2101,
+        APIAgent.Instance.Access(APIAccessId.MISSION_GET_PANEL_MISSION_REWARD,
                          this, "cbSuccessForGetReward", "cbErrorForGetReward", param, false,false);
     }
     

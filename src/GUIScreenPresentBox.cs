@@ -123,7 +123,7 @@ public class GUIScreenPresentBox : GUIScreenMultiView {
 			APIAccessParameter context = new APIAccessParameter();
 			// Type 1 is sent without ids; single claims send type 2 with the one RecieveId.
 			context.m_nPresentRecieveType = 1;
-			APIAgent.Instance.Access(511, this, "SuccessGetPresentAll", "ErrorGetPresentAll", context, false, false);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, this, "SuccessGetPresentAll", "ErrorGetPresentAll", context, false, false);
 		}
 	}
 
@@ -138,7 +138,7 @@ public class GUIScreenPresentBox : GUIScreenMultiView {
 		context.m_naPresentRecieveIds = new int[1] {item.RecieveId};
 		// Static entry points send the reply to instance, so Awake must have run on a screen
 		// first.
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", context, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", context, false, false);
 	}
 
 	/// <summary>
@@ -149,7 +149,7 @@ public class GUIScreenPresentBox : GUIScreenMultiView {
 		APIAccessParameter context = new APIAccessParameter();
 		context.m_nPresentRecieveType = 2;
 		context.m_naPresentRecieveIds = new int[1] {item.RecieveId};
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", context, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", context, false, false);
 
 		// SuccessGetPresentOne passes this object to the single-claim dialog as SelectedObject.
 		instance.SelectedObject = InObj;

@@ -160,7 +160,7 @@ public class GUIScreenProfileMonster : GUIScreenMultiView
 			param.m_nProfileTargetMonsterId = monster.uniqueID;
 			// The two method names are passed as strings and looked up on instance, so renaming
 			// SetFaveMonster_OK or ConnectError breaks the server callbacks.
-			APIAgent.Instance.Access(1807,instance,"SetFaveMonster_OK",
+			APIAgent.Instance.Access(APIAccessId.PROFILE_SET_LEADER_MONSTER,instance,"SetFaveMonster_OK",
 				"ConnectError",param);		
 		};
 	}

@@ -1046,7 +1046,7 @@ public class GUIScreenProfileOther : GUIScreen
 			{
 				APIAccessParameter pAccessParameter = new APIAccessParameter();
 				pAccessParameter.m_oStrProfileMessage = m_pProfileTextCache;
-				APIAgent.Instance.Access(1803, this, "SendProfileOK", "SendProfileFAIL", pAccessParameter, false, false);
+				APIAgent.Instance.Access(APIAccessId.PROFILE_SET_MESSAGE, this, "SendProfileOK", "SendProfileFAIL", pAccessParameter, false, false);
 			}
 			else
 			{
@@ -1117,7 +1117,7 @@ public class GUIScreenProfileOther : GUIScreen
 				{
 					pAccessParameter.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
 				}
-				APIAgent.Instance.Access(1804, this, "commentSuccess", "commentError", pAccessParameter, false, false);
+				APIAgent.Instance.Access(APIAccessId.PROFILE_SEND_COMMENT, this, "commentSuccess", "commentError", pAccessParameter, false, false);
 			}
 		}, "CommentSendDialog", true);
 	}
@@ -1140,7 +1140,7 @@ public class GUIScreenProfileOther : GUIScreen
 		{
 			pParam.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
 		}
-		APIAgent.Instance.Access(1808, this, "playdataOK", "playdataFAIL", pParam,false,false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_PLAY_DATA, this, "playdataOK", "playdataFAIL", pParam,false,false);
 	}
 	public void playdataOK()
 	{
@@ -1156,7 +1156,7 @@ public class GUIScreenProfileOther : GUIScreen
 	{
 			APIAccessParameter pParam = new APIAccessParameter();
 			pParam.m_nProfileTargetUserId = sProfileId;
-			APIAgent.Instance.Access(1801, GUIScreenProfileOther.instance, "otherProfileSuccess", "otherProfileError", pParam,false,false);
+			APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, GUIScreenProfileOther.instance, "otherProfileSuccess", "otherProfileError", pParam,false,false);
 	}
 	public void otherProfileSuccess()
 	{
@@ -1186,11 +1186,11 @@ public class GUIScreenProfileOther : GUIScreen
 		//マイプロフアにもいけます。
 		if( APIAgent.Instance.userId == sProfileId )
 		{
-			APIAgent.Instance.Access(1800, this, "myProfileSuccessCOPY", "otherProfileErrorCOPY", null,false,false);
+			APIAgent.Instance.Access(APIAccessId.PROFILE_GET_TOP, this, "myProfileSuccessCOPY", "otherProfileErrorCOPY", null,false,false);
 		}
 		else
 		{
-		APIAgent.Instance.Access(1801, this, "otherProfileSuccessCOPY", "otherProfileErrorCOPY", pParam,false,false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, this, "otherProfileSuccessCOPY", "otherProfileErrorCOPY", pParam,false,false);
 		}
 	}
 	public void otherProfileSuccessCOPY()
@@ -1253,7 +1253,7 @@ public class GUIScreenProfileOther : GUIScreen
 		{
 			APIAccessParameter pParam = new APIAccessParameter();
 			pParam.m_nFriendTargetUserId = s_ProfileData.detailDataForOther.UserId;
-			APIAgent.Instance.Access(1601, this, "friendRequestOK", "friendRequestFAIL", pParam,false,false);
+			APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST, this, "friendRequestOK", "friendRequestFAIL", pParam,false,false);
 		}
 		else
 		{
@@ -1264,7 +1264,7 @@ public class GUIScreenProfileOther : GUIScreen
 				{
 					APIAccessParameter pParam = new APIAccessParameter();
 					pParam.m_nFriendTargetUserId = s_ProfileData.detailDataForOther.UserId;
-					APIAgent.Instance.Access(1601, this, "friendRequestOK", "friendRequestFAIL", pParam,false,false);
+					APIAgent.Instance.Access(APIAccessId.FRIEND_REQUEST, this, "friendRequestOK", "friendRequestFAIL", pParam,false,false);
 				}
 			}, "ProfileFriendDialog", true);
 		}
@@ -1319,7 +1319,7 @@ public class GUIScreenProfileOther : GUIScreen
             pParam.m_nProfileFavoriteSetUpdateType = 0;
         }
         
-		APIAgent.Instance.Access(1805, this, "friendFaveOK", "friendFaveFAIL", pParam,false,false);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_SET_FAVORITE_FRIEND, this, "friendFaveOK", "friendFaveFAIL", pParam,false,false);
 	}
 	public void friendFaveOK()
 	{

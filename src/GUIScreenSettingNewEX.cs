@@ -225,7 +225,7 @@ public class GUIScreenSettingNewEX : GUICommonMultiView
 	{
 		Debug.Log("SETTINGNEW CLOSE!!");
 		m_bSetOptionRetried = false;
-		APIAgent.Instance.Access(504, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_OPTION, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
 
 	}
 
@@ -249,7 +249,7 @@ public class GUIScreenSettingNewEX : GUICommonMultiView
 		if( !m_bSetOptionRetried )
 		{
 			m_bSetOptionRetried = true;
-			APIAgent.Instance.Access(504, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_SET_OPTION, this, "cdSuccessSystemSetOption", "cdErrorSystemSetOption", null, false, false);
 		}
 
 	}

@@ -536,7 +536,7 @@ public class GUIScreenStageCommon : GUIScreen {
 				= GUIManager.LoadCommonGUI("Stage/Friend/View", commonInst.gameObject);
 			
 			// II. fetch information of the friends
-			APIAgent.Instance.Access(1402, commonInst, "cbSuccessFellow", "cbErrorFellow", null, false, false);
+			APIAgent.Instance.Access(APIAccessId.WORLD_GET_FELLOW_LIST, commonInst, "cbSuccessFellow", "cbErrorFellow", null, false, false);
 		}
 	}
 	

@@ -3643,7 +3643,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         param.m_nWorldFellowUserIdForStart = GUIScreenStageCommon.lastFriendId;
         // Tutorial dungeon start, always with deck 1. The tutorial jumps to GO_BATTLE2 straight
         // away, without waiting for the reply.
-        APIAgent.Instance.Access(1400, instance, "tutConnectSuccess", "tutConnectError", param /*タップなので、同時押し防止出ないで良い */);
+        APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_START, instance, "tutConnectSuccess", "tutConnectError", param /*タップなので、同時押し防止出ないで良い */);
 
         instance.gameObject.GetComponent<GUITutorialStageSelect>().JumpToSeq(GUITutorialStageSelect.STAGE_TUT_SEQ.GO_BATTLE2);
     }
@@ -3681,7 +3681,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
             //ゲリラ用に仕様変更
             if (GUIScreenStageCommon.lastGuerrillaDungeonID == -1) {
-                APIAgent.Instance.Access(1400,
+                APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_START,
                                          instance,
                                          "stageConnectSuccess",
                                          "stageConnectError",
@@ -3689,7 +3689,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
             }
             else {
                 param.m_nGuerrilaDungeonId = GUIScreenStageCommon.lastGuerrillaDungeonID;
-                APIAgent.Instance.Access(1420, 
+                APIAgent.Instance.Access(APIAccessId.WORLD_GUERRILLA_DUNGEON_START, 
                                          instance,
                                          "stageConnectSuccess",
                                          "stageConnectError",

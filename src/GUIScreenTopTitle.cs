@@ -326,7 +326,7 @@ public class GUIScreenTopTitle : GUIScreen {
 		APIAgent.Instance.RetryTransactionStartUp ();
 		// Success and error handlers are named by string, so renaming those methods breaks the
 		// callback; END prevents a second request.
-		APIAgent.Instance.Access(1005, this, "ConnectReqSuccess", "ConnectError");
+		APIAgent.Instance.Access(APIAccessId.MONSTER_GET_ALBUM, this, "ConnectReqSuccess", "ConnectError");
 		
 		seq = TITLE_SEQ.END;
 	}
@@ -340,7 +340,7 @@ public class GUIScreenTopTitle : GUIScreen {
 	void ConnectError()
 	{
 		// Every error resends the same request with no limit or delay.
-		APIAgent.Instance.Access(1005, this, "ConnectReqSuccess", "ConnectError");
+		APIAgent.Instance.Access(APIAccessId.MONSTER_GET_ALBUM, this, "ConnectReqSuccess", "ConnectError");
 		
 	}
 

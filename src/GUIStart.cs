@@ -156,7 +156,7 @@ public class GUIStart : GUIScreen
 
     private void AccessForTutorialEnd() 
     {
-        APIAgent.Instance.Access(1901, this, "cbSuccessForTutorialEnd", "cbErrorForTutorialEnd", null, false, false);
+        APIAgent.Instance.Access(APIAccessId.TUTORIAL_END, this, "cbSuccessForTutorialEnd", "cbErrorForTutorialEnd", null, false, false);
     }
     private void cbSuccessForTutorialEnd(UnityEngine.Object arg)
     {

@@ -18,7 +18,7 @@ public class GUITransfer : MonoBehaviour {
 		param.m_oStrTransferCode = pCode;
 		// The API names the success and fail callbacks as strings, so renaming SendOK or SendFail
 		// breaks them.
-		APIAgent.Instance.Access( 519, s_Instance, "SendOK", "SendFail", param, false, false );
+		APIAgent.Instance.Access( APIAccessId.SYSTEM_SEND_TRANSFER_CODE, s_Instance, "SendOK", "SendFail", param, false, false );
 	}
 
 	public void SendFail()
@@ -37,7 +37,7 @@ public class GUITransfer : MonoBehaviour {
 
 	public static void GetTransferCode()
 	{
-		APIAgent.Instance.Access( 518, s_Instance, "GetOK", "GetFail", null, false, false );
+		APIAgent.Instance.Access( APIAccessId.SYSTEM_GET_TRANSFER_CODE, s_Instance, "GetOK", "GetFail", null, false, false );
 	}
 
 	public void GetFail()

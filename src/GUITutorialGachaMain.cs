@@ -329,7 +329,7 @@ public class GUITutorialGachaMain : MonoBehaviour
 					// Only a Yes fetches the daily dungeon info; the screen change happens in the
 					// success callback.
 					if (yesPushed) {
-						APIAgent.Instance.Access(1406, this, "worldGetDailyDunGeonInfoSuccess", "worldGetDailyDunGeonInfoError", null, false, false);
+						APIAgent.Instance.Access(APIAccessId.WORLD_GET_DAILY_DUNGEON_INFO, this, "worldGetDailyDunGeonInfoSuccess", "worldGetDailyDunGeonInfoError", null, false, false);
 					}
 
 					tb.BarrierActive = false;

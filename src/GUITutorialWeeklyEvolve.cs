@@ -98,7 +98,7 @@ public class GUITutorialWeeklyEvolve : MonoBehaviour
 
 	void ConnectColosseumStatus ()
 	{
-		APIAgent.Instance.Access(2009,this,"cbSuccess","cbError");
+		APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_GET_INFO,this,"cbSuccess","cbError");
 	}
 
 	void cbSuccess ()

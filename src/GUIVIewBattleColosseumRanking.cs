@@ -287,7 +287,7 @@ public class GUIVIewBattleColosseumRanking : GUICommonMultiView
 			} else {
 				APIAccessParameter param = new APIAccessParameter();
 				param.m_nColosseumRankingType = ColosseumQuestData.RANKING_TYPE.LATEST;
-				APIAgent.Instance.Access(2020, this, "CallBackRankingSuccessLatest", "CallBackFaild", param);
+				APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_GET_RANKING_LIST, this, "CallBackRankingSuccessLatest", "CallBackFaild", param);
 			}
 
 			break;

@@ -247,7 +247,7 @@ public class GUIViewColosseumLeagueSelect : GUICommonMultiView
         goLoading.SetActive(true);
 
         // The callbacks are found by method name, so renaming them breaks the search.
-        APIAgent.Instance.Access(2010, this, "CB_LeagueSearchSuccess", "CB_LeagueSearchError", null, false);
+        APIAgent.Instance.Access(APIAccessId.COLOSSEUM_LEAGUE_SEARCH_BY_AUTO, this, "CB_LeagueSearchSuccess", "CB_LeagueSearchError", null, false);
     }
 
     /// <summary>

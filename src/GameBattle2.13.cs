@@ -267,12 +267,12 @@ public partial class GameBattle2 : MonoBehaviour {
 		// 章ダンジョン
 		if ( GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.EVENT_NORMAL) == true )
 		{
-			APIAgent.Instance.Access(1411, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(APIAccessId.WORLD_EVENT_DUNGEON_RESULT, this, "sceneLoad", "retireConnetError", param);
 		}
 		// アドベントダンジョン
 		else if ( GameManager.instance.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.ADVENT) == true )
 		{
-			APIAgent.Instance.Access(1418, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_ADVENT_RESULT, this, "sceneLoad", "retireConnetError", param);
 		}
 		// ゲリラダンジョン
 		else if ( mIsGuerrillaDungeon == true )
@@ -280,17 +280,17 @@ public partial class GameBattle2 : MonoBehaviour {
 			// Only the guerrilla retire needs a dungeon id. The other calls send just the start id
 			// and empty log arrays.
 			param.m_nGuerrilaDungeonId = GameManager.instance.SelectGuerrillaDungeonId;
-			APIAgent.Instance.Access(1421, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(APIAccessId.WORLD_GUERRILLA_DUNGEON_RESULT, this, "sceneLoad", "retireConnetError", param);
 		}
 		else if ( mIsEndlessDungeon == true )
 		{
 			// エンドレスダンジョン
-			APIAgent.Instance.Access(1414, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, this, "sceneLoad", "retireConnetError", param);
 		}
 		else
 		{
 			// ノーマルダンジョンの場合
-			APIAgent.Instance.Access(1401, this, "sceneLoad", "retireConnetError", param);
+			APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_RESULT, this, "sceneLoad", "retireConnetError", param);
 		}
 	}
 	
@@ -348,7 +348,7 @@ public partial class GameBattle2 : MonoBehaviour {
 				if ( masterDataManager.Instance.userDataInfo.StarPiece > 0) {
 					APIAccessParameter	param		= new APIAccessParameter();
 					param.m_nContinueCount			= continueCount;
-					APIAgent.Instance.Access(1407, this, "worldDungeonContinueSuccess", "worldDungeonContinuetError", param);
+					APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_CONTINUE, this, "worldDungeonContinueSuccess", "worldDungeonContinuetError", param);
 				}
 				else {
 					APIAgent.Instance.Access(1700, this, "shopGetListSuccess", "shopGetListError");

@@ -198,7 +198,7 @@ public partial class GameBattle2 : MonoBehaviour
             _param.m_bUpdateUserInfo = true;
             // For multiplayer, MEMain loads only after the multi-info request succeeds; on error
             // nothing is loaded here.
-            APIAgent.Instance.Access(1425, this, "worldGetMultiInfoSuccess", "worldGetMultiInfoError", _param, true, false);
+            APIAgent.Instance.Access(APIAccessId.WORLD_GET_MULTI_INFO_FROM_RESULT, this, "worldGetMultiInfoSuccess", "worldGetMultiInfoError", _param, true, false);
         }
         else
         {

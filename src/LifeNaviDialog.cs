@@ -83,7 +83,7 @@ public class LifeNaviDialog : CommonDialog
 		{
 			// The dialog stays open until the server replies; the error callback does nothing, so
 			// the dialog stays open on failure.
-			APIAgent.Instance.Access(517,  this, "RecoverStaminaAllSuccess", "RecoverStaminaAllError");
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_RECOVER_STAMINA_ALL,  this, "RecoverStaminaAllSuccess", "RecoverStaminaAllError");
 		}
 		else
 		{

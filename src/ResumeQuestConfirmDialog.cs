@@ -67,7 +67,7 @@ public class ResumeQuestConfirmDialog : CommonDialog
 		APIAccessParameter in_param = new APIAccessParameter();
 		in_param.m_nStartId = APIAgent.Instance.StartId;
 		// Replies come back to GUIMain through the named success and error handlers.
-		APIAgent.Instance.Access(1422, Singleton<GUIMain>.Instance, "resumeConnectSuccess", "resumeConnectError", in_param);
+		APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_RESUME, Singleton<GUIMain>.Instance, "resumeConnectSuccess", "resumeConnectError", in_param);
     }
 
     // Noボタン

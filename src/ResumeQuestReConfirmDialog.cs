@@ -59,19 +59,19 @@ public class ResumeQuestReConfirmDialog : CommonDialog {
 		// The checks run in order, so an event dungeon is matched before the guerrilla or endless
 		// cases.
 		if (resumeData.gameManager.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.EVENT_NORMAL)) {
-			APIAgent.Instance.Access(1411, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
+			APIAgent.Instance.Access(APIAccessId.WORLD_EVENT_DUNGEON_RESULT, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
 		} else if (resumeData.gameManager.CheckSelectDungeonType(WorldDungeonMasterData.DUNGEON_TYPE.ADVENT)) {
-			APIAgent.Instance.Access(1418, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
+			APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_ADVENT_RESULT, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
 		} else if (resumeData.gameManager.SelectGuerrillaDungeonId > 0) {
 			in_apiAccess.m_nGuerrilaDungeonId = resumeData.gameManager.SelectGuerrillaDungeonId;
-			APIAgent.Instance.Access(1421, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
+			APIAgent.Instance.Access(APIAccessId.WORLD_GUERRILLA_DUNGEON_RESULT, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
 		} else if (resumeData.gameManager.GameMode == GameManager._GAME_MODE._GAME_MODE_ENDLESS) {
 			in_apiAccess.m_nWorldDungeonIdForStart = resumeData.gameManager.SelectDungeonId;
 			// Endless mode reports the dungeon id with floor 0 reached.
 			in_apiAccess.m_nWorldDungeonBattleFloorReached	= 0;
-			APIAgent.Instance.Access(1414, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
+			APIAgent.Instance.Access(APIAccessId.WORLD_ENDLESS_DUNGEON_RESULT, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
 		} else {
-			APIAgent.Instance.Access(1401, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
+			APIAgent.Instance.Access(APIAccessId.WORLD_DUNGEON_RESULT, Singleton<GUIMain>.Instance, "resumeCancelConnectSuccess", "resumeCancelConnectError", in_apiAccess);
 		}
     }
 }

@@ -50,7 +50,7 @@ public class UILifeNaviDialog : UIDialog {
 
 		// Checked again on press, since the count may have changed after the dialog opened.
 		if(user.StarPiece >= 1){
-			APIAgent.Instance.Access( 517, this, "RecoverStaminaAllSuccess" , "RecoverStaminaAllError" );
+			APIAgent.Instance.Access( APIAccessId.SYSTEM_RECOVER_STAMINA_ALL, this, "RecoverStaminaAllSuccess" , "RecoverStaminaAllError" );
 		} else {
 			// Shop is requested, the base screen restored, then every dialog closed, including
 			// this one.

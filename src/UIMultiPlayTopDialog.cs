@@ -117,7 +117,7 @@ public class UIMultiPlayTopDialog : UIDialog
 		aPIAccessParameter.m_bUpdateUserInfo = false;
 		// Host is set only after the server answers; on error the same request is sent again with
 		// no limit.
-		APIAgent.Instance.Access(1423, this, "successMultiCB", "errorMultiCB", aPIAccessParameter);
+		APIAgent.Instance.Access(APIAccessId.WORLD_GET_MULTI_INFO, this, "successMultiCB", "errorMultiCB", aPIAccessParameter);
 	}
 
 	private void successMultiCB()
@@ -148,7 +148,7 @@ public class UIMultiPlayTopDialog : UIDialog
 
 	private void ButtonTrade()
 	{
-		APIAgent.Instance.Access(2201, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access(APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 	private void resultGetItemInfoSuccess()
@@ -159,7 +159,7 @@ public class UIMultiPlayTopDialog : UIDialog
 	private void resultGetItemInfoError()
 	{
 		// Repeats the same request on error, with no retry limit.
-		APIAgent.Instance.Access(2201, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access(APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 	private void ButtonHelp()

@@ -438,7 +438,7 @@ public class VersionDataMgr
 		{
 			GUIScreenDownload.instance.SetDeception( s_nNumTable, s_nMaxTable );
 		}
-		APIAgent.Instance.Access( 514, client, strSuccessCB, strErrorCB, null, false, false );
+		APIAgent.Instance.Access( APIAccessId.SYSTEM_GET_MASTER_DATA_INFO, client, strSuccessCB, strErrorCB, null, false, false );
 		return true;
 	}
 
