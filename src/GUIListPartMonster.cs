@@ -1437,7 +1437,7 @@ public class GUIListPartMonster : GUIListPart
 		MonsterParameter mp = MonsterManager.GetMonsterParamByMID( monsterID );
 		// An evolutionType of 0 with a previous form counts as fully evolved. A base form with no
 		// predecessor does not.
-		if( mp.evolutionType == 0 && mp.evolutionBeforeId != 0 ) {
+		if( mp.evolutionType == monsterMasterData.MONSTER_EVOLUTION_TYPE.TYPE_NONE && mp.evolutionBeforeId != 0 ) {
 			return true;
 		}
 		return false;

@@ -79,10 +79,10 @@ public class GUIListPartsGachaResult : GUIListPart {
 			goRare.SetActive( false ) ;
 			// Category 1 shows the normal row and category 2 the rare row, while any other
 			// category leaves both hidden.
-			if( _gList.GachaCategory == 1 ) {
+			if( _gList.GachaCategory == (int)GachaData.GACHA_CATEGORY.GACHA_CATEGORY_NORMAL ) {
 				goNormal.SetActive( true ); 
 			}else 
-			if( _gList.GachaCategory == 2 ) {
+			if( _gList.GachaCategory == (int)GachaData.GACHA_CATEGORY.GACHA_CATEGORY_RARE ) {
 				goRare.SetActive( true ); 
 			}
 		}

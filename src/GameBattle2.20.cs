@@ -254,7 +254,7 @@ public partial class GameBattle2 : UnityEngine.MonoBehaviour
                 // pass can route the sequence to the boss talk.
                 this.bossMessageFlg = false;
                 // In multiplay, hits are applied here only for auto-skill effect type 41.
-                if (!this.m_IsMultiPlay || this.autoSkillStartEffectType == 41)
+                if (!this.m_IsMultiPlay || this.autoSkillStartEffectType == (int)GameBattle2._SAUTO_SKILL_EFFECT_TYPE._AUTO_SKILL_EFFECT_TYPE_DRAG_WIND_MULTI)
                 {
                     // The loop walks backwards from the last enemy, which keeps the indices valid
                     // if a hit removes entries from enemyList.
@@ -418,7 +418,7 @@ public partial class GameBattle2 : UnityEngine.MonoBehaviour
             case GameBattle2._SUB_SEQ_SKILL._SUB_SEQ_SKILL_END:
                 // Effect type 41 only clears autoMagicCounter and leaves the skill charge in
                 // place. Any other type clears the charge.
-                if (this.autoSkillStartEffectType != 41)
+                if (this.autoSkillStartEffectType != (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAGIC_COUNTER)
                 {
                     this.unitData[this.skillSelectUnit].clearSkillCharge();
                 }
@@ -462,7 +462,7 @@ public partial class GameBattle2 : UnityEngine.MonoBehaviour
                     {
                         // After effect type 41 the type is reset to 0 and control goes to the unit
                         // counter check instead of normal puzzle play.
-                        if (this.autoSkillStartEffectType != 41)
+                        if (this.autoSkillStartEffectType != (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAGIC_COUNTER)
                         {
                             this.mSeqPlay = GameBattle2._SUB_SEQ_PLAY_PUZZLE._SUB_SEQ_PLAY_PUZZLE_INIT;
                             this.mSeq = GameBattle2._SEQ_PUZZLE._SEQ_PUZZLE_MAIN;

@@ -110,7 +110,7 @@ public partial class GameBattle2 : MonoBehaviour
 						mSubSeq = _SUB_SEQ_GAME_END._GAME_CLEAR_INIT;
 					}
 				}
-				else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 5 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 8)
+				else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AROUSAL_BOSS || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_AROUSAL_BOSS)
 				{
 					// 覚醒ボス時の変身シーン
 					GameSoundManager.Instance.stopBGM();
@@ -145,7 +145,7 @@ public partial class GameBattle2 : MonoBehaviour
 					timer = 0.0f;
 					subSeqNextStageCheck = _SUBSEQ_NEXT_STAGE_CHECK.BOSS_AROUSAL_INIT;
 				}
-				else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 9)
+				else if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_EVENT_TRESPASSING_BOSS)
 				{
 					// 侵入イベントボス時の登場シーン
 					GameSoundManager.Instance.stopBGM();
@@ -241,7 +241,7 @@ public partial class GameBattle2 : MonoBehaviour
                         getExp( masterDataManager.Instance.battleData.battleFloorLists[stageNo - 1].FloorExp );
                     mapController.longWalk = false;
 					// These floor types use the long walk. All other floors use the short one.
-					if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 2 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 3 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 4 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 7 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 10 || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
+					if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_WORLD_BOSS || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_TEMPLE_BOSS_START || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_EVENT_TRESPASSING_BOSS_LAST || masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
 					{
 						mapController.longWalk = true;
 					}
@@ -287,7 +287,7 @@ public partial class GameBattle2 : MonoBehaviour
 					
 					
 					// ボスBGMの再生
-					if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 8)
+					if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_AROUSAL_BOSS)
 					{
 						// 変身演出シーン
 						GameSoundManager.Instance.playSE( GameSoundManager._SOUND_SE._SOUND_SE_TEMPLE_AROUSAL_BOSS, false, false, 3 );
@@ -342,7 +342,7 @@ public partial class GameBattle2 : MonoBehaviour
 				Destroy(bossAwakeAnimationParent);
 				
 				// 超獣神ボスの進化演出
-				if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 8)
+				if (masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_AROUSAL_BOSS)
 				{
 					// 進化演出シーンへ
 					subSeqNextStageCheck = _SUBSEQ_NEXT_STAGE_CHECK.BOSS_ADVENT_AROUSAL_INIT;

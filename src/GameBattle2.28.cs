@@ -120,9 +120,9 @@ public partial class GameBattle2 : MonoBehaviour
 			
 			// Floor types 2, 3, 4 and _PUZZLE_MOVE_SPD_SLOW take the boss intro; it only starts
 			// once the map controller is in NONE, so the intro is retried each frame until then.
-			if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 2 ||
-			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 3 ||
-			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 4 ||
+			if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
+			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS ||
+			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_WORLD_BOSS ||
 			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
 			{
 				if(mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE)
@@ -162,7 +162,7 @@ public partial class GameBattle2 : MonoBehaviour
 					subSeqNextStageAnim = _SUBSEQ_NEXT_STAGE_ANIM.WAIT;
 				}
 			}
-			else if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 10)
+			else if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_EVENT_TRESPASSING_BOSS_LAST)
 			{
 				// 侵入ボスの場合Quest/NormalBoss/BossBattleSpriteStudio変更後敵出現はなし 
 				if(mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE)
@@ -243,9 +243,9 @@ public partial class GameBattle2 : MonoBehaviour
 				
 				// The boss BGM starts here for types 2, 3, 7 and _PUZZLE_MOVE_SPD_SLOW; type 4
 				// waits and starts it when the boss message fades out.
-				if(	masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 2 ||
-					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 3 ||
-					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 7 ||
+				if(	masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
+					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS ||
+					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_TEMPLE_BOSS_START ||
 					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
 				{
 					GameSoundManager.Instance.setBossBattleBgm(masterDataManager.Instance.battleData.battleInfo.BossBgm, masterDataManager.Instance.battleData.battleInfo.BossBgmIntroFlg);
@@ -256,8 +256,8 @@ public partial class GameBattle2 : MonoBehaviour
 				
 				// Types 2 and 3 use the normal enemy-appearance animation; other types show their
 				// enemies at once and skip it.
-				if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 2 ||
-				 	masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 3)
+				if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
+				 	masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS)
 				{
 					nomalEnemyAppearance();
 					mSeq = _SEQ_PUZZLE._SEQ_PUZZLE_ENEMY_APPEARANCE_WAIT;
@@ -276,7 +276,7 @@ public partial class GameBattle2 : MonoBehaviour
 					//次のステージがイベントボス, ピックアップボスの場合、
 					//ボスメッセージがあればメッセージ表示, メッセージ終了後にボスキラー確認
 					//ボスメッセージがなければボスキラー確認
-					if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == 4)
+					if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_WORLD_BOSS)
 					{
 						// Battle enemy floors are 1-based while stageNo is 0-based, hence
 						// stageNo+1. If several enemies match, the last one's icon is used.

@@ -577,7 +577,7 @@ public partial class GameBattle2 : MonoBehaviour
 			} else if (_type == _UNIT_ATTACK_TYPE._UNIT_ATTACK_TYPE_ACTION_SKILL) {	//スキル攻撃
 				// Skill effect type 41 routes to the refresh check instead of ending the skill
 				// sequence.
-				if (autoSkillStartEffectType == 41)
+				if (autoSkillStartEffectType == (int)masterDataManager.AUTO_SKILL_EFFECT.AUTO_SKILL_EFFECT_MAGIC_COUNTER)
 				{
 					mSeq = _SEQ_PUZZLE._SEQ_PUZZLE_AUTO_SKILL_REFRESH_CHECK;
 				}

@@ -23,7 +23,7 @@ public class UserEnhanceMasterData
 	/// </summary>
 	public int CostAdd {
 		get {
-			if (this.asset_category_id == 8) {
+			if (this.asset_category_id == (int)AssetData.CATEGORY.MAX_COST) {
 				return this.asset_num;
 			}
 			return 0;
@@ -32,7 +32,7 @@ public class UserEnhanceMasterData
 
 	public int FriendAdd {
 		get {
-			if (this.asset_category_id == 9) {
+			if (this.asset_category_id == (int)AssetData.CATEGORY.MAX_FRIEND) {
 				return this.asset_num;
 			}
 			return 0;
@@ -41,7 +41,7 @@ public class UserEnhanceMasterData
 
 	public int StaminaAdd {
 		get {
-			if (this.asset_category_id == 10) {
+			if (this.asset_category_id == (int)AssetData.CATEGORY.MAX_STAMINA) {
 				return this.asset_num;
 			}
 			return 0;
