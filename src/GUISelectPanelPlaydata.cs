@@ -219,13 +219,11 @@ public class GUISelectPanelPlaydata : GUISelectPanelParts
         float insertPosY = (borderSize / 2.0f) - borderHeight;
 
         // local位置に移動
-        Vector3 localPos = new Vector3(transform.position.x,
+        Vector3 worldPos = new Vector3(transform.position.x,
                                         transform.position.y + insertPosY,
                                         transform.position.z - 2.0f);
 
-        // Despite its name, localPos is a world position built from transform.position, placed 2
-        // lower in z.
-        return localPos;
+        return worldPos;
     }
 
     protected override void OnDestroy()

@@ -149,10 +149,10 @@ public class GUISelectPanelPresentBox : GUISelectPanelParts
         float insertPosY = (borderSize / 2.0f) - borderHeight;
 
         // local位置に移動
-        Vector3 localPos = new Vector3(transform.position.x,
+        Vector3 worldPos = new Vector3(transform.position.x,
                                         transform.position.y + insertPosY,
                                         transform.position.z - 2.0f);
 
-        return localPos;
+        return worldPos;
     }
 }
