@@ -51,7 +51,7 @@ public class GUIScreenMShakeSelect : GUIScreen
 			// The wait comes first, so the first request goes out 7 seconds after the screen is
 			// shown, not at once.
 			yield return new WaitForSeconds(POLLING_TIME);
-			APIAgent.Instance.Access( 1300, this , "SuccessShakeMonsterSendRequest",  "ErrorShakeMonsterSendRequest");
+			APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_SEND_REQUEST, this , "SuccessShakeMonsterSendRequest",  "ErrorShakeMonsterSendRequest");
 		}
 	}
 
@@ -206,7 +206,7 @@ public class GUIScreenMShakeSelect : GUIScreen
 			go.transform.localPosition = new Vector3(-16000.0f,-8000.0f, (float)nIndex);
 
 			iTween.ScaleTo(go, iTween.Hash("x", 1.0f, "y", 1.0f, "z", 1.0f, "time", 0.8f, "islocal", true, "easetype", iTween.EaseType.easeOutSine));
-			iTween.MoveTo(go, iTween.Hash("x",temppos.x, "y",temppos.y, "z",(float)temppos.z, "time",0.8f, "islocal",true, "easetype",iTween.EaseType.easeInOutBack));
+			iTween.MoveTo(go, iTween.Hash("x",temppos.x, "y",temppos.y, "z",temppos.z, "time",0.8f, "islocal",true, "easetype",iTween.EaseType.easeInOutBack));
 		}
 		
 		if(nIndex < userInfoList.Count)
