@@ -160,7 +160,7 @@ public class GUIScreenCode : GUIScreen
         // Sends m_pTextCache as is, including spaces or an empty string, not the text shown in
         // V_SERIAL.
         apiAccessParameter.m_oStrPreRegisterCode = m_pTextCache;
-        APIAgent.Instance.Access(520, this, "serialOK", "serialFAIL",apiAccessParameter, false, false);
+        APIAgent.Instance.Access(APIAccessId.SYSTEM_SEND_PRE_REGISTER_CODE, this, "serialOK", "serialFAIL",apiAccessParameter, false, false);
         
     }
 

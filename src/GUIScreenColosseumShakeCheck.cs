@@ -195,7 +195,7 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 	{
 		m_seq = _SEQ_COLOSSEUM_SHAKE_CHECK._SELECT_CONNECT;
 		yield return new WaitForSeconds(waitTime);
-		APIAgent.Instance.Access(2004, this, "CB_ShakeGpsSuccess", "CB_ShakeGpsError");
+		APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SEARCH_BY_SHAKE, this, "CB_ShakeGpsSuccess", "CB_ShakeGpsError");
 	}
 
 	private void CB_ShakeGpsSuccess()
@@ -290,7 +290,7 @@ public class GUIScreenColosseumShakeCheck : GUIScreenStageCommon
 		// the server before leaving.
 		if (m_seq >= _SEQ_COLOSSEUM_SHAKE_CHECK._SELECT_CONNECT)
 		{
-			APIAgent.Instance.Access(2007, this, "returnSuccess", "returnError");
+			APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SHAKE_CANCEL, this, "returnSuccess", "returnError");
 		}
 		else
 		{

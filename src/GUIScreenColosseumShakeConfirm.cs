@@ -163,7 +163,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 				// The state changes before the request so no second poll is sent while one is
 				// still pending.
 				m_seq = _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_CONNECT;
-				APIAgent.Instance.Access(2006, this, "matchingSuccess", "matchingError");
+				APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SHAKE_WAIT_RESULT, this, "matchingSuccess", "matchingError");
 			}
 			break;
 		case _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_CONNECT:
@@ -182,7 +182,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 				GUIMain.ShowCommonDialog(null, "ShakeConfirmTimeOutDialog");
 				// The cancel on timeout leaves bBtn as it was, so its success handler does not go
 				// back a screen.
-				APIAgent.Instance.Access(2007, this, "shakeCancelSuccess", "shakeCancelError");
+				APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SHAKE_CANCEL, this, "shakeCancelSuccess", "shakeCancelError");
 				m_seq = _SEQ_COLOSSEUM_SHAKE_CONFIRM._MATCHING_POLLING_TIME_OUT;
 			}
 			TIMER.text = ((int)timer).ToString();
@@ -205,7 +205,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 			if (opponent != null)
 			{
 				parameter.m_nColosseumPvpUserId = opponent.UserId;
-				APIAgent.Instance.Access(2005, this, "userSelectSuccess", "userSelectError", parameter);
+				APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SHAKE_SELECT_USER, this, "userSelectSuccess", "userSelectError", parameter);
 			}
 		}
 	}
@@ -226,7 +226,7 @@ public class GUIScreenColosseumShakeConfirm : GUIScreenStageCommon
 		{
 			// Marks this cancel as player-initiated so the success handler leaves the screen.
 			bBtn = true;
-			APIAgent.Instance.Access(2007, this, "shakeCancelSuccess", "shakeCancelError");
+			APIAgent.Instance.Access(APIAccessId.COLOSSEUM_PVP_SHAKE_CANCEL, this, "shakeCancelSuccess", "shakeCancelError");
 		}
 		else
 		{

@@ -366,7 +366,7 @@ public class GUIScreenDownload : GUIScreen
 		if (this.userDataDownload || !masterDataManager.Instance.IsUserDataValid)
 		{
 			Debug.Log("NextAction:userData");
-			APIAgent.Instance.Access(500, this, "cbSuccessForStart", "cbErrorForStart", null, false, false);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_START, this, "cbSuccessForStart", "cbErrorForStart", null, false, false);
 		}
 		else
 		{
@@ -399,7 +399,7 @@ public class GUIScreenDownload : GUIScreen
 	}
 	private void AccessForAssetBundleUpdate()
 	{
-		APIAgent.Instance.Access(516, this, "cbSuccessForAssetBundleUpdate", "cbErrorForAssetBundleUpdate", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_ASSET_BUNDLE_INFO_FOR_FIRST, this, "cbSuccessForAssetBundleUpdate", "cbErrorForAssetBundleUpdate", null, false, false);
 	}
 	private void cbSuccessForAssetBundleUpdate()
 	{

@@ -122,7 +122,7 @@ public class GUIScreenMShakeTop : GUIScreen
 		mSeq = SEQ_LOAD.START;
 		ssTutorialIndex = -1;
 		
-		APIAgent.Instance.Access( 1303, this, "SuccessGetUserHistoryInfo", "ErrorGetUserHistoryInfo");
+		APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_GET_USER_HISTORY_LIST, this, "SuccessGetUserHistoryInfo", "ErrorGetUserHistoryInfo");
 	}
 	
 	
@@ -242,17 +242,17 @@ public class GUIScreenMShakeTop : GUIScreen
 	
 	void btnShakeLog()
 	{
-		APIAgent.Instance.Access( 1304, this, "shakeMonsterGetHistoryListSuccess", "shakeMonsterGetHistoryListError");
+		APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_GET_MONSTER_HISTORY_LIST, this, "shakeMonsterGetHistoryListSuccess", "shakeMonsterGetHistoryListError");
 	}
 	
 	void btnShakeMonsterAlbum()
 	{
-		APIAgent.Instance.Access( 1307, this, "shakeMonsterGetAlbumSuccess", "shakeMonsterGetAlbumError");
+		APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_GET_ALBUM, this, "shakeMonsterGetAlbumSuccess", "shakeMonsterGetAlbumError");
 	}
 	
 	void btnShakePriceList()
 	{
-		APIAgent.Instance.Access( 1308, this, "shakeMonsterGetRewardListSuccess", "shakeMonsterGetRewardListError");
+		APIAgent.Instance.Access( APIAccessId.SHAKE_MONSTER_GET_REWARD_LIST, this, "shakeMonsterGetRewardListSuccess", "shakeMonsterGetRewardListError");
 	}
 	
 	private void shakeMonsterGetRewardListSuccess()
@@ -595,7 +595,7 @@ public class GUIScreenMShakeTop : GUIScreen
 		APIAccessParameter parameter = new APIAccessParameter();
 		parameter.m_nProfileTargetUserId	= sProfileId;
 		
-		APIAgent.Instance.Access(1801, this, "otherProfileSuccess", "otherProfileError",parameter);
+		APIAgent.Instance.Access(APIAccessId.PROFILE_GET_DETAIL, this, "otherProfileSuccess", "otherProfileError",parameter);
 		
 		// Scrolling stops while the profile loads; an error restarts it, success leaves the
 		// screen.

@@ -127,7 +127,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 			APIAccessParameter parameter = new APIAccessParameter();
 			// Type 1 claims everything; type 2 claims only the ids listed.
 			parameter.m_nPresentRecieveType = 1;
-			APIAgent.Instance.Access(511, this, "SuccessGetPresentAll", "ErrorGetPresentAll", parameter, false, false);
+			APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, this, "SuccessGetPresentAll", "ErrorGetPresentAll", parameter, false, false);
 		}
 	}
 
@@ -140,7 +140,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		parameter.m_nPresentRecieveType = 2;
 		parameter.m_naPresentRecieveIds = new int[1];
 		parameter.m_naPresentRecieveIds[0] = item.RecieveId;
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
 	}
 
 	public static void ListPartsPresentBoxManagement(GameObject InObj, PresentListItem item)
@@ -149,7 +149,7 @@ public class GUIViewPresentBox : GUICommonMultiViewAppend
 		parameter.m_nPresentRecieveType = 2;
 		parameter.m_naPresentRecieveIds = new int[1];
 		parameter.m_naPresentRecieveIds[0] = item.RecieveId;
-		APIAgent.Instance.Access(511, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_RECIEVE_PRESENT, instance, "SuccessGetPresentOne", "ErrorGetPresentOne", parameter, false, false);
 		// Remembered so a failed claim can be reported back to this row.
 		instance.SelectedObject = InObj;
 	}

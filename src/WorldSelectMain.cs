@@ -842,7 +842,7 @@ public class WorldSelectMain : MonoBehaviour
         if (this.planet.State == Planet._PLANET_STATE._TIME_ROTATION_END)
         {
             this.mSelectWorldId = 1;
-            APIAgent.Instance.Access(1406, this, "World1ToDailyDungeonSuccess", "World1ToDailyDungeonError", null, true, false);
+            APIAgent.Instance.Access(APIAccessId.WORLD_GET_DAILY_DUNGEON_INFO, this, "World1ToDailyDungeonSuccess", "World1ToDailyDungeonError", null, true, false);
             this.planet.State = Planet._PLANET_STATE._NONE;
         }
     }
@@ -1719,7 +1719,7 @@ public class WorldSelectMain : MonoBehaviour
         APIAccessParameter apiaccessParameter = new APIAccessParameter();
         apiaccessParameter.m_nWorldId = worldId;
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(1405, this, "worldGetDunGeonInfoSuccess", "worldGetDunGeonInfoError", apiaccessParameter, true, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_DUNGEON_INFO, this, "worldGetDunGeonInfoSuccess", "worldGetDunGeonInfoError", apiaccessParameter, true, false);
     }
 
     private void worldGetDunGeonInfoSuccess()
@@ -1740,7 +1740,7 @@ public class WorldSelectMain : MonoBehaviour
     private void requestWorldGetDailyDunGeonInfo()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(1406, this, "worldGetDailyDunGeonInfoSuccess", "worldGetDailyDunGeonInfoError", null, true, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_DAILY_DUNGEON_INFO, this, "worldGetDailyDunGeonInfoSuccess", "worldGetDailyDunGeonInfoError", null, true, false);
     }
 
     private void worldGetDailyDunGeonInfoSuccess()
@@ -1758,7 +1758,7 @@ public class WorldSelectMain : MonoBehaviour
     private void requestWorldGetEventDunGeonInfo()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(1409, this, "worldGetEventDunGeonInfoSuccess", "worldGetEventDunGeonInfoError", null, true, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_EVENT_DUNGEON_INFO, this, "worldGetEventDunGeonInfoSuccess", "worldGetEventDunGeonInfoError", null, true, false);
     }
 
     private void worldGetEventDunGeonInfoSuccess()
@@ -1792,7 +1792,7 @@ public class WorldSelectMain : MonoBehaviour
     private void requestWorldGetEndlessDunGeonInfo()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(1412, this, "worldGetEndlessDunGeonInfoSuccess", "worldGetEndlessDunGeonInfoError", null, true, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_ENDLESS_DUNGEON_INFO, this, "worldGetEndlessDunGeonInfoSuccess", "worldGetEndlessDunGeonInfoError", null, true, false);
     }
 
     private void worldGetEndlessDunGeonInfoSuccess()
@@ -1810,7 +1810,7 @@ public class WorldSelectMain : MonoBehaviour
     private void requestWorldGetBattleColosseumInfo()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(2000, this, "worldGetBattleColosseumInfoSuccess", "worldGetBattleColosseumInfoError", null, true, false);
+        APIAgent.Instance.Access(APIAccessId.COLOSSEUM_GET_INFO, this, "worldGetBattleColosseumInfoSuccess", "worldGetBattleColosseumInfoError", null, true, false);
     }
 
     private void worldGetBattleColosseumInfoSuccess()
@@ -1830,7 +1830,7 @@ public class WorldSelectMain : MonoBehaviour
         this.SetDisableControl(true);
         APIAccessParameter apiaccessParameter = new APIAccessParameter();
         apiaccessParameter.m_bUpdateUserInfo = false;
-        APIAgent.Instance.Access(1423, this, "worldGetMultiInfoSuccess", "worldGetMultiInfoError", apiaccessParameter, true, false);
+        APIAgent.Instance.Access(APIAccessId.WORLD_GET_MULTI_INFO, this, "worldGetMultiInfoSuccess", "worldGetMultiInfoError", apiaccessParameter, true, false);
     }
 
     private void worldGetMultiInfoSuccess()
@@ -1906,7 +1906,7 @@ public class WorldSelectMain : MonoBehaviour
     private void InfoButton()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(509, this, "GetInformationListSuccess", "GetInformationListError", null, false, false);
+        APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_INFORMATION_LIST, this, "GetInformationListSuccess", "GetInformationListError", null, false, false);
     }
 
     private void GetInformationListSuccess()
@@ -1922,7 +1922,7 @@ public class WorldSelectMain : MonoBehaviour
     private void MissionButton()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(2100, this, "GetPanelMissionSuccess", "GetPanelMissionError", null, false, false);
+        APIAgent.Instance.Access(APIAccessId.MISSION_GET_PANEL_MISSION_INFO, this, "GetPanelMissionSuccess", "GetPanelMissionError", null, false, false);
     }
 
     private void GetPanelMissionSuccess()
@@ -1941,7 +1941,7 @@ public class WorldSelectMain : MonoBehaviour
     private void PresentButton()
     {
         this.SetDisableControl(true);
-        APIAgent.Instance.Access(510, this, "GetPresentListSuccess", "GetPresentListError", null, false, false);
+        APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_PRESENT_LIST, this, "GetPresentListSuccess", "GetPresentListError", null, false, false);
     }
 
     private void GetPresentListSuccess()
