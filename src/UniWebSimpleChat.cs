@@ -17,8 +17,8 @@ public class UniWebSimpleChat : MonoBehaviour
     void OnDestroy() {
         // Both debug chat entries are released when the object is destroyed, matching the two
         // Entry calls made after connecting.
-        APISocket.Instance.Exit( 999801 );
-        APISocket.Instance.Exit( 999802 );
+        APISocket.Instance.Exit( APISocketId.DEBUG_SEND_CHAT_AS_STRING );
+        APISocket.Instance.Exit( APISocketId.DEBUG_SEND_CHAT_AS_INT );
     }
     
     void Update()
@@ -31,8 +31,8 @@ public class UniWebSimpleChat : MonoBehaviour
         }
         // 接続が完了しました
         if( is_init_connected == false && APISocket.Instance.IsConnected == true ) {
-            APISocket.Instance.Entry( 999801, successCB, OnClosedSocket );
-            APISocket.Instance.Entry( 999802, successCB2, OnClosedSocket );
+            APISocket.Instance.Entry( APISocketId.DEBUG_SEND_CHAT_AS_STRING, successCB, OnClosedSocket );
+            APISocket.Instance.Entry( APISocketId.DEBUG_SEND_CHAT_AS_INT, successCB2, OnClosedSocket );
             APISocket.Instance.SetClose( OnClosedSocketByForce );
             is_init_connected = true;
             Debug.Log( "# connect complete" );
@@ -92,7 +92,7 @@ public class UniWebSimpleChat : MonoBehaviour
             {
                 APISocketParameterDebugSendChatAsString param = new APISocketParameterDebugSendChatAsString();
                 param.text = temp;
-                APISocket.Instance.Send( 999801, param );
+                APISocket.Instance.Send( APISocketId.DEBUG_SEND_CHAT_AS_STRING, param );
             }
         }
 
@@ -105,7 +105,7 @@ public class UniWebSimpleChat : MonoBehaviour
                 // int.Parse throws a FormatException on non-numeric or out-of-range input, so this
                 // button needs digits only.
                 param.number = int.Parse( temp );
-                APISocket.Instance.Send( 999802, param );
+                APISocket.Instance.Send( APISocketId.DEBUG_SEND_CHAT_AS_INT, param );
             }
         }
         
@@ -175,7 +175,7 @@ public class UniWebSimpleChat : MonoBehaviour
     private void Send_MULTI_READY()
     {
         APISocketParameterMultiReady param = new APISocketParameterMultiReady();
-        APISocket.Instance.Send( 120201, param );
+        APISocket.Instance.Send( APISocketId.MULTI_READY, param );
     }
     
     // MULTI_COMMAND 依存しなくなった版
@@ -228,14 +228,14 @@ public class UniWebSimpleChat : MonoBehaviour
             }
             param.lists[ ii ] = p;
         }
-        APISocket.Instance.Send( 120204, param );
+        APISocket.Instance.Send( APISocketId.MULTI_COMMAND, param );
     }
     
     // MULTI_FINISH_PUZZLE パズルが終わった
     // 味方全員分揃ったら COMMON_START_TURN 送信
     void Send_MULTI_FINISH_PAZZLE() {
         APISocketParameterMultiFinishPuzzle param = new APISocketParameterMultiFinishPuzzle();
-        APISocket.Instance.Send( 120206, param );
+        APISocket.Instance.Send( APISocketId.MULTI_FINISH_PUZZLE, param );
     }
     
     // MULTI_FINISH_TURN 依存しなくなった版
@@ -281,7 +281,7 @@ public class UniWebSimpleChat : MonoBehaviour
         tParam.info = info;
         
         // Sent with a start-turn parameter type under the finish-turn id 120209.
-        APISocket.Instance.Send( 120209, tParam );
+        APISocket.Instance.Send( APISocketId.MULTI_START_TURN, tParam );
     }
     
     // MULTI_DAMAGED
@@ -293,7 +293,7 @@ public class UniWebSimpleChat : MonoBehaviour
         tParam.damaged = new APISocketMultiDamagedByEnemy();
         tParam.damaged.damage = 3000;
         
-        APISocket.Instance.Send( 120213, tParam );
+        APISocket.Instance.Send( APISocketId.MULTI_DAMAGED, tParam );
     }
     
     // MULTI_RESULT
@@ -304,7 +304,7 @@ public class UniWebSimpleChat : MonoBehaviour
         param.clear = 1;
         param.collectionMonsterList = new int[ 1 ];
         param.collectionMonsterList[ 0 ] = 1;
-        APISocket.Instance.Send( 120212, param );
+        APISocket.Instance.Send( APISocketId.MULTI_RESULT, param );
     }
     
     // Multi Continue
@@ -312,20 +312,20 @@ public class UniWebSimpleChat : MonoBehaviour
     {
         APISocketParameterMultiContinue param = new APISocketParameterMultiContinue();
         param.isContinue = true;
-        APISocket.Instance.Send( 120210, param );
+        APISocket.Instance.Send( APISocketId.MULTI_CONTINUE, param );
     }
     
     // ルーム戻る
     void Send_RETURN_ROOM()
     {
         APISocketParameterMultiReturnRoom param = new APISocketParameterMultiReturnRoom();
-        APISocket.Instance.Send( 120211, param );
+        APISocket.Instance.Send( APISocketId.MULTI_RETURN_ROOM, param );
     }
     
     // 味方死亡
     void Send_DEAD_PLAYER() {
         APISocketParameterDeadPlayer param = new APISocketParameterDeadPlayer();
-        APISocket.Instance.Send( 120214, param );
+        APISocket.Instance.Send( APISocketId.MULTI_DEAD_PLAYER, param );
     }
     
     // MULTI_START_ENEMY2 依存しなくなった版
@@ -360,20 +360,20 @@ public class UniWebSimpleChat : MonoBehaviour
         }
         param.enemyAttackInfo = enemyAttackInfo;
         
-        APISocket.Instance.Send( 120215, param );
+        APISocket.Instance.Send( APISocketId.MULTI_START_ENEMY, param );
     }
     
     // パーミッション要求
     void Send_REQUEST_PERMIT() {
         APISocketParameterMatchingRequestPermit param = new APISocketParameterMatchingRequestPermit();
         param.deckNumber = 0;
-        APISocket.Instance.Send( 120113, param );
+        APISocket.Instance.Send( APISocketId.MATHING_REQUEST_PERMIT, param );
     }
     
     // パーミッション返信
     void Send_RESPOND_PERMIT() {
         APISocketParameterMatchingRespondPermit param = new APISocketParameterMatchingRespondPermit();
         param.permitStatus = MatchingPermitStatus.PERMIT;
-        APISocket.Instance.Send( 120114, param );
+        APISocket.Instance.Send( APISocketId.MATHING_RESPOND_PERMIT, param );
     }
 }
