@@ -489,7 +489,7 @@ public class APISocketMatching : MonoBehaviour
         send.roomMessage = roomMessage;
         send.roomPolicy = roomPolicy;
         send.recruitmentPolicy = recruitmentPolicy;
-        m_sendParam = new SendParam(120102, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_CREATE_ROOM, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -500,7 +500,7 @@ public class APISocketMatching : MonoBehaviour
     {
         APISocketParameterMatchingDestroyRoom send = new APISocketParameterMatchingDestroyRoom();
         send.roomId = roomId;
-        m_sendParam = new SendParam(120107, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_DESTROY_ROOM, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -511,7 +511,7 @@ public class APISocketMatching : MonoBehaviour
         APISocketParameterMatchingEnterRoom send = new APISocketParameterMatchingEnterRoom();
         send.roomId = roomId;
         send.deckNumber = deckNumber;
-        m_sendParam = new SendParam(120103, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_ENTER_ROOM, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -521,7 +521,7 @@ public class APISocketMatching : MonoBehaviour
     {
         APISocketParameterMatchingExitRoom send = new APISocketParameterMatchingExitRoom();
         send.roomId = roomId;
-        m_sendParam = new SendParam(120105, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_EXIT_ROOM, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -533,7 +533,7 @@ public class APISocketMatching : MonoBehaviour
         send.requestType = requestType;
         send.deckNumber = deckNumber;
         send.roomId = roomId;
-        m_sendParam = new SendParam(120113, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_REQUEST_PERMIT, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -544,7 +544,7 @@ public class APISocketMatching : MonoBehaviour
         APISocketParameterMatchingRespondPermit send = new APISocketParameterMatchingRespondPermit();
         send.roomId = roomId;
         send.permitStatus = recruitmentStatus;
-        m_sendParam = new SendParam(120114, send, onSuccess,onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_RESPOND_PERMIT, send, onSuccess,onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -554,7 +554,7 @@ public class APISocketMatching : MonoBehaviour
     {
         APISocketParameterMatchingStartMulti send = new APISocketParameterMatchingStartMulti();
         send.roomId = roomId;
-        m_sendParam = new SendParam(120109, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_START_MULTI, send, onSuccess, onError, 0);
 
         StartCoroutine(_SendReady());
     }
@@ -630,12 +630,12 @@ public class APISocketMatching : MonoBehaviour
             }
         );
         //追加送信しているGetRoomDetailもエラーを拾ってくれるように修正
-        socket.Entry(120104, _onReceiveEnter, () =>{});
-        socket.Entry(120106, _onReceiveExit, () =>{});
-        socket.Entry(120108, _onReceiveDestroy, () =>{});
-        socket.Entry(120113, _onReceiveRequest, () =>{});
-        socket.Entry(120114, _onReceiveRespond, () =>{});
-        socket.Entry(120109, _onReceiveStart, _onReceiveStartError);
+        socket.Entry(APISocketId.MATHING_ENTER_ROOM_INFO, _onReceiveEnter, () =>{});
+        socket.Entry(APISocketId.MATHING_EXIT_ROOM_INFO, _onReceiveExit, () =>{});
+        socket.Entry(APISocketId.MATHING_DESTROY_ROOM_INFO, _onReceiveDestroy, () =>{});
+        socket.Entry(APISocketId.MATHING_REQUEST_PERMIT, _onReceiveRequest, () =>{});
+        socket.Entry(APISocketId.MATHING_RESPOND_PERMIT, _onReceiveRespond, () =>{});
+        socket.Entry(APISocketId.MATHING_START_MULTI, _onReceiveStart, _onReceiveStartError);
         // OnClosed then calls onDisconnect when the connection drops while in a room.
         socket.SetClose(OnClosed);
         disconnectCalback = onDisconnect;
@@ -648,12 +648,12 @@ public class APISocketMatching : MonoBehaviour
     {
         // These ids must match the ones registered in SetInRoomCallback, or stale handlers stay on
         // the socket.
-        socket.Exit(120104);
-        socket.Exit(120106);
-        socket.Exit(120108);
-        socket.Exit(120113);
-        socket.Exit(120114);
-        socket.Exit(120109);
+        socket.Exit(APISocketId.MATHING_ENTER_ROOM_INFO);
+        socket.Exit(APISocketId.MATHING_EXIT_ROOM_INFO);
+        socket.Exit(APISocketId.MATHING_DESTROY_ROOM_INFO);
+        socket.Exit(APISocketId.MATHING_REQUEST_PERMIT);
+        socket.Exit(APISocketId.MATHING_RESPOND_PERMIT);
+        socket.Exit(APISocketId.MATHING_START_MULTI);
         socket.SetClose(null);
         disconnectCalback = null;
     }
@@ -701,7 +701,7 @@ public class APISocketMatching : MonoBehaviour
         APISocketParameterMatchingGetRoomDetail send = new APISocketParameterMatchingGetRoomDetail();
         send.roomId = roomId;
         send.roomNumber = roomNumber;
-        m_sendParam = new SendParam(120116, send, onSuccess, onError, 0);
+        m_sendParam = new SendParam(APISocketId.MATHING_GET_ROOM_DETAIL, send, onSuccess, onError, 0);
         StartCoroutine(_SendReady());
     }
 }
