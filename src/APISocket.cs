@@ -560,7 +560,7 @@ public class APISocket : MonoBehaviour
 		// Returns true when the reply was consumed as an error. SYSTEM_CLOSE_USER skips every
 		// check, even a status other than 1. The other checks run in the order debug, status,
 		// maintenance, isClose, and the first match raises the only error callback.
-		if ( id == (int)APISocketId.SYSTEM_CLOSE_USER ) {
+		if ( id == APISocketId.SYSTEM_CLOSE_USER ) {
 			return false;
 		}
 
@@ -570,7 +570,7 @@ public class APISocket : MonoBehaviour
 		// 不明なエラーを発見。エラーダイアログで回復を試みて、ダメだったらタイトルに返す
 		APISocketCallBack callback = dict_callback.ContainsKey( id ) ? dict_callback[ id ] : null;
 		// Debug only: the error callback waits until the dialog is closed.
-		if ( isDebugWorldTop && id == (int)APISocketId.MATHING_START_MULTI ) {
+		if ( isDebugWorldTop && id == APISocketId.MATHING_START_MULTI ) {
 			err.isWorldTop = true;
 			CMDConnectAlert.SetAlertText ( "エラー", "追い出し", "E-334", CMDConnectAlert.BUTTON_TYPE.CLOSE
 				, "リトライする", CMDConnectAlert.MESSAGE_SUB_TYPE.NONE );

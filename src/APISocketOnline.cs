@@ -15,38 +15,38 @@ public class APISocketOnline
 	static APISocketOnline() {
 		var table = new Dictionary<int, Type>();
 
-		table.Add((int)APISocketId.DEBUG_SEND_CHAT_AS_STRING,		typeof(APISocketCallbackDebugSendChatAsString));
-		table.Add((int)APISocketId.DEBUG_SEND_CHAT_AS_INT,				typeof(APISocketCallbackDebugSendChatAsInt));
-		table.Add((int)APISocketId.SYSTEM_CLOSE_USER,							typeof(APISocketCallbackSystemCloseUser));
-		table.Add((int)APISocketId.MATHING_GET_ROOM_LIST,					typeof(APISocketCallbackMatchingGetRoomList));
-		table.Add((int)APISocketId.MATHING_CREATE_ROOM,						typeof(APISocketCallbackMatchingCreateRoom));
-		table.Add((int)APISocketId.MATHING_ENTER_ROOM,						typeof(APISocketCallbackMatchingEnterRoom));
+		table.Add(APISocketId.DEBUG_SEND_CHAT_AS_STRING,		typeof(APISocketCallbackDebugSendChatAsString));
+		table.Add(APISocketId.DEBUG_SEND_CHAT_AS_INT,				typeof(APISocketCallbackDebugSendChatAsInt));
+		table.Add(APISocketId.SYSTEM_CLOSE_USER,							typeof(APISocketCallbackSystemCloseUser));
+		table.Add(APISocketId.MATHING_GET_ROOM_LIST,					typeof(APISocketCallbackMatchingGetRoomList));
+		table.Add(APISocketId.MATHING_CREATE_ROOM,						typeof(APISocketCallbackMatchingCreateRoom));
+		table.Add(APISocketId.MATHING_ENTER_ROOM,						typeof(APISocketCallbackMatchingEnterRoom));
 		// A request and its _INFO notice share one callback class, so handlers for either id
 		// receive the same type.
-		table.Add((int)APISocketId.MATHING_ENTER_ROOM_INFO,				typeof(APISocketCallbackMatchingEnterRoom));
-		table.Add((int)APISocketId.MATHING_EXIT_ROOM,							typeof(APISocketCallbackMatchingExitRoom));
-		table.Add((int)APISocketId.MATHING_EXIT_ROOM_INFO,				typeof(APISocketCallbackMatchingExitRoom));
-		table.Add((int)APISocketId.MATHING_DESTROY_ROOM,					typeof(APISocketCallbackMatchingDestroyRoom));
-		table.Add((int)APISocketId.MATHING_DESTROY_ROOM_INFO,			typeof(APISocketCallbackMatchingDestroyRoom));
-		table.Add((int)APISocketId.MATHING_START_MULTI,						typeof(APISocketCallbackMatchingStartMulti));
-		table.Add((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST,	typeof(APISocketCallbackMatchingReturnRoomForHost));
-    table.Add((int)APISocketId.MATHING_GET_TIMER,	            typeof(APISocketCallbackMatchingGetTimer));
-    table.Add((int)APISocketId.MATHING_REQUEST_PERMIT,	        typeof(APISocketCallbackMatchingRequestPermit));
-		table.Add((int)APISocketId.MATHING_RESPOND_PERMIT,	        typeof(APISocketCallbackMatchingRespondPermit));
-		table.Add((int)APISocketId.MATHING_UPDATE_ROOM_INFO,	      typeof(APISocketCallbackMatchingUpdateRoomInfo));
-		table.Add((int)APISocketId.MATHING_GET_ROOM_DETAIL,	      typeof(APISocketCallbackMatchingGetRoomDetail));
+		table.Add(APISocketId.MATHING_ENTER_ROOM_INFO,				typeof(APISocketCallbackMatchingEnterRoom));
+		table.Add(APISocketId.MATHING_EXIT_ROOM,							typeof(APISocketCallbackMatchingExitRoom));
+		table.Add(APISocketId.MATHING_EXIT_ROOM_INFO,				typeof(APISocketCallbackMatchingExitRoom));
+		table.Add(APISocketId.MATHING_DESTROY_ROOM,					typeof(APISocketCallbackMatchingDestroyRoom));
+		table.Add(APISocketId.MATHING_DESTROY_ROOM_INFO,			typeof(APISocketCallbackMatchingDestroyRoom));
+		table.Add(APISocketId.MATHING_START_MULTI,						typeof(APISocketCallbackMatchingStartMulti));
+		table.Add(APISocketId.MATHING_RETURN_ROOM_FOR_HOST,	typeof(APISocketCallbackMatchingReturnRoomForHost));
+    table.Add(APISocketId.MATHING_GET_TIMER,	            typeof(APISocketCallbackMatchingGetTimer));
+    table.Add(APISocketId.MATHING_REQUEST_PERMIT,	        typeof(APISocketCallbackMatchingRequestPermit));
+		table.Add(APISocketId.MATHING_RESPOND_PERMIT,	        typeof(APISocketCallbackMatchingRespondPermit));
+		table.Add(APISocketId.MATHING_UPDATE_ROOM_INFO,	      typeof(APISocketCallbackMatchingUpdateRoomInfo));
+		table.Add(APISocketId.MATHING_GET_ROOM_DETAIL,	      typeof(APISocketCallbackMatchingGetRoomDetail));
 
-		table.Add((int)APISocketId.MULTI_READY,										typeof(APISocketCallbackMultiReady));
-		table.Add((int)APISocketId.MULTI_COMMAND,									typeof(APISocketCallbackMultiCommand));
-		table.Add((int)APISocketId.MULTI_FINISH_PUZZLE,						typeof(APISocketCallbackMultiFinishPuzzle));
-		table.Add((int)APISocketId.MULTI_START_TURN,							typeof(APISocketCallbackMultiStartTurn));
-		table.Add((int)APISocketId.MULTI_CONTINUE,								typeof(APISocketCallbackMultiContinue));
-		table.Add((int)APISocketId.MULTI_RETURN_ROOM,							typeof(APISocketCallbackMultiReturnRoom));
-		table.Add((int)APISocketId.MULTI_RESULT,									typeof(APISocketCallbackMultiResult));
-		table.Add((int)APISocketId.MULTI_DAMAGED,									typeof(APISocketCallbackMultiDamaged));
-		table.Add((int)APISocketId.MULTI_DEAD_PLAYER,							typeof(APISocketCallbackMultiDeadPlayer));
-		table.Add((int)APISocketId.MULTI_START_ENEMY,							typeof(APISocketCallbackMultiStartEnemy));
-		table.Add((int)APISocketId.MULTI_END,											typeof(APISocketCallbackMultiEnd));
+		table.Add(APISocketId.MULTI_READY,										typeof(APISocketCallbackMultiReady));
+		table.Add(APISocketId.MULTI_COMMAND,									typeof(APISocketCallbackMultiCommand));
+		table.Add(APISocketId.MULTI_FINISH_PUZZLE,						typeof(APISocketCallbackMultiFinishPuzzle));
+		table.Add(APISocketId.MULTI_START_TURN,							typeof(APISocketCallbackMultiStartTurn));
+		table.Add(APISocketId.MULTI_CONTINUE,								typeof(APISocketCallbackMultiContinue));
+		table.Add(APISocketId.MULTI_RETURN_ROOM,							typeof(APISocketCallbackMultiReturnRoom));
+		table.Add(APISocketId.MULTI_RESULT,									typeof(APISocketCallbackMultiResult));
+		table.Add(APISocketId.MULTI_DAMAGED,									typeof(APISocketCallbackMultiDamaged));
+		table.Add(APISocketId.MULTI_DEAD_PLAYER,							typeof(APISocketCallbackMultiDeadPlayer));
+		table.Add(APISocketId.MULTI_START_ENEMY,							typeof(APISocketCallbackMultiStartEnemy));
+		table.Add(APISocketId.MULTI_END,											typeof(APISocketCallbackMultiEnd));
 
 		m_socket_id_to_callback_class = table;
 	}

@@ -444,7 +444,7 @@ public class GUIGachaWeb : GUIScreen
 		app.m_nGachaPrice = price;
 		app.m_nGachaPriceType = priceType;
 		Debug.Log("=========================== GACHA_ID =" + id + "  ====GACHA_NUM = " + num);
-		APIAgent.Instance.Access((int)APIAccessId.GACHA_PLAY, this, "gachaPlaySuccess", "gachaPlayError", app);
+		APIAgent.Instance.Access(APIAccessId.GACHA_PLAY, this, "gachaPlaySuccess", "gachaPlayError", app);
 	}
 
 	private void gachaPlaySuccess()

@@ -470,7 +470,7 @@ public class GUIScreenComment : GUIScreenMultiView
 					{
 						param.m_nProfileTargetUserId = s_ProfileData.detailData.UserId;
 					}
-					APIAgent.Instance.Access((int)APIAccessId.PROFILE_SEND_COMMENT, this, "commentSuccess", "commentError", param, false/*Not Debug Status*/, false /*except Priority */);
+					APIAgent.Instance.Access(APIAccessId.PROFILE_SEND_COMMENT, this, "commentSuccess", "commentError", param, false/*Not Debug Status*/, false /*except Priority */);
 				}
 				else if (result == 0)
 				{
@@ -524,7 +524,7 @@ public class GUIScreenComment : GUIScreenMultiView
 			// コメントコール
 			param.m_nProfileTargetUserId = sUserId;
 			APIAgent.Instance.Access(
-				(int)APIAccessId.PROFILE_GET_COMMENT_LIST,
+				APIAccessId.PROFILE_GET_COMMENT_LIST,
 				this,
 				"commentMY",
 				"commentERROR",
@@ -537,7 +537,7 @@ public class GUIScreenComment : GUIScreenMultiView
 			// コメントコール
 			param.m_nProfileTargetUserId = sUserId;
 			APIAgent.Instance.Access(
-				(int)APIAccessId.PROFILE_GET_COMMENT_LIST,
+				APIAccessId.PROFILE_GET_COMMENT_LIST,
 				this,
 				"commentOTHER",
 				"commentERROR",
@@ -595,7 +595,7 @@ public class GUIScreenComment : GUIScreenMultiView
 		{
 			// For your own id no parameter is sent. Both branches share one error callback.
 			APIAgent.Instance.Access(
-				(int)APIAccessId.PROFILE_GET_TOP,
+				APIAccessId.PROFILE_GET_TOP,
 				this,
 				"myProfileSuccessCOPY",
 				"otherProfileErrorCOPY",
@@ -607,7 +607,7 @@ public class GUIScreenComment : GUIScreenMultiView
 		else
 		{
 			APIAgent.Instance.Access(
-				(int)APIAccessId.PROFILE_GET_DETAIL,
+				APIAccessId.PROFILE_GET_DETAIL,
 				this,
 				"otherProfileSuccessCOPY",
 				"otherProfileErrorCOPY",
@@ -674,7 +674,7 @@ public class GUIScreenComment : GUIScreenMultiView
 						// DELETEを押した場合
 						APIAccessParameter param = new APIAccessParameter();
 						param.m_nProfileCommentId = commentListItem.CommentId;
-						APIAgent.Instance.Access((int)APIAccessId.PROFILE_REMOVE_COMMENT, this, "CommentDeleteSuccess", "CommentDeleteError", param, false/*Not Debug Status*/, false /*except Priority */);
+						APIAgent.Instance.Access(APIAccessId.PROFILE_REMOVE_COMMENT, this, "CommentDeleteSuccess", "CommentDeleteError", param, false/*Not Debug Status*/, false /*except Priority */);
 					}
 					else
 					{

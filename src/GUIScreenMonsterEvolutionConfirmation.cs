@@ -2721,12 +2721,12 @@ public class GUIScreenMonsterEvolutionConfirmation : GUIScreen
         //ダイアログを開かずに処理を進める
 		if(IsFinalEvolve == false)
 		{
-			APIAgent.Instance.Access((int)APIAccessId.MONSTER_EVOLUTION, this, "EvolveSuccess", "EvolveError", apiAccessParameter, false, false);
+			APIAgent.Instance.Access(APIAccessId.MONSTER_EVOLUTION, this, "EvolveSuccess", "EvolveError", apiAccessParameter, false, false);
 			
 		}else
 		{
 			apiAccessParameter.m_nMonsterIdForFusionPartner = foodMonsters[0].uniqueID;
-			APIAgent.Instance.Access((int)APIAccessId.MONSTER_FUSION, this, "EvolveSuccess", "EvolveError", apiAccessParameter, false, false);
+			APIAgent.Instance.Access(APIAccessId.MONSTER_FUSION, this, "EvolveSuccess", "EvolveError", apiAccessParameter, false, false);
 		}
 
         GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_OK, false, false, 3);

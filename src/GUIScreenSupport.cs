@@ -42,7 +42,7 @@ public class GUIScreenSupport : GUIScreen
 		Debug.Log("Pressed :  FAQ!!!");
 		// The result handlers are looked up by method name, so renaming SupportUrlSuccess or
 		// SupportUrlFail breaks this request.
-		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_GET_COMPASS_SUPPORT_URL, this, "SupportUrlSuccess", "SupportUrlFail", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_COMPASS_SUPPORT_URL, this, "SupportUrlSuccess", "SupportUrlFail", null, false, false);
 	}
 
 	public void Button_Contract()
@@ -77,7 +77,7 @@ public class GUIScreenSupport : GUIScreen
 		Debug.Log("Pressed :  HISTORY!!!");
 		// The history dialog opens only after this request succeeds, through StarpieceOK. The
 		// handler names must match these strings.
-		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_GET_STAR_PIECE_INFO, this, "StarpieceOK", "StarpieceFAIL", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_STAR_PIECE_INFO, this, "StarpieceOK", "StarpieceFAIL", null, false, false);
 	}
 
 	public void StarpieceOK()

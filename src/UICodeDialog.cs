@@ -151,7 +151,7 @@ public class UICodeDialog : CommonDialog
 
 		// Results come back by method name, so serialOK and serialFAIL must not be renamed. On
 		// failure the dialog stays at local z -200.
-		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_SEND_PRE_REGISTER_CODE, this, "serialOK", "serialFAIL", pParam, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_SEND_PRE_REGISTER_CODE, this, "serialOK", "serialFAIL", pParam, false, false);
 	}
 
 	public void serialOK()

@@ -220,19 +220,19 @@ public class UIMultiRoomDialog : UIDialog
 		}
 
 		// ルーム作成結果受信
-		APISocket.Instance.Entry((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST,
+		APISocket.Instance.Entry(APISocketId.MATHING_RETURN_ROOM_FOR_HOST,
 			new APISocket.APISocketCallbackComplete(successReturnRoomForHost),
 			new APISocket.APISocketCallbackError(errorReturnRoomForHost));
 
-		APISocket.Instance.Entry((int)APISocketId.MATHING_GET_TIMER,
+		APISocket.Instance.Entry(APISocketId.MATHING_GET_TIMER,
 			new APISocket.APISocketCallbackComplete(successGetTimer),
 			new APISocket.APISocketCallbackError(errorGetTimer));
 
-		APISocket.Instance.Entry((int)APISocketId.MATHING_UPDATE_ROOM_INFO,
+		APISocket.Instance.Entry(APISocketId.MATHING_UPDATE_ROOM_INFO,
 			new APISocket.APISocketCallbackComplete(onReceiveUpdateInfo),
 			new APISocket.APISocketCallbackError(onReceiveUpdateInfoError));
 
-		APISocket.Instance.Entry((int)APISocketId.MATHING_GET_ROOM_DETAIL,
+		APISocket.Instance.Entry(APISocketId.MATHING_GET_ROOM_DETAIL,
 			new APISocket.APISocketCallbackComplete(onSuccessConfirmEnterRoom),
 			new APISocket.APISocketCallbackError(onErrorConfirmEnterRoom));
 
@@ -289,10 +289,10 @@ public class UIMultiRoomDialog : UIDialog
 	// ========================================================================
 	protected void OnDestroy()
 	{
-		APISocket.Instance.Exit((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST);
-		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_TIMER);
-		APISocket.Instance.Exit((int)APISocketId.MATHING_UPDATE_ROOM_INFO);
-		APISocket.Instance.Exit((int)APISocketId.MATHING_GET_ROOM_DETAIL);
+		APISocket.Instance.Exit(APISocketId.MATHING_RETURN_ROOM_FOR_HOST);
+		APISocket.Instance.Exit(APISocketId.MATHING_GET_TIMER);
+		APISocket.Instance.Exit(APISocketId.MATHING_UPDATE_ROOM_INFO);
+		APISocket.Instance.Exit(APISocketId.MATHING_GET_ROOM_DETAIL);
 
 
 	}
@@ -608,7 +608,7 @@ public class UIMultiRoomDialog : UIDialog
 		{
 			// The enter request is stored before sending so RetryEnterRoom can resend it after a
 			// disconnect.
-			APISocket.Instance.InitStoreSend((int)APISocketId.MATHING_ENTER_ROOM);
+			APISocket.Instance.InitStoreSend(APISocketId.MATHING_ENTER_ROOM);
 
 			APISocketMatching.Instance.EnterRoom(room.roomId, monsterPartyIndex, this.OnSuccessEnterRoom, this.OnErrorEnterRoom);
 		}
@@ -945,12 +945,12 @@ public class UIMultiRoomDialog : UIDialog
 		onReceiveEnterRoom(obj as APISocketCallbackMatchingEnterRoom);
 
 		// 再送完了
-		APISocket.Instance.Exit((int)APISocketId.MATHING_ENTER_ROOM);
+		APISocket.Instance.Exit(APISocketId.MATHING_ENTER_ROOM);
 	}
 	void onErrorRetryEnterRoom(APISocketError error)
 	{
 		// 再送完了
-		APISocket.Instance.Exit((int)APISocketId.MATHING_ENTER_ROOM);
+		APISocket.Instance.Exit(APISocketId.MATHING_ENTER_ROOM);
 
 
 		// エラーが発生したのならば、ロビーへ戻す等々
@@ -979,10 +979,10 @@ public class UIMultiRoomDialog : UIDialog
 
 			// The enter-room handlers are registered only for this resend, and both success and
 			// error remove them again.
-			APISocket.Instance.Entry((int)APISocketId.MATHING_ENTER_ROOM,
+			APISocket.Instance.Entry(APISocketId.MATHING_ENTER_ROOM,
 				new APISocket.APISocketCallbackComplete(onSuccessRetryEnterRoom),
 				new APISocket.APISocketCallbackError(onErrorRetryEnterRoom));
-			APISocket.Instance.SendRetryStore((int)APISocketId.MATHING_ENTER_ROOM);
+			APISocket.Instance.SendRetryStore(APISocketId.MATHING_ENTER_ROOM);
 		}
 		else
 		{
@@ -992,7 +992,7 @@ public class UIMultiRoomDialog : UIDialog
 			send_data.roomId = this.roomId;
 			send_data.userId = NpOAuthController.getUserId();
 
-			APISocket.Instance.Send((int)APISocketId.MATHING_RETURN_ROOM_FOR_HOST, send_data, false);
+			APISocket.Instance.Send(APISocketId.MATHING_RETURN_ROOM_FOR_HOST, send_data, false);
 		}
 	}
 
@@ -1100,7 +1100,7 @@ public class UIMultiRoomDialog : UIDialog
 		sendData.userId = userId;
 		sendData.permitStatus = permitStatus;
 		
-		APISocket.Instance.Send((int)APISocketId.MATHING_RESPOND_PERMIT,sendData,false);
+		APISocket.Instance.Send(APISocketId.MATHING_RESPOND_PERMIT,sendData,false);
 	}
 
 	private bool IsOpenDialog()
@@ -1239,7 +1239,7 @@ public class UIMultiRoomDialog : UIDialog
 			sendData.roomPolicy = (int)roomPolicy;
 			sendData.recruitmentPolicy = (int)recruitmentPolicy;
 			
-			APISocket.Instance.Send((int)APISocketId.MATHING_UPDATE_ROOM_INFO,sendData,false);
+			APISocket.Instance.Send(APISocketId.MATHING_UPDATE_ROOM_INFO,sendData,false);
 			break;
 		}
 	}

@@ -273,13 +273,13 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 		// here.
 		APIAccessParameter param = new APIAccessParameter();
 		param.m_nMultiExchangeId = m_Info.exchangeId;
-		APIAgent.Instance.Access((int)APIAccessId.MULTI_EXCHANGE_ITEM, this, "resultItemTradeSuccess", "resultItemTradeError", param);
+		APIAgent.Instance.Access(APIAccessId.MULTI_EXCHANGE_ITEM, this, "resultItemTradeSuccess", "resultItemTradeError", param);
 	}
 
 	private void		resultItemTradeSuccess()
 	{
 		// After a trade, item info is refetched so owned counts reflect the materials used.
-		APIAgent.Instance.Access((int)APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access(APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 	private void		resultItemTradeError()
@@ -298,7 +298,7 @@ public class UIMultiplayTradeDetailsDialog : UIDialog
 
 	private void		resultGetItemInfoError()
 	{
-		APIAgent.Instance.Access((int)APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
+		APIAgent.Instance.Access(APIAccessId.MULTI_GET_ITEM_INFO, this, "resultGetItemInfoSuccess", "resultGetItemInfoError");
 	}
 
 

@@ -48,7 +48,7 @@ public class UISupportDialog : CommonDialog
 		
 		// The callbacks are named by string. On success the URL stored in userTemporary is opened
 		// outside the app.
-		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_GET_COMPASS_SUPPORT_URL, this, "SupportUrlSuccess", "SupportUrlFail", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_COMPASS_SUPPORT_URL, this, "SupportUrlSuccess", "SupportUrlFail", null, false, false);
 	}
 	public void Button_Contract()
 	{
@@ -99,7 +99,7 @@ public class UISupportDialog : CommonDialog
 		ShowInBarrier(false);
 
 		//! Starpiece: ここでスターピースを取得
-		APIAgent.Instance.Access((int)APIAccessId.SYSTEM_GET_STAR_PIECE_INFO, this, "StarpieceOK", "StarpieceFAIL", null, false, false);
+		APIAgent.Instance.Access(APIAccessId.SYSTEM_GET_STAR_PIECE_INFO, this, "StarpieceOK", "StarpieceFAIL", null, false, false);
 	}
 
 

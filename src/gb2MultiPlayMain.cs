@@ -125,10 +125,10 @@ public class gb2MultiPlayMain : MonoBehaviour
 		APISocket.Instance.Connect();
 		// The idle timeout uses the same 10 s as the auto-Ready timer.
 		APISocket.Instance.IdolingTimeout = TIME_AUTO_READY_NUM;
-		APISocket.Instance.Entry((int)APISocketId.SYSTEM_CLOSE_USER,		success_SYSTEM_CLOSE_USER, errorSocket);
-		APISocket.Instance.Entry((int)APISocketId.MULTI_END,				success_MULTI_END, errorSocket);
-		APISocket.Instance.Entry((int)APISocketId.MULTI_COMMAND,			success_MULTI_COMMAND, errorSocket);
-		APISocket.Instance.Entry((int)APISocketId.MULTI_DAMAGED,			success_MULTI_DAMAGED, errorSocket);
+		APISocket.Instance.Entry(APISocketId.SYSTEM_CLOSE_USER,		success_SYSTEM_CLOSE_USER, errorSocket);
+		APISocket.Instance.Entry(APISocketId.MULTI_END,				success_MULTI_END, errorSocket);
+		APISocket.Instance.Entry(APISocketId.MULTI_COMMAND,			success_MULTI_COMMAND, errorSocket);
+		APISocket.Instance.Entry(APISocketId.MULTI_DAMAGED,			success_MULTI_DAMAGED, errorSocket);
 
 		// 通信クラス初期化
 		APISocketMultiBattle.Instance.ClearConnectionState();
@@ -138,13 +138,13 @@ public class gb2MultiPlayMain : MonoBehaviour
 		APISocketMultiBattle.Instance.SetConnectTimeOutCallback(OpenConnectTimeOutDialog);
 		APISocketMultiBattle.Instance.SetReconnectSuccessCallback(ReconnectSuccess);
 
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_RETURN_ROOM,		success_MULTI_RETURN_ROOM, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_READY,				success_MULTI_READY, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_START_TURN,			success_MULTI_START_TURN, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_FINISH_PUZZLE,		success_MULTI_FINISH_PUZZLE, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_START_ENEMY,		success_MULTI_START_ENEMY, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_RESULT,				success_MULTI_RESULT, errorSocket);
-		APISocketMultiBattle.Instance.Entry((int)APISocketId.MULTI_CONTINUE,			success_MULTI_CONTINUE, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_RETURN_ROOM,		success_MULTI_RETURN_ROOM, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_READY,				success_MULTI_READY, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_START_TURN,			success_MULTI_START_TURN, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_FINISH_PUZZLE,		success_MULTI_FINISH_PUZZLE, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_START_ENEMY,		success_MULTI_START_ENEMY, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_RESULT,				success_MULTI_RESULT, errorSocket);
+		APISocketMultiBattle.Instance.Entry(APISocketId.MULTI_CONTINUE,			success_MULTI_CONTINUE, errorSocket);
 
 		m_MultiPlaySetting	= masterDataManager.Instance.worldQuestData.multiInfo.setting;
 
@@ -210,17 +210,17 @@ public class gb2MultiPlayMain : MonoBehaviour
 		}
 
 		APISocketMultiBattle.Instance.ClearConnectionState();
-		APISocket.Instance.Exit((int)APISocketId.SYSTEM_CLOSE_USER);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_END);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_COMMAND);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_DAMAGED);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_RETURN_ROOM);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_READY);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_START_TURN);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_FINISH_PUZZLE);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_START_ENEMY);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_RESULT);
-		APISocket.Instance.Exit((int)APISocketId.MULTI_CONTINUE);
+		APISocket.Instance.Exit(APISocketId.SYSTEM_CLOSE_USER);
+		APISocket.Instance.Exit(APISocketId.MULTI_END);
+		APISocket.Instance.Exit(APISocketId.MULTI_COMMAND);
+		APISocket.Instance.Exit(APISocketId.MULTI_DAMAGED);
+		APISocket.Instance.Exit(APISocketId.MULTI_RETURN_ROOM);
+		APISocket.Instance.Exit(APISocketId.MULTI_READY);
+		APISocket.Instance.Exit(APISocketId.MULTI_START_TURN);
+		APISocket.Instance.Exit(APISocketId.MULTI_FINISH_PUZZLE);
+		APISocket.Instance.Exit(APISocketId.MULTI_START_ENEMY);
+		APISocket.Instance.Exit(APISocketId.MULTI_RESULT);
+		APISocket.Instance.Exit(APISocketId.MULTI_CONTINUE);
 	}
 
 	public	void SelfDestroy()
@@ -314,7 +314,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 			param.lists[i]	= commandList[i];
 		}
 
-		APISocket.Instance.Send((int)APISocketId.MULTI_COMMAND, param);
+		APISocket.Instance.Send(APISocketId.MULTI_COMMAND, param);
 	}
 
 	private	void success_MULTI_COMMAND( object obj )
@@ -352,7 +352,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 		APISocketParameterMultiDamaged	param	= new APISocketParameterMultiDamaged();
 		param.damaged	= new APISocketMultiDamagedByEnemy();
 		param.damaged.damage	= damage;
-		APISocket.Instance.Send((int)APISocketId.MULTI_DAMAGED, param);
+		APISocket.Instance.Send(APISocketId.MULTI_DAMAGED, param);
 	}
 
 	private	void success_MULTI_DAMAGED( object obj )
@@ -365,7 +365,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 	private	void Send_MULTI_RETURN_ROOM()
 	{
 		APISocketParameterMultiReturnRoom	param	= new APISocketParameterMultiReturnRoom();
-		APISocketMultiBattle.Instance.SendSimple((int)APISocketId.MULTI_RETURN_ROOM, param, false, true);
+		APISocketMultiBattle.Instance.SendSimple(APISocketId.MULTI_RETURN_ROOM, param, false, true);
 	}
 
 	private	void success_MULTI_RETURN_ROOM( object obj )
@@ -402,7 +402,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 		APISocketParameterMultiReady	param	= new APISocketParameterMultiReady();
 		param.userId	= APIAgent.Instance.userId;
 		param.hp		= m_ScriptGameBattle2.GetPlayerHp();
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_READY, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_READY, param, false, true);
 		m_Sync_MULTI_READY	= SYNC_STATUS.SYNC;
 		SetSyncWaitMessageTimer(true);
 
@@ -524,7 +524,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 			}
 		}
 
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_START_TURN, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_START_TURN, param, false, true);
 		// The state stays SYNC until a COMPLETE reply arrives. A WAITING reply leaves it
 		// unchanged.
 		m_Sync_MULTI_START_TURN	= SYNC_STATUS.SYNC;
@@ -631,7 +631,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 	{
 		APISocketParameterMultiFinishPuzzle	param	= new APISocketParameterMultiFinishPuzzle();
 		param.userId	= APIAgent.Instance.userId;
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_FINISH_PUZZLE, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_FINISH_PUZZLE, param, false, true);
 		m_Sync_MULTI_FINISH_PUZZLE	= SYNC_STATUS.SYNC;
 		SetSyncWaitMessageTimer(true);
 
@@ -733,7 +733,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 			param.damageList.Add(param2);
 		}
 
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_START_ENEMY, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_START_ENEMY, param, false, true);
 		m_Sync_MULTI_START_ENEMY	= SYNC_STATUS.SYNC;
 		SetSyncWaitMessageTimer(true);
 	}
@@ -828,7 +828,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 		// The collection list always carries one fixed element.
 		param.collectionMonsterList[0]	= 1;	// 確保
 		param.chain					= maxChainCount;
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_RESULT, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_RESULT, param, false, true);
 		m_Sync_MULTI_RESULT	= SYNC_STATUS.SYNC;
 		SetSyncWaitMessageTimer(true);
 	}
@@ -889,7 +889,7 @@ public class gb2MultiPlayMain : MonoBehaviour
 		param.isContinue	= Continue;
 		param.continueCount	= ContinueCount;
 
-		APISocketMultiBattle.Instance.Send((int)APISocketId.MULTI_CONTINUE, param, false, true);
+		APISocketMultiBattle.Instance.Send(APISocketId.MULTI_CONTINUE, param, false, true);
 
 		// No per-step sync state is tracked here. Only the wait message starts.
 		SetSyncWaitMessageTimer(true);
