@@ -446,8 +446,8 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
             {
                 // Zooms from area scale to stage scale while panning to the tapped area. The star
                 // is set on the area's last unlocked stage.
-                AnimSetScale(AREA_SCALE, STAGE_SCALE, 0.7f);
-                MoveToArea(tapArea, 0.7f);
+                AnimSetScale(AREA_SCALE, STAGE_SCALE, ANIM_SCALE_TIME);
+                MoveToArea(tapArea, ANIM_MOVE_TIME);
                 SetStarAtStagePosition(stageColList.Count - 1);
                 exspBgMask.gameObject.SetActive(false);
             }
@@ -845,7 +845,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
             effects.SetActive(true);
             cloudscript.Show(false);
             cloudscript.FastForward();
-            AnimSetScale(STAGE_SCALE - 0.01f, STAGE_SCALE, 0.7f);
+            AnimSetScale(STAGE_SCALE - 0.01f, STAGE_SCALE, ANIM_SCALE_TIME);
             animSetState = StageSelectState.STAGE_MAP;
 
             // After a stage clear, the star travels from the previous stage to the newly unlocked
@@ -890,7 +890,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                         addUp = -Vector3.up * 30f;
                     }
 
-                    AnimSetScale(stageScale - 0.1f, stageScale, 0.7f);
+                    AnimSetScale(stageScale - 0.1f, stageScale, ANIM_SCALE_TIME);
                     // The camera starts on the previous stage without bounds clamping, then pans
                     // to the new stage after a 5-second delay.
                     SetPositionAndScale(GetStagePosBounded(gotoStage - 1, GUIScreenStageCommon.areaIndex, STAGE_SCALE, false) + addUp, STAGE_SCALE);
@@ -945,7 +945,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                 if (stagePosL.Count > 0)
                 {
                     SetPositionAndScale(stagePos, STAGE_SCALE);
-                    float scaleTime = speedStart ? 0.001f : 0.7f;
+                    float scaleTime = speedStart ? 0.001f : ANIM_SCALE_TIME;
                     AnimSetScale(STAGE_SCALE - 0.1f, STAGE_SCALE - 0.05f, scaleTime);
                 }
 
@@ -959,7 +959,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                 else if (isWeeklyEvolveTutorialOnce)
                 {
                     worldOpenSeq = -1;
-                    MaskTo(0.7f, true);
+                    MaskTo(DARK_MASK, true);
                 }
             }
 
@@ -1672,13 +1672,13 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
                     isMoving = false;
                     animSetState = StageSelectState.STAGE_MAP;
-                    AnimSetScale(mapScale, STAGE_SCALE, 0.7f);
-                    MoveToArea(areaClearIndex, 0.7f);
+                    AnimSetScale(mapScale, STAGE_SCALE, ANIM_SCALE_TIME);
+                    MoveToArea(areaClearIndex, ANIM_MOVE_TIME);
                     // Pans to the first stage of the new area with the icon offset. That stage
                     // icon and the star are hidden until the stage-open animation ends in case
                     // 105.
                     Vector3 stagePos = stagePosL[0] - Vector3.up * IconSelPosY / STAGE_SCALE - Vector3.right * IconSelPosX / STAGE_SCALE;
-                    AnimSetPan(stagePos, 0.7f);
+                    AnimSetPan(stagePos, ANIM_MOVE_TIME);
                     exspBgMask.gameObject.SetActive(false);
                     stageColList[0].gameObject.SetActive(false);
                     starAnim.gameObject.SetActive(false);
@@ -1774,10 +1774,10 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
                     isMoving = false;
                     animSetState = StageSelectState.STAGE_MAP;
-                    AnimSetScale(mapScale, STAGE_SCALE, 0.7f);
-                    MoveToArea(areaClearIndex, 0.7f);
+                    AnimSetScale(mapScale, STAGE_SCALE, ANIM_SCALE_TIME);
+                    MoveToArea(areaClearIndex, ANIM_MOVE_TIME);
                     Vector3 stagePos = stagePosL[0] - Vector3.up * IconSelPosY / STAGE_SCALE - Vector3.right * IconSelPosX / STAGE_SCALE;
-                    AnimSetPan(stagePos, 0.7f);
+                    AnimSetPan(stagePos, ANIM_MOVE_TIME);
                     exspBgMask.gameObject.SetActive(false);
                     stageColList[0].gameObject.SetActive(false);
                     starAnim.gameObject.SetActive(false);
@@ -2212,16 +2212,16 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
     public void AutoMoveToArea(int aid)
     {
         animSetState = StageSelectState.STAGE_MAP;
-        AnimSetScale(mapScale, STAGE_SCALE, 0.7f);
-        MoveToArea(aid, 0.7f);
+        AnimSetScale(mapScale, STAGE_SCALE, ANIM_SCALE_TIME);
+        MoveToArea(aid, ANIM_MOVE_TIME);
     }
 
     public void MoveBackAfterSelection()
     {
         boundsCheckEnabled = true;
         animSetState = StageSelectState.STAGE_MAP;
-        AnimSetScale(mapScale, mvBackFromDungeonScale, 0.5f);
-        AnimSetPan(mvBackFromDungeon, 0.5f);
+        AnimSetScale(mapScale, mvBackFromDungeonScale, ANIM_DUNG_MOVE_TIME);
+        AnimSetPan(mvBackFromDungeon, ANIM_DUNG_MOVE_TIME);
         state = StageSelectState.STAGE_MAP;
         deltaY = deltaX = 0;
         tapFlg = false;
@@ -2256,7 +2256,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         mvDelay = delay;
     }
 
-    private void AnimSetScale(float sFrom, float sTo, float sTimeAmt = 0.7f, float delay = 0)
+    private void AnimSetScale(float sFrom, float sTo, float sTimeAmt = ANIM_SCALE_TIME, float delay = 0)
     {
         isMoving = true;
         sclFrom = sFrom;
@@ -2269,7 +2269,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         ScaleMap(sclFrom - mapScale);
     }
 
-    public void MoveToArea(int aid, float animT = 0.7f)
+    public void MoveToArea(int aid, float animT = ANIM_MOVE_TIME)
     {
         AreaSetStages(aid);
         animSetState = StageSelectState.STAGE_MAP;
@@ -3464,7 +3464,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                 Vector3 stagePos = stagePosL[i];
                 Vector3 toPos = stagePos;
                 float stageDelay = speedStart ? 0.01f : 0.4f;
-                float panTime = speedStart ? 0.01f : 0.5f;
+                float panTime = speedStart ? 0.01f : ANIM_DUNG_MOVE_TIME;
                 AnimSetPan(toPos, panTime, stageDelay);
                 AnimSetScale(mapScale, STAGE_SCALE, panTime, stageDelay);
                 if (!GUIScreenStageCommon.isTutorial)
@@ -3472,7 +3472,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                     MoveStarToStage(i, stageDelay);
                 }
                 stageColList[i].activeCollider = false;
-                MaskTo(0.7f, true);
+                MaskTo(DARK_MASK, true);
                 StarCurStage = i;
                 StarCurArea = GUIScreenStageCommon.areaIndex;
 
@@ -3785,8 +3785,8 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
 
     public void MoveToAreaSelect()
     {
-        AnimSetPan(GetAreaPosBounded(GUIScreenStageCommon.areaIndex, AREA_SCALE), 0.7f);
-        AnimSetScale(mapScale, AREA_SCALE, 0.7f);
+        AnimSetPan(GetAreaPosBounded(GUIScreenStageCommon.areaIndex, AREA_SCALE), ANIM_OUT_MOVE_TIME);
+        AnimSetScale(mapScale, AREA_SCALE, ANIM_SCALE_TIME);
         exspBgMask.gameObject.SetActive(true);
         areaBoundsCheckEnabled = false;
         tapFlg = false;
@@ -3937,7 +3937,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                             GameSoundManager.Instance.playSE(GameSoundManager._SOUND_SE._SOUND_SE_WORLD_OUT, false, false, 3);
                         }
 
-                        AnimSetScale(mapScale, mapScale - 0.1f, 0.7f);
+                        AnimSetScale(mapScale, mapScale - 0.1f, ANIM_SCALE_TIME);
                         animSetState = StageSelectState.WORLD;
 
                         NavAnimIndex = -2;
