@@ -65,7 +65,7 @@ public class GUIViewStageParty : GUICommonMultiViewLR {
 		// screen do not trigger a rebuild in Update.
 		monsterPartyList = MonsterManager.GetMonsterParty();
 		// This replaces the -150 initializer and is the Z that ShowParty places the panel at.
-		offsetZ = -330f;
+		offsetZ = GUIScreenStageCommon.PARTY_DIALOG_Z;
 
 		// パーティ編成時の呼び出し元画面のリセット
 		GUIScreenPartyBase.PartyType = GUIScreenPartyBase.PARTY_TYPE.NORMAL;
