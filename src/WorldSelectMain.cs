@@ -572,7 +572,7 @@ public class WorldSelectMain : MonoBehaviour
 
         // The tilt is kept to 0..90 degrees about X. The globe's pivot takes only this tilt, and
         // rotateObj carries the spin.
-        this.swipeRotation = Mathf.Clamp(this.swipeRotation, 0f, 90f);
+        this.swipeRotation = Mathf.Clamp(this.swipeRotation, 0f, SWIPE_ROT_MAX);
         this.earthObj.transform.rotation = Quaternion.Euler(this.swipeRotation, 0f, 0f);
 
         this.touchPosInit();
@@ -652,7 +652,7 @@ public class WorldSelectMain : MonoBehaviour
             if (this.TargetPointRotExec == WorldSelectMain.AfterEarthRotExec._EXEC_WORLD_SELECT || this.TargetPointRotExec == WorldSelectMain.AfterEarthRotExec._EXEC_EVENTDUNGEON_SELECT || this.TargetPointRotExec == WorldSelectMain.AfterEarthRotExec._EXEC_BATTLECOLOSSEUM_SELECT)
             {
                 this.swipeRotation -= Time.deltaTime * this.TargetRotate_SwipeRotSpeed;
-                this.swipeRotation = Mathf.Clamp(this.swipeRotation, 0f, 90f);
+                this.swipeRotation = Mathf.Clamp(this.swipeRotation, 0f, SWIPE_ROT_MAX);
                 this.UpdateCameraPosition(Time.deltaTime * this.TargetRotate_CamZSpeed, this.cameraPosZMin, this.cameraPosZMax);
                 // This ratio has no zero guard like the Lerp above has. It is clamped so the
                 // offset Lerp stays between base and target.
