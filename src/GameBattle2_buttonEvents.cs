@@ -684,19 +684,19 @@ public partial class GameBattle2 : MonoBehaviour {
 		case 0:
 			puzzleDropSpped = _PUZZLE_DROP_SPD_SLOW;
 			puzzleMoveSpped = _PUZZLE_MOVE_SPD_SLOW;
-			puzzleDeleteEffectSpped = 0.3f;
+			puzzleDeleteEffectSpped = _PUZZLE_DELETE_EFFECT_SPD_SLOW;
 			PuzzleSpeedSwitch.GetComponent<UISprite>().spriteName = "quest_volume_01";
 			break;
 		case 1:
-			puzzleDropSpped = 9;
-			puzzleMoveSpped = 6;
-			puzzleDeleteEffectSpped = 0.2f;
+			puzzleDropSpped = _PUZZLE_DROP_SPD_NOMAL;
+			puzzleMoveSpped = _PUZZLE_MOVE_SPD_NOMAL;
+			puzzleDeleteEffectSpped = _PUZZLE_DELETE_EFFECT_SPD_NOMAL;
 			PuzzleSpeedSwitch.GetComponent<UISprite>().spriteName = "quest_volume_02";
 			break;
 		case 2:
-			puzzleDropSpped = 5;
-			puzzleMoveSpped = 2;
-			puzzleDeleteEffectSpped = 0.1f;
+			puzzleDropSpped = _PUZZLE_DROP_SPD_QUICK;
+			puzzleMoveSpped = _PUZZLE_MOVE_SPD_QUICK;
+			puzzleDeleteEffectSpped = _PUZZLE_DELETE_EFFECT_SPD_QUICK;
 			PuzzleSpeedSwitch.GetComponent<UISprite>().spriteName = "quest_volume_03";
 			break;
 		}

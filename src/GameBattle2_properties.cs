@@ -13,11 +13,11 @@ public partial class GameBattle2 : MonoBehaviour
 
 	private _SEQ_SUB_SKILL_ANIM mSubSeqSkillAnim = _SEQ_SUB_SKILL_ANIM._SEQ_SUB_SKILL_NONE;
 
-	private int puzzleDropSpped = 9;
+	private int puzzleDropSpped = _PUZZLE_DROP_SPD_NOMAL;
 
-	private int puzzleMoveSpped = 6;
+	private int puzzleMoveSpped = _PUZZLE_MOVE_SPD_NOMAL;
 
-	private float puzzleDeleteEffectSpped = 0.2f;
+	private float puzzleDeleteEffectSpped = _PUZZLE_DELETE_EFFECT_SPD_NOMAL;
 
 	/// <summary>
 	/// One entry per board cell; the particle arrays below use the same length of 48 and are
