@@ -450,8 +450,8 @@ public partial class GameBattle2 : MonoBehaviour
 				// Cells sit 78 units apart from the start position. For example, column 3 and row
 				// 2 land at _MAS_START_XPOS + 234 and _MAS_START_YPOS + 156. A pzl value of -1
 				// marks a cell with no piece assigned yet.
-				this.pzlMas[x][y].x = GameBattle2._MAS_START_XPOS + 78 * x;
-				this.pzlMas[x][y].y = GameBattle2._MAS_START_YPOS + 78 * y;
+				this.pzlMas[x][y].x = GameBattle2._MAS_START_XPOS + GameBattle2._PZL_SIZE_W * x;
+				this.pzlMas[x][y].y = GameBattle2._MAS_START_YPOS + GameBattle2._PZL_SIZE_H * y;
 				this.pzlMas[x][y].pzl = -1;
 				this.pzlMas[x][y].selectNo = 0;
 				this.checkPzlHor[x][y] = false;
