@@ -338,7 +338,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		tmpEffect.transform.localPosition = localPos;
 		
 		// Vertical bombs (animType 1) reuse the horizontal effect rotated by 90 degrees.
-		if ( animType == 1 ) tmpEffect.transform.eulerAngles = new Vector3( 0.0f, 0.0f, 90f);
+		if ( animType == _ANIM_TYPE_VERTICAL ) tmpEffect.transform.eulerAngles = new Vector3( 0.0f, 0.0f, 90f);
 		
 		UISprite tmpEffectSp = tmpEffect.transform.FindChild( "LineBombEffect" ).GetComponent<UISprite>();
 

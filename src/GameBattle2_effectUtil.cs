@@ -27,7 +27,7 @@ public partial class GameBattle2 : MonoBehaviour
 		for (int i = 0; i < _lineNum; i++) {
 			// lineBombEffectAnim の animType：0 が横、1 が縦
 			bool horizontal = (i % 2 == 0) ? _side : !_side;
-			lineBombEffectAnim(horizontal ? 0 : 1, pos, gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE, "LineBombEffect");
+			lineBombEffectAnim(horizontal ? _ANIM_TYPE_HORIZONTAL : _ANIM_TYPE_VERTICAL, pos, gb2Puzzle._PZL_TYPE._PZL_TYPE_NONE, "LineBombEffect");
 		}
 	}
 }
