@@ -46,7 +46,7 @@ public partial class GameBattle2 : MonoBehaviour
             // With 10 or more DROP_MAX or SPECIAL_BLOCK pieces live, block changing is skipped and
             // a normal attack is used instead. This fallback is repeated in every block-changing
             // branch.
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
@@ -74,7 +74,7 @@ public partial class GameBattle2 : MonoBehaviour
         //攻撃
         else if (action_type == 3)
         {
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
@@ -275,7 +275,7 @@ public partial class GameBattle2 : MonoBehaviour
         //特殊攻撃
         else if (action_type == 19)
         {
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
@@ -318,7 +318,7 @@ public partial class GameBattle2 : MonoBehaviour
         //ブロック変化(氷漬け)
         else if (action_type == 22)
         {
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
@@ -348,7 +348,7 @@ public partial class GameBattle2 : MonoBehaviour
         //ブロック変化(噛み砕き)
         else if (action_type == 23)
         {
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
@@ -469,7 +469,7 @@ public partial class GameBattle2 : MonoBehaviour
         //にらみ
         else if (action_type == 31)
         {
-            if ((nBlock = checkBlockNum()) >= 10)
+            if ((nBlock = checkBlockNum()) >= maxBlock)
             {
                 enemyList[actEnemy].calcTernAttack();
                 mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_NORMAL_ATTACK;
