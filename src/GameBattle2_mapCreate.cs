@@ -395,7 +395,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		#region 背景生成
 		Debug.Log("##### masterDataManager.Instance.battleData.battleInfo.Background = " + masterDataManager.Instance.battleData.battleInfo.Background);
 		// A Background value of 10 means no background image, so the object is hidden.
-		if (masterDataManager.Instance.battleData.battleInfo.Background != 10)//背景
+		if (masterDataManager.Instance.battleData.battleInfo.Background != MAP2D_NONE)//背景
 		{
 			texPassSky = string.Format ("BattleMapData/BackGround/2D_bg_{0:0000}", masterDataManager.Instance.battleData.battleInfo.Background);
 			Texture ts = AssetManager.LoadTexture(texPassSky, 1, 1, TextureFormat.ARGB4444, false, false);
