@@ -23,7 +23,7 @@ public partial class GameBattle2 : MonoBehaviour
 	/// One entry per board cell; the particle arrays below use the same length of 48 and are
 	/// indexed by the same cell.
 	/// </summary>
-	gb2Puzzle[] pzl = new gb2Puzzle[48];
+	gb2Puzzle[] pzl = new gb2Puzzle[_PUZZLE_MAX];
 
 	private List<SHUFFLE_BOM_INFO> shuffleBomInfoList = new List<SHUFFLE_BOM_INFO>();
 
@@ -56,7 +56,7 @@ public partial class GameBattle2 : MonoBehaviour
 	/// <summary>
 	/// Fixed pool of effect slots; the count is a hard cap on effects held at once.
 	/// </summary>
-	private EFFECT_INS_DATA[] effectData = new EFFECT_INS_DATA[120];
+	private EFFECT_INS_DATA[] effectData = new EFFECT_INS_DATA[_EFFECT_INS_NUM];
 
 	public GameObject[] backGroundCloud = new GameObject[4];
 
@@ -82,7 +82,7 @@ public partial class GameBattle2 : MonoBehaviour
 
 	private List<int> getCoinList = new List<int>();
 
-	private int[] getMonsterIdArray = new int[10];
+	private int[] getMonsterIdArray = new int[_GET_MONSTER_MAX_NUM];
 
 	[SerializeField]
 	private GameObject[] resultDrop = new GameObject[10];
@@ -157,11 +157,11 @@ public partial class GameBattle2 : MonoBehaviour
 	/// Parallel to pzl, one slot per board cell, as are the recover and attack-plus particle arrays
 	/// that follow.
 	/// </summary>
-	private GameObject[] eggBreakParticleObj = new GameObject[48];
+	private GameObject[] eggBreakParticleObj = new GameObject[_PUZZLE_MAX];
 
-	private GameObject[] eggBreakRecoverParticleObj = new GameObject[48];
+	private GameObject[] eggBreakRecoverParticleObj = new GameObject[_PUZZLE_MAX];
 
-	private GameObject[] eggBreakAttackPlusParticleObj = new GameObject[48];
+	private GameObject[] eggBreakAttackPlusParticleObj = new GameObject[_PUZZLE_MAX];
 
 	[SerializeField]
 	private GameObject[] bombEffectSpriteStudioPrefab = new GameObject[3];
