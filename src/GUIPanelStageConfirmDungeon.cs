@@ -835,7 +835,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 					break;
 				}
 			}
-			yield return new WaitForSeconds(1f);
+			yield return new WaitForSeconds(AdventTimeUpdateTiming);
 		}
 		// This runs only after the countdown reaches zero. The coroutine then ends, so the dialog
 		// is shown once per started loop.
@@ -852,7 +852,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 		for (;;)
 		{
 			this.UpdateStamina();
-			yield return new WaitForSeconds(30f);
+			yield return new WaitForSeconds(StaminaTimeUpdateTiming);
 		}
 	}
 
@@ -1064,7 +1064,7 @@ public class GUIPanelStageConfirmDungeon : GUICollider
 					}
 				}
 			}
-			yield return new WaitForSeconds(1f);
+			yield return new WaitForSeconds(EmergencyTimeUpdateTiming);
 		}
 		GUIMain.ShowCommonDialog(null, "GuerrillaCloseDialog", true);
 		yield break;
