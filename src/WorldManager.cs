@@ -76,8 +76,8 @@ public class WolrdManager : Singleton<WolrdManager> {
 		world.scrollY = 0;
 		world.scrollW = 640;
 		world.scrollH = 960;
-		world.beforeWorldId = -1;
-		world.nextWorldId = -1;
+		world.beforeWorldId = NOT_WORLD_ID;
+		world.nextWorldId = NOT_WORLD_ID;
 			world.stageNum = 7;
 			world.stageData = new StageData[world.stageNum];
 			for(int j = 0; j < world.stageNum; j ++) {
