@@ -100,7 +100,7 @@ public class userMonsterPartyData {
 
 	public int[] GetMonsterIds()
 	{
-		int[] aResult = new int[5];
+		int[] aResult = new int[MAX_MEMBER];
 		aResult[0] = userMonsterId1;
 		aResult[1] = userMonsterId2;
 		aResult[2] = userMonsterId3;
@@ -115,7 +115,7 @@ public class userMonsterPartyData {
 	/// </summary>
 	public int[] GetMonsterMasterIds()
 	{
-		int[] aResult = new int[5];
+		int[] aResult = new int[MAX_MEMBER];
 
 		userMonsterData data = masterDataManager.Instance.userMonster.getMonsterData(userMonsterId1);
 		if (data != null) {
@@ -159,7 +159,7 @@ public class userMonsterPartyData {
 	/// </summary>
 	public int[] GetMonsterLevels()
 	{
-		int[] aResult = new int[5];
+		int[] aResult = new int[MAX_MEMBER];
 		
 		userMonsterData data = masterDataManager.Instance.userMonster.getMonsterData(userMonsterId1);
 		if (data != null) {
