@@ -34,7 +34,7 @@ public class GBResume
         data["resumeId"]    = 1;
         data["resumeData"]  = serialiedObj;
 
-        NpLocalDbController.insert(TABLE_NAME, data, 3 );
+        NpLocalDbController.insert(TABLE_NAME, data, NpLocalDbController.INSERT_REPLACE );
     }
 
     // テーブルからデータを取得する

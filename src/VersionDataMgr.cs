@@ -215,7 +215,7 @@ public class VersionDataMgr
 			s_nVerMasterData = (Int32)record[s_strMasterColumnVersion];
 		}
 
-		List<Dictionary<string, object>> recordlist = NpLocalDbController.selectRows( s_strMasterTableName ,selectFileds, null, 1 );
+		List<Dictionary<string, object>> recordlist = NpLocalDbController.selectRows( s_strMasterTableName ,selectFileds, null, NpLocalDbController.ORDER_BY_ASC );
 		if( recordlist != null)
 		{
 			foreach ( Dictionary<string, object> _record in recordlist )
