@@ -118,12 +118,12 @@ public partial class GameBattle2 : MonoBehaviour
 			//-----------------------------------------------  
 		case _SUBSEQ_NEXT_STAGE_ANIM.FUNC:
 			
-			// Floor types 2, 3, 4 and _PUZZLE_MOVE_SPD_SLOW take the boss intro; it only starts
+			// Floor types 2, 3, 4 and FLOOR_TYPE_ADVENT_BOSS take the boss intro; it only starts
 			// once the map controller is in NONE, so the intro is retried each frame until then.
 			if(masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
 			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS ||
 			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_WORLD_BOSS ||
-			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
+			   masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_BOSS)
 			{
 				if(mapController.state == gb2MapController._MAP_STATE._MAP_STATE_NONE)
 				{
@@ -241,12 +241,12 @@ public partial class GameBattle2 : MonoBehaviour
 					}
 				}
 				
-				// The boss BGM starts here for types 2, 3, 7 and _PUZZLE_MOVE_SPD_SLOW; type 4
+				// The boss BGM starts here for types 2, 3, 7 and FLOOR_TYPE_ADVENT_BOSS; type 4
 				// waits and starts it when the boss message fades out.
 				if(	masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_BOSS ||
 					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_AREA_BOSS ||
 					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_TEMPLE_BOSS_START ||
-					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == _PUZZLE_MOVE_SPD_SLOW)
+					masterDataManager.Instance.battleData.battleFloorLists[stageNo].FloorType == (int)BattleFloorList.FLOOR_TYPE.FLOOR_TYPE_ADVENT_BOSS)
 				{
 					GameSoundManager.Instance.setBossBattleBgm(masterDataManager.Instance.battleData.battleInfo.BossBgm, masterDataManager.Instance.battleData.battleInfo.BossBgmIntroFlg);
 					GameSoundManager.Instance.playBGM(GameSoundManager._SOUND_BGM._SOUND_BGM_BOSS);

@@ -113,7 +113,7 @@ public partial class GameBattle2 : MonoBehaviour {
 
 		// Compares against the combo count, so a Second of 5 needs a combo of 5 or more. Like
 		// effects 6 and 9, this ignores the chance roll.
-		if(_data.Effect == _PUZZLE_MAX){
+		if(_data.Effect == 48){
 			if(pzlCombo >= _data.Second){
 				autoSkillEnhanceAttackAll(_data, _unitIndex, _data.Point);
 			}

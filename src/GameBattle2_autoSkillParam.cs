@@ -574,7 +574,7 @@ public partial class GameBattle2 : MonoBehaviour {
 		
 		// パズル移動速度減少
 		// 25%超過ターン数の初期化
-		if (_data.Effect == _PUZZLE_MOVE_SPD_SLOW) {
+		if (_data.Effect == 11) {
 			unitData[_unitIndex].skillData.actionSkillCharge = 0;
 		}
 		
@@ -770,18 +770,18 @@ public partial class GameBattle2 : MonoBehaviour {
 		}
 
 		// パズル移動速度減少
-		if (_data.Effect == _PUZZLE_MOVE_SPD_SLOW) {
+		if (_data.Effect == 11) {
 			autoSkillEnhance2(_data, _unitIndex);
 		}
 
 		// パズルドロップ速度減少
-		if (_data.Effect == _PUZZLE_DROP_SPD_SLOW) {
+		if (_data.Effect == 15) {
 			// クリティカル
 			unitData[_unitIndex].skillData.autoCriticalUp += getSkillParam(unitData[_unitIndex].criticalLot, _data.Point);
 		}
 
 		// 属性付与
-		if (_data.Effect == eggAppearLotBase) {
+		if (_data.Effect == 20) {
 			if (_data.Target == 3) {
 				for (int j=0; j<unitData.Length; j++) {
 					autoSkillChangeAttackAttribute( _data, j );

@@ -290,7 +290,7 @@ public partial class GameBattle2 : MonoBehaviour
 
 			for (int i = 0; i < unitData.Length; i++) {
 				unitData [i].unitThumTex.GetComponent<UITexture>().depth = 10;
-				unitData [i].eggLightSprite.depth = _PUZZLE_MOVE_SPD_SLOW;
+				unitData [i].eggLightSprite.depth = 11;
 			}
 			
 			for (int i = 0; i < enemyList.Count; i++) {

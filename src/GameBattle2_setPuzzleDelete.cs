@@ -1035,13 +1035,11 @@ public partial class GameBattle2 : MonoBehaviour
 
 		switch (_color)
 		{
-			// Effect prefab indexes for red and purple come from the speed constants, so changing
-			// those constants also changes which effect plays.
-			case gb2Puzzle._PZL_TYPE._PZL_TYPE_RED: Instantiate(effectObj[_PUZZLE_MOVE_SPD_SLOW], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
+			case gb2Puzzle._PZL_TYPE._PZL_TYPE_RED: Instantiate(effectObj[11], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_BLUE: Instantiate(effectObj[12], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_YELLOW: Instantiate(effectObj[14], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
 			case gb2Puzzle._PZL_TYPE._PZL_TYPE_GREEN: Instantiate(effectObj[13], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
-			case gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE: Instantiate(effectObj[_PUZZLE_DROP_SPD_SLOW], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
+			case gb2Puzzle._PZL_TYPE._PZL_TYPE_PURPLE: Instantiate(effectObj[15], new Vector3(pos.x, pos.y, 1.0f), Quaternion.identity); break;
 		}
 	}
 

@@ -210,7 +210,7 @@ public partial class GameBattle2 : MonoBehaviour
                             {
                                 resValue = getSkillParam(getUnitTotalAttack(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                             }
-                            else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == _PUZZLE_MOVE_SPD_SLOW) //チーム魔法攻撃力倍率
+                            else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == 11) //チーム魔法攻撃力倍率
                             {
                                 resValue = getSkillParam(getUnitTotalMagic(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                             }
@@ -547,7 +547,7 @@ public partial class GameBattle2 : MonoBehaviour
                     {
                         resValue = getSkillParam(getUnitTotalAttack(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                     }
-                    else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == _PUZZLE_MOVE_SPD_SLOW) //チーム魔法攻撃力倍率
+                    else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == 11) //チーム魔法攻撃力倍率
                     {
                         resValue = getSkillParam(getUnitTotalMagic(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                     }
@@ -609,7 +609,7 @@ public partial class GameBattle2 : MonoBehaviour
                         {
                             resValue = getSkillParam(getUnitTotalAttack(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                         }
-                        else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == _PUZZLE_MOVE_SPD_SLOW) //チーム魔法攻撃力倍率
+                        else if (unitData[skillSelectUnit].skillData.actionSkillData.SkillType == 11) //チーム魔法攻撃力倍率
                         {
                             resValue = getSkillParam(getUnitTotalMagic(), unitData[skillSelectUnit].skillData.actionSkillLevelPoint);
                         }
