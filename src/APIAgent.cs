@@ -902,7 +902,7 @@ public class APIAgent : MonoBehaviour
 
 private IEnumerator ConnectingCoroutine() {
 	yield return new WaitForSeconds( 0.5f );
-	GUIManager.ShowCommonDialog( null, true, "ConnectingDialog", null, null, DEBUG_TIME_SCALE_SLOW );
+	GUIManager.ShowCommonDialog( null, true, "ConnectingDialog", null, null, 0.2f );
 }
 
 //--ログイン画面生成-------------------------------------------------------

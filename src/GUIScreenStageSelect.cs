@@ -392,8 +392,8 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
             {
                 if (navInfoIsOpen)
                 {
-                    // Nudges the nav info alpha toward ANIM_TIME while dragging.
-                    InfoSetAlpha(Mathf.Lerp(InfoGetAlpha(), ANIM_TIME, Time.deltaTime));
+                    // Nudges the nav info alpha toward 0.2 while dragging.
+                    InfoSetAlpha(Mathf.Lerp(InfoGetAlpha(), 0.2f, Time.deltaTime));
                 }
 
                 deltaX = 0;
@@ -1345,7 +1345,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                 else
                 {
                     // Blink: the outline alpha rises to 0.8. It then restarts the glow burst and
-                    // falls back to ANIM_TIME before rising again.
+                    // falls back to 0.2 before rising again.
                     if (coldir > 0)
                     {
                         t += dt;
@@ -1369,7 +1369,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                     else
                     {
                         t -= dt;
-                        if (t < ANIM_TIME)
+                        if (t < 0.2f)
                         {
                             coldir = 1;
                         }
@@ -1427,14 +1427,14 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
         switch (worldOpenSeq)
         {
             case 0:
-                // World title appears at 0.4 s while the map zooms in from AREA_SCALE - ANIM_TIME
+                // World title appears at 0.4 s while the map zooms in from AREA_SCALE - 0.2
                 // to AREA_SCALE over 1.5 s.
                 if (elap > 0.4f)
                 {
                     goWorldLabel.SetActive(true);
                     worldOpenSeq++;
 
-                    AnimSetScale(AREA_SCALE - ANIM_TIME, AREA_SCALE, 1.5f);
+                    AnimSetScale(AREA_SCALE - 0.2f, AREA_SCALE, 1.5f);
                 }
                 break;
             case 1:
@@ -3322,7 +3322,7 @@ public class GUIScreenStageSelect : GUIScreenStageCommon
                         exSprite exspBG = bg_tf.GetComponent<exSprite>();
                         if (exspBG != null)
                         {
-                            exspBG.color = new Color(ANIM_TIME, ANIM_TIME, ANIM_TIME, 1);
+                            exspBG.color = new Color(0.2f, 0.2f, 0.2f, 1);
                         }
                         csStatgeColli.activeCollider = false;
                     }
