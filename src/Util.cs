@@ -626,7 +626,7 @@ public static class Util
 		DeleteITween(go);
 		
 		// The start alpha shows at once, including during the delay.
-		ChangeAlpha(go, f);
+		ChangeAlpha(go, f, child);
 		
 		iTween.ValueTo(go, iTween.Hash(
 			"from", f,								// from

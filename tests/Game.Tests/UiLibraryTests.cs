@@ -67,4 +67,21 @@ public class UiLibraryTests
 		duel.Num = 0;
 		Assert.False(badge.activeSelf);
 	}
+
+	[Fact]
+	public void ToAlphaWithoutChildLeavesTheChildrenAlone()
+	{
+		EngineHost.Reset();
+
+		var mask = new GameObject("mask").AddComponent<exSprite>();
+		var inner = new GameObject("inner").AddComponent<exSprite>();
+		inner.transform.parent = mask.transform;
+		Util.ToAlpha(mask.gameObject, 0.2f, 0.6f, 4 * Frame, 0f, false);
+		Assert.Equal(0.2f, mask.color.a);
+		Assert.Equal(1f, inner.color.a);
+
+		Steps(8);
+		Assert.Equal(0.6f, mask.color.a);
+		Assert.Equal(1f, inner.color.a);
+	}
 }
