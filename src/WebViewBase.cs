@@ -3,6 +3,8 @@ using UnityEngine;
 public class WebViewBase : GameBehaviour
 {
     public string Url;
+    // The "object,method" pairs that a page's SendMessage or BroadcastMessage may reach; set with Url.
+    public string[] MessageTargets = new string[0];
 
     protected WebViewObject webViewObject;
     private static System.Action<string> wk;
@@ -18,7 +20,7 @@ public class WebViewBase : GameBehaviour
                 {
                     var values = msg.Split(',');
                     GameObject obj = GameObject.Find(values[1]);
-                    if(obj != null)
+                    if(obj != null && System.Array.IndexOf(MessageTargets, values[1] + "," + values[2]) >= 0)
                     {
                         if(values.Length < 4)
                         {
@@ -39,7 +41,7 @@ public class WebViewBase : GameBehaviour
                 {
                     var values = msg.Split(',');
                     GameObject obj = GameObject.Find(values[1]);
-                    if (obj != null)
+                    if (obj != null && System.Array.IndexOf(MessageTargets, values[1] + "," + values[2]) >= 0)
                     {
                         if (values.Length < 4)
                         {
