@@ -75,10 +75,10 @@ public class CMDWebWindow : CommonDialog
 		if (null != exsbWindow)
 		{
 			Rect rect = exsbWindow.boundingRect;
-			// Integer division is avoided because pixelHeight is a float, so the ratio keeps
+			// The screen size is cast to float so the ratio of the two int sizes keeps its
 			// fractions; on a full-screen camera it is 1.
-			float yRtio = Screen.height / GUIManager.Instance.camera.pixelHeight;
-			float xRatio = Screen.width / GUIManager.Instance.camera.pixelWidth;
+			float yRtio = (float)Screen.height / GUIManager.Instance.camera.pixelHeight;
+			float xRatio = (float)Screen.width / GUIManager.Instance.camera.pixelWidth;
 			
 			Vector3 pos = exsbWindow.transform.position;
 			
@@ -185,8 +185,8 @@ public class CMDWebWindow : CommonDialog
 		if (null != exsbWindow)
 		{
 			Rect rect = exsbWindow.boundingRect;
-			float yRtio = Screen.height / GUIManager.Instance.camera.pixelHeight;
-			float xRatio = Screen.width / GUIManager.Instance.camera.pixelWidth;
+			float yRtio = (float)Screen.height / GUIManager.Instance.camera.pixelHeight;
+			float xRatio = (float)Screen.width / GUIManager.Instance.camera.pixelWidth;
 			
 			Vector3 pos = exsbWindow.transform.position;
 			
