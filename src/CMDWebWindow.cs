@@ -171,8 +171,8 @@ public class CMDWebWindow : CommonDialog
 	//WebView初期化
 	public void InitWeb()
 	{
-		// Tears down any previous view before a fresh init only when no page is marked open.
-		if(m_IsOpenedWeb == false)
+		// Tears down the previous native view, while one is initialized, before a fresh init.
+		if(NpWebViewController.IsInitialized())
 			CloseWeb();
 
 		NpWebViewController.WebViewInit();

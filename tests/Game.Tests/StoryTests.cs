@@ -106,6 +106,28 @@ public class StoryTests : IDisposable
 		finally { server.Stop(); }
 	}
 
+	// a web window's page opened again while one is open (OpenWeb): the open page is closed before the new one loads
+	[Fact]
+	public void WebWindowOpenedAgainClosesTheOpenPage()
+	{
+		var server = SignedIn();
+		try
+		{
+			NpWebViewController.WebViewInit();
+			var window = new GameObject("CMDWebWindow").AddComponent<CMDWebWindow>();
+			window.OpenWeb("http://api-server.example/information/InformationView?userInfoIds=1");
+			Frames(() => NPWebView.page != null);
+			Assert.Contains("information/InformationView", NPWebView.page);
+
+			window.OpenWeb("http://api-server.example/help/HelpView?helpId=1");
+			Assert.Null(NPWebView.page);
+			Frames(() => NPWebView.page != null);
+			Assert.Contains("help/HelpView", NPWebView.page);
+			Frames(() => false, 2);	// (its answer delivered)
+		}
+		finally { SignOut(server); }
+	}
+
 	// the support dialog's FAQ button: the server's support address is read, then opened in the browser
 	[Fact]
 	public void SupportFaqOpensTheAddressTheServerGives()
