@@ -413,10 +413,9 @@ public class response_PVP_SEARCH_RESULT : responseBase {
 	}
 	
 	public bool UpdatePlayerGameMoney( userData data ) {
-		// Game money is updated only when moneyInfo has exactly two entries, using the second one.
-		// The sample reply has three entries, and that case returns false with the data left
-		// unchanged.
-		if ( moneyInfo != null && moneyInfo.Length == 2 ) {
+		// Game money is updated from the second entry whenever moneyInfo has one, as in the sample
+		// reply's three entries; a shorter or missing list returns false with the data unchanged.
+		if ( moneyInfo != null && moneyInfo.Length >= 2 ) {
 			data.Gamemoney = moneyInfo[ 1 ];
 			return true;
 		}

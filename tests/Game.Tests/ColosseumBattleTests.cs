@@ -61,6 +61,16 @@ public partial class ApiJobTests
 		Assert.Equal(0, turn.End.TargetUser.AutoSkill.AutoSkillId);
 	}
 
+	// a PvP search reply with the three-entry money list of its documented format sets the player's game money
+	[Fact]
+	public void APvpSearchReplyWithThreeMoneyEntriesSetsTheGameMoney()
+	{
+		var reply = new response_PVP_SEARCH_RESULT(new JSONObject("{\"result\":0,\"moneyInfo\":[1900000000,1900000000,11000000]}"));
+		var data = new userData();
+		Assert.True(reply.UpdatePlayerGameMoney(data));
+		Assert.Equal(1900000000, data.Gamemoney);
+	}
+
 	// a tap in the party panel's first second (INIT) skips its reveal: the knocked-out slots are marked at once, and it stays finished
 	[Fact]
 	public void ASkipBeforeThePartyRevealStartsMarksTheKnockedOutSlots()
