@@ -12,8 +12,7 @@ public class GUIScreenFriendMessage : GUIScreenMultiView
   private GUISelectPanelFriendMessage friendSelectPanel;
 
   /// <summary>
-  /// This list is static and is never assigned here, so it must be set before ShowGUI builds the
-  /// panel.
+  /// The friends listed: ShowGUI takes the player's friend list before it builds the panel.
   /// </summary>
   private static List<userFriendData> friendList; 
 
@@ -63,6 +62,8 @@ public class GUIScreenFriendMessage : GUIScreenMultiView
     base.ShowGUI();
 
     SetCommonUI();
+
+    friendList = masterDataManager.Instance.userFriend.friendList;
 
     if (multilistViewObject != null)
     {

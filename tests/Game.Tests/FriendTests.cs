@@ -51,6 +51,17 @@ public partial class ApiJobTests
 		Assert.Equal("きょうもがんばる", masterDataManager.Instance.profileData.detailData.Message);
 	}
 
+	// メッセージ (UIFriendMessage): フレンド一覧の一人ずつが一行になる
+	[Fact]
+	public void TheFriendMessageScreenListsEachFriend()
+	{
+		Assert.Equal("ok", Access(APIAccessId.FRIEND_GET_LIST_ALL));
+		StageScene();
+		GUIMain.ReqScreen("UIFriendMessage", false);
+		for (int i = 0; i < 10; i++) UnityEngine.EngineHost.Step(0.1f);
+		Assert.Equal(Friends.friendList.Count, GUIManager.GetGUI("UIFriendMessage").GetComponentsInChildren<GUIListPartsFriendMessageSelect>().Length);
+	}
+
 	void Func(int id, int target, PlayerFriendData.RESPONSE_TYPE type = PlayerFriendData.RESPONSE_TYPE.NONE)
 	{
 		Assert.Equal("ok", Access(id, new APIAccessParameter { m_nFriendTargetUserId = target, m_nFriendResponseType = type }));
