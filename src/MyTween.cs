@@ -215,8 +215,8 @@ public class MyTween : MonoBehaviour
             }
         }
 
-        // Destroys only this component, not its GameObject, and does so even when no completion
-        // target is set.
-        Object.Destroy(this);
+        // Destroys this tween's own child object, and does so even when no completion target is
+        // set.
+        Object.Destroy(gameObject);
     }
 }

@@ -6,8 +6,8 @@ using System.Reflection;
 public static class MyTweenUtil
 {
 	/// <summary>
-	/// Finds the field (or, on a GameObject, the field or property) to tween and adds a MyTween to
-	/// the owning GameObject. Returns null when nothing matches; every chained helper passes null
+	/// Finds the field (or, on a GameObject, the field or property) to tween and adds a MyTween on
+	/// a new child of the owning GameObject. Returns null when nothing matches; every chained helper passes null
 	/// through, so a failed lookup makes the whole chain a no-op.
 	/// </summary>
 	public static MyTween MyValueTo (this UnityEngine.Object uObj, string fieldName) {
@@ -45,7 +45,10 @@ public static class MyTweenUtil
 
 		if( fieldInfo != null || propInfo != null ){
 			if (gObject != null){
-				MyTween myTween = gObject.AddComponent<MyTween>();
+				// Each tween lives on a child object of its own, as a message sent to an object reaches
+				// every MyTween on it.
+				MyTween myTween = new GameObject("MyTween").AddComponent<MyTween>();
+				myTween.transform.parent = gObject.transform;
 				myTween.component = component;
 				myTween.fieldInfo = fieldInfo;
 				myTween.propertyInfo = propInfo;
@@ -54,12 +57,12 @@ public static class MyTweenUtil
 				myTween.type = (fieldInfo != null) ? fieldInfo.GetValue(component).GetType() : propInfo.GetValue(component,null).GetType();
 
 				Hashtable hash = new Hashtable();
-				// iTween sends these handler names as messages to gObject, which now carries the
+				// iTween sends these handler names as messages to the child object that carries the
 				// MyTween component added above.
 				hash.Add("onupdate","MyTweenUpdateHandler");
-				hash.Add("onupdatetarget",gObject);
+				hash.Add("onupdatetarget",myTween.gameObject);
 				hash.Add("oncomplete","MyTweenOnComplete");
-				hash.Add("oncompletetarget",gObject);
+				hash.Add("oncompletetarget",myTween.gameObject);
 				myTween.hash = hash;
 			return myTween;
 			}

@@ -84,4 +84,27 @@ public class UiLibraryTests
 		Assert.Equal(0.6f, mask.color.a);
 		Assert.Equal(1f, inner.color.a);
 	}
+
+	class TweenedPair : MonoBehaviour
+	{
+		public float first;
+		public float second;
+	}
+
+	[Fact]
+	public void TwoMyTweensOnOneObjectEachTweenTheirOwnMemberToTheEnd()
+	{
+		EngineHost.Reset();
+
+		var pair = new GameObject("pair").AddComponent<TweenedPair>();
+		pair.MyValueTo("first").From(0f).To(1f).Time(4 * Frame).Easetype("linear").Start();
+		pair.MyValueTo("second").From(0f).To(-1f).Time(8 * Frame).Easetype("linear").Start();
+		Steps(5);
+		Assert.Equal(1f, pair.first);
+		Assert.InRange(pair.second, -0.9f, -0.1f);
+		Steps(4);
+		Assert.Equal(1f, pair.first);
+		Assert.Equal(-1f, pair.second);
+		Assert.Empty(pair.GetComponentsInChildren<MyTween>());
+	}
 }
