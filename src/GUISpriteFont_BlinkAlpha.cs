@@ -143,12 +143,13 @@ public class GUISpriteFont_BlinkAlpha : MonoBehaviour {
 			return;
 		}
 
-		// This object's active state follows the linker's.
+		// The exSpriteFont shows only while the linker is active; this object stays active, so that
+		// its Update goes on and shows it again when the linker comes back.
 		if( BlinkLinker.transform.gameObject.activeInHierarchy ){		//오브젝트 숨겨져 있으면 처리 안하는 첨부 적용
-			transform.gameObject.SetActive( true );
+			GetComponent<exSpriteFont>().enabled = true;
 		}
 		else{
-			transform.gameObject.SetActive( false );
+			GetComponent<exSpriteFont>().enabled = false;
 		}
 
 		IsPlay = BlinkLinker.IsPlay;	//리모컨 설정으로 운영 유무 설정

@@ -107,4 +107,28 @@ public class UiLibraryTests
 		Assert.Equal(-1f, pair.second);
 		Assert.Empty(pair.GetComponentsInChildren<MyTween>());
 	}
+
+	[Fact]
+	public void BlinkAlphaFontAndSpriteHideAndShowAgainWithTheirLinker()
+	{
+		EngineHost.Reset();
+
+		var linker = new GameObject("linker").AddComponent<GUISprite_Blink>();
+		linker.gameObject.AddComponent<exSprite>();
+		var label = new GameObject("label");
+		var font = label.AddComponent<exSpriteFont>();
+		label.AddComponent<GUISpriteFont_BlinkAlpha>().BlinkLinker = linker;
+		var mark = new GameObject("mark");
+		var sprite = mark.AddComponent<exSprite>();
+		mark.AddComponent<GUISprite_BlinkAlpha>().BlinkLinker = linker;
+		Steps(1);
+		linker.gameObject.SetActive(false);
+		Steps(1);
+		Assert.False(label.activeInHierarchy && font.enabled);
+		Assert.False(mark.activeInHierarchy && sprite.enabled);
+		linker.gameObject.SetActive(true);
+		Steps(1);
+		Assert.True(label.activeInHierarchy && font.enabled);
+		Assert.True(mark.activeInHierarchy && sprite.enabled);
+	}
 }
