@@ -302,7 +302,7 @@ public partial class GameBattle2 : MonoBehaviour
             }
         }
         //スキル効果消去
-        else if (action_type == eggAppearLotBase)
+        else if (action_type == 20)
         {
             mSeqEnemyAct = _SUB_SEQ_ENEMY_ACT._SUB_SEQ_ENEMY_ACT_SPECIAL_ASSIST_CANCEL;
         }
