@@ -604,6 +604,10 @@ public class GUIScreenMonsterAlbum4 : GUIScreenMultiView
 				});
 				if(isMine == true) {
 					if(monster.isEncounted == true) {
+						// The build may have turned touch off; it is set back as the icon template has it.
+						GUIListPartMonsterA iconCS	= goPartsIcon.GetComponent<GUIListPartMonsterA>();
+						partsCS.disableInformation	= iconCS.disableInformation;
+						partsCS.touchBehavior		= iconCS.touchBehavior;
 						partsCol.onTouchEnded	+= ((Touch tag, Vector2 ADPosition, bool flag) =>	
 						{
 					        // 完了

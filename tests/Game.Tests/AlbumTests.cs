@@ -3,7 +3,10 @@
 // GUIGachaWeb's PlayGacha makes it, through the game's own access classes on the fixture of ApiJobTests.cs;
 // the box's list sorted as the sort dialog's tabs sort it (CMDSortDialog.ChangeSort); the favourite list
 // whose leaders' pages (UIMonsterInformation) GUIListPartsUserFave opens, one removed as GUIUserFave does.
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -97,10 +100,40 @@ public partial class ApiJobTests
 	[Fact]
 	public void AnotherPlayersAlbumWithNoEncounterIsBuilt()
 	{
+		FreshAlbumStatics();
 		PlayersMonsters();
 		UserMonster album = masterDataManager.Instance.userMonster;
 		album.addMonsterAlbumData(new monsterAlbumData(player.Monsters[0].MonsterId, (int)monsterAlbumData.STATUS.GET));
 		album.clearMonsterAlbumListForOther();
 		Assert.NotEqual(8000, GUIScreenMonsterAlbum4.BuildAlbumList(false));
+	}
+
+	// 自分の図鑑 (GUIScreenMonsterAlbum4 の BuildAlbumList): 組み立て後に出会ったモンスターのアイコンは、更新でタッチと長押しの情報が効くようになる
+	[Fact]
+	public void AMonsterMetAfterTheAlbumIsBuiltGetsATouchableIconOnTheNextUpdate()
+	{
+		FreshAlbumStatics();
+		PlayersMonsters();
+		UserMonster album = masterDataManager.Instance.userMonster;
+		album.clearMonsterAlbumList();
+		album.addMonsterAlbumData(new monsterAlbumData(player.Monsters[0].MonsterId, (int)monsterAlbumData.STATUS.GET));
+		while (GUIScreenMonsterAlbum4.IsFirst() && GUIScreenMonsterAlbum4.BuildAlbumList(true) != 8000) { }
+		GUIScreenMonsterAlbum4.BuildAlbumList(true);
+		int met = MonsterManager.GetMonsterParameterS().Keys.First(id => id != player.Monsters[0].MonsterId);
+		album.addMonsterAlbumData(new monsterAlbumData(met, (int)monsterAlbumData.STATUS.GET));
+		GUIScreenMonsterAlbum4.BuildAlbumList(true);
+
+		var icons = (List<MonsterData>)typeof(GUIScreenMonsterAlbum4).GetField("albumMonsterDataList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		GUIListPartMonsterA icon = icons.Single(m => m.monsterId == met).MonsterPrefab.GetComponent<GUIListPartMonsterA>();
+		Assert.False(icon.disableInformation);
+		Assert.Equal(GUICollider.TouchBehavior.ChangeSize, icon.touchBehavior);
+	}
+
+	// 図鑑の組み立ては静的に持たれ、そのアイコンは前のテストの場面と一緒に消えているので、始めからにする
+	static void FreshAlbumStatics()
+	{
+		foreach (FieldInfo field in typeof(GUIScreenMonsterAlbum4).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+		typeof(GUIScreenMonsterAlbum4).TypeInitializer.Invoke(null, null);
 	}
 }
