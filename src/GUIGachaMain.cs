@@ -32,6 +32,8 @@ public class GUIGachaMain : GUIScreen
 	exSpriteFont	spfBtnNormalNeedPoint = null;
 	exSpriteFont	spfBtnNormalEventText = null;
 	GameObject	goBtnNormalDisable = null;
+	int			idxBtnNormal;
+	Vector3		posBtnNormalDisable;
 
 	GameObject	goBtnNormalS = null;
 	exSpriteFont	spfBtnNormalNeedPointS = null;
@@ -525,6 +527,18 @@ public class GUIGachaMain : GUIScreen
 				v3 = goHasPoint.transform.localPosition;
 				v3.x = 0f;
 				goHasPoint.transform.localPosition = v3;
+				// A draw that can be paid takes back the button that one which could not be paid
+				// greyed, switched off and raised (below).
+				if (colBtnNormal != null && !colBtnNormal.activeCollider && GachaManager.GetGachaAvailableCountMoney (gdata) > 0) {
+					colBtnNormal.activeCollider = true;
+					if (sprBtnNormal != null) {
+						sprBtnNormal.SetSprite (sprBtnNormal.atlas, idxBtnNormal);
+					}
+					if (goBtnNormalDisable != null) {
+						goBtnNormalDisable.transform.localPosition = posBtnNormalDisable;
+					}
+					goBtnNormal.transform.localPosition = colBtnNormal.GetOriginalPos ();
+				}
 				
 				int available = GachaManager.GetGachaAvailableCount(gdata);
 				if (available > POINT_GACHA_SERIES_MAX) {
@@ -566,13 +580,16 @@ public class GUIGachaMain : GUIScreen
 						v3.x = 0f;
 						goBtnNormal.transform.localPosition = v3;
 						// The button is greyed and its collider turned off only once, while the
-						// collider is still active. Nothing on this screen turns it back on.
+						// collider is still active; its sprite and cover's place are kept for a
+						// draw that can be paid, which turns it back on (above).
 						if (colBtnNormal != null && colBtnNormal.activeCollider) {
 							colBtnNormal.activeCollider = false;
 							if (sprBtnNormal != null) {
+								idxBtnNormal = sprBtnNormal.index;
 								Ex2DUtil.ChangeSpriteExSprite (sprBtnNormal, "CommonUI01_btn_glay");
 							}
 							if (goBtnNormalDisable != null) {
+								posBtnNormalDisable = goBtnNormalDisable.transform.localPosition;
 								v3 = goBtnNormalDisable.transform.localPosition;
 								v3.x = 0f;
 								goBtnNormalDisable.transform.localPosition = v3;
